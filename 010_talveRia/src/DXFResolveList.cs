@@ -7,7 +7,6 @@ namespace talveRia {
 	using MiviTro.Professional.vdPrimaries;
 	using MiviTro.Professional.vdFigures;
 	using MiviTro.Serialize;
-    using vdxFCnv;
 
     public class DXFResolveList : vdArray<DXFResolve> {
         //----------------------------------------------------------------------

@@ -118,32 +118,6 @@ namespace talveRia
 		private int version = 2004;
 
 		private RecordList viewporthandles = new RecordList();
-
-		public enum figuretype
-		{
-			Leader,
-			Infinity,
-			line,
-			circle,
-			arc,
-			ellipse,
-			polyline,
-			text,
-			Mtext,
-			dimension,
-			insert,
-			attrib,
-			attdef,
-			polyhatch,
-			image,
-			rect,
-			point,
-			vd3dface,
-			polyface,
-			viewport,
-			Proxy,
-			unknown
-		}//enum figurestype
 	}//end class
 
 	#region BlockHandles class

@@ -22,7 +22,6 @@ using MiviTro.Render;
 using MiviTro.Serialize;
 
 using talveRia;
-using vdFcnv;
 
 public partial class vdDXFSAVE
 {

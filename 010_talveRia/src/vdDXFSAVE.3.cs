@@ -473,7 +473,7 @@ namespace talveRia
         /// Writes the properties shared by all entities and ends with the subclass marker acdb, so
         /// the type-specific groups that follow must come after this call.
         /// </summary>
-        private void addcommonproperties(vdFigure entity, string owner, string acdb, bool add67, string leaderhandle)
+        private void addcommonproperties(vdFigure entity, string owner, string acdb, bool add67, string leaderhandle = "")
         {
             // An entity without a handle gets a freshly allocated one so that group 5 is never
             // empty.

@@ -1,7 +1,5 @@
 namespace talveRia
 {
-    using talveRia.Constant;
-    using talveRia.Helper;
 
     //vdFigure
     using MiviTro.Professional.vdFigures;
@@ -501,7 +499,7 @@ namespace talveRia
             vdMText mymtext = entity as vdMText;
             // R12 has no MTEXT entity, so the text is exploded and its parts are written as plain
             // entities under the same owner.
-            vdFigure[] newprimitives = mymtext.Explode();
+            var newprimitives = mymtext.Explode();
             addblkentities12(newprimitives, owner, add67);
         }
 

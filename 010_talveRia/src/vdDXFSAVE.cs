@@ -16,7 +16,6 @@ namespace talveRia
         private StreamWriter file;
         private vdDocument MainDoc;
         private long maxhandlepos;
-        private double equality;
 
         /// <summary>
         /// Writes a 3DFACE only when the face has exactly four vertices; any other count writes

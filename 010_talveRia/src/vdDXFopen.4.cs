@@ -152,7 +152,7 @@ namespace talveRia
                         dimStyle.LineIsInvisible = (int.Parse(coderecord.ValueStr) == 1);
                         break;
                     case 340://Text style handle
-                        Resolvetypes.AddItem(new DXFResolve(checkResolve.DimStyleTextStyle, coderecord.ValueStr, dimStyle.Name));
+                        Resolvetypes.AddItem(new DXFResolve(checkResolve.DimStyleTextStyle, coderecord.ValueStr, dimStyle.Name, -1));
                         break;
                     case 342://1st arrow block handle
                     case 343:
@@ -188,11 +188,11 @@ namespace talveRia
                 if ((name2.Trim() != "") && (name2 !=  "VDDIM_DEFAULT") && (name2 != ""))
                     MainDoc.Blocks.AddResolveProperty(dimStyle, "ArrowBlock", name2);
                 else if (namearrow2 != "" && namearrow2.StartsWith("*"))
-                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, "VD_ANONYM_" + namearrow2, name));
+                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, "VD_ANONYM_" + namearrow2, name, -1));
                 else if (isblockname == false)
-                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, namearrow2, name));
+                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, namearrow2, name, -1));
                 else
-                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, namearrow, name));
+                    Resolvetypes.AddItem(new DXFResolve(checkResolve.DimArrowBlock, namearrow, name, -1));
 
                 MainDoc.DimStyles.AddItem(dimStyle);
             }
@@ -223,7 +223,7 @@ namespace talveRia
                 ReadCurrentRecord();
                 // Properties common to all figures are handled first, so the switch only sees
                 // codes specific to ellipses.
-                wtest = IsCommonProperty(newEllipse, coderecord);
+                wtest = IsCommonProperty(newEllipse, coderecord, false);
                 if (!wtest)
                 {
                     switch (coderecord.CodeStr)

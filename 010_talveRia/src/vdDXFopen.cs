@@ -12,7 +12,6 @@ using MiviTro.Professional.Constants;
 using MiviTro.Professional.Constants.DimensionConstants;
 using MiviTro.Actions;
 using MiviTro.Serialize;
-using Microsoft.VisualBasic;
 
 namespace talveRia
 {
@@ -584,7 +583,7 @@ namespace talveRia
 							{
 								DataString = DataString.Replace("^ ", "^");
 							}
-							acis_data.AddItem(this.DecodeAcis(DataString));
+							acis_data.AddItem(DecodeAcis(DataString));
 							break;
                         case 67:
                             if (rec.ValueStr == "1" && layoutname == "")
