@@ -6,6 +6,7 @@ using MiviTro.Professional.Constants;
 using MiviTro.Professional.Primitives;
 using MiviTro.Professional.vdObjects;
 using VDrawI5;
+using VdConstDimType = MiviTro.Professional.Constants.VdConstDimType;
 
 namespace IxreNia
 {

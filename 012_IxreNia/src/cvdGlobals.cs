@@ -21,6 +21,7 @@ using MiviTro.Professional.Keyboard;
 using vdPrimary = MiviTro.Professional.vdObjects.vdPrimary;
 using vdXProperty = MiviTro.Professional.vdObjects.vdXProperty;
 using vdXProperties = MiviTro.Professional.vdCollections.vdXProperties;
+using VdConstXPropType = VDrawI5.VdConstXPropType;
 
 namespace IxreNia
 {

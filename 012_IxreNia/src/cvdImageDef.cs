@@ -8,7 +8,7 @@ namespace IxreNia
 	[System.Runtime.InteropServices.ComDefaultInterface(typeof(VDrawI5.vdImageDef))]
 	public class cvdImageDef: cvdObject , VDrawI5.vdImageDef
 	{
-		internal cvdImageDef(MiviTro.Professional.vdPrimaries.vdImageDef wrapObj): base(wrapObj)
+		internal cvdImageDef(MiviTro.Professional.vdPrimaries.vdImageDef wrapObj)
 		{
 			mObj = wrapObj;
 		}

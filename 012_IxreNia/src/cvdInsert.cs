@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Collections;
 using System.Runtime.InteropServices;
-using VSWinCore;
 using MiviTro.Render;
 using VDrawI5;
 using MiviTro.Professional;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using VSWinCore;
 using MiviTro.Render;
 using VDrawI5;
 using MiviTro.Professional;

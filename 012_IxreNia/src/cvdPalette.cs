@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
 using System.Runtime.InteropServices;
-using VSWinCore;
 using MiviTro.Render;
 using VDrawI5;
 using MiviTro.Professional;

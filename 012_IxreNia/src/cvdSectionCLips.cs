@@ -68,7 +68,7 @@ namespace IxreNia
             return r;
         }
 
-        public override IEnumerator GetEnumerator()
+        public IEnumerator GetEnumerator()
         {
             int i = 0;
             // The array is sized by Count, which follows IgnoreDeleted in the same way as the loop
@@ -99,7 +99,7 @@ namespace IxreNia
             return i;
         }
 
-        public override int Count
+        public int Count
         {
             get
             {

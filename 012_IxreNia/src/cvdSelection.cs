@@ -589,6 +589,8 @@ namespace IxreNia
     {
         // Constants
         private const string USER32DLL = "user32.dll";
+        public const int WM_PAINT = (int)MiviTro.WinMessages.MessageManager.Messages.WM_PAINT;
+        public const int WM_DESTROY = (int)MiviTro.WinMessages.MessageManager.Messages.WM_DESTROY;
 
         [DllImport(USER32DLL, CharSet = CharSet.Auto)]
         public static extern IntPtr CallWindowProc(IntPtr wndProc, IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
@@ -696,5 +698,13 @@ namespace IxreNia
             public int reserved7;
             public int reserved8;
         }
+    }
+
+    /// <summary>
+    /// Window-long indexes for User32Lib.SetWindowLong.
+    /// </summary>
+    public static class WinStyleCodes
+    {
+        public const int GWL_WNDPROC = -4;
     }
 }

@@ -60,7 +60,7 @@ namespace IxreNia
         /// The points are copied into an array, so the enumerator works on a snapshot. Adding or
         /// removing points while enumerating does not affect it.
         /// </summary>
-        public override IEnumerator GetEnumerator()
+        public IEnumerator GetEnumerator()
         {
             int i = 0;
             Array dd = Array.CreateInstance(typeof(object), Wrapper.Count);
@@ -82,7 +82,7 @@ namespace IxreNia
         {
             ((cvdmatrix)mat).Wrapper.Transform(Wrapper);
         }
-        public override int Count
+        public int Count
         {
             get
             {
@@ -133,7 +133,7 @@ namespace IxreNia
 
         #region Implementation of vdvariantobject
 
-        public override int objectptr
+        public int objectptr
         {
             get
             {
@@ -142,7 +142,7 @@ namespace IxreNia
             }
         }
 
-        public override string ObjectType
+        public string ObjectType
         {
             get
             {
@@ -155,7 +155,7 @@ namespace IxreNia
         /// <summary>
         /// The value is converted to and from a variant of points.
         /// </summary>
-        public override object Value
+        public object Value
         {
             get
             {
@@ -180,7 +180,7 @@ namespace IxreNia
             }
         }
 
-        override public object WrapperObject
+        public object WrapperObject
         {
             get
             {
