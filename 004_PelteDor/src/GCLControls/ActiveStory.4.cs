@@ -672,9 +672,9 @@ namespace GCLControls
 
         private void SaveToAccess()
         {
-            // Saving happens only when the project folder already has its XDAZ.mdb file. Otherwise
-            // it silently does nothing.
-            if (File.Exists(CProjectManage.ProjectManage.ProjectNameWithPath + "\\XDAZ.mdb"))
+            // Saving happens only when the project folder already has its LANTALIN.mdb file (copied
+            // from the template when the project loads). Otherwise it silently does nothing.
+            if (File.Exists(CProjectManage.ProjectManage.ProjectNameWithPath + "\\LANTALIN.mdb"))
             {
                 string accPath = CProjectManage.ProjectManage.ProjectNameWithPath;
                 useDataSet.SaveToAccess(accPath);
