@@ -9,7 +9,6 @@ using MiviTro.Render;
 using MiviTro.Generics;
 using System.IO;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
 namespace RenderFormats

@@ -7,8 +7,6 @@ using System.Text;
 using System.Runtime.InteropServices;
 using MiviTro.Serialize;
 using MiviTro.Geometry;
-using MiviTro.Professional.ComponentModel;
-using MiviTro.Professional.dbCollection;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;

@@ -450,12 +450,12 @@ namespace OpenVDF
             style.ExtLineDist1 = (double)stream.ReadDouble();
             style.ExtLineDist2 = (double)stream.ReadDouble();
             style.ExtLineVisible = stream.ReadInt16() == (short)0 ? false : true;
-            style.DecimalPrecision = (int)stream.ReadInt16();
+            style.DecimalPrecision = stream.ReadInt16();
             style.LinearScaleFactor = (double)stream.ReadDouble();
             style.LineIsInvisible = stream.ReadInt16() == (short)0 ? false : true;
             style.DimLunit = (MiviTro.Geometry.LUnits.LUnitType)(int)stream.ReadInt16();
             style.DimAunit = (MiviTro.Geometry.AUnits.AUnitType)(int)stream.ReadInt16();
-            style.DimAdec =(int) stream.ReadInt16();
+            style.DimAdec = stream.ReadInt16();
             style.DimTol = stream.ReadByte() == (byte)0 ? false : true;
             style.DimTp = (double)stream.ReadDouble();
             style.DimTm = (double)stream.ReadDouble();
@@ -582,9 +582,9 @@ namespace OpenVDF
             Document.AngBase =(double) stream.ReadDouble();
             Document.Angdir = (MiviTro.Professional.Constants.VdConstAngDir)(int)stream.ReadInt16();
             Document.aunits.UType = (MiviTro.Geometry.AUnits.AUnitType)(int)stream.ReadInt16();
-            Document.aunits.Precision = (int)stream.ReadInt16();
+            Document.aunits.Precision = stream.ReadInt16();
             Document.lunits.UType = (MiviTro.Geometry.LUnits.LUnitType)(int)stream.ReadInt16();
-            Document.lunits.Precision = (int)stream.ReadInt16();
+            Document.lunits.Precision = stream.ReadInt16();
             Document.SetCurrentHandle(MiviTro.Professional.vdObjects.vdHandle.ValueFrom8Bytes((byte[])stream.ReadBytes(8)));
             Document.PointStyleMode = (int)stream.ReadInt32();
             Document.PointStyleSize = (double)stream.ReadDouble();

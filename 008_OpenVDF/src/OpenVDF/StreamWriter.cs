@@ -571,8 +571,8 @@ namespace OpenVDF
             stream.Write((short)obj.TextHorRotation);
             // Dimension colors are written as old palette indices here, while the dimension style
             // writes full vdColor values.
-            stream.Write((int)obj.TextColor.OldColorIndex);
-            stream.Write((int)obj.ExtLineColor.OldColorIndex);
+            stream.Write((short)obj.TextColor.OldColorIndex);
+            stream.Write((short)obj.ExtLineColor.OldColorIndex);
             stream.WriteZeroBytes(6);
             stream.Write(obj.ExtLineDist1);
             stream.Write(obj.ExtLineDist2);
@@ -592,7 +592,7 @@ namespace OpenVDF
             stream.Write((int)obj.DimZin);
             stream.Write((int)obj.DimaZin);
             stream.Write((obj.DimTm));
-            stream.Write((int)obj.DimLineColor.OldColorIndex);
+            stream.Write((short)obj.DimLineColor.OldColorIndex);
             stream.WriteZeroBytes(6);
             // Fixed 255-byte field followed by a single zero byte, which closes a 256-byte block.
             stream.WriteAnsiString(obj.PostString, 255);

@@ -1,0 +1,63 @@
+// Part of the engine stand-in (stubs/MiviTro): an axis-aligned bounding box.
+using System;
+using System.Collections.Generic;
+
+namespace MiviTro.Geometry
+{
+    public class Box
+    {
+        private gPoint mMin = new gPoint();
+        private gPoint mMax = new gPoint();
+        private bool mEmpty = true;
+
+        public Box() { }
+        public Box(Box other)
+        {
+            if (other != null && !other.IsEmpty) { AddPoint(other.Min); AddPoint(other.Max); }
+        }
+        public Box(gPoint p1, gPoint p2) { AddPoint(p1); AddPoint(p2); }
+
+        public bool IsEmpty { get { return mEmpty; } }
+        public gPoint Min { get { return mMin; } }
+        public gPoint Max { get { return mMax; } }
+        public double Left { get { return mMin.x; } }
+        public double Right { get { return mMax.x; } }
+        public double Bottom { get { return mMin.y; } }
+        public double Top { get { return mMax.y; } }
+        public double Width { get { return mEmpty ? 0.0 : mMax.x - mMin.x; } }
+        public double Height { get { return mEmpty ? 0.0 : mMax.y - mMin.y; } }
+        public gPoint MidPoint { get { return new gPoint((mMin.x + mMax.x) / 2, (mMin.y + mMax.y) / 2, (mMin.z + mMax.z) / 2); } }
+
+        public void Empty()
+        {
+            mEmpty = true;
+            mMin = new gPoint();
+            mMax = new gPoint();
+        }
+
+        public void AddPoint(gPoint p)
+        {
+            if (mEmpty)
+            {
+                mMin = new gPoint(p);
+                mMax = new gPoint(p);
+                mEmpty = false;
+                return;
+            }
+            mMin.x = Math.Min(mMin.x, p.x); mMin.y = Math.Min(mMin.y, p.y); mMin.z = Math.Min(mMin.z, p.z);
+            mMax.x = Math.Max(mMax.x, p.x); mMax.y = Math.Max(mMax.y, p.y); mMax.z = Math.Max(mMax.z, p.z);
+        }
+
+        public void AddPoints(IEnumerable<gPoint> points)
+        {
+            foreach (gPoint p in points) AddPoint(p);
+        }
+
+        public void AddBox(Box box)
+        {
+            if (box == null || box.IsEmpty) return;
+            AddPoint(box.Min);
+            AddPoint(box.Max);
+        }
+    }
+}

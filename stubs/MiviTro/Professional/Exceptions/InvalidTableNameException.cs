@@ -1,0 +1,16 @@
+// Part of the engine stand-in (stubs/MiviTro): the rule for names of table entries.
+using System;
+
+namespace MiviTro.Professional.Exceptions
+{
+    public class InvalidTableNameException : Exception
+    {
+        public InvalidTableNameException(string name) : base("Invalid table name: " + name) { }
+
+        /// <summary>A name is valid when it is not empty and has none of the characters &lt;&gt;/\":;?*|=`.</summary>
+        public static bool IsTableNameValid(string name)
+        {
+            return !string.IsNullOrEmpty(name) && name.IndexOfAny("<>/\\\":;?*|=`".ToCharArray()) < 0;
+        }
+    }
+}

@@ -1,0 +1,223 @@
+// Part of the engine stand-in (stubs/MiviTro): the drawing document.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using MiviTro.Geometry;
+using MiviTro.Professional.Constants;
+using MiviTro.Professional.vdCollections;
+using MiviTro.Professional.vdPrimaries;
+using MiviTro.Professional.vdUnRedo;
+using MiviTro.Render;
+
+namespace MiviTro.Professional.vdObjects
+{
+    /// <summary>
+    /// A drawing: its tables (layers, line types, text and dimension styles, blocks, hatch
+    /// patterns, images), the model space layout with its figures, the paper layouts, and the
+    /// drawing settings. Every object with a handle is registered in its handle table.
+    /// </summary>
+    public class vdDocument : vdBaseObject
+    {
+        private readonly Dictionary<ulong, vdObject> mHandles = new Dictionary<ulong, vdObject>();
+        private ulong mHandleCurrent;
+        private vdLayout mActiveLayout;
+
+        public vdDocument()
+        {
+            Palette = new vdPalette();
+            Palette.SetUnRegisterDocument(this);
+            LineTypes = NewTable(new vdLineTypes());
+            Layers = NewTable(new vdLayers());
+            TextStyles = NewTable(new vdTextstyles());
+            DimStyles = NewTable(new vdDimstyles());
+            Blocks = NewTable(new vdBlocks());
+            HatchPatterns = NewTable(new vdHatchPatterns());
+            Images = NewTable(new vdImages());
+            LayOuts = NewTable(new vdLayouts());
+            Lights = new vdLights();
+            Lights.SetUnRegisterDocument(this);
+            Model = new vdLayout();
+            New();
+        }
+
+        private T NewTable<T>(T table) where T : vdBaseObject
+        {
+            table.SetUnRegisterDocument(this);
+            return table;
+        }
+
+        public override vdDocument Document { get { return this; } }
+        public vdDocument TopMostDocumet { get { return this; } }
+
+        #region Tables and layouts
+        public vdPalette Palette { get; private set; }
+        public vdLineTypes LineTypes { get; private set; }
+        public vdLayers Layers { get; private set; }
+        public vdTextstyles TextStyles { get; private set; }
+        public vdDimstyles DimStyles { get; private set; }
+        public vdBlocks Blocks { get; private set; }
+        public vdHatchPatterns HatchPatterns { get; private set; }
+        public vdImages Images { get; private set; }
+        public vdLights Lights { get; private set; }
+        public vdLayouts LayOuts { get; private set; }
+        public vdLayout Model { get; private set; }
+
+        /// <summary>The layout being worked in; the model when none is set.</summary>
+        public vdLayout ActiveLayOut
+        {
+            get { return mActiveLayout ?? Model; }
+            set { mActiveLayout = value; }
+        }
+        #endregion
+
+        #region Settings
+        public vdFileProperties FileProperties { get; } = new vdFileProperties();
+        public vdProgressMeter MeterProgress { get; } = new vdProgressMeter();
+        public vdUndoHistory UndoHistory { get; } = new vdUndoHistory();
+        public bool FreezeActions { get; set; }
+        /// <summary>Options of the open in progress; bit 2 renames invalid table names.</summary>
+        public int Openflags { get; set; }
+        public string Version { get; set; } = "";
+        public string SupportPath { get; set; } = "";
+
+        public VdConstLineWeight LineWeight { get; set; }
+        public bool LineWeightDisplay { get; set; }
+        public double AngBase { get; set; }
+        public VdConstAngDir Angdir { get; set; }
+        public AUnits aunits { get; private set; }
+        public LUnits lunits { get; private set; }
+        public int PointStyleMode { get; set; }
+        public double PointStyleSize { get; set; }
+        public gPoint BasePoint { get; set; }
+        public Box Limits { get; private set; }
+        public bool OrthoMode { get; set; }
+        public double LineTypeScale { get; set; }
+
+        public vdColor ActivePenColor { get; private set; }
+        public vdLineType ActiveLineType { get; set; }
+        public vdLayer ActiveLayer { get; set; }
+        public vdTextstyle ActiveTextStyle { get; set; }
+        public vdDimstyle ActiveDimStyle { get; set; }
+
+        public bool GridMode { get { return ActiveLayOut.GridMode; } set { ActiveLayOut.GridMode = value; } }
+        public double GridSpaceX { get { return ActiveLayOut.GridSpaceX; } set { ActiveLayOut.GridSpaceX = value; } }
+        public double GridSpaceY { get { return ActiveLayOut.GridSpaceY; } set { ActiveLayOut.GridSpaceY = value; } }
+        public bool SnapMode { get { return ActiveLayOut.SnapMode; } set { ActiveLayOut.SnapMode = value; } }
+        public double SnapSpaceX { get { return ActiveLayOut.SnapSpaceX; } set { ActiveLayOut.SnapSpaceX = value; } }
+        public double SnapSpaceY { get { return ActiveLayOut.SnapSpaceY; } set { ActiveLayOut.SnapSpaceY = value; } }
+        public double SnapAngle { get { return ActiveLayOut.SnapAngle; } set { ActiveLayOut.SnapAngle = value; } }
+        public vdRender.VdConstSnapStyle SnapStyle { get { return ActiveLayOut.SnapStyle; } set { ActiveLayOut.SnapStyle = value; } }
+        public vdRender.VdConstSnapIso SnapIso { get { return ActiveLayOut.SnapIso; } set { ActiveLayOut.SnapIso = value; } }
+        public gPoint SnapBase { get { return ActiveLayOut.SnapBase; } set { ActiveLayOut.SnapBase = value; } }
+        #endregion
+
+        #region Handles
+        public ulong HandleCurrent { get { return mHandleCurrent; } }
+
+        /// <summary>Handles below this value are not given to new objects.</summary>
+        public void SetCurrentHandle(ulong value) { mHandleCurrent = value; }
+
+        public vdHandle CreateNewHandle() { return new vdHandle(++mHandleCurrent); }
+
+        public void AddObjectHandleToTable(vdObject obj)
+        {
+            if (obj.Handle.Value == 0) obj.ModifyHandle(CreateNewHandle(), this);
+            mHandles[obj.Handle.Value] = obj;
+            if (obj.Handle.Value > mHandleCurrent) mHandleCurrent = obj.Handle.Value;
+        }
+
+        internal vdObject FindObject(vdHandle handle)
+        {
+            vdObject obj;
+            return handle != null && mHandles.TryGetValue(handle.Value, out obj) ? obj : null;
+        }
+
+        /// <summary>The number of objects with a handle.</summary>
+        public int PrimaryCount { get { return mHandles.Count; } }
+        #endregion
+
+        /// <summary>Empties the document: no tables entries, figures, layouts or handles.</summary>
+        public void ClearAll()
+        {
+            mHandles.Clear();
+            mHandleCurrent = 0;
+            Palette.Reset();
+            LineTypes.RemoveAll();
+            Layers.RemoveAll();
+            TextStyles.RemoveAll();
+            DimStyles.RemoveAll();
+            Blocks.RemoveAll();
+            HatchPatterns.RemoveAll();
+            Images.RemoveAll();
+            Lights.RemoveAll();
+            LayOuts.RemoveAll();
+            Model = new vdLayout();
+            Model.Name = "Model";
+            Model.SetUnRegisterDocument(this);
+            mActiveLayout = null;
+            ActivePenColor = new vdColor();
+            ActivePenColor.SetUnRegisterDocument(this);
+            ActiveLineType = null;
+            ActiveLayer = null;
+            ActiveTextStyle = null;
+            ActiveDimStyle = null;
+        }
+
+        /// <summary>Makes the document a new, empty drawing with the default tables and settings.</summary>
+        public void New()
+        {
+            ClearAll();
+            FileProperties.Reset();
+            LineWeight = VdConstLineWeight.LW_DEFAULT;
+            LineWeightDisplay = false;
+            AngBase = 0.0;
+            Angdir = 0;
+            aunits = new AUnits();
+            lunits = new LUnits();
+            PointStyleMode = 0;
+            PointStyleSize = 1.0;
+            BasePoint = new gPoint();
+            Limits = new Box(new gPoint(0, 0), new gPoint(420, 297));
+            OrthoMode = false;
+            LineTypeScale = 1.0;
+            EnsureDefaults();
+        }
+
+        /// <summary>
+        /// Adds the standard table entries that are missing, resolves the names read before their
+        /// objects existed, and sets the current layer, line type and styles when none is set.
+        /// </summary>
+        public void EnsureDefaults()
+        {
+            LineTypes.EnsureDefaults();
+            Layers.EnsureDefaults();
+            TextStyles.EnsureDefaults();
+            DimStyles.EnsureDefaults();
+            Blocks.EnsureDefaults();
+            HatchPatterns.AddStandards();
+            Layers.ResolvePending();
+            LineTypes.ResolvePending();
+            TextStyles.ResolvePending();
+            DimStyles.ResolvePending();
+            Blocks.ResolvePending();
+            Images.ResolvePending();
+            if (ActiveLayer == null) ActiveLayer = Layers.FindName("0");
+            if (ActiveLineType == null) ActiveLineType = LineTypes.ByLayer;
+            if (ActiveTextStyle == null) ActiveTextStyle = TextStyles.FindName("Standard");
+            if (ActiveDimStyle == null) ActiveDimStyle = DimStyles.FindName("Standard");
+        }
+
+        /// <summary>Opens a drawing file. The stand-in reads no file format of its own yet and reports the failure.</summary>
+        public bool Open(string fileName)
+        {
+            RaiseGenericError("vdDocument.Open", "Unsupported file format: " + fileName);
+            return false;
+        }
+
+        /// <summary>Reports an error of <paramref name="membername"/>.</summary>
+        public void RaiseGenericError(string membername, string message)
+        {
+            Trace.TraceError(membername + ": " + message);
+        }
+    }
+}
