@@ -1818,13 +1818,13 @@ namespace GCL
         private void LoadUserData()
         {
             string myProject = ProjectManage.ProjectNameWithPath;
-            // The path is the project path followed by ".\ProjectData.xml", the same form
+            // The path is the project path followed by "\ProjectData.xml", the same form
             // SaveProData writes to, so a saved project is found again on the next load.
-            if (File.Exists(myProject + ".\\ProjectData.xml"))//myProject文件夹下的ProjectData.xml文件
+            if (File.Exists(myProject + "\\ProjectData.xml"))//myProject文件夹下的ProjectData.xml文件
             {
                 // This second ReadXml merges the project's rows into the module data already read
                 // from DataSet.xml, so LoadModualData must run first.
-                ds.ReadXml(myProject + ".\\ProjectData.xml");
+                ds.ReadXml(myProject + "\\ProjectData.xml");
             }
             // The working mdb is deleted and then copied fresh from the template, so every load
             // starts from the template file; File.Copy would throw if the target still existed.
@@ -1941,9 +1941,7 @@ namespace GCL
         }
         private void CreatMdb()
         {
-            // The existence check and the copy use different path spellings, so both must point at
-            // the same template file for the copy to run.
-            if (File.Exists(ProjectManage.ExePath + "\\template.\\LANTALIN.mdb"))
+            if (File.Exists(ProjectManage.ExePath + "\\template\\LANTALIN.mdb"))
                 File.Copy(ProjectManage.ExePath + "\\template\\LANTALIN.mdb", ProjectManage.ProjectNameWithPath + "\\LANTALIN.mdb");
         }
         #endregion delete temp Mdb
@@ -2135,7 +2133,7 @@ namespace GCL
             string myProject = ProjectManage.ProjectNameWithPath;
             // WriteSchema stores the schema with the data, so LoadUserData can merge the file into
             // the typed dataset.
-            normalDSOfClone.WriteXml(myProject + ".\\ProjectData.xml", XmlWriteMode.WriteSchema);
+            normalDSOfClone.WriteXml(myProject + "\\ProjectData.xml", XmlWriteMode.WriteSchema);
         }
         #endregion
 

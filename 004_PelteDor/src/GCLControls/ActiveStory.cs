@@ -19,8 +19,12 @@ namespace GCLControls
         /// current event handler finishes. The handle is declared as int, so it carries a 32-bit
         /// window handle.
         /// </summary>
-        [DllImport("User32.dll", EntryPoint = "PostMessage")]
-        private static extern bool PostMessage(int hWnd, int Msg, int wParam, int lParam);
+        private static bool PostMessage(int hWnd, int Msg, int wParam, int lParam)
+        {
+            ActiveStory target = (ActiveStory)Control.FromHandle(new System.IntPtr(hWnd));
+            target.BeginInvoke((MethodInvoker)delegate { System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(target.Handle, Msg, (System.IntPtr)wParam, (System.IntPtr)lParam); target.DefWndProc(ref m); });
+            return true;
+        }
         #endregion
 
         #endregion

@@ -34,8 +34,12 @@ namespace PelteDor.PicManage
         private const int WM_SelZone = 0x2B13;
         private const int WM_Return = 0x2B14;
 
-        [DllImport("User32.dll")]
-        private static extern bool PostMessage(int hWnd, int Msg, int wParam, int lParam);
+        private static bool PostMessage(int hWnd, int Msg, int wParam, int lParam)
+        {
+            frmDrawingImport target = (frmDrawingImport)Control.FromHandle(new System.IntPtr(hWnd));
+            target.BeginInvoke((MethodInvoker)delegate { System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(target.Handle, Msg, (System.IntPtr)wParam, (System.IntPtr)lParam); target.DefWndProc(ref m); });
+            return true;
+        }
 
         private System.IO.MemoryStream stream;
 
