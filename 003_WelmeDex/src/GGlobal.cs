@@ -231,6 +231,10 @@ namespace WelmeDex
         /// <summary>
         /// Values start at 1, so default(enumMajor), which is 0, is not a named member.
         /// </summary>
-        eShui=1 ,eDian=2 , eNuan=3
+        eShui=1 ,eDian=2 , eNuan=3,
+        // The same three majors under the names the panels use (CCompGroup stores them as 1/2/3 in
+        // UCompGroup.Major; FrmGroupTemplate maps the group combo's index 0/1/2 to DQDL/TXDL/TXTX).
+        给排水 = 1, 强弱电 = 2, 暖通空调 = 3, enumMajor_water = 1, enumMajor_elec = 2, enumMajor_heat = 3,
+        DQDL = 1, TXDL = 2, TXTX = 3, enumPipe = 1, 桥架 = 2
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using VALLEMEXDataService.GCLDataSet;
+using static CGCLDataService.GCLDataSet;
 using PelteDor;
 using PelteDor.Calculate;
 namespace PelteDor.Calculate

@@ -1,6 +1,5 @@
 namespace PelteDor.CompGroup
 {
-  using PelteDor.Component.Depict;
   using CGCLDataService;
 
   partial class CCompGroup

@@ -1,12 +1,6 @@
 using CFigureBase;
 using CGCLDataService;
-using CGCLDataService.Common;
-using CGCLSqlServer;
-using CGCLUISupport;
-using CGCLUISupport.Control;
-using CGCLUISupport.TreePanelData;
 using PelteDor.Story;
-using CGCLImportExcel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,10 +21,8 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdPublish;
 using MiviTro.Render.RenderSelect;
 using MiviTro.Serialize;
-using CGCLCreater_View;
 using DevComponents.DotNetBar;
 using CProjectManage;
-using CGCLCommon;
 
 
 namespace PelteDor.DrawOperate

@@ -8,7 +8,7 @@ using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Geometry;
-using CGCLDataService.GCLDataSet;
+using static CGCLDataService.GCLDataSet;
 using MiviTro.Render;
 using CFigureBase;
 

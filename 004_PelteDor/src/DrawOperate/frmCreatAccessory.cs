@@ -8,7 +8,7 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.Control;
 using MiviTro.Intersect;
-using VALLEMEXDataService;
+using CGCLDataService;
 using WelmeDex;
 
 namespace PelteDor.DrawOperate
@@ -44,7 +44,7 @@ namespace PelteDor.DrawOperate
         }
         ArrayList PointsCol = new ArrayList();
 
-        VALLEMEXDataService.GCLDataSet userData;
+        CGCLDataService.GCLDataSet userData;
 
         public frmCreatAccessory(CreatAccessory cpClass, MiviTro.Professional.Control.MiviTroBaseControl Draw, GCLDataSet udata)
         {

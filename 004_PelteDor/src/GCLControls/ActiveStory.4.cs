@@ -13,7 +13,6 @@ using System.IO;
 using WelmeDex;
 using CGCLDataService;
 using MiviTro.Serialize;
-using GCLControls.ControlSet;
 using MiviTro.Generics;
 using CFigureBase;
 using MiviTro.Professional.ActionUtilities;

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Tree;
 using CFigureBase;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdFigures;
@@ -49,8 +48,7 @@ using PelteDor.Floor;
 using PelteDor.CompGroup;
 using PelteDor.SystemNo;
 using PelteDor.Replace;
-using WelmeDex.Communication;
-using ProjectManage;
+using CProjectManage;
 
 namespace GCLControls
 {
@@ -725,11 +723,6 @@ namespace GCLControls
         {
             // Empty or blank text is read as "1".
             get { return comb_Numbers.Text.Trim() == "" ? "1" : comb_Numbers.Text.Trim(); }
-        }
-
-        private enum DrawLineType
-        {
-            CirclePige, SquarePige, CustomPige
         }
 
         /// <summary>

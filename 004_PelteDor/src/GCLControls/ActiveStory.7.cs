@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Tree;
 using C1.Win.C1FlexGrid;
 using WelmeDex;
 using CGCLDataService;
@@ -15,7 +14,6 @@ using CFigureBase;
 using CProjectManage;
 using PelteDor.Story;
 //元件移动、复制、阵列、镜像
-using GCLControls.Components;
 using LayerTree = C1.Win.C1FlexGrid.Node;
 
 

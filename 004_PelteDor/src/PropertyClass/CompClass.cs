@@ -1,6 +1,7 @@
 using WelmeDex;
 using System;
 using System.ComponentModel;
+using PelteDor.PropertyGrid;
 
 namespace PelteDor.PropertyClass
 {

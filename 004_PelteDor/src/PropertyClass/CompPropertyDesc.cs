@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using WelmeDex;
 using CGCLDataService;
+using PelteDor.PropertyGrid;
 
 namespace PelteDor.PropertyClass
 {

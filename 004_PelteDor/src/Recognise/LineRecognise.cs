@@ -15,7 +15,7 @@ using MiviTro.Render.RenderSelect;
 using MiviTro.Professional.Constants;
 using WelmeDex;
 using System.Windows.Forms;
-using VALLEMEXDataService;
+using CGCLDataService;
 using PelteDor.Story;
 
 namespace PelteDor.Recognise

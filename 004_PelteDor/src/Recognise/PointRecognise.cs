@@ -64,7 +64,7 @@ namespace PelteDor.Recognise
         /// <summary>
         /// 当前Picture属性
         /// </summary>
-        public VALLEMEXDataService.GCLDataSet.UBaseDataRow CurRow
+        public CGCLDataService.GCLDataSet.UBaseDataRow CurRow
         {
             get
             {

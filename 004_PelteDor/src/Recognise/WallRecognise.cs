@@ -10,7 +10,6 @@ using MiviTro.Geometry;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.GUIObjects;
 using CFigureBase;
-using DevComponents.AdvTree;
 using MiviTro.Professional.Render;
 using MiviTro.Professional.dGraphics;
 using MiviTro.Professional.Control;

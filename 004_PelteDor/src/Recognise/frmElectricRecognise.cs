@@ -908,15 +908,15 @@ namespace PelteDor.Recognise
 			if (!pClass.OpIsGroup)
 			{
 				//跳出对话框,并设置根数
-				FrmNumb frmNumb = new FrmNumb();
+				PelteDor.Story.frmEditNumb frmNumb = new PelteDor.Story.frmEditNumb();
 				// The count dialog opens above and to the left of the cursor.
 				frmNumb.Top = System.Windows.Forms.Cursor.Position.Y - frmNumb.Height;
 				frmNumb.Left = System.Windows.Forms.Cursor.Position.X - frmNumb.Width;
-				frmNumb.PNumb = mNumb.Numb;
+				frmNumb.PNumb = mNumb.Numb.ToString();
 				//判断，根数是否修改
 				if (frmNumb.ShowDialog() == DialogResult.OK)
 				{
-					mNumb.Numb = frmNumb.PNumb;
+					mNumb.Numb = int.Parse(frmNumb.PNumb);
 					//添加到lvNumb里面
 					int curNumb = lv_MarkNumb.Items.Count;
 					ListViewItem lvItem = lv_MarkNumb.Items.Add("标记-" + curNumb.ToString());

@@ -5,7 +5,7 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.Constants;
 using MiviTro.Geometry;
 using WelmeDex;
-using VALLEMEXDataService;
+using CGCLDataService;
 using MiviTro.Professional.vdCollections;
 
 namespace PelteDor.Recognise

@@ -13,7 +13,7 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Render.RenderSelect;
 using WelmeDex;
 using CFigureBase;
-using CGCLDataService.GCLDataSet;
+using static CGCLDataService.GCLDataSet;
 
 namespace PelteDor.Recognise
 {

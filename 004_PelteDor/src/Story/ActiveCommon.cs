@@ -12,7 +12,6 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Generics;
 using MiviTro.Geometry;
 
-using Utility;
 using PelteDor.Story;
 using CGCLDataService;
 using CFigureBase;

@@ -1,4 +1,4 @@
-using VALLEMEXDataService;
+using CGCLDataService;
 using CFigureBase;
 using System;
 using System.Windows.Forms;
@@ -645,7 +645,7 @@ namespace PelteDor.Story
                 string EndPT = BasicCJ.Z_EndPT;
                 string num = BasicCJ.Num;
                 Length = BasicCJ.m_YLLength;
-                VALLEMEXDataService.GCLDataSet.UBaseDataRow cBaseRow = null;
+                CGCLDataService.GCLDataSet.UBaseDataRow cBaseRow = null;
                 cBaseRow = GetUBaseRow(typeID);
                 // Attached items whose TypeID has no table row are skipped and never recreated.
                 if (cBaseRow == null)
@@ -733,7 +733,7 @@ namespace PelteDor.Story
         /// <summary>
         /// 以自定义构件编码为条件读取非线条件记录
         /// </summary>
-        private VALLEMEXDataService.GCLDataSet.UBaseDataRow GetUBaseRow(string compID)
+        private CGCLDataService.GCLDataSet.UBaseDataRow GetUBaseRow(string compID)
         {
             return CommonMethod.GetUBaseRow(compID);
         }

@@ -1,4 +1,3 @@
-using PelteDor.Operate;
 using System.Data;
 namespace PelteDor.Story
 {

@@ -2,7 +2,7 @@ using MiviTro.Professional.Control;
 using MiviTro.Geometry;
 using C1.Win.C1FlexGrid;
 using System.Windows.Forms;
-using VALLEMEXDataService.GCLDataSet;
+using static CGCLDataService.GCLDataSet;
 
 namespace PelteDor.Story
 {

@@ -6,6 +6,7 @@ using WelmeDex;
 using CGCLDataService;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
+using PelteDor.Replace;
 
 namespace PelteDor.Story
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
-using VALLEMEXDataService;
+using CGCLDataService;
 
 namespace PelteDor.SystemNo
 {
