@@ -292,7 +292,7 @@ namespace C1.Win.C1FlexGrid
         {
             get
             {
-                foreach (Column c in items) if (c.Name == name && name != null) return c;
+                foreach (Column c in items) if (name != null && string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)) return c;
                 return null;
             }
         }
