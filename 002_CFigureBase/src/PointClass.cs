@@ -6,7 +6,7 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.Constants;
 using MiviTro.Geometry;
-using MiviTro.Geometry.GpcWrapper;
+using static MiviTro.Geometry.GpcWrapper;
 using MiviTro.Render;
 using MiviTro.Generics;
 using System.ComponentModel;
