@@ -154,7 +154,7 @@ namespace IxreNia
         {
             get
             {
-                VdConstFill bVal = this.getHatchProperties(true).FillMode;
+                VdConstFill bVal = (VDrawI5.VdConstFill)this.getHatchProperties(true).FillMode;
                 return bVal;
             }
             set
@@ -163,7 +163,7 @@ namespace IxreNia
                 // Switching back later finds the earlier reference still in place.
                 vdHatchProperties hf = getHatchProperties(false);
                 if (hf != null)
-                    hf.FillMode = value;
+                    hf.FillMode = (MiviTro.Professional.Constants.VdConstFill)value;
             }
         }
         /// <summary>
@@ -200,7 +200,7 @@ namespace IxreNia
             {
                 vdHatchProperties hf = getHatchProperties(false);
                 if (hf != null)
-                    switch (hf.FillMode)
+                    switch ((VdConstFill)hf.FillMode)
                     {
                         case VdConstFill.VdFillModeLinear: break;
                         case VdConstFill.VdFillModeSpherical: break;
@@ -239,7 +239,7 @@ namespace IxreNia
             {
                 vdHatchProperties hf = getHatchProperties(true);
                 string bVal = "";
-                switch (hf.FillMode)
+                switch ((VdConstFill)hf.FillMode)
                 {
                     case VdConstFill.VdFillModeLinear: break;
                     case VdConstFill.VdFillModeSpherical: break;

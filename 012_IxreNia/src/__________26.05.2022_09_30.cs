@@ -4,18 +4,12 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.Exceptions;
-using MiviTro.Professional.ProxyFigures;
-using MiviTro.Professional.TextJustification;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdLayOuts;
-using MiviTro.Professional.Memory;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Actions;
 using MiviTro.Professional.Constants;
 using MiviTro.Render;
-using MiviTro.Professional.ConstantsMetrics;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Constants.vdChildFigures;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 

@@ -368,11 +368,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.PerspectiveMod;
+                return (VDrawI5.VdConstPerspectiveMod)Wrapper.PerspectiveMod;
             }
             set
             {
-                Wrapper.PerspectiveMod = value;
+                Wrapper.PerspectiveMod = (MiviTro.Render.vdRender.VdConstPerspectiveMod)value;
             }
         }
 
@@ -439,11 +439,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.SpaceMode;
+                return (VDrawI5.VdConstSpaceMode)Wrapper.SpaceMode;
             }
             set
             {
-                Wrapper.SpaceMode = value;
+                Wrapper.SpaceMode = (MiviTro.Professional.Constants.VdConstSpaceMode)value;
             }
         }
 
@@ -640,11 +640,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.LineWeight;
+                return (VDrawI5.VdConstLineWeight)Wrapper.LineWeight;
             }
             set
             {
-                Wrapper.LineWeight = value;
+                Wrapper.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)value;
             }
         }
 
@@ -1001,11 +1001,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.Flag;
+                return (VDrawI5.VdConstTextstyleFlag)Wrapper.Flag;
             }
             set
             {
-                Wrapper.Flag = value;
+                Wrapper.Flag = (MiviTro.Professional.Constants.VdConstTextstyleFlag)value;
             }
         }
 

@@ -6,7 +6,6 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdVectorBased;
 
 using MiviTro.Actions;
 using MiviTro.Serialize;

@@ -111,13 +111,13 @@ namespace IxreNia
 
             get
             {
-                VdConstAunits i = Wrapper.DimAunit;
+                VdConstAunits i = (VDrawI5.VdConstAunits)Wrapper.DimAunit;
                 return i;
             }
             set
             {
 
-                Wrapper.DimAunit = value;
+                Wrapper.DimAunit = (MiviTro.Geometry.AUnits.AUnitType)value;
 
             }
         }
@@ -127,13 +127,13 @@ namespace IxreNia
 
             get
             {
-                VdConstDimAZin i = Wrapper.DimaZin;
+                VdConstDimAZin i = (VDrawI5.VdConstDimAZin)Wrapper.DimaZin;
                 return i;
             }
             set
             {
 
-                Wrapper.DimaZin = value;
+                Wrapper.DimaZin = (MiviTro.Geometry.AUnits.AZeroSuppression)value;
 
             }
         }
@@ -155,13 +155,13 @@ namespace IxreNia
 
             get
             {
-                VdConstLunits i = Wrapper.DimLunit;
+                VdConstLunits i = (VDrawI5.VdConstLunits)Wrapper.DimLunit;
                 return i;
             }
             set
             {
 
-                Wrapper.DimLunit = value;
+                Wrapper.DimLunit = (MiviTro.Geometry.LUnits.LUnitType)value;
 
             }
         }
@@ -219,13 +219,13 @@ namespace IxreNia
 
             get
             {
-                VdConstDimZin i = Wrapper.DimZin;
+                VdConstDimZin i = (VDrawI5.VdConstDimZin)Wrapper.DimZin;
                 return i;
             }
             set
             {
 
-                Wrapper.DimZin = value;
+                Wrapper.DimZin = (MiviTro.Geometry.LUnits.LZeroSuppression)value;
 
             }
         }
@@ -439,13 +439,13 @@ namespace IxreNia
 
             get
             {
-                VdConstDimTextHorRot i = Wrapper.TextHorRotation;
+                VdConstDimTextHorRot i = (VDrawI5.VdConstDimTextHorRot)Wrapper.TextHorRotation;
                 return i;
             }
             set
             {
 
-                Wrapper.TextHorRotation = value;
+                Wrapper.TextHorRotation = (MiviTro.Professional.Constants.VdConstDimTextHorRot)value;
 
             }
         }
@@ -472,13 +472,13 @@ namespace IxreNia
 
             get
             {
-                VdConstDimTextVerJust i = Wrapper.TextVerJust;
+                VdConstDimTextVerJust i = (VDrawI5.VdConstDimTextVerJust)Wrapper.TextVerJust;
                 return i;
             }
             set
             {
 
-                Wrapper.TextVerJust = value;
+                Wrapper.TextVerJust = (MiviTro.Professional.Constants.VdConstDimTextVerJust)value;
 
             }
         }

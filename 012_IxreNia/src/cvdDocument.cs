@@ -12,10 +12,14 @@ using MiviTro.Geometry;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Utilities;
-using MiviTro.Professional.Utilities.Exceptions;
 using System.Windows.Forms;
 using MiviTro.Render;
 using MiviTro.Professional;
+using VdConstAunits = MiviTro.Geometry.AUnits.AUnitType;
+using VdConstLunits = MiviTro.Geometry.LUnits.LUnitType;
+using VdConstSnapStyle = MiviTro.Render.vdRender.VdConstSnapStyle;
+using VdConstSnapIso = MiviTro.Render.vdRender.VdConstSnapIso;
+using VdConstPerspectiveMod = MiviTro.Render.vdRender.VdConstPerspectiveMod;
 
 //Dynamic document definition
 namespace IxreNia

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using MiviTro.Professional;
 using MiviTro.Professional.ComponentModel;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.Primitives;
 using MiviTro.Professional.vdObjects;
 using VDrawI5;
 using VdConstDimType = MiviTro.Professional.Constants.VdConstDimType;

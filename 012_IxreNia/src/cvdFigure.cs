@@ -293,7 +293,7 @@ namespace IxreNia
             MiviTro.Geometry.gPoints gPoints = new MiviTro.Geometry.gPoints();
             // Returns null when the engine reports failure, not an empty point list. The other
             // figure must wrap an engine figure.
-            bool bRes = this.Wrapper.IntersectWith(pEntity.WrapperObject as MiviTro.Professional.vdPrimaries.vdFigure, (vdConstInters)intersectOption, gPoints);
+            bool bRes = this.Wrapper.IntersectWith(pEntity.WrapperObject as MiviTro.Professional.vdPrimaries.vdFigure, (VdConstInters)intersectOption, gPoints);
             if (!bRes)
                 return null;
             return Variants.GPoints2Variant(gPoints);
@@ -463,11 +463,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.LineWeight;
+                return (VDrawI5.VdConstLineWeight)Wrapper.LineWeight;
             }
             set
             {
-                Wrapper.LineWeight = value;
+                Wrapper.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)value;
             }
         }
         public VDrawI5.vdColor PenColor

@@ -2,22 +2,17 @@ using System;
 using System.Collections.Generic;
 using MiviTro.Generics;
 using VDrawI5;
-using MiviTro.Professional.grDevices;
 using MiviTro.Actions;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Render;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdSelections;
 using MiviTro.Geometry;
 using System.Runtime.InteropServices;
-using MiviTro.Professional.Tools;
 using MiviTro.Serialize;
 using System.Drawing.Design;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Exceptions;
-using MiviTro.Professional.CommandLine;
-using MiviTro.Professional.Keyboard;
 using vdPrimary = MiviTro.Professional.vdObjects.vdPrimary;
 using vdXProperty = MiviTro.Professional.vdObjects.vdXProperty;
 using vdXProperties = MiviTro.Professional.vdCollections.vdXProperties;
@@ -415,7 +410,7 @@ namespace IxreNia
         {
             // The clone is made against the source's own document. Create can return null for a
             // type it does not map.
-            VDrawI5.vdPrimary entity = cvdPrimary.Create(Wrapper.Clone(Wrapper.Document));
+            VDrawI5.vdPrimary entity = cvdPrimary.Create(Wrapper.Clone(Wrapper.Document) as vdPrimary);
             return entity;
         }
 

@@ -14,16 +14,12 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.Interfaces;
 using MiviTro.Serialize;
-using MiviTro.Professional.vdSelections;
 using MiviTro.Render;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Actions;
 using MiviTro.DrawElements;
 using MiviTro.Professional.ComponentModel;
-using MiviTro.LicensingModificationModule;
-using MiviTro.Professional.LicensingModificationModule;
-using MiviTro.Professional.CustomObjects;
 
 
 namespace IxreNia
@@ -73,6 +69,7 @@ namespace IxreNia
             double[] _dashes = (double[])dashes;
             for (int i = 0; i < _dashes.Length; i++)
                 line.Dashes.Add(_dashes[i]);
+            Wrapper.PatternLines.AddItem(line);
 
             Wrapper.PatternLines.AddItem(line);
         }

@@ -19,8 +19,8 @@ namespace IxreNia
 		public object ClipBoundary{get{return Variants.GPoints2Variant(this.Wrapper.ClipBoundary);}set{this.Wrapper.ClipBoundary = Variants.Variant2GPoints(value);}}
 		public VDrawI5.VdConstImg Display
 		{
-			get{return this.Wrapper.Display;}
-			set{this.Wrapper.Display = value;}
+			get{return (VDrawI5.VdConstImg)this.Wrapper.Display;}
+			set{this.Wrapper.Display = (MiviTro.Professional.Constants.VdConstImg)value;}
 		}
 		public override object ExtrusionVector
 		{

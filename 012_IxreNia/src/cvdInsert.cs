@@ -17,7 +17,6 @@ using MiviTro.Professional.Utilities;
 using MiviTro.Serialize;
 using MiviTro.Generics;
 
-using MiviTro.Professional.vdActions;
 
 
 namespace IxreNia

@@ -163,7 +163,7 @@ namespace IxreNia
                 MiviTro.Geometry.DoubleArray Data = new MiviTro.Geometry.DoubleArray(4);
                 // Infinite lights report their direction with w 0, and others report their
                 // position with w 1.
-                if (Wrapper.TypeOfLight == MiviTro.Professional.vdFigures.LightType.Infinite)
+                if (Wrapper.TypeOfLight == MiviTro.Professional.vdFigures.vdLight.LightType.Infinite)
                 {
                     Data[0] = Wrapper.Direction.x;
                     Data[1] = Wrapper.Direction.y;
@@ -188,7 +188,7 @@ namespace IxreNia
                 if (dvar[3] == 0)
                 { 
                     //if w = 0 we have a directional light.
-                    Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.LightType.Infinite;
+                    Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.vdLight.LightType.Infinite;
                     // The direction is normalised, so its length is lost and only its orientation
                     // is stored.
                     MiviTro.Geometry.Vector Dir = new MiviTro.Geometry.Vector(dvar[0],dvar[1],dvar[2]);
@@ -199,8 +199,8 @@ namespace IxreNia
                 {
                     // The spot angle decides the type: exactly 180 makes a point light, anything
                     // else a spot light.
-                    if (Wrapper.SpotAngle == 180) Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.LightType.Point;
-                    else   Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.LightType.Spot;
+                    if (Wrapper.SpotAngle == 180) Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.vdLight.LightType.Point;
+                    else   Wrapper.TypeOfLight = MiviTro.Professional.vdFigures.vdLight.LightType.Spot;
                     Wrapper.Position = new MiviTro.Geometry.gPoint(dvar[0], dvar[1], dvar[2]);               
                 }
 

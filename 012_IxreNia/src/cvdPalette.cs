@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using MiviTro.Render;
 using VDrawI5;
 using MiviTro.Professional;
-using MiviTro.Professional.Actions.Draw;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.Dialogs;

@@ -4,18 +4,12 @@ using MiviTro.Professional.vdObjects;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.Exceptions;
-using MiviTro.Professional.ProxyFigures;
-using MiviTro.Professional.TextJustification;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.vdLayOuts;
-using MiviTro.Professional.Memory;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Actions;
 using MiviTro.Professional.Constants;
 using MiviTro.Render;
-using MiviTro.Professional.ConstantsMetrics;
 using MiviTro.Professional.ActionUtilities;
-using MiviTro.Professional.Constants.vdChildFigures;
 using System.Runtime.InteropServices;
 
 namespace IxreNia
@@ -187,11 +181,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.Flag;
+                return (VDrawI5.VdConstPlineFlag)Wrapper.Flag;
             }
             set
             {
-                Wrapper.Flag = value;
+                Wrapper.Flag = (MiviTro.Professional.Constants.VdConstPlineFlag)value;
             }
         }
         public override double Length
@@ -202,11 +196,11 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper.SPlineFlag;
+                return (VDrawI5.VdConstSplineFlag)Wrapper.SPlineFlag;
             }
             set
             {
-                Wrapper.SPlineFlag = value;
+                Wrapper.SPlineFlag = (MiviTro.Professional.Constants.VdConstSplineFlag)value;
             }
         }
         public override double Thickness

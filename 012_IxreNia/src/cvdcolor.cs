@@ -7,15 +7,9 @@ using MiviTro.Professional.Utilities;
 using MiviTro.Professional.Actions;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Serialize;
-using MiviTro.Professional.Printing;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdObjects.DWF;
-using MiviTro.Professional.vdObjects.DWG;
-using MiviTro.Professional.vdSelections;
 using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.vdDimensions;
-using MiviTro.Professional.vdLeaders;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 
@@ -154,7 +148,7 @@ namespace IxreNia
             }
             set
             {
-                Wrapper.TrueColor = (uint)value;
+                Wrapper.TrueColor = (int)value;
                 if (OnColorValueChanged != null) OnColorValueChanged(this);
             }
         }

@@ -98,12 +98,12 @@ namespace IxreNia
         {
             get
             {
-                VDrawI5.VdConstTextstyleFlag outobj = Wrapper.Flag;
+                VDrawI5.VdConstTextstyleFlag outobj = (VDrawI5.VdConstTextstyleFlag)Wrapper.Flag;
                 return outobj;
             }
             set
             {
-                Wrapper.Flag = value;
+                Wrapper.Flag = (MiviTro.Professional.Constants.VdConstTextstyleFlag)value;
             }
         }
         public double Height
@@ -122,12 +122,12 @@ namespace IxreNia
         {
             get
             {
-                VDrawI5.VdConstHorJust outobj = Wrapper.HorJustify;
+                VDrawI5.VdConstHorJust outobj = (VDrawI5.VdConstHorJust)Wrapper.HorJustify;
                 return outobj;
             }
             set
             {
-                Wrapper.HorJustify = value;
+                Wrapper.HorJustify = (MiviTro.Professional.Constants.VdConstHorJust)value;
             }
         }
         public object InsertionPoint
@@ -198,12 +198,12 @@ namespace IxreNia
         {
             get
             {
-                VDrawI5.VdConstVerJust outobj = Wrapper.VerJustify;
+                VDrawI5.VdConstVerJust outobj = (VDrawI5.VdConstVerJust)Wrapper.VerJustify;
                 return outobj;
             }
             set
             {
-                Wrapper.VerJustify = value;
+                Wrapper.VerJustify = (MiviTro.Professional.Constants.VdConstVerJust)value;
             }
         }
         public double WidthFactor

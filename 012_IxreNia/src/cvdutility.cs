@@ -32,14 +32,14 @@ public class cvdUtility : VDrawI5.vdUtility
 		{
 			// Only the unit and precision are used; @base and Direction are ignored, and zeros are
 			// never suppressed.
-			AUnits aunit=new MiviTro.Geometry.AUnits((AUnits.Type)unit,(short)precision,AUnits.AZeroSuppression.DoNotSupress);
+			AUnits aunit=new MiviTro.Geometry.AUnits((AUnits.AUnitType)unit,(short)precision,AUnits.AZeroSuppression.DoNotSupress);
 			string ret=aunit.FormatAngle(Value);
 			return ret;
 		}
 
 		public double	AStringUnits2Real(string StringValue,VDrawI5.VdConstAunits unit,int precision,double @base,int Direction)
 		{
-			AUnits aunit=new MiviTro.Geometry.AUnits((AUnits.Type)unit,(short)precision,AUnits.AZeroSuppression.DoNotSupress);
+			AUnits aunit=new MiviTro.Geometry.AUnits((AUnits.AUnitType)unit,(short)precision,AUnits.AZeroSuppression.DoNotSupress);
 			double ret=aunit.AngleFromString(StringValue);
 			return ret;
 		}
@@ -815,7 +815,7 @@ public class cvdUtility : VDrawI5.vdUtility
 		{
 			if (Document!=null)
 			{
-				return (new MiviTro.Professional.Dialogs.VdrawDialogs(Document,Document.ActionControl).GetLineWeightDlg(defaultValue));
+				return (VDrawI5.VdConstLineWeight)(new MiviTro.Professional.Dialogs.VdrawDialogs(Document,Document.ActionControl).GetLineWeightDlg((MiviTro.Professional.Constants.VdConstLineWeight)defaultValue));
 			}
 			return defaultValue;
 		}
@@ -970,7 +970,7 @@ public class cvdUtility : VDrawI5.vdUtility
 				{
 					MiviTro.Professional.vdFigures.vdCurve src=((MiviTro.Professional.vdFigures.vdCurve)SourceEntity.WrapperObject);
 					MiviTro.Professional.vdFigures.vdCurve with=((MiviTro.Professional.vdFigures.vdCurve)WithEntity.WrapperObject);
-					if(src.IntersectWith(with,intersectOption,pts))
+					if(src.IntersectWith(with,(MiviTro.Professional.Constants.VdConstInters)intersectOption,pts))
 					{
 						return Variants.GPoints2Variant(pts);
 					}
@@ -1010,7 +1010,7 @@ public class cvdUtility : VDrawI5.vdUtility
 			unit:
 			precision:
 		*/
-			MiviTro.Geometry.LUnits lnit=new MiviTro.Geometry.LUnits((MiviTro.Geometry.LUnits.Type)unit,(short) precision,MiviTro.Geometry.LUnits.LZeroSuppression.SuppressLeadingZeros);
+			MiviTro.Geometry.LUnits lnit=new MiviTro.Geometry.LUnits((MiviTro.Geometry.LUnits.LUnitType)unit,(short) precision,MiviTro.Geometry.LUnits.LZeroSuppression.SuppressLeadingZeros);
 			string ret=lnit.FormatLength(Value);
 			return ret;
 		}
@@ -1022,7 +1022,7 @@ public class cvdUtility : VDrawI5.vdUtility
 			unit: Units as defined in VdConstLunits Enumeration.
 			precision: Zero suppression used in the conversion of the string to real.
 		*/
-			MiviTro.Geometry.LUnits lnit=new MiviTro.Geometry.LUnits((MiviTro.Geometry.LUnits.Type)unit,(short) precision,MiviTro.Geometry.LUnits.LZeroSuppression.SuppressLeadingZeros);
+			MiviTro.Geometry.LUnits lnit=new MiviTro.Geometry.LUnits((MiviTro.Geometry.LUnits.LUnitType)unit,(short) precision,MiviTro.Geometry.LUnits.LZeroSuppression.SuppressLeadingZeros);
 			double ret=lnit.LengthFromString(StringValue);
 			return ret;
 		}

@@ -60,10 +60,11 @@ namespace VDrawI5
     /// <summary>The member name is what cvdDocument.SaveAs and ExportDistributionFiles hand to the engine as the version.</summary>
     public enum VdConstFileVer { vdFileDefault }
 
+    /// <summary>cvdFillFigure casts the engine's fill mode to this enum, so pattern, block and image fills keep the engine's numbers (2, 3, 4).</summary>
     public enum VdConstFill
     {
-        VdFillModeLinear, VdFillModeSpherical, VdFillModeHemispherical, VdFillModeCurved, VdFillModeReflected,
-        VdFillModeGlow, VdFillModeGradient, VdFillModeCylinder, VdFillModeHatchImage, VdFillModeBlock, VdFillModeHatchPatter
+        VdFillModeHatchPatter = 2, VdFillModeBlock = 3, VdFillModeHatchImage = 4, VdFillModeLinear, VdFillModeSpherical, VdFillModeHemispherical,
+        VdFillModeCurved, VdFillModeReflected, VdFillModeGlow, VdFillModeGradient, VdFillModeCylinder
     }
 
     public enum VdConstHighLight { VdHighLightNone, VdHighLightOn, VdHighLightOff, VdNormal, VdHighLight, VdNoDisplay }

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using IxreNia;
+using MiviTro.Professional.vdFigures;
+using Xunit;
+using EngineDocument = MiviTro.Professional.vdObjects.vdDocument;
+
+namespace GCL.Tests
+{
+    /// <summary>The automation objects (IxreNia) over an engine document, and the DWG/DGN bridge (vdxFcnv) without its native library.</summary>
+    public class AutomationTests
+    {
+        [Fact]
+        public void AutomationCallsChangeTheEngineDocument()
+        {
+            EngineDocument engine = new EngineDocument();
+            VDrawI5.vdDocument doc = new cvdDocument(engine);
+            VDrawI5.vdEntities entities = doc.ActiveLayOut.Entities;
+            VDrawI5.vdLine line = entities.AddLine(new double[] { 0, 0, 0 }, new double[] { 100, 50, 0 });
+            entities.AddCircle(new double[] { 50, 25, 0 }, 20);
+            entities.AddText("IxreNia", new double[] { 0, -10, 0 }, 5);
+            line.EndPoint = new double[] { 120, 60, 0 };
+            VDrawI5.vdLayer layer = doc.Layers.Add("Pipes");
+            layer.PenColor.ColorIndex = 5;
+            line.LayerName = "Pipes";
+            layer.LayerName = "Ducts";
+
+            Assert.Equal(3, engine.Model.Entities.Count);
+            Assert.Equal(3, entities.Count);
+            vdLine l = (vdLine)engine.Model.Entities[0];
+            Assert.Equal(120, l.EndPoint.x);
+            Assert.Equal(60, l.EndPoint.y);
+            Assert.Equal(0, l.StartPoint.x);
+            Assert.Equal("Ducts", l.Layer.Name);
+            Assert.Same(l.Layer, engine.Layers.FindName("Ducts"));
+            Assert.Equal(4, l.Layer.PenColor.ColorIndex);
+            Assert.Equal(20, ((vdCircle)engine.Model.Entities[1]).Radius);
+            Assert.Equal("IxreNia", ((vdText)engine.Model.Entities[2]).TextString);
+            Assert.Throws<MiviTro.Professional.Exceptions.vdGeneralException>(() => line.LayerName = "NoSuchLayer");
+            Assert.Throws<Exception>(() => layer.LayerName = "0");
+        }
+
+        private delegate void Percent(int value);
+
+        [Fact]
+        public void DwgAndDgnWithoutTheNativeConverterFail()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "automation_" + Guid.NewGuid().ToString("N") + ".dwg");
+            File.WriteAllBytes(file, new byte[] { (byte)'A', (byte)'C', (byte)'1', (byte)'0', (byte)'1', (byte)'5', 0, 0 });
+            try
+            {
+                EngineDocument doc = new EngineDocument();
+                List<string> errors = new List<string>();
+                doc.GenericError += (sender, member, message) => errors.Add(message);
+                Percent percent = v => { };
+                Assert.False(vdxFcnv.ConversionUtilities.OpenDwg(doc, file));
+                Assert.False(vdxFcnv.ConversionUtilities.SaveDwg(doc, file));
+                Assert.False(vdxFcnv.ConversionUtilities.OpenDgn(doc, Path.ChangeExtension(file, ".dgn"), percent));
+                Assert.False(vdxFcnv.ConversionUtilities.SaveDgn(doc, Path.ChangeExtension(file, ".dgn"), percent));
+                Assert.Equal(new[] { "Missing Libraries", "Missing Libraries", "Missing Libraries", "Missing Libraries" }, errors);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
