@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MiviTro.Geometry;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.Info;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
@@ -506,11 +505,13 @@ namespace talveRia
             addcommonproperties12(polyline, owner,add67);
 
             // Group 66 tells the reader that VERTEX entities follow, and the list is closed by
-            // SEQEND. The dummy 10/20 of 1 are followed by the real elevation in 30.
+            // SEQEND. The dummy 10/20 of 1 are followed by the real elevation in 30; group 70
+            // marks a closed polyline.
             AddRecord(66, "1");
             AddRecord(10, "1");
             AddRecord(20, "1");
             AddRecord(30, z);
+            if (polyline.Flag == VdConstPlineFlag.PlFlagCLOSE) AddRecord(70, "1");
 
             if (normal.x.Equals(0) && normal.y.Equals(0) && normal.z.Equals(1))
             {

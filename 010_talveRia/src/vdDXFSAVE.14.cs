@@ -1,7 +1,6 @@
 using MiviTro.Geometry;
 using MiviTro.Serialize;
 using System.Text;
-using MiviTro.Professional.Header;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
@@ -9,9 +8,7 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.Utilities;
 using vdImage = MiviTro.Professional.vdFigures.vdImage;
-using MiviTro.Professional.ImageObjects;
 using System.Collections.Generic;
-using MiviTro.Professional.vdTables;
 using MiviTro.Generics;
 
 namespace talveRia

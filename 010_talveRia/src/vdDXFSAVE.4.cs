@@ -4,10 +4,8 @@ using MiviTro.Render;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.ConstantsData;
 using MiviTro.Serialize;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.BridgingTypes;
 using vdLinetype = MiviTro.Professional.vdPrimaries.vdLineType;
 using MiviTro.Professional.vdObjects;
 

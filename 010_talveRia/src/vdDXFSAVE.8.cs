@@ -9,7 +9,6 @@ namespace talveRia
     using System;
     using MiviTro.Generics;
     using MiviTro.Geometry;
-    using MiviTro.Professional.ConstantsDef;
     using MiviTro.Professional.Constants;
 
     public partial class vdDXFSAVE
@@ -55,7 +54,7 @@ namespace talveRia
                 AddRecord(62, mylayer.PenColor.OldColorIndex.ToString());
                 // True color is written only for versions after 2003; older files get only the
                 // index color.
-                if ((mylayer.PenColor.ColorFlag == vdColor.vdColorFlag.IsTrueColor)&&(version > 2003))
+                if ((mylayer.PenColor.ColorFlag == vdColor.ColorType.TrueColor)&&(version > 2003))
                 {
                     AddRecord(420, GetRGB(mylayer.PenColor));
                 }
@@ -94,7 +93,7 @@ namespace talveRia
                 else
                     AddRecord(70, penval.ToString());//layer flags
                 AddRecord(62, mylayer.PenColor.OldColorIndex.ToString());
-                if ((mylayer.PenColor.ColorFlag == vdColor.vdColorFlag.IsTrueColor) && (version > 2003))
+                if ((mylayer.PenColor.ColorFlag == vdColor.ColorType.TrueColor) && (version > 2003))
                 {
                     AddRecord(420, GetRGB(mylayer.PenColor));
                 }

@@ -8,7 +8,6 @@ namespace talveRia
     using MiviTro.Professional.vdFigures;
     using MiviTro.Professional.vdObjects;
     using MiviTro.Professional.vdPrimaries;
-    using MiviTro.Professional.vdViewPort;
     using MiviTro.Serialize;
 
     public partial class vdDXFSAVE

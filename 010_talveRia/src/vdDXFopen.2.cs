@@ -469,9 +469,11 @@ namespace talveRia
 						block.Name = "VD_ANONYM_" + ownerHandle;
 					}
 				}
-				// The placeholder that AddblockRecord created under the prefixed name is removed
-				// before the parsed block is added, so the table holds one entry.
+				// The placeholder that AddblockRecord created (under the prefixed name for anonymous
+				// blocks, under the block's own name for the others) is removed before the parsed
+				// block is added, so the table holds one entry.
 				MainDoc.Blocks.RemoveItem(MainDoc.Blocks.FindName(anonymName));
+				MainDoc.Blocks.RemoveItem(MainDoc.Blocks.FindName(block.Name));
 				MainDoc.Blocks.AddItem(block);
 			}
 		}

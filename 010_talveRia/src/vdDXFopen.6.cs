@@ -1,16 +1,13 @@
 using System;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.vdFonts;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdObjects;
 using Microsoft.VisualBasic;
 using MiviTro.Professional.Constants;
 using MiviTro.Geometry;
 using MiviTro.Serialize;
-using MiviTro.Professional.vdOperations;
 using talveRia;
-using MiviTro.Professional.ComponentOthers;
 using Activator = MiviTro.Serialize.Activator;
 namespace talveRia
 {

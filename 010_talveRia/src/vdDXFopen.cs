@@ -9,7 +9,6 @@ using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.Constants.DimensionConstants;
 using MiviTro.Actions;
 using MiviTro.Serialize;
 

@@ -6,6 +6,10 @@ namespace MiviTro.Generics
     public class vdArray<T> : List<T>
     {
         public vdArray() { }
+        public vdArray(int capacity) : base(capacity) { }
+
+        /// <summary>The index of <paramref name="item"/>, or -1.</summary>
+        public int GetObjectRealPosition(T item) { return IndexOf(item); }
 
         public void AddItem(T item) { Add(item); }
 

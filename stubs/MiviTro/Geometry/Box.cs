@@ -18,6 +18,9 @@ namespace MiviTro.Geometry
         public Box(gPoint p1, gPoint p2) { AddPoint(p1); AddPoint(p2); }
 
         public bool IsEmpty { get { return mEmpty; } }
+        public double ZMin { get { return mMin.z; } }
+        public double ZMax { get { return mMax.z; } }
+        public Box ToBox() { return new Box(this); }
         public gPoint Min { get { return mMin; } }
         public gPoint Max { get { return mMax; } }
         public double Left { get { return mMin.x; } }
@@ -59,5 +62,34 @@ namespace MiviTro.Geometry
             AddPoint(box.Min);
             AddPoint(box.Max);
         }
+
+        /// <summary>Makes the box the extents of its transformed corners.</summary>
+        public void TransformBy(Matrix mat)
+        {
+            if (mEmpty || mat == null) return;
+            gPoint a = mMin, b = mMax;
+            Empty();
+            for (int i = 0; i < 8; i++)
+                AddPoint(mat.Transform(new gPoint((i & 1) == 0 ? a.x : b.x, (i & 2) == 0 ? a.y : b.y, (i & 4) == 0 ? a.z : b.z)));
+        }
+
+        /// <summary>Grows the box by <paramref name="d"/> on each side.</summary>
+        public void ExpandBy(double d)
+        {
+            if (mEmpty) return;
+            mMin = new gPoint(mMin.x - d, mMin.y - d, mMin.z - d);
+            mMax = new gPoint(mMax.x + d, mMax.y + d, mMax.z + d);
+        }
+
+        /// <summary>Grows the box by <paramref name="width"/> on each side in X and Y.</summary>
+        public void AddWidth(double width)
+        {
+            if (mEmpty) return;
+            mMin = new gPoint(mMin.x - width, mMin.y - width, mMin.z);
+            mMax = new gPoint(mMax.x + width, mMax.y + width, mMax.z);
+        }
+
+        public gPoint LowerRight { get { return new gPoint(mMax.x, mMin.y, mMin.z); } }
+        public gPoint UpperLeft { get { return new gPoint(mMin.x, mMax.y, mMax.z); } }
     }
 }

@@ -8,6 +8,8 @@ namespace MiviTro.Geometry
     {
         public gPoints() { }
 
+        public void RemoveLast() { if (Count > 0) RemoveAt(Count - 1); }
+
         public gPoint Last() { return Count == 0 ? null : this[Count - 1]; }
 
         public bool IsClosed() { return Count > 2 && this[0].AreEqual(this[Count - 1], Globals.DefaultPointEquality); }
@@ -19,6 +21,17 @@ namespace MiviTro.Geometry
         }
 
         public void RemoveAll() { Clear(); }
+
+        /// <summary>The vertex each point came from, for points sampled along arcs.</summary>
+        public Int32Array SegmentPoints { get; set; }
+
+        /// <summary>The length of the line through the points.</summary>
+        public double Length()
+        {
+            double len = 0.0;
+            for (int i = 1; i < Count; i++) len += this[i - 1].Distance3D(this[i]);
+            return len;
+        }
 
         public void RemoveEqualPoints()
         {
@@ -48,6 +61,28 @@ namespace MiviTro.Geometry
 
     public class Vertexes : List<Vertex>
     {
+        public Vertexes() { }
+        public Vertexes(int capacity) : base(capacity) { }
+
+        /// <summary>Repeats the first vertex at the end unless the last one is already there.</summary>
+        public void makeClosed()
+        {
+            if (Count > 1 && !this[0].AreEqual(this[Count - 1], Globals.DefaultPointEquality)) Add(new Vertex(this[0].x, this[0].y, this[0].z, 0.0));
+        }
+        /// <summary>Vertices at the points of <paramref name="other"/>, with the bulges of those that are vertices.</summary>
+        public Vertexes(IEnumerable<gPoint> other) { foreach (gPoint p in other) Add(new Vertex(p)); }
+
+        /// <summary>Adds <paramref name="p"/> itself when it is a vertex, else a vertex at it.</summary>
+        public void Add(gPoint p) { base.Add(p as Vertex ?? new Vertex(p)); }
+        public void AddRange(IEnumerable<gPoint> points) { foreach (gPoint p in points) Add(p); }
+        public Vertex Last() { return Count == 0 ? null : this[Count - 1]; }
+        public void RemoveAll() { Clear(); }
+        /// <summary>A list of copies of the vertices.</summary>
+        public object Clone() { return new Vertexes(this); }
+        public bool IsClosed() { return Count > 2 && this[0].AreEqual(this[Count - 1], Globals.DefaultPointEquality); }
+
+        /// <summary>The index of the first vertex at <paramref name="p"/>, or -1.</summary>
+        public int FindVertexPoint(gPoint p) { return FindIndex(v => v.AreEqual(p, Globals.DefaultPointEquality)); }
     }
 
     public class DoubleArray : List<double>
@@ -59,13 +94,37 @@ namespace MiviTro.Geometry
 
     public class Int32Array : List<int>
     {
+        public void AddItem(int item) { Add(item); }
+        public void RemoveAll() { Clear(); }
     }
 
-    public class ByteArray : List<byte>
+    /// <summary>The interface the native converters read byte arrays through.</summary>
+    public interface IByteArray
+    {
+    }
+
+    public class ByteArray : List<byte>, IByteArray
     {
         public ByteArray() { }
         public ByteArray(IEnumerable<byte> bytes) : base(bytes) { }
+        public byte[] ToByteArray() { return ToArray(); }
         public void AddItem(byte b) { Add(b); }
+
+        /// <summary>Adds the bytes written as pairs of hexadecimal digits.</summary>
+        public void AddHexString(string hex)
+        {
+            for (int i = 0; i + 1 < hex.Length; i += 2) Add(Convert.ToByte(hex.Substring(i, 2), 16));
+        }
+
+        public string ToHexString() { return ToHexString(0, Count); }
+
+        /// <summary>Up to <paramref name="count"/> bytes from <paramref name="start"/> as upper-case hexadecimal digits.</summary>
+        public string ToHexString(int start, int count)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = start; i < Math.Min(Count, start + count); i++) sb.Append(this[i].ToString("X2"));
+            return sb.ToString();
+        }
         /// <summary>The little-endian unsigned 32-bit value at <paramref name="offset"/>.</summary>
         public uint ReadInt32(int offset)
         {

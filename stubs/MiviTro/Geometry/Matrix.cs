@@ -86,6 +86,71 @@ namespace MiviTro.Geometry
             return new gPoint(x, y, z);
         }
 
+        /// <summary>A transformed copy of the vertex, with its bulge.</summary>
+        public Vertex Transform(Vertex v)
+        {
+            gPoint p = Transform((gPoint)v);
+            return new Vertex(p.x, p.y, p.z, v.Bulge);
+        }
+
+        /// <summary>Transforms the vertices in place.</summary>
+        public void Transform(Vertexes vertices)
+        {
+            for (int i = 0; i < vertices.Count; i++) vertices[i] = Transform(vertices[i]);
+        }
+
+        /// <summary>Turns the direction <paramref name="v"/> in place; the translation does not apply.</summary>
+        public void TransformVector(Vector v)
+        {
+            double x = m[0, 0] * v.x + m[0, 1] * v.y + m[0, 2] * v.z;
+            double y = m[1, 0] * v.x + m[1, 1] * v.y + m[1, 2] * v.z;
+            double z = m[2, 0] * v.x + m[2, 1] * v.y + m[2, 2] * v.z;
+            v.x = x; v.y = y; v.z = z;
+        }
+
+        /// <summary>
+        /// Follows with the turn from the object coordinate system of <paramref name="normal"/>
+        /// (its X axis by the arbitrary axis rule, Z along the normal) to world coordinates.
+        /// </summary>
+        public void ApplyECS2WCS(Vector normal)
+        {
+            Vector ax, ay, az;
+            EcsAxes(normal, out ax, out ay, out az);
+            Apply(new double[,] { { ax.x, ay.x, az.x, 0 }, { ax.y, ay.y, az.y, 0 }, { ax.z, ay.z, az.z, 0 }, { 0, 0, 0, 1 } });
+        }
+
+        /// <summary>Follows with the turn from world coordinates to the object coordinate system of <paramref name="normal"/>.</summary>
+        public void ApplyWCS2ECS(Vector normal)
+        {
+            Vector ax, ay, az;
+            EcsAxes(normal, out ax, out ay, out az);
+            Apply(new double[,] { { ax.x, ax.y, ax.z, 0 }, { ay.x, ay.y, ay.z, 0 }, { az.x, az.y, az.z, 0 }, { 0, 0, 0, 1 } });
+        }
+
+        private static void EcsAxes(Vector normal, out Vector ax, out Vector ay, out Vector az)
+        {
+            az = new Vector(normal);
+            az.Normalize();
+            if (az.x == 0.0 && az.y == 0.0 && az.z == 0.0) az = new Vector(0, 0, 1);
+            ax = Math.Abs(az.x) < 1.0 / 64 && Math.Abs(az.y) < 1.0 / 64 ? new Vector(az.z, 0, -az.x) : new Vector(-az.y, az.x, 0);
+            ax.Normalize();
+            ay = new Vector(az.y * ax.z - az.z * ax.y, az.z * ax.x - az.x * ax.z, az.x * ax.y - az.y * ax.x);
+        }
+
+        public void Invert() { m = GetInvertion().m; }
+
+        public void CopyFrom(Matrix other) { Array.Copy(other.m, m, 16); }
+        /// <summary>The element of the last row and column (rows and columns counted from 0).</summary>
+        public double A33 { get { return m[3, 3]; } set { m[3, 3] = value; } }
+        public object Clone() { return new Matrix(this); }
+        /// <summary>The transform of <paramref name="a"/> followed by that of <paramref name="b"/>.</summary>
+        public static Matrix operator *(Matrix a, Matrix b)
+        {
+            Matrix r = new Matrix(a);
+            r.Multiply(b);
+            return r;
+        }
+
         /// <summary>Transforms the points in place.</summary>
         public void Transform(gPoints points)
         {
@@ -102,7 +167,12 @@ namespace MiviTro.Geometry
         }
 
         /// <summary>The translation part: where the origin goes.</summary>
-        public gPoint Offset { get { return new gPoint(m[0, 3], m[1, 3], m[2, 3]); } }
+        public gPoint Offset { get { return new gPoint(m[0, 3], m[1, 3], m[2, 3]); } set { m[0, 3] = value.x; m[1, 3] = value.y; m[2, 3] = value.z; } }
+        /// <summary>The direction the Z axis is turned to.</summary>
+        public Vector Zdir { get { return Properties.Zdir; } }
+
+        /// <summary>The transformed point rounded to a pixel.</summary>
+        public System.Drawing.Point Transform2GDIPoint(gPoint p) { gPoint t = Transform(p); return new System.Drawing.Point((int)Math.Round(t.x), (int)Math.Round(t.y)); }
 
         public MatrixProperties Properties { get { return new MatrixProperties(this); } }
 
@@ -154,6 +224,15 @@ namespace MiviTro.Geometry
     {
         private readonly Matrix mMatrix;
         internal MatrixProperties(Matrix matrix) { mMatrix = matrix; }
+
+        /// <summary>The turn of the X axis about Z, in radians.</summary>
+        /// <summary>The larger of the X and Y scales.</summary>
+        public double GetScaleXY() { gPoint s = Scales; return Math.Max(s.x, s.y); }
+
+        public double Zangle { get { return Globals.FixAngle(Math.Atan2(mMatrix[1, 0], mMatrix[0, 0])); } }
+        public gPoint Offset { get { return mMatrix.Offset; } }
+        /// <summary>The direction the Z axis is turned to.</summary>
+        public Vector Zdir { get { Vector v = new Vector(mMatrix[0, 2], mMatrix[1, 2], mMatrix[2, 2]); v.Normalize(); return v; } }
 
         /// <summary>The lengths of the transformed unit axes.</summary>
         public gPoint Scales

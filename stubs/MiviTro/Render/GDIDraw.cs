@@ -38,4 +38,7 @@ namespace MiviTro.Render.GDIDraw
         public ushort bfReserved2;
         public uint bfOffBits;
     }
+
+    /// <summary>How drawn pixels combine with those already there.</summary>
+    public enum drawingMode { COPYPEN = 13, XORPEN = 7 }
 }

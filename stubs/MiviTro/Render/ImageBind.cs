@@ -12,6 +12,23 @@ namespace MiviTro.Render
         public ImageBind(Image image) { mImage = image; }
 
         public bool IsValid() { return mImage != null; }
+        public Image Image { get { return mImage; } }
+
+        /// <summary>Writes the image to <paramref name="file"/> in the format its extension names.</summary>
+        public void Save(string file) { Save(file, RasterType(file), Color.White); }
+
+        /// <summary>The raster format of a file name's extension (PNG for those it does not know).</summary>
+        public static ImageFormat RasterType(string file)
+        {
+            switch (System.IO.Path.GetExtension(file ?? "").ToLowerInvariant())
+            {
+                case ".bmp": return ImageFormat.Bmp;
+                case ".jpg": case ".jpeg": return ImageFormat.Jpeg;
+                case ".gif": return ImageFormat.Gif;
+                case ".tif": case ".tiff": return ImageFormat.Tiff;
+                default: return ImageFormat.Png;
+            }
+        }
         public int Width { get { return mImage == null ? 0 : mImage.Width; } }
         public int Height { get { return mImage == null ? 0 : mImage.Height; } }
 

@@ -8,7 +8,10 @@ namespace MiviTro.Render
     /// <summary>One element of a dash pattern: a dash (length above 0), a gap (below 0) or a dot (0).</summary>
     public class LineTypeSegment
     {
-        public enum LineTypeElementType { Simple = 0, Shape = 1, Text = 2 }
+        public enum LineTypeElementType { Simple = 0, Shape = 1, Text = 2, vdSHAPE = Shape, vdTEXT = Text }
+
+        public LineTypeSegment() { }
+        public LineTypeSegment(double dashLen) { DashLen = dashLen; }
 
         public double DashLen { get; set; }
         public LineTypeElementType Flag { get; set; }
@@ -19,6 +22,8 @@ namespace MiviTro.Render
         public double ShapeOffsetY { get; set; }
         public string shapefontfilename { get; set; } = "";
         public string ShapeText { get; set; } = "";
+        /// <summary>The text style of a text or shape segment.</summary>
+        public grTextStyle ShapeStyle { get; set; }
     }
 
     public class LineTypeSegments : List<LineTypeSegment>
@@ -35,6 +40,9 @@ namespace MiviTro.Render
                 return len;
             }
         }
+
+        /// <summary>Updates the pattern after its segments changed; OverAllLength is always computed from them.</summary>
+        public void UpdateLength() { }
     }
 
     /// <summary>A line type as a render draws it: breaks lines into the dashes of its pattern.</summary>

@@ -22,9 +22,10 @@ namespace MiviTro.Render
         /// <summary>Draw the characters as filled outlines instead of font text.</summary>
         public bool DrawOutline { get; set; }
 
-        public bool IsUnderLine { get { return (TextLine & TextLineFlags.UnderLine) != 0; } }
+        public bool IsUnderLine { get { return (TextLine & TextLineFlags.UnderLine) != 0; } set { TextLine = value ? TextLine | TextLineFlags.UnderLine : TextLine & ~TextLineFlags.UnderLine; } }
         public bool IsOverLine { get { return (TextLine & TextLineFlags.Overline) != 0; } }
-        public bool IsStrikeOut { get { return (TextLine & TextLineFlags.StrikeThrough) != 0; } }
+        public bool IsStrikeOut { get { return (TextLine & TextLineFlags.StrikeThrough) != 0; } set { TextLine = value ? TextLine | TextLineFlags.StrikeThrough : TextLine & ~TextLineFlags.StrikeThrough; } }
+        public bool IsItalic { get; set; }
     }
 
     /// <summary>

@@ -34,6 +34,13 @@ namespace MiviTro.Render
         /// <summary>Width in hundredths of a millimetre, used when <see cref="PenWidth"/> is 0.</summary>
         public int LineWeight { get; set; }
 
+        /// <summary>Makes the pen a standard one: no width in drawing units, <paramref name="lineWeight"/> hundredths of a millimetre.</summary>
+        public void SetStdWidth(int lineWeight)
+        {
+            PenWidth = 0.0;
+            LineWeight = lineWeight;
+        }
+
         /// <summary>The width in pixels of <paramref name="render"/>, at least one pixel.</summary>
         public double GetPixelWidth(vdRender render)
         {
@@ -44,6 +51,14 @@ namespace MiviTro.Render
                 w = LineWeight / 100.0 / 25.4 * render.DpiY;
             w *= render.VportScale;
             return Math.Max(w, 1.0);
+        }
+
+        /// <summary>Kinds of gradient fill.</summary>
+        public enum GradientType
+        {
+            Invalid = -1, None = 0, NoGradient = None, none = None, Horizontal = 1, linear = Horizontal, Vertical = 2, invlinear = Vertical,
+            Spherical = 3, spherical = Spherical, InvSpherical = 4, invspherical = InvSpherical, Hemispherical = 5, hemispherical = Hemispherical,
+            InvHemispherical = 6, invhemispherical = InvHemispherical,
         }
     }
 }

@@ -17,14 +17,15 @@ namespace MiviTro.Render
     /// </summary>
     public class vdRender
     {
-        public enum Mode { Wire2d = 0, Wire3d = 1, Hide = 2, Shade = 3, ShadeOn = 4, Render = 5 }
+        public enum Mode { Wire2d = 0, Wire3d = 1, Hide = 2, Shade = 3, ShadeOn = 4, Render = 5, WireFrame = Wire2d, HiddenLine = Hide, FlatShaded = Shade, FlatShadedWireFrame = ShadeOn, GouraudShaded = Render,
+            FlatShadedWithWireframe = ShadeOn, GroudShaded = Render, GroudShadedWithWireframe = 6, PhongShaded = 7 }
         public enum DisplayMode { Screen = 0, Render = 1 }
         public enum PolygonType { Simple = 0, Closed = 1, Complex = 2, Polyfillet = 3 }
         public enum HighLightFilter { transparent = 0, Bright = 1, Selected = 2 }
         public enum DrawStatus { Successed = 0, Failed = 1 }
         public enum VdConstSnapStyle { }
         public enum VdConstSnapIso { }
-        public enum VdConstPerspectiveMod { }
+        public enum VdConstPerspectiveMod { PerspectOFF = 0 }
 
         private readonly Stack<Matrix> mMatrices = new Stack<Matrix>();
         private readonly Stack<vdGdiPenStyle> mPens = new Stack<vdGdiPenStyle>();
@@ -55,6 +56,8 @@ namespace MiviTro.Render
         public double ViewSize { get; set; }
         public Matrix World2ViewMatrix { get; set; }
         public vdPalette Palette { get; set; }
+        /// <summary>The background colour: the palette's.</summary>
+        public Color BkColor { get { return Palette != null ? Palette.Background : Color.Black; } }
         /// <summary>Multiplies the pen widths.</summary>
         public double VportScale { get; set; }
         public HighLightFilter highLightFilter { get; set; }
@@ -161,6 +164,8 @@ namespace MiviTro.Render
             OnUpdateClipping(false);
         }
 
+        public void PushClipPerigram(Matrix toView, gPoints polygon) { PushClipPerigram(toView, polygon ?? new gPoints(), GpcWrapper.ClippingOperation.AND); }
+
         public void PopClipPerigram()
         {
             if (!mClipping.Pop()) return;
@@ -202,10 +207,24 @@ namespace MiviTro.Render
 
         public virtual void DrawPLine(object sender, gPoints points) { }
 
+        /// <summary>Draws the visible edges of a mesh (faces as vdPolyface keeps them: four 1-based vertex numbers, negative for a hidden edge, and a colour).</summary>
+        public virtual void DrawPolyface(object sender, Int32Array faces, gPoints vertices)
+        {
+            for (int f = 0; f + 4 < faces.Count; f += 5)
+            {
+                int count = 0;
+                while (count < 4 && faces[f + count] != 0 && Math.Abs(faces[f + count]) <= vertices.Count) count++;
+                for (int i = 0; i < count; i++)
+                    if (faces[f + i] > 0) DrawLine(sender, vertices[faces[f + i] - 1], vertices[Math.Abs(faces[f + (i + 1) % count]) - 1]);
+            }
+        }
+
         public virtual void DrawSolidPolygon(object sender, gPoints points, PolygonType ptype) { }
 
         /// <summary>Draws <paramref name="str"/> in the text space of <paramref name="style"/>: the text box starts at the origin and y points up.</summary>
         public virtual void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { }
+
+        public void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str) { DrawString(sender, style, extra, str, style.GetBaseTextBox(str, extra)); }
 
         /// <summary>Draws an image over the rectangle (0,0)-(cWidth,cHeight).</summary>
         public virtual void DrawImage(object sender, ImageBind cImage, double cWidth, double cHeight) { }
@@ -214,6 +233,35 @@ namespace MiviTro.Render
 
         /// <summary>Draws a line given in pixels.</summary>
         public virtual void ClipPixelLineDraw(object sender, gPoint p1, gPoint p2) { }
+        #endregion
+
+        #region Automation calls
+        public MiviTro.Professional.vdObjects.GlobalRenderProperties GlobalProperties { get; } = new MiviTro.Professional.vdObjects.GlobalRenderProperties();
+        public bool IsBlackAndWhite { get; set; }
+        private GDIDraw.drawingMode mMixMode = GDIDraw.drawingMode.COPYPEN;
+        /// <summary>Sets how pixels combine (the stand-in draws copying) and returns the mode before.</summary>
+        public GDIDraw.drawingMode SetMixMode(GDIDraw.drawingMode mode) { GDIDraw.drawingMode old = mMixMode; mMixMode = mode; return old; }
+        /// <summary>Shows what was drawn; the stand-in draws straight to its target.</summary>
+        public void Refresh() { }
+        /// <summary>The visible part of the view, in view coordinates.</summary>
+        public Box ClipBounds { get { return new Box(new gPoint(ViewCenter.x - ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y - ViewSize / 2), new gPoint(ViewCenter.x + ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y + ViewSize / 2)); } }
+        /// <summary>True when <paramref name="box"/> (world) lies wholly outside the view.</summary>
+        public bool IsBoundaryClip(Box box)
+        {
+            Box b = ClipBounds;
+            return box == null || box.IsEmpty || box.Right < b.Left || box.Left > b.Right || box.Top < b.Bottom || box.Bottom > b.Top;
+        }
+        /// <summary>The pixel of a view point.</summary>
+        public System.Drawing.Point View2PixelI(gPoint p) { return View2PixelMatrix.Transform2GDIPoint(p); }
+        /// <summary>From view (pixel) coordinates to world coordinates.</summary>
+        public gPoint ViewToRealWorldPoint(gPoint p) { return World2Pixelmatrix.GetInvertion().Transform(p); }
+        /// <summary>The size of <paramref name="size"/> cut to the proportions of <paramref name="box"/>.</summary>
+        public static System.Drawing.Size MapExtendsToRect(Box box, System.Drawing.Size size)
+        {
+            if (box == null || box.IsEmpty || box.Width <= 0 || box.Height <= 0) return size;
+            double ratio = box.Width / box.Height;
+            return size.Width / (double)Math.Max(1, size.Height) > ratio ? new System.Drawing.Size((int)(size.Height * ratio), size.Height) : new System.Drawing.Size(size.Width, (int)(size.Width / ratio));
+        }
         #endregion
     }
 }

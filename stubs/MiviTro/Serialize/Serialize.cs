@@ -8,6 +8,9 @@ namespace MiviTro.Serialize
 {
     public static class Activator
     {
+        /// <summary>The number format of files: invariant, with a dot for decimals.</summary>
+        public static NumberFormatInfo GetNumberFormat() { return NumberFormatInfo.InvariantInfo; }
+
         /// <summary>The folder of the engine assembly, ending with a directory separator.</summary>
         public static string GetAssemplyPath()
         {
@@ -16,7 +19,12 @@ namespace MiviTro.Serialize
         }
     }
 
-    public class Serializer
+    /// <summary>A figure that stands for an object of another program, drawn by its proxy graphics.</summary>
+    public interface IvdProxyFigure
+    {
+    }
+
+    public partial class Serializer
     {
         /// <summary>Formats a number with the invariant culture.</summary>
         public static string DoubleToString(double value, string format)

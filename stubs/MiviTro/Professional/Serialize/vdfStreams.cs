@@ -93,6 +93,13 @@ namespace MiviTro.Professional.Serialize
             added = (8 - size % 8) % 8;
             return size + added;
         }
+
+        /// <summary>Decodes the \U+XXXX escapes of text read from files into the characters they stand for.</summary>
+        public static string ConvertString(string str)
+        {
+            if (string.IsNullOrEmpty(str) || str.IndexOf("\\U+", StringComparison.OrdinalIgnoreCase) < 0) return str;
+            return System.Text.RegularExpressions.Regex.Replace(str, @"\\[Uu]\+([0-9A-Fa-f]{4})", m => ((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString());
+        }
     }
 
     /// <summary>Writes VDF streams in the layout <see cref="vdfReader"/> reads.</summary>

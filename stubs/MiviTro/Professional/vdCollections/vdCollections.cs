@@ -25,11 +25,47 @@ namespace MiviTro.Professional.vdCollections
         {
             if (item == null) return false;
             mItems.Add(item);
+            vdBaseObject owned = item as vdBaseObject;
+            if (owned != null) owned.Owner = this;
             Adopt(item);
             return true;
         }
 
         public bool RemoveItem(T item) { return mItems.Remove(item); }
+        public bool RemoveItem(object item) { return RemoveItem(item as T); }
+        public bool AddItem(object item) { return AddItem(item as T); }
+        public bool FindItem(T item) { return mItems.Contains(item); }
+        public void RemoveAt(int index) { mItems.RemoveAt(index); }
+        public void InsertAt(int index, object item)
+        {
+            if (!(item is T)) return;
+            mItems.Insert(Math.Max(0, Math.Min(index, mItems.Count)), (T)item);
+            vdBaseObject owned = item as vdBaseObject;
+            if (owned != null) owned.Owner = this;
+        }
+
+        /// <summary>Moves <paramref name="item"/> to the start (drawn first, so behind the others) or to the end.</summary>
+        public bool ChangeOrder(T item, bool toBack)
+        {
+            if (item == null || !mItems.Remove(item)) return false;
+            if (toBack) mItems.Insert(0, item); else mItems.Add(item);
+            return true;
+        }
+
+        private vdListPosition<T> mPosition;
+        /// <summary>A cursor over the items for stepping through them.</summary>
+        public vdListPosition<T> ListPosition { get { return mPosition ?? (mPosition = new vdListPosition<T>(mItems)); } }
+
+        /// <summary>The items that are not marked deleted.</summary>
+        public T[] GetNotDeletedItems() { return mItems.FindAll(i => !IsDeleted(i)).ToArray(); }
+
+        internal void RemoveDeleted() { mItems.RemoveAll(IsDeleted); }
+
+        private static bool IsDeleted(T item)
+        {
+            vdObject o = item as vdObject;
+            return o != null ? o.Deleted : item is vdXProperty && ((vdXProperty)(object)item).Deleted;
+        }
         public virtual void RemoveAll() { mItems.Clear(); }
 
         private void Adopt(T item)
@@ -141,14 +177,103 @@ namespace MiviTro.Professional.vdCollections
 
         /// <summary>Adds the standard entries that are missing.</summary>
         public virtual void EnsureDefaults() { }
+
+        /// <summary>Removes the entries nothing in the document refers to; returns how many went.</summary>
+        public int Purge()
+        {
+            if (Document == null) return 0;
+            System.Collections.Generic.HashSet<object> used = Document.UsedTableEntries();
+            return mItems.RemoveAll(i => !used.Contains(i) && !IsStandard(i));
+        }
+
+        /// <summary>Entries a document always keeps: layer "0" and the styles named "Standard".</summary>
+        protected virtual bool IsStandard(T item) { return item.Name == "0" || string.Equals(item.Name, "Standard", StringComparison.OrdinalIgnoreCase); }
+    }
+
+    /// <summary>A cursor over a list: each call moves it and returns the item there, or null past either end.</summary>
+    public class vdListPosition<T> where T : class
+    {
+        private readonly List<T> mItems;
+        private int mIndex = -1;
+
+        internal vdListPosition(List<T> items) { mItems = items; }
+
+        private T At(int index) { mIndex = index; return index >= 0 && index < mItems.Count ? mItems[index] : null; }
+        public T Start() { return At(0); }
+        public T Last() { return At(mItems.Count - 1); }
+        public T Next() { return At(Math.Min(mIndex + 1, mItems.Count)); }
+        public T Previous() { return At(Math.Max(mIndex - 1, -1)); }
+        public bool SetPosition(object item) { int i = mItems.IndexOf(item as T); if (i >= 0) mIndex = i; return i >= 0; }
     }
 
     public class vdEntities : vdCollection<vdFigure>
     {
+        private Dictionary<vdFigure, int> mIndex;
+
+        /// <summary>The layout or block that holds the figures.</summary>
+        public vdPrimary Owner { get; set; }
+
+        /// <summary>Adding to a layout asks the document's AddItem handlers first (they may cancel), is an undo step, and raises AfterAddItem.</summary>
+        public override bool AddItem(vdFigure item)
+        {
+            vdDocument doc = Owner is vdLayout && item != null ? Document : null;
+            if (doc != null && !doc.RaiseAddItem(item)) return false;
+            if (!base.AddItem(item)) return false;
+            if (doc == null) return true;
+            doc.UndoHistory.Record(() => mItems.Remove(item), () => mItems.Add(item));
+            doc.RaiseAfterAddItem(item);
+            return true;
+        }
+
+        /// <summary>The extents of the figures that are not deleted (and, when <paramref name="visibleOnly"/>, are visible).</summary>
+        public Box GetBoundingBox(bool visibleOnly, bool ignoreInvisibleLayers)
+        {
+            Box box = new Box();
+            foreach (vdFigure f in mItems)
+            {
+                if (f.Deleted || (visibleOnly && f.visibility == vdFigure.VisibilityEnum.Invisible)) continue;
+                if (ignoreInvisibleLayers && f.Layer != null && f.Layer.Frozen) continue;
+                box.AddBox(f.BoundingBox);
+            }
+            return box;
+        }
+
+        /// <summary>Keeps the positions of the figures for the swaps that follow.</summary>
+        public void MakeIndexDictionary()
+        {
+            mIndex = new Dictionary<vdFigure, int>();
+            for (int i = 0; i < mItems.Count; i++) mIndex[mItems[i]] = i;
+        }
+
+        public void ClearIndexDictionary() { mIndex = null; }
+
+        /// <summary>Exchanges the places of two figures in the list (the drawing order).</summary>
+        public void swap(vdFigure a, vdFigure b)
+        {
+            int ia, ib;
+            if (mIndex == null || !mIndex.TryGetValue(a, out ia)) ia = mItems.IndexOf(a);
+            if (mIndex == null || !mIndex.TryGetValue(b, out ib)) ib = mItems.IndexOf(b);
+            if (ia < 0 || ib < 0) return;
+            mItems[ia] = b;
+            mItems[ib] = a;
+            if (mIndex != null) { mIndex[a] = ib; mIndex[b] = ia; }
+        }
     }
 
     public class vdAttribs : vdCollection<vdAttrib>
     {
+        public vdAttrib FindTagName(string tag)
+        {
+            foreach (vdAttrib a in mItems) if (string.Equals(a.TagString, tag, StringComparison.OrdinalIgnoreCase)) return a;
+            return null;
+        }
+    }
+
+    /// <summary>The boundary loops of a hatch.</summary>
+    public class vdCurvesCollection : MiviTro.Generics.vdArray<vdCurves>
+    {
+        /// <summary>Drops the loops without curves.</summary>
+        public void MakeHatchValid() { RemoveAll(c => c == null || c.Count == 0); }
     }
 
     /// <summary>A loop of curves that bounds a hatch.</summary>
@@ -157,16 +282,23 @@ namespace MiviTro.Professional.vdCollections
         public GpcWrapper.ClippingOperation Operation { get; set; }
     }
 
-    public class vdSectionClips : vdCollection<vdSectionClip>
+    public class vdSectionClips : vdNamedCollection<vdSectionClip>
     {
     }
 
     public class vdXProperties : vdNamedCollection<vdXProperty>
     {
+        /// <summary>The properties whose names start with <paramref name="name"/>.</summary>
+        public vdXProperties GetFilterData(string name)
+        {
+            vdXProperties found = new vdXProperties();
+            foreach (vdXProperty p in mItems) if (p.Name.StartsWith(name ?? "", StringComparison.OrdinalIgnoreCase)) found.mItems.Add(p);
+            return found;
+        }
     }
 
     /// <summary>The lights of a document; the default light is always there and is not in the list.</summary>
-    public class vdLights : vdCollection<vdLight>
+    public class vdLights : vdNamedCollection<vdLight>
     {
         private readonly vdLight mDefault = new vdLight();
 
@@ -180,6 +312,11 @@ namespace MiviTro.Professional.vdCollections
         public int Count { get { return mItems.Count; } }
         public string this[int index] { get { return mItems[index]; } }
         public void AddItem(string item) { mItems.Add(item); }
+        public void AddRange(IEnumerable<string> items) { if (items != null) mItems.AddRange(items); }
+        public bool Contains(string item, bool ignoreCase)
+        {
+            return mItems.Exists(i => string.Equals(i, item, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
+        }
         public void RemoveAll() { mItems.Clear(); }
 
         public IEnumerator<string> GetEnumerator() { return mItems.GetEnumerator(); }

@@ -31,8 +31,9 @@ namespace MiviTro.Professional.vdCollections
         internal const string ByLayerName = "ByLayer";
         internal const string ByBlockName = "ByBlock";
 
-        public vdLineType ByLayer { get { return FindName(ByLayerName); } }
-        public vdLineType ByBlock { get { return FindName(ByBlockName); } }
+        /// <summary>The by-layer line type, added when the table has none (as after ClearAll).</summary>
+        public vdLineType ByLayer { get { return FindName(ByLayerName) ?? Add(ByLayerName); } }
+        public vdLineType ByBlock { get { return FindName(ByBlockName) ?? Add(ByBlockName); } }
         public vdLineType Solid { get { return FindName("Continuous"); } }
         public vdLineType Invisible { get { return FindName("Invisible"); } }
         public vdLineType DPIDash { get { return FindName("DPIDash"); } }
@@ -63,6 +64,9 @@ namespace MiviTro.Professional.vdCollections
 
     public class vdTextstyles : vdNamedCollection<vdTextstyle>
     {
+        /// <summary>The style "Standard", added when the table has none (as after ClearAll).</summary>
+        public vdTextstyle Standard { get { return FindName("Standard") ?? Add("Standard"); } }
+
         /// <summary>Adds the style "Standard".</summary>
         public override void EnsureDefaults()
         {
@@ -72,14 +76,56 @@ namespace MiviTro.Professional.vdCollections
 
     public class vdDimstyles : vdNamedCollection<vdDimstyle>
     {
+        /// <summary>The style "Standard", added when the table has none (as after ClearAll).</summary>
+        public vdDimstyle Standard { get { return FindName("Standard") ?? Add("Standard"); } }
+
         /// <summary>Adds the style "Standard".</summary>
         public override void EnsureDefaults()
         {
             if (FindName("Standard") == null) AddItem(new vdDimstyle { Name = "Standard" });
+            foreach (vdDimstyle d in this)
+                if (d.TextStyle == null && Document != null) d.TextStyle = Document.TextStyles.Standard;
         }
     }
 
     public class vdBlocks : vdNamedCollection<vdBlock>
+    {
+        /// <summary>
+        /// A block named after the drawing file (without folder and extension) holding copies of
+        /// its model figures, and the file's blocks that this document lacks; null when the file
+        /// cannot be opened. The existing block of that name is returned as it is.
+        /// </summary>
+        public vdBlock AddFromFile(string fileName, bool checkExists)
+        {
+            string name = System.IO.Path.GetFileNameWithoutExtension(fileName.Replace('\\', '/'));
+            vdBlock block = FindName(name);
+            if (block != null || Document == null) return block;
+            vdDocument src = Document.OpenCopy(fileName);
+            if (src == null) return null;
+            foreach (vdBlock b in src.Blocks)
+                if (FindName(b.Name) == null) AddItem((vdBlock)b.Clone(Document));
+            block = Add(name);
+            foreach (vdFigure f in src.Model.Entities) block.Entities.AddItem((vdFigure)f.Clone(Document));
+            return block;
+        }
+        /// <summary>A block named <paramref name="name"/> with the model figures of the drawing in <paramref name="stream"/> (as ToStream writes it); null when it cannot be read.</summary>
+        public vdBlock AddFromStream(string name, System.IO.Stream stream)
+        {
+            if (Document == null || stream == null) return null;
+            vdDocument src = new vdDocument();
+            System.IO.MemoryStream mem = new System.IO.MemoryStream();
+            stream.CopyTo(mem);
+            if (!src.LoadFromMemory(mem)) return null;
+            vdBlock block = Add(name);
+            foreach (vdFigure f in src.Model.Entities) block.Entities.AddItem((vdFigure)f.Clone(Document));
+            return block;
+        }
+
+        /// <summary>The arrow block of dimensions that draw the default arrow: none.</summary>
+        public vdBlock VDDIM_DEFAULT { get { return null; } }
+    }
+
+    public class vdGroups : vdNamedCollection<vdGroup>
     {
     }
 
@@ -111,6 +157,13 @@ namespace MiviTro.Professional.vdCollections
     /// <summary>The image files of a document, named by file name.</summary>
     public class vdImages : vdNamedCollection<vdImageDef>
     {
+        /// <summary>The image whose file is <paramref name="fileName"/> (compared as full paths), or null.</summary>
+        public vdImageDef FindFullPathName(string fileName)
+        {
+            foreach (vdImageDef d in mItems) if (string.Equals(d.FileName, fileName, StringComparison.OrdinalIgnoreCase)) return d;
+            return null;
+        }
+
         /// <summary>The image of <paramref name="fileName"/>, read from that file when it is new.</summary>
         public new vdImageDef Add(string fileName)
         {

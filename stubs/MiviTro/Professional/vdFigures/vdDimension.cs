@@ -20,6 +20,11 @@ namespace MiviTro.Professional.vdFigures
             ExtLineVisible = 1 << 10, DecimalPrecision = 1 << 11, LinearScaleFactor = 1 << 12, LineIsInvisible = 1 << 13,
             DimLunit = 1 << 14, DimAunit = 1 << 15, DimAdec = 1 << 16, DimTol = 1 << 17, DimTp = 1 << 18, DimTextUser = 1 << 19,
             DimZin = 1 << 20, DimaZin = 1 << 21, DimTm = 1 << 22, DimLineColor = 1 << 23, DimPost = 1 << 24,
+            DIMSCALE = ScaleFactor, DIMASZ = ArrowSize, DIMTXT = TextHeight, DIMGAP = TextDist, TEXTHORANGLE = TextHorRotation, PLACEMENTTYPE = TextHorRotation,
+            TEXTVERANGLE = TextVerJust, TEXTCOLOR = TextColor, DIMDLICOLOR = ExtLineColor, DIMLICOLOR = DimLineColor, DIMEXO = ExtLineDist1, DIMEXE = ExtLineDist2,
+            EXTLINEVISIBLE = ExtLineVisible, DIMADEC = DecimalPrecision, DIMLFAC = LinearScaleFactor, DIMTOH = LineIsInvisible, LUNIT = DimLunit, AUNIT = DimAunit,
+            DIMTOL = DimTol, DIMTP = DimTp, DIMTM = DimTm, DIMZIN = DimZin, DIMAZIN = DimaZin, POSTSTRING = DimPost, DIMARROW = DimTextUser,
+            TextAngle = TextHorRotation, DimArrowblock = DimTextUser, DimAZin = DimaZin, DimPostString = DimPost,
         }
 
         private readonly Dictionary<DimOverWrite, object> mOverrides = new Dictionary<DimOverWrite, object>();
@@ -61,9 +66,9 @@ namespace MiviTro.Professional.vdFigures
         public string dimText { get; set; } = "";
         public vdBlock ArrowBlock { get; set; }
 
-        public vdColor TextColor { get { return mTextColor; } }
-        public vdColor ExtLineColor { get { return mExtLineColor; } }
-        public vdColor DimLineColor { get { return mDimLineColor; } }
+        public vdColor TextColor { get { return mTextColor; } set { mTextColor.CopyFrom(value); } }
+        public vdColor ExtLineColor { get { return mExtLineColor; } set { mExtLineColor.CopyFrom(value); } }
+        public vdColor DimLineColor { get { return mDimLineColor; } set { mDimLineColor.CopyFrom(value); } }
 
         public double ScaleFactor { get { return Get(DimOverWrite.ScaleFactor, s => s.ScaleFactor, 1.0); } set { Set(DimOverWrite.ScaleFactor, value); } }
         public double ArrowSize { get { return Get(DimOverWrite.ArrowSize, s => s.ArrowSize, 0.18); } set { Set(DimOverWrite.ArrowSize, value); } }
@@ -93,6 +98,116 @@ namespace MiviTro.Professional.vdFigures
             mTextColor.SetUnRegisterDocument(document);
             mExtLineColor.SetUnRegisterDocument(document);
             mDimLineColor.SetUnRegisterDocument(document);
+        }
+
+        /// <summary>The measurement as shown: dimText with "&lt;&gt;" replaced by the measurement, or the measurement, with PostString.</summary>
+        public string GetFormattedText()
+        {
+            string m = Measurement.ToString("F" + Math.Max((short)0, DecimalPrecision), System.Globalization.CultureInfo.InvariantCulture);
+            if (string.IsNullOrEmpty(dimText)) return m + PostString;
+            return dimText.Replace("<>", m);
+        }
+
+        /// <summary>Where the text is: TextPosition when it was placed, else the middle of the dimension line.</summary>
+        public gPoint GetMtextPosition()
+        {
+            if (!UsingDefaultTextPosition) return new gPoint(TextPosition);
+            return new gPoint((DefPoint1.x + DefPoint2.x) / 2, (DefPoint1.y + DefPoint2.y) / 2, (DefPoint1.z + DefPoint2.z) / 2);
+        }
+
+        public bool HasOverwritevalue(DimOverWrite value) { return (DimOverwriteValue & (int)value) != 0; }
+
+        /// <summary>The measured value read from a file, or 0 when it is computed (DimLength).</summary>
+        public double Measurement { get; set; }
+        /// <summary>The turn of the horizontal direction of the text, in radians.</summary>
+        public double HorizontalRotation { get; set; }
+        /// <summary>The block with the dimension's own lines and text, or null.</summary>
+        public vdBlock UserBlock { get; set; }
+        public VdConstDimTextMovement TextMovement { get; set; }
+        private vdTextstyle mTextStyle;
+        /// <summary>The text style: the dimension's own, else its style's.</summary>
+        public vdTextstyle TextStyle { get { return mTextStyle ?? (Style != null ? Style.TextStyle : null); } set { mTextStyle = value; } }
+
+        /// <summary>The measured value from the definition points: a length, or an angle in radians for angular dimensions.</summary>
+        public double DimLength
+        {
+            get
+            {
+                switch (dimType)
+                {
+                    case VdConstDimType.dimRotated:
+                        return Math.Abs((DefPoint2.x - DefPoint1.x) * Math.Cos(Rotation) + (DefPoint2.y - DefPoint1.y) * Math.Sin(Rotation));
+                    case VdConstDimType.dimDiameter:
+                    case VdConstDimType.dimRadial:
+                        return DefPoint1.Distance3D(LinePosition);
+                    case VdConstDimType.dimAngular3P:
+                        double a = Globals.GetAngle(DefPoint1, DefPoint4) - Globals.GetAngle(DefPoint1, DefPoint3);
+                        return Globals.FixAngle(a);
+                    default:
+                        return DefPoint1.Distance3D(DefPoint2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Plain figures for the dimension: its lines (dimension line, extension lines; for radial,
+        /// diametric and angular ones the leg from the centre) and its text, the measured value with
+        /// DecimalPrecision decimals (degrees for angles) unless dimText gives it ("&lt;&gt;" stands for the value).
+        /// </summary>
+        public override vdCollections.vdEntities Explode()
+        {
+            vdCollections.vdEntities ents = new vdCollections.vdEntities();
+            Action<gPoint, gPoint> line = (a, b) =>
+            {
+                vdLine l = new vdLine { StartPoint = new gPoint(a), EndPoint = new gPoint(b) };
+                l.SetUnRegisterDocument(Document);
+                l.MatchProperties(this, Document);
+                ents.AddItem(l);
+            };
+            gPoint mid;
+            double angle;
+            if (dimType == VdConstDimType.dimRotated || dimType == VdConstDimType.dimAligned)
+            {
+                angle = dimType == VdConstDimType.dimRotated ? Rotation : Globals.GetAngle(DefPoint1, DefPoint2);
+                double c = Math.Cos(angle), s = Math.Sin(angle);
+                Func<gPoint, gPoint> onLine = p =>
+                {
+                    double t = (p.x - LinePosition.x) * c + (p.y - LinePosition.y) * s;
+                    return new gPoint(LinePosition.x + t * c, LinePosition.y + t * s, LinePosition.z);
+                };
+                gPoint e1 = onLine(DefPoint1), e2 = onLine(DefPoint2);
+                if (ExtLineVisible) { line(DefPoint1, e1); line(DefPoint2, e2); }
+                line(e1, e2);
+                mid = gPoint.Polar(new gPoint((e1.x + e2.x) / 2, (e1.y + e2.y) / 2, e1.z), angle + Math.PI / 2, TextDist * ScaleFactor);
+            }
+            else if (dimType == VdConstDimType.dimAngular3P)
+            {
+                line(DefPoint1, DefPoint3);
+                line(DefPoint1, DefPoint4);
+                angle = 0.0;
+                mid = LinePosition;
+            }
+            else
+            {
+                line(DefPoint1, LinePosition);
+                angle = Globals.GetAngle(DefPoint1, LinePosition);
+                mid = LinePosition;
+            }
+            double value = dimType == VdConstDimType.dimAngular3P ? Globals.RadiansToDegrees(DimLength) : DimLength * LinearScaleFactor;
+            if (dimType == VdConstDimType.dimDiameter) value *= 2;
+            string measured = value.ToString("F" + Math.Max((short)0, DecimalPrecision), System.Globalization.CultureInfo.InvariantCulture);
+            vdText text = new vdText();
+            text.SetUnRegisterDocument(Document);
+            text.MatchProperties(this, Document);
+            text.Style = TextStyle;
+            text.TextString = string.IsNullOrEmpty(dimText) ? measured + PostString : dimText.Replace("<>", measured);
+            text.Height = TextHeight * ScaleFactor;
+            text.Rotation = angle;
+            text.HorJustify = VdConstHorJust.VdTextHorCenter;
+            text.VerJustify = VdConstVerJust.VdTextVerBottom;
+            text.InsertionPoint = UsingDefaultTextPosition ? mid : new gPoint(TextPosition);
+            ents.AddItem(text);
+            return ents;
         }
     }
 }

@@ -26,6 +26,38 @@ namespace MiviTro.Professional.vdFigures
         public double ColumnDist { get; set; }
         public vdAttribs Attributes { get { return mAttributes; } }
 
+        /// <summary>Adds an attribute for each attribute definition of the block, with its default value.</summary>
+        public void CreateDefaultAttributes()
+        {
+            mAttributes.RemoveAll();
+            if (Block == null) return;
+            foreach (vdFigure f in Block.Entities)
+            {
+                vdAttribDef d = f as vdAttribDef;
+                if (d == null) continue;
+                vdAttrib a = new vdAttrib();
+                mAttributes.AddItem(a);
+                a.SetUnRegisterDocument(Document);
+                a.MatchProperties(d, Document);
+                a.TagString = d.TagString;
+                a.ValueString = d.ValueString;
+                a.TextString = d.ValueString;
+                a.Height = d.Height;
+                a.Rotation = d.Rotation + Rotation;
+                a.InsertionPoint = new gPoint(InsertionPoint.x + d.InsertionPoint.x * Xscale, InsertionPoint.y + d.InsertionPoint.y * Yscale, InsertionPoint.z);
+                a.InVisibleMode = d.InVisibleMode;
+            }
+        }
+
+        /// <summary>Sets the value of the attribute tagged <paramref name="tag"/>; false when there is none.</summary>
+        public bool SetAttribValue(string tag, string value)
+        {
+            vdAttrib a = mAttributes.FindTagName(tag);
+            if (a == null) return false;
+            a.ValueString = value;
+            return true;
+        }
+
         public override void SetUnRegisterDocument(vdDocument document)
         {
             base.SetUnRegisterDocument(document);
@@ -70,6 +102,18 @@ namespace MiviTro.Professional.vdFigures
             }
         }
 
+        public override void Transformby(Matrix mat)
+        {
+            double scale;
+            Rotation = FigureTransform.Angle(mat, InsertionPoint, Rotation, out scale);
+            InsertionPoint = mat.Transform(InsertionPoint);
+            Xscale *= scale;
+            Yscale *= scale;
+            Zscale *= scale;
+            foreach (vdAttrib a in mAttributes) a.Transformby(mat);
+            base.Transformby(mat);
+        }
+
         /// <summary>Draws the block's figures (by-block properties take the insert's pen), then the attributes.</summary>
         protected override void DrawShape(vdRender render)
         {
@@ -93,6 +137,12 @@ namespace MiviTro.Professional.vdFigures
         public override Box BoundingBox { get { return new Box(InsertionPoint, InsertionPoint); } }
 
         protected override void DrawShape(vdRender render) { render.DrawLine(this, InsertionPoint, InsertionPoint); }
+
+        public override void Transformby(Matrix mat)
+        {
+            InsertionPoint = mat.Transform(InsertionPoint);
+            base.Transformby(mat);
+        }
     }
 
     /// <summary>A face of four vertices; bit i of EdgeVisibility hides the edge that starts at vertex i.</summary>
@@ -126,7 +176,48 @@ namespace MiviTro.Professional.vdFigures
         public gPoints VertexList { get; set; } = new gPoints();
         public Int32Array FaceList { get; set; } = new Int32Array();
 
+        /// <summary>The area of the faces (each split into triangles from its first vertex).</summary>
+        public double Area()
+        {
+            double area = 0.0;
+            for (int f = 0; f + 4 < FaceList.Count; f += 5)
+                for (int i = 1; i + 1 < 4; i++)
+                {
+                    int a = Math.Abs(FaceList[f]), b = Math.Abs(FaceList[f + i]), c = Math.Abs(FaceList[f + i + 1]);
+                    if (a == 0 || b == 0 || c == 0 || a > VertexList.Count || b > VertexList.Count || c > VertexList.Count) continue;
+                    gPoint p = VertexList[a - 1], q = VertexList[b - 1], r = VertexList[c - 1];
+                    double cx = (q.y - p.y) * (r.z - p.z) - (q.z - p.z) * (r.y - p.y), cy = (q.z - p.z) * (r.x - p.x) - (q.x - p.x) * (r.z - p.z), cz = (q.x - p.x) * (r.y - p.y) - (q.y - p.y) * (r.x - p.x);
+                    area += Math.Sqrt(cx * cx + cy * cy + cz * cz) / 2;
+                }
+            return area;
+        }
+
+        /// <summary>Sweeping a section along a path is not in the stand-in: the mesh stays as it is.</summary>
+        public bool Generate3dPathSection(vdCurve path, vdCurve section, gPoint basePoint, int resolution, double scale) { return false; }
+
         public override Box BoundingBox { get { return VertexList.GetBox(); } }
+
+        public override void Transformby(Matrix mat)
+        {
+            mat.Transform(VertexList);
+            base.Transformby(mat);
+        }
+
+        /// <summary>Drops the vertices no face uses, renumbering the faces.</summary>
+        public void ClearVerticies()
+        {
+            int[] map = new int[VertexList.Count + 1];
+            gPoints used = new gPoints();
+            for (int f = 0; f + 4 < FaceList.Count; f += 5)
+                for (int i = 0; i < 4; i++)
+                {
+                    int v = Math.Abs(FaceList[f + i]);
+                    if (v == 0 || v > VertexList.Count) continue;
+                    if (map[v] == 0) { used.Add(VertexList[v - 1]); map[v] = used.Count; }
+                    FaceList[f + i] = Math.Sign(FaceList[f + i]) * map[v];
+                }
+            VertexList = used;
+        }
 
         protected override void DrawShape(vdRender render)
         {
@@ -146,8 +237,10 @@ namespace MiviTro.Professional.vdFigures
     /// <summary>An area bounded by loops of curves, filled as its hatch properties say.</summary>
     public class vdPolyhatch : vdFigure, IvdHatchFigure
     {
-        public MiviTro.Generics.vdArray<vdCurves> PolyCurves { get; } = new MiviTro.Generics.vdArray<vdCurves>();
+        public vdCurvesCollection PolyCurves { get; } = new vdCurvesCollection();
         public vdHatchProperties HatchProperties { get; set; }
+        /// <summary>Meshing is not in the stand-in: no mesh is made.</summary>
+        public vdPolyface ToMesh(int segments) { return null; }
 
         private gPoints Loop(vdCurves curves, int resolution, double deviation)
         {
@@ -177,6 +270,8 @@ namespace MiviTro.Professional.vdFigures
     /// <summary>A window of a paper layout that shows the model.</summary>
     public class vdViewport : vdFigure
     {
+        /// <summary>The render that shows the viewport: the document's.</summary>
+        public vdRender Render { get { return Document == null ? null : Document.ActiveRender; } }
         private vdHandle mClipHandle = new vdHandle();
         private readonly vdSectionClips mSections = new vdSectionClips();
 
@@ -188,12 +283,12 @@ namespace MiviTro.Professional.vdFigures
         public gPoint ViewCenter { get; set; } = new gPoint();
         public double ViewSize { get; set; } = 100.0;
         public Matrix World2ViewMatrix { get; set; } = new Matrix();
-        public StringArray FrozenLayerList { get; } = new StringArray();
+        public StringArray FrozenLayerList { get; set; } = new StringArray();
         public vdSectionClips Sections { get { return mSections; } }
         public Color BkColorEx { get; set; } = Color.Empty;
 
         /// <summary>The figure that clips the viewport, found by the handle given to SetClipHandle.</summary>
-        public vdFigure ClipObj { get { return Document == null ? null : Document.FindObject(mClipHandle) as vdFigure; } }
+        public vdFigure ClipObj { get { return Document == null ? null : Document.FindObject(mClipHandle) as vdFigure; } set { SetClipHandle(value == null ? null : value.Handle); } }
 
         public void SetClipHandle(vdHandle handle) { mClipHandle = handle ?? new vdHandle(); }
 

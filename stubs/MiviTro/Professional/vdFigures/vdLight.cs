@@ -7,10 +7,11 @@ namespace MiviTro.Professional.vdFigures
 {
     public class vdLight : vdBaseObject, IvdNamed
     {
-        public enum LightType { vdLightParallel = 0, vdLightPoint = 1, vdLightSpot = 2 }
+        public enum LightType { vdLightParallel = 0, vdLightPoint = 1, vdLightSpot = 2, Infinite = vdLightParallel, Point = vdLightPoint, Spot = vdLightSpot }
         public enum LightIntensity
         {
             int0Percent = 0, int25Percent = 1, int50Percent = 2, int75Percent = 3, int100Percent = 4,
+            Off = int0Percent, Faint = int25Percent, Dim = int50Percent, Standard = int75Percent, Bright = int100Percent,
             MIN = int0Percent, MEDIUM1 = int25Percent, MEDIUM2 = int50Percent, MEDIUM3 = int75Percent, MAX = int100Percent,
         }
 

@@ -68,6 +68,32 @@ namespace MiviTro.Professional.vdFigures
             }
         }
 
+        /// <summary>The corners of the text: lower left, lower right, upper right, upper left.</summary>
+        public gPoints TextBox
+        {
+            get
+            {
+                grTextStyle gs = GrStyle;
+                Box tb = gs.GetBaseTextBox(DisplayString ?? "", gs.Extra);
+                Matrix m = TextMatrix(gs, tb);
+                gPoints pts = new gPoints();
+                pts.Add(m.Transform(new gPoint(tb.Left, tb.Bottom)));
+                pts.Add(m.Transform(new gPoint(tb.Right, tb.Bottom)));
+                pts.Add(m.Transform(new gPoint(tb.Right, tb.Top)));
+                pts.Add(m.Transform(new gPoint(tb.Left, tb.Top)));
+                return pts;
+            }
+        }
+
+        public override void Transformby(Matrix mat)
+        {
+            double scale;
+            Rotation = FigureTransform.Angle(mat, InsertionPoint, Rotation, out scale);
+            InsertionPoint = mat.Transform(InsertionPoint);
+            Height *= scale;
+            base.Transformby(mat);
+        }
+
         protected override void DrawShape(vdRender render)
         {
             string str = DisplayString;
@@ -92,6 +118,7 @@ namespace MiviTro.Professional.vdFigures
         {
             return InVisibleMode ? vdRender.DrawStatus.Failed : base.Draw(render);
         }
+        public bool IsConstant { get; set; }
     }
 
     /// <summary>The definition of an attribute in a block; shown by its tag outside inserts.</summary>
@@ -103,5 +130,6 @@ namespace MiviTro.Professional.vdFigures
         public string ValueString { get; set; } = "";
 
         protected override string DisplayString { get { return TagString; } }
+        public bool IsConstant { get; set; }
     }
 }

@@ -20,6 +20,32 @@ namespace MiviTro.Professional.vdObjects
         private Color mColor = Color.Empty;
 
         public vdColor() { }
+        public vdColor(Color color) { FromSystemColor(color); }
+
+        /// <summary>How the colour is given; setting TrueColor (or its aliases) keeps the current red, green and blue.</summary>
+        public enum ColorType { ByLayer = 0, ByBlock = 1, ByIndex = 2, TrueColor = 3, ByColor = TrueColor, cfCopy_Flag = TrueColor }
+
+        public ColorType ColorFlag
+        {
+            get { return mKind == Kind.ByLayer ? ColorType.ByLayer : mKind == Kind.ByBlock ? ColorType.ByBlock : mKind == Kind.Index ? ColorType.ByIndex : ColorType.TrueColor; }
+            set
+            {
+                if (value == ColorType.TrueColor) { mColor = Color.FromArgb(Red, Green, Blue); mKind = Kind.True; }
+                else if (value == ColorType.ByIndex) ColorIndex = mIndex;
+                else mKind = value == ColorType.ByLayer ? Kind.ByLayer : Kind.ByBlock;
+            }
+        }
+
+        public byte Red { get { return AsSystemColor().R; } set { Color c = AsSystemColor(); FromRGB(value, c.G, c.B); } }
+        public byte Green { get { return AsSystemColor().G; } set { Color c = AsSystemColor(); FromRGB(c.R, value, c.B); } }
+        public byte Blue { get { return AsSystemColor().B; } set { Color c = AsSystemColor(); FromRGB(c.R, c.G, value); } }
+
+        /// <summary>The palette that indexes refer to when the colour belongs to no document.</summary>
+        public vdPalette Palette { get; set; }
+        /// <summary>The foreground colour (index 6, white on black, black on white).</summary>
+        public bool IsForGround { get { return mKind == Kind.Index && mIndex == 6; } set { if (value) ColorIndex = 6; } }
+        /// <summary>The background colour: the stand-in's colours have no background kind.</summary>
+        public bool IsBackGround { get { return false; } set { if (value) FromSystemColor(Palette != null ? Palette.Background : Color.Black); } }
 
         public bool ByLayer
         {
@@ -50,6 +76,41 @@ namespace MiviTro.Professional.vdObjects
                 Color c = AsSystemColor();
                 return c.R | (c.G << 8) | (c.B << 16);
             }
+            set { FromRGB((byte)value, (byte)(value >> 8), (byte)(value >> 16)); }
+        }
+
+        public vdColor(ColorType type)
+        {
+            if (type == ColorType.ByBlock) ByBlock = true;
+            else if (type == ColorType.ByIndex) ColorIndex = 6;
+            else if (type == ColorType.TrueColor) FromSystemColor(Color.White);
+        }
+
+        /// <summary>True when the colour is a palette index.</summary>
+        public bool ByColorIndex { get { return mKind == Kind.Index; } }
+
+        public void CopyFrom(vdColor other) { FromInt32(other.ToInt32()); Palette = other.Palette; AlphaBlending = other.AlphaBlending; }
+        public vdColor Clone() { vdColor c = new vdColor(); c.SetUnRegisterDocument(Document); c.CopyFrom(this); return c; }
+
+        /// <summary>The colour as red | green &lt;&lt; 8 | blue &lt;&lt; 16.</summary>
+        public static int RGBFromSystem(Color c) { return c.R | (c.G << 8) | (c.B << 16); }
+
+        /// <summary>Reads "ByLayer", "ByBlock", an index number, or "(R,G,B)"; false when the text is none of these.</summary>
+        public bool FromString(string text)
+        {
+            text = (text ?? "").Trim();
+            short index;
+            if (string.Equals(text, "ByLayer", StringComparison.OrdinalIgnoreCase)) ByLayer = true;
+            else if (string.Equals(text, "ByBlock", StringComparison.OrdinalIgnoreCase)) ByBlock = true;
+            else if (short.TryParse(text, out index)) ColorIndex = index;
+            else
+            {
+                string[] rgb = text.Trim('(', ')').Split(',');
+                byte r, g, b;
+                if (rgb.Length != 3 || !byte.TryParse(rgb[0], out r) || !byte.TryParse(rgb[1], out g) || !byte.TryParse(rgb[2], out b)) return false;
+                FromRGB(r, g, b);
+            }
+            return true;
         }
 
         /// <summary>The colour number of the old format: 0 by block, 256 by layer, 1-255 the palette index plus one.</summary>
@@ -100,7 +161,7 @@ namespace MiviTro.Professional.vdObjects
             {
                 case Kind.True: return mColor;
                 case Kind.Index:
-                    vdPalette palette = Document != null ? Document.Palette : vdPalette.Default;
+                    vdPalette palette = Document != null ? Document.Palette : Palette ?? vdPalette.Default;
                     if (mIndex >= 0 && mIndex < palette.Count) return palette[mIndex].AsSystemColor();
                     return vdPalette.Default[Math.Max(0, Math.Min((int)mIndex, 254))].AsSystemColor();
                 default: return Color.Empty;
@@ -154,6 +215,9 @@ namespace MiviTro.Professional.vdObjects
         public vdColor this[int index] { get { return mColors[index]; } }
 
         public void AddItem(vdColor color) { mColors.Add(color); }
+        public IEnumerator<vdColor> GetEnumerator() { return mColors.GetEnumerator(); }
+        /// <summary>Back to the standard colours.</summary>
+        public void SetDefault() { Reset(); }
         public void RemoveAll() { mColors.Clear(); }
 
         /// <summary>The standard colours: 1 red ... 7 white, grey steps and 24 hues in five shades.</summary>

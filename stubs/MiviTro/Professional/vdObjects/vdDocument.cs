@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Text;
+using System.IO;
 using MiviTro.Geometry;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.vdCollections;
@@ -16,7 +19,7 @@ namespace MiviTro.Professional.vdObjects
     /// patterns, images), the model space layout with its figures, the paper layouts, and the
     /// drawing settings. Every object with a handle is registered in its handle table.
     /// </summary>
-    public class vdDocument : vdBaseObject
+    public partial class vdDocument : vdBaseObject
     {
         private readonly Dictionary<ulong, vdObject> mHandles = new Dictionary<ulong, vdObject>();
         private ulong mHandleCurrent;
@@ -34,6 +37,7 @@ namespace MiviTro.Professional.vdObjects
             HatchPatterns = NewTable(new vdHatchPatterns());
             Images = NewTable(new vdImages());
             LayOuts = NewTable(new vdLayouts());
+            Groups = NewTable(new vdGroups());
             Lights = new vdLights();
             Lights.SetUnRegisterDocument(this);
             Model = new vdLayout();
@@ -61,6 +65,7 @@ namespace MiviTro.Professional.vdObjects
         public vdLights Lights { get; private set; }
         public vdLayouts LayOuts { get; private set; }
         public vdLayout Model { get; private set; }
+        public vdGroups Groups { get; private set; }
 
         /// <summary>The layout being worked in; the model when none is set.</summary>
         public vdLayout ActiveLayOut
@@ -72,7 +77,9 @@ namespace MiviTro.Professional.vdObjects
 
         #region Settings
         public vdFileProperties FileProperties { get; } = new vdFileProperties();
-        public vdProgressMeter MeterProgress { get; } = new vdProgressMeter();
+        private vdProgressMeter mMeterProgress;
+        /// <summary>Its changes reach the document's OnProgress handlers.</summary>
+        public vdProgressMeter MeterProgress { get { return mMeterProgress ?? (mMeterProgress = new vdProgressMeter { Changed = RaiseProgress }); } }
         public vdUndoHistory UndoHistory { get; } = new vdUndoHistory();
         public bool FreezeActions { get; set; }
         /// <summary>Options of the open in progress; bit 2 renames invalid table names.</summary>
@@ -92,6 +99,17 @@ namespace MiviTro.Professional.vdObjects
         public Box Limits { get; private set; }
         public bool OrthoMode { get; set; }
         public double LineTypeScale { get; set; }
+        public double ActivePenWidth { get; set; }
+        /// <summary>The drawing units of inserted blocks (the DXF INSUNITS numbers).</summary>
+        public enum InsUnitsEnum { Unitless = 0 }
+        public InsUnitsEnum InsUnits { get; set; }
+        public GlobalRenderProperties GlobalRenderProperties { get; } = new GlobalRenderProperties();
+        /// <summary>The render of the control that shows the document; a plain render until one is set.</summary>
+        public vdRender ActiveRender { get { return mActiveRender ?? (mActiveRender = new vdRender()); } set { mActiveRender = value; } }
+        private vdRender mActiveRender;
+        public vdRender.Mode RenderMode { get { return ActiveLayOut.RenderMode; } set { ActiveLayOut.RenderMode = value; } }
+        public gPoint ViewCenter { get { return ActiveLayOut.ViewCenter; } set { ActiveLayOut.ViewCenter = value; } }
+        public double ViewSize { get { return ActiveLayOut.ViewSize; } set { ActiveLayOut.ViewSize = value; } }
 
         public vdColor ActivePenColor { get; private set; }
         public vdLineType ActiveLineType { get; set; }
@@ -126,6 +144,26 @@ namespace MiviTro.Professional.vdObjects
             if (obj.Handle.Value > mHandleCurrent) mHandleCurrent = obj.Handle.Value;
         }
 
+        /// <summary>
+        /// Gives <paramref name="obj"/> the handle <paramref name="handle"/> (read from a file) and
+        /// registers it under it; an object that had that handle gets a new one.
+        /// </summary>
+        public void RegisterObjectHandle(vdObject obj, vdHandle handle)
+        {
+            vdObject old, other;
+            if (mHandles.TryGetValue(obj.Handle.Value, out old) && old == obj) mHandles.Remove(obj.Handle.Value);
+            mHandles.TryGetValue(handle.Value, out other);
+            obj.ModifyHandle(new vdHandle(handle), this);
+            if (other != null && other != obj) other.ModifyHandle(CreateNewHandle(), this);
+        }
+
+        /// <summary>The object registered under <paramref name="handle"/> when it is a <paramref name="type"/>, else null.</summary>
+        public vdObject FindFromHandle(vdHandle handle, Type type)
+        {
+            vdObject obj = FindObject(handle);
+            return obj != null && (type == null || type.IsInstanceOfType(obj)) ? obj : null;
+        }
+
         internal vdObject FindObject(vdHandle handle)
         {
             vdObject obj;
@@ -136,11 +174,81 @@ namespace MiviTro.Professional.vdObjects
         public int PrimaryCount { get { return mHandles.Count; } }
         #endregion
 
+        /// <summary>Removes the deleted figures from the layouts and blocks and the deleted entries from the tables.</summary>
+        public void ClearEraseItems()
+        {
+            Model.Entities.RemoveDeleted();
+            foreach (vdLayout l in LayOuts) l.Entities.RemoveDeleted();
+            foreach (vdBlock b in Blocks) b.Entities.RemoveDeleted();
+            Layers.RemoveDeleted(); LineTypes.RemoveDeleted(); TextStyles.RemoveDeleted(); DimStyles.RemoveDeleted();
+            Blocks.RemoveDeleted(); LayOuts.RemoveDeleted(); Groups.RemoveDeleted();
+        }
+
+        /// <summary>The names of the extended properties of all objects of the document, each once.</summary>
+        public StringArray GetAllXpropertiesNames()
+        {
+            StringArray names = new StringArray();
+            foreach (vdObject obj in mHandles.Values)
+            {
+                vdPrimary p = obj as vdPrimary;
+                if (p == null || obj.Deleted) continue;
+                foreach (vdXProperty x in p.XProperties)
+                    if (!x.Deleted && !names.Contains(x.Name, true)) names.AddItem(x.Name);
+            }
+            return names;
+        }
+
+        /// <summary>The TrueType font families installed.</summary>
+        public StringArray GetTTFFonts()
+        {
+            StringArray names = new StringArray();
+            using (InstalledFontCollection fonts = new InstalledFontCollection())
+                foreach (FontFamily f in fonts.Families) names.AddItem(f.Name);
+            return names;
+        }
+
+        /// <summary>The shape font files (*.shx) in the support path.</summary>
+        public StringArray GetSHXFonts()
+        {
+            StringArray names = new StringArray();
+            foreach (string dir in SupportPath.Split(';'))
+                if (dir.Length > 0 && Directory.Exists(dir))
+                    foreach (string file in Directory.GetFiles(dir, "*.shx")) names.AddItem(Path.GetFileNameWithoutExtension(file));
+            return names;
+        }
+
+        /// <summary>The font files of the system fonts folder, by upper-case file name, with their family names.</summary>
+        public static Dictionary<string, string> GetTTFFileNames()
+        {
+            Dictionary<string, string> files = new Dictionary<string, string>();
+            string dir = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
+            if (string.IsNullOrEmpty(dir) || !Directory.Exists(dir)) return files;
+            foreach (string file in Directory.GetFiles(dir, "*.ttf"))
+                try
+                {
+                    using (PrivateFontCollection pfc = new PrivateFontCollection())
+                    {
+                        pfc.AddFontFile(file);
+                        if (pfc.Families.Length > 0) files[Path.GetFileName(file).ToUpperInvariant()] = pfc.Families[0].Name;
+                    }
+                }
+                catch (Exception) { }
+            return files;
+        }
+
+        /// <summary>The family name of the font file <paramref name="fileName"/>, or null.</summary>
+        public static string GetTTFFontName(string fileName, Dictionary<string, string> ttfFiles)
+        {
+            string name;
+            return ttfFiles != null && ttfFiles.TryGetValue(Path.GetFileName(fileName).ToUpperInvariant(), out name) ? name : null;
+        }
+
         /// <summary>Empties the document: no tables entries, figures, layouts or handles.</summary>
         public void ClearAll()
         {
             mHandles.Clear();
             mHandleCurrent = 0;
+            UndoHistory.Forget();
             Palette.Reset();
             LineTypes.RemoveAll();
             Layers.RemoveAll();
@@ -151,6 +259,7 @@ namespace MiviTro.Professional.vdObjects
             Images.RemoveAll();
             Lights.RemoveAll();
             LayOuts.RemoveAll();
+            Groups.RemoveAll();
             Model = new vdLayout();
             Model.Name = "Model";
             Model.SetUnRegisterDocument(this);
@@ -207,17 +316,11 @@ namespace MiviTro.Professional.vdObjects
             if (ActiveDimStyle == null) ActiveDimStyle = DimStyles.FindName("Standard");
         }
 
-        /// <summary>Opens a drawing file. The stand-in reads no file format of its own yet and reports the failure.</summary>
-        public bool Open(string fileName)
-        {
-            RaiseGenericError("vdDocument.Open", "Unsupported file format: " + fileName);
-            return false;
-        }
-
         /// <summary>Reports an error of <paramref name="membername"/>.</summary>
         public void RaiseGenericError(string membername, string message)
         {
             Trace.TraceError(membername + ": " + message);
+            OnGenericError(membername, message);
         }
     }
 }

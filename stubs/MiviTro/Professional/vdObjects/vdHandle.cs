@@ -9,11 +9,15 @@ namespace MiviTro.Professional.vdObjects
         public vdHandle() { }
         public vdHandle(ulong value) { Value = value; }
         public vdHandle(string value) { SetValueFromString(value); }
+        public vdHandle(vdHandle other) { Value = other != null ? other.Value : 0; }
 
         public ulong Value { get; set; }
 
         /// <summary>The value as upper-case hexadecimal digits.</summary>
         public string ToStringValue() { return Value.ToString("X"); }
+
+        /// <summary>Takes the value of <paramref name="other"/> without registering it anywhere.</summary>
+        public void InternalSetValue(vdHandle other) { Value = other != null ? other.Value : 0; }
 
         public void SetValueFromString(string value)
         {

@@ -21,11 +21,11 @@ namespace MiviTro.Professional.vdObjects
 
         public VdConstFill FillMode { get; set; } = VdConstFill.vdFillModeNone;
         public bool DrawBoundary { get; set; } = true;
-        public vdColor FillColor { get; private set; }
+        public vdColor FillColor { get; set; }
         public vdColor FillBkColor { get; private set; }
         public vdBlock HatchBlock { get; set; }
         public vdImageDef HatchImage { get; set; }
-        public vdHatchPattern HatchPattern { get; private set; }
+        public vdHatchPattern HatchPattern { get; set; }
         public double HatchScale { get; set; } = 1.0;
         public double HatchAngle { get; set; }
         /// <summary>Opacity of a solid fill, 255 for opaque.</summary>
@@ -36,6 +36,15 @@ namespace MiviTro.Professional.vdObjects
             base.SetUnRegisterDocument(document);
             FillColor.SetUnRegisterDocument(document);
             FillBkColor.SetUnRegisterDocument(document);
+            gradientColor2.SetUnRegisterDocument(document);
         }
+
+        public vdHatchProperties(VdConstFill fillMode) : this() { FillMode = fillMode; }
+
+        public Render.vdGdiPenStyle.GradientType gradientTypeProp { get; set; }
+        /// <summary>The direction of a gradient fill, in radians.</summary>
+        public double gradientAngle { get; set; }
+        /// <summary>The second colour of a gradient fill.</summary>
+        public vdColor gradientColor2 { get; private set; } = new vdColor();
     }
 }

@@ -19,6 +19,18 @@ namespace MiviTro.Professional.vdObjects
         public Vector Direction { get; set; } = new Vector(0, 0, 1);
     }
 
+    /// <summary>Drawing switches that apply to the whole document.</summary>
+    public class GlobalRenderProperties
+    {
+        public bool ShowHatches { get; set; } = true;
+        /// <summary>Half the side of the pick box, in pixels.</summary>
+        public int PickSize { get; set; } = 4;
+        /// <summary>True while the control shows the engine's cursor rather than a custom one.</summary>
+        public bool ShowCursor { get; set; } = true;
+        /// <summary>The pen grips are drawn with.</summary>
+        public MiviTro.Render.vdGdiPenStyle GripColor { get; set; } = new MiviTro.Render.vdGdiPenStyle();
+    }
+
     public class vdFileProperties : vdBaseObject
     {
         public vdFileProperties() { Reset(); }
@@ -49,6 +61,12 @@ namespace MiviTro.Professional.vdObjects
                 return new ByteArray(ms.ToArray());
             }
         }
+
+        public string Title { get; set; } = "";
+        public string Subject { get; set; } = "";
+        public string Author { get; set; } = "";
+        /// <summary>The number of decimals of numbers written to files.</summary>
+        public int DoublePrecision { get; set; } = 15;
     }
 
     /// <summary>Counts the progress of long jobs (open, save).</summary>
@@ -59,18 +77,24 @@ namespace MiviTro.Professional.vdObjects
         private long mCurrent;
         private bool mRunning;
 
+        /// <summary>Told the percent done and the job's title at each change.</summary>
+        internal Action<long, string> Changed;
+
+        private void Report() { if (Changed != null && mRunning) Changed(mTotal > 0 ? mCurrent * 100 / mTotal : 0, mTitle); }
+
         public void start(string title, long total)
         {
             mTitle = title;
             mTotal = total;
             mCurrent = 0;
             mRunning = true;
+            Report();
         }
 
-        public void Progress() { mCurrent++; }
+        public void Progress() { mCurrent++; Report(); }
 
-        public void SetProgressBarPercent(double fraction) { mCurrent = (long)(fraction * mTotal); }
+        public void SetProgressBarPercent(double fraction) { mCurrent = (long)(fraction * mTotal); Report(); }
 
-        public void stop() { mRunning = false; }
+        public void stop() { mCurrent = mTotal; Report(); mRunning = false; }
     }
 }

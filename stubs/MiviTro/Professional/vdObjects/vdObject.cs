@@ -9,6 +9,8 @@ namespace MiviTro.Professional.vdObjects
         private vdDocument mDocument;
 
         public virtual vdDocument Document { get { return mDocument; } }
+        /// <summary>The collection the object was last added to.</summary>
+        public vdBaseObject Owner { get; internal set; }
 
         /// <summary>Makes <paramref name="document"/> the owner without registering a handle.</summary>
         public virtual void SetUnRegisterDocument(vdDocument document) { mDocument = document; }
@@ -20,7 +22,17 @@ namespace MiviTro.Professional.vdObjects
         private vdHandle mHandle = new vdHandle();
 
         public vdHandle Handle { get { return mHandle; } }
-        public bool Deleted { get; set; }
+        private bool mDeleted;
+        /// <summary>Erasing or restoring a figure of a document is an undo step.</summary>
+        public bool Deleted
+        {
+            get { return mDeleted; }
+            set
+            {
+                if (value != mDeleted && Document != null && this is vdPrimaries.vdFigure) Document.UndoHistory.Record(() => mDeleted = !value, () => mDeleted = value);
+                mDeleted = value;
+            }
+        }
 
         /// <summary>Gives the object <paramref name="handle"/> and registers it in <paramref name="document"/>.</summary>
         public void ModifyHandle(vdHandle handle, vdDocument document)
@@ -47,6 +59,35 @@ namespace MiviTro.Professional.vdObjects
 
         /// <summary>Sets the document's current settings (layer, colour, line type...) on a new object.</summary>
         public virtual void setDocumentDefaults() { }
+
+        /// <summary>Recomputes what the object derives from its properties; nothing by default.</summary>
+        public virtual void Update() { }
+
+        /// <summary>Writes the fields of the object: the engine's own properties; classes add theirs after calling this.</summary>
+        public virtual void Serialize(MiviTro.Serialize.Serializer serializer) { serializer.SerializeEngineProperties(this); }
+
+        /// <summary>Takes one field read from a file; false when the field is not one of this class.</summary>
+        public virtual bool DeSerialize(MiviTro.Serialize.DeSerializer deserializer, string fieldname, object value)
+        {
+            return deserializer.SetEngineProperty(this, fieldname, value);
+        }
+
+        /// <summary>A copy of the object (through its fields) that belongs to <paramref name="document"/>.</summary>
+        public virtual object Clone(vdDocument document)
+        {
+            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+            using (System.Xml.XmlWriter w = xml.CreateNavigator().AppendChild())
+                new MiviTro.Serialize.Serializer(w, Document).WriteObject("o", this);
+            return new MiviTro.Serialize.DeSerializer(document ?? Document).ReadValue(xml.DocumentElement);
+        }
+
+        /// <summary>Records the change of <paramref name="propname"/> for undo; the stand-in keeps no undo steps.</summary>
+        public void AddHistory(string propname, object value) { }
+        public void AddHistoryEx(string propname, object value) { }
+
+        /// <summary>Asks whether <paramref name="propname"/> may change; nothing here refuses.</summary>
+        public bool RaiseOnBeforeModify(string propname, object value) { return true; }
+        public void RaiseOnAfterModify(string propname) { }
 
         /// <summary>Copies the common properties of <paramref name="from"/>.</summary>
         public virtual void MatchProperties(vdPrimary from, vdDocument thisdocument)

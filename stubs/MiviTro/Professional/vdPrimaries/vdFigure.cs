@@ -20,7 +20,8 @@ namespace MiviTro.Professional.vdPrimaries
         private readonly vdColor mPenColor = new vdColor();
 
         public vdLayer Layer { get; set; }
-        public vdColor PenColor { get { return mPenColor; } }
+        /// <summary>The pen colour; setting it copies the value of the given colour.</summary>
+        public vdColor PenColor { get { return mPenColor; } set { mPenColor.FromInt32(value.ToInt32()); } }
         /// <summary>The line type; null is drawn as the layer's.</summary>
         public vdLineType LineType { get; set; }
         public VdConstLineWeight LineWeight { get; set; } = VdConstLineWeight.LW_BYLAYER;
@@ -32,6 +33,76 @@ namespace MiviTro.Professional.vdPrimaries
         public string URL { get; set; } = "";
         public string ToolTip { get; set; } = "";
         public double Thickness { get; set; }
+
+        /// <summary>The cached extents, emptied by Update and Transformby.</summary>
+        protected Box mBoundBox = new Box();
+        /// <summary>From the figure's own coordinates to world coordinates.</summary>
+        protected Matrix mEcsMatrix = new Matrix();
+        public virtual Matrix ECSMatrix { get { return mEcsMatrix; } }
+
+        /// <summary>Sets the figure's own values to their defaults.</summary>
+        public virtual void InitializeProperties() { }
+
+        /// <summary>Rebuilds what the figure caches after a change.</summary>
+        public override void Update() { mBoundBox.Empty(); }
+
+        /// <summary>Asks for the figure's area to be drawn again; the layout's control repaints it.</summary>
+        public virtual void Invalidate() { if (Document != null) Document.Redraw(false); }
+
+        /// <summary>Moves, turns or scales the figure by <paramref name="mat"/>.</summary>
+        public virtual void Transformby(Matrix mat) { Update(); }
+
+        /// <summary>The points a user can drag; none by default.</summary>
+        public virtual gPoints GetGripPoints()
+        {
+            gPoints points = new gPoints();
+            RaiseOnGetGripPoints(points);
+            return points;
+        }
+
+        /// <summary>Drags the grips <paramref name="Indexes"/>; by default any grip moves the whole figure.</summary>
+        public virtual void MoveGripPointsAt(Int32Array Indexes, double dx, double dy, double dz)
+        {
+            if (Indexes == null || Indexes.Count == 0 || RaiseOnMoveGripPointsAt(Indexes, dx, dy, dz)) return;
+            Matrix m = new Matrix();
+            m.TranslateMatrix(dx, dy, dz);
+            Transformby(m);
+        }
+
+        /// <summary>True when a handler of the document supplied the grips.</summary>
+        protected bool RaiseOnGetGripPoints(gPoints points) { return false; }
+        /// <summary>True when a handler of the document moved the grips itself.</summary>
+        protected bool RaiseOnMoveGripPointsAt(Int32Array indexes, double dx, double dy, double dz) { return false; }
+
+        /// <summary>Adds to <paramref name="osnaps"/> the snap points of the figure; the stand-in does not snap.</summary>
+        public virtual bool getOsnapPoints(Matrix object2viewcs, OsnapMode mode, gPoint pickPoi, gPoint LastPoi, int SegCount, OsnapPoints osnaps) { return false; }
+
+        /// <summary>Adds to <paramref name="points"/> where the sample lines of the two curves cross in the XY plane, the lines extended as <paramref name="option"/> says.</summary>
+        public virtual bool IntersectWith(vdFigure other, VdConstInters option, gPoints points)
+        {
+            vdFigures.vdCurve a = this as vdFigures.vdCurve, b = other as vdFigures.vdCurve;
+            if (a == null || b == null) return false;
+            gPoints pa = a.GetSamplePoints(64, 0.0), pb = b.GetSamplePoints(64, 0.0);
+            int before = points.Count;
+            for (int i = 0; i + 1 < pa.Count; i++)
+                for (int j = 0; j + 1 < pb.Count; j++)
+                {
+                    gPoint p = new gPoint();
+                    if (Globals.IntersectionLL3D(pa[i], pa[i + 1], pb[j], pb[j + 1], p) == 0) continue;
+                    bool onThis = Globals.PointOnLine3d(pa[i], pa[i + 1], p), onOther = Globals.PointOnLine3d(pb[j], pb[j + 1], p);
+                    if ((onThis || option == VdConstInters.VdIntExtendThis || option == VdConstInters.VdIntExtendBoth)
+                        && (onOther || option == VdConstInters.VdIntExtendArg || option == VdConstInters.VdIntExtendBoth)) points.Add(p);
+                }
+            return points.Count > before;
+        }
+
+        public bool IntersectWith(vdFigure other, vdConstInters option, gPoints points) { return IntersectWith(other, (VdConstInters)option, points); }
+
+        /// <summary>Called by setDocumentDefaults once the document's current values are set.</summary>
+        protected virtual void OnDocumentDefaults() { }
+
+        /// <summary>Called by a figure that draws itself once it has drawn.</summary>
+        protected void AfterDraw(vdRender render) { }
 
         public override void SetUnRegisterDocument(vdDocument document)
         {
@@ -47,6 +118,7 @@ namespace MiviTro.Professional.vdPrimaries
             LineType = Document.ActiveLineType;
             LineWeight = VdConstLineWeight.LW_BYLAYER;
             LineTypeScale = 1.0;
+            OnDocumentDefaults();
         }
 
         public override void MatchProperties(vdPrimary from, vdDocument thisdocument)
@@ -126,8 +198,8 @@ namespace MiviTro.Professional.vdPrimaries
             vdGdiPenStyle pen = new vdGdiPenStyle(outer);
             pen.color = ResolveColor(PenColor, render);
             vdLineType lt = LineType;
-            if ((lt == null || lt.IsByLayer) && Layer != null) lt = Layer.LineType;
-            if (lt == null || lt.IsByLayer) pen.LineType = new grLineType();
+            if ((lt == null || lt.IsByLayer()) && Layer != null) lt = Layer.LineType;
+            if (lt == null || lt.IsByLayer()) pen.LineType = new grLineType();
             else if (!lt.IsByBlock) pen.LineType = lt.GetgrLineType();
             pen.LineTypeScale = LineTypeScale * (Document != null ? Document.LineTypeScale : 1.0);
             pen.PenWidth = PenWidth;
@@ -152,5 +224,19 @@ namespace MiviTro.Professional.vdPrimaries
                 return render.Palette[color.ColorIndex].AsSystemColor();
             return color.AsSystemColor();
         }
+
+        #region Automation calls
+        public bool HighLight { get; set; }
+        public bool ShowGrips { get; set; }
+
+        public bool IsVisible() { return !Deleted && visibility == VisibilityEnum.Visible && (Layer == null || !Layer.Frozen); }
+        public bool Is3dSectionVisible(Matrix matrix) { return true; }
+
+        /// <summary>Marks each grip point with a dot.</summary>
+        public void DrawGrips(vdRender render)
+        {
+            foreach (gPoint p in GetGripPoints()) render.DrawLine(this, p, p);
+        }
+        #endregion
     }
 }

@@ -19,6 +19,16 @@ namespace MiviTro.Professional.vdPrimaries
 
         public vdLayer() { mPenColor.ColorIndex = 6; }
 
+        /// <summary>Gives the layer the default colour, line type and line weight.</summary>
+        public void InitializeProperties()
+        {
+            mPenColor.ColorIndex = 6;
+            LineType = Document != null ? Document.LineTypes.Solid : null;
+            LineWeight = VdConstLineWeight.LW_DEFAULT;
+            Frozen = false;
+            Lock = false;
+        }
+
         public string Name { get; set; } = "";
         public vdColor PenColor { get { return mPenColor; } }
         public vdLineType LineType { get; set; }
@@ -38,9 +48,9 @@ namespace MiviTro.Professional.vdPrimaries
     {
         public string Name { get; set; } = "";
         public string Comment { get; set; } = "";
-        public LineTypeSegments Segments { get; } = new LineTypeSegments();
+        public LineTypeSegments Segments { get; set; } = new LineTypeSegments();
 
-        internal bool IsByLayer { get { return string.Equals(Name, vdLineTypes.ByLayerName, StringComparison.OrdinalIgnoreCase); } }
+        public bool IsByLayer() { return string.Equals(Name, vdLineTypes.ByLayerName, StringComparison.OrdinalIgnoreCase); }
         internal bool IsByBlock { get { return string.Equals(Name, vdLineTypes.ByBlockName, StringComparison.OrdinalIgnoreCase); } }
 
         /// <summary>The dash pattern as a render draws it.</summary>
@@ -58,10 +68,11 @@ namespace MiviTro.Professional.vdPrimaries
         public string Name { get; set; } = "";
         /// <summary>The font: a TrueType family or file name.</summary>
         public string FontFile { get; set; } = "Arial";
+        public double WidthFactor { get; set; } = 1.0;
         public string BigFontFile { get; set; } = "";
         /// <summary>The fixed text height, or 0 when each text sets its own.</summary>
         public double Height { get; set; }
-        public grTextStyleExtra Extra { get; } = new grTextStyleExtra();
+        public grTextStyleExtra Extra { get; set; } = new grTextStyleExtra();
         public VdConstTextstyleFlag Flag { get; set; }
 
         /// <summary>The font as a render draws it.</summary>
@@ -118,6 +129,8 @@ namespace MiviTro.Professional.vdPrimaries
     {
         private readonly vdEntities mEntities = new vdEntities();
 
+        public vdBlock() { mEntities.Owner = this; }
+
         public string Name { get; set; } = "";
         /// <summary>The block point that lands on the insertion point of an insert.</summary>
         public gPoint Origin { get; set; } = new gPoint();
@@ -133,6 +146,27 @@ namespace MiviTro.Professional.vdPrimaries
             return false;
         }
 
+        public override void Update() { foreach (vdFigure f in mEntities) f.Update(); }
+
+        private vdDocument mXref;
+        /// <summary>The drawing an external reference shows, read from ExternalReferencePath when first asked; null for ordinary blocks or a file that cannot be read.</summary>
+        public vdDocument ExternalReference { get { if (mXref == null && IsXref && Document != null) mXref = Document.OpenCopy(ExternalReferencePath); return mXref; } }
+        /// <summary>Reads the external reference's drawing again.</summary>
+        public void XrefReLoad() { mXref = null; }
+
+        public override void Serialize(MiviTro.Serialize.Serializer serializer)
+        {
+            base.Serialize(serializer);
+            serializer.Serialize(mEntities, "Entities");
+        }
+
+        public override bool DeSerialize(MiviTro.Serialize.DeSerializer deserializer, string fieldname, object value)
+        {
+            if (fieldname != "Entities") return base.DeSerialize(deserializer, fieldname, value);
+            foreach (vdFigure f in (vdEntities)value) mEntities.AddItem(f);
+            return true;
+        }
+
         public override void SetUnRegisterDocument(vdDocument document)
         {
             base.SetUnRegisterDocument(document);
@@ -141,12 +175,31 @@ namespace MiviTro.Professional.vdPrimaries
     }
 
     /// <summary>A space with figures: the model, or a paper layout.</summary>
-    public class vdLayout : vdPrimary, IvdNamed
+    public partial class vdLayout : vdPrimary, IvdNamed
     {
         private readonly vdEntities mEntities = new vdEntities();
         private readonly vdSectionClips mSections = new vdSectionClips();
 
-        public vdLayout() { Printer = new vdPrint(this); }
+        public vdLayout()
+        {
+            Printer = new vdPrint(this);
+            mEntities.Owner = this;
+        }
+
+        /// <summary>Takes the view, limits and settings of <paramref name="from"/>, not its figures.</summary>
+        public void MatchPropertiesWithoutEntities(vdLayout from, vdDocument document)
+        {
+            MatchProperties(from, document);
+            ViewCenter = new gPoint(from.ViewCenter);
+            ViewSize = from.ViewSize;
+            World2ViewMatrix = new Matrix(from.World2ViewMatrix);
+            RenderMode = from.RenderMode;
+            Limits.Empty();
+            Limits.AddBox(from.Limits);
+            GridMode = from.GridMode; GridSpaceX = from.GridSpaceX; GridSpaceY = from.GridSpaceY;
+            SnapMode = from.SnapMode; SnapSpaceX = from.SnapSpaceX; SnapSpaceY = from.SnapSpaceY;
+            SnapAngle = from.SnapAngle; SnapBase = new gPoint(from.SnapBase);
+        }
 
         public string Name { get; set; } = "";
         public vdEntities Entities { get { return mEntities; } }
@@ -158,13 +211,88 @@ namespace MiviTro.Professional.vdPrimaries
         public vdRender.VdConstPerspectiveMod PerspectiveMod { get; set; }
         public double FocalLength { get; set; } = 50.0;
         public double LensAngle { get; set; } = 45.0;
-        public Box Limits { get; } = new Box();
+        public Box Limits { get; set; } = new Box();
         public vdPrint Printer { get; private set; }
         public vdSectionClips Sections { get { return mSections; } }
         /// <summary>The background colour, or Color.Empty for the document's.</summary>
         public Color BkColorEx { get; set; } = Color.Empty;
         public VdConstSpaceMode SpaceMode { get; set; }
         public vdViewport ActiveViewPort { get; set; }
+        /// <summary>The render that shows the layout: the document's.</summary>
+        public vdRender Render { get { return Document == null ? null : Document.ActiveRender; } }
+        public override void Update() { foreach (vdFigure f in mEntities) f.Update(); }
+        public Matrix User2WorldMatrix { get { return Document == null ? new Matrix() : Document.User2WorldMatrix; } }
+        public Matrix World2UserMatrix { get { return User2WorldMatrix.GetInvertion(); } }
+
+        /// <summary>Draws the lines of figures (in their pen colours) into a Graphics.</summary>
+        private class LineRender : vdRender
+        {
+            private readonly Graphics mGraphics;
+            public LineRender(Graphics g) { mGraphics = g; }
+
+            public override void DrawPLine(object sender, gPoints points)
+            {
+                if (points.Count < 2) return;
+                Matrix m = World2Pixelmatrix;
+                PointF[] pts = points.ConvertAll(p => { gPoint q = m.Transform(p); return new PointF((float)q.x, (float)q.y); }).ToArray();
+                using (Pen pen = new Pen(PenStyle.color.IsEmpty ? Color.Black : PenStyle.color)) mGraphics.DrawLines(pen, pts);
+            }
+        }
+
+        public void ActionAdd(MiviTro.Actions.BaseAction action) { if (Document != null) Document.ActionAdd(action); }
+
+        /// <summary>The topmost figure whose extents lie within <paramref name="pickSize"/> pixels of <paramref name="pixel"/>.</summary>
+        public vdFigure GetEntityFromPoint(Point pixel, int pickSize, bool checkLocked, vdDocument.LockLayerMethodEnum lockMethod = vdDocument.LockLayerMethodEnum.InsertIgnore)
+        {
+            if (Document == null) return null;
+            vdEntities found = Document.Select3d(pixel, pickSize);
+            for (int i = found.Count - 1; i >= 0; i--)
+                if (mEntities.FindItem(found[i]) && !(checkLocked && found[i].Layer != null && found[i].Layer.Lock)) return found[i];
+            return null;
+        }
+
+        /// <summary>As GetEntityFromPoint; the stand-in does not look into inserts, so the figure is its own outer figure and the matrix is the identity.</summary>
+        public vdFigure GetInnerEntityFromPoint(out Matrix toWorld, out vdFigure outer, Point pixel, int pickSize, bool checkLocked)
+        {
+            toWorld = new Matrix();
+            outer = GetEntityFromPoint(pixel, pickSize, checkLocked);
+            return outer;
+        }
+
+        /// <summary>The snap points of the figures near <paramref name="pick"/>; the stand-in's figures give none.</summary>
+        public OsnapPoints GetOsnapPoints(Point pick, int pickSize, gPoint point, gPoint reference, OsnapMode mode)
+        {
+            OsnapPoints pts = new OsnapPoints();
+            foreach (vdFigure f in mEntities) if (!f.Deleted) f.getOsnapPoints(World2ViewMatrix, mode, point, reference, 64, pts);
+            return pts;
+        }
+
+        /// <summary>Draws the figures inside <paramref name="window"/> (world) into <paramref name="g"/>, <paramref name="width"/> by <paramref name="height"/> pixels.</summary>
+        public void RenderToGraphics(Graphics g, Box window, int width, int height)
+        {
+            LineRender r = new LineRender(g) { Width = width, Height = height, ViewCenter = window.MidPoint, ViewSize = window.Height };
+            r.Palette = Document != null ? Document.Palette : new vdPalette();
+            r.StartDraw(true);
+            foreach (vdFigure f in mEntities) if (!f.Deleted) f.Draw(r);
+            r.EndDraw();
+        }
+        /// <summary>Drawing units per pixel of the render that shows the layout.</summary>
+        public double PixelSize { get { return Render == null ? 1.0 : Render.PixelSize; } }
+        /// <summary>Segments per full circle that the render draws arcs with.</summary>
+        public int CurveResolution { get { return Render == null ? 500 : Render.CurveResolution; } }
+
+        public override void Serialize(MiviTro.Serialize.Serializer serializer)
+        {
+            base.Serialize(serializer);
+            serializer.Serialize(mEntities, "Entities");
+        }
+
+        public override bool DeSerialize(MiviTro.Serialize.DeSerializer deserializer, string fieldname, object value)
+        {
+            if (fieldname != "Entities") return base.DeSerialize(deserializer, fieldname, value);
+            foreach (vdFigure f in (vdEntities)value) mEntities.AddItem(f);
+            return true;
+        }
 
         public bool GridMode { get; set; }
         public double GridSpaceX { get; set; } = 10.0;
@@ -189,7 +317,7 @@ namespace MiviTro.Professional.vdPrimaries
     public class vdHatchPattern : vdPrimary, IvdNamed
     {
         public string Name { get; set; } = "";
-        public vdArray<grPatternLine> PatternLines { get; } = new vdArray<grPatternLine>();
+        public grPatternLines PatternLines { get; } = new grPatternLines();
 
         /// <summary>Takes the lines of <paramref name="other"/>; a null pattern leaves none.</summary>
         public void CopyFrom(vdHatchPattern other)
@@ -207,8 +335,13 @@ namespace MiviTro.Professional.vdPrimaries
         private ByteArray mBytes = new ByteArray();
         private ImageBind mImage = new ImageBind(null);
 
+        /// <summary>The colours of the image's palette, 0 for images without one.</summary>
+        public int NumColors { get { System.Drawing.Image img = mImage.Image; return img == null ? 0 : img.Palette.Entries.Length; } }
+
         public string Name { get; set; } = "";
         public string FileName { get; set; } = "";
+        /// <summary>True when the image's bytes are kept in the drawing rather than read from FileName.</summary>
+        public bool IsEmbeded { get { return mBytes.Count > 0 && !File.Exists(FileName.Replace('\\', Path.DirectorySeparatorChar)); } }
         /// <summary>The colour drawn transparent, or Color.Empty.</summary>
         public Color Transparency { get; set; } = Color.Empty;
         public ByteArray Bytes { get { return mBytes; } }

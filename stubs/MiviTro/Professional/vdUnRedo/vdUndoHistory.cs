@@ -1,4 +1,5 @@
 // Part of the engine stand-in (stubs/MiviTro): the undo history of a document.
+using System;
 using System.Collections.Generic;
 
 namespace MiviTro.Professional.vdUnRedo
@@ -16,9 +17,64 @@ namespace MiviTro.Professional.vdUnRedo
             mEnable = enable;
         }
 
+        /// <summary>True while changes are recorded.</summary>
+        public bool Enable { get { return mEnable; } set { mEnable = value; } }
+        /// <summary>Starts (true) or ends (false) a group of changes undone together.</summary>
+        public void StoreUndoGroup(bool begin)
+        {
+            if (begin && mGroupDepth++ == 0) mGroup = new List<KeyValuePair<Action, Action>>();
+            if (begin || mGroupDepth == 0 || --mGroupDepth > 0) return;
+            if (mGroup.Count > 0) mUndo.Add(mGroup);
+            mGroup = null;
+        }
+        public void Clear() { mEnableStack.Clear(); }
+
         public void PopEnable()
         {
             if (mEnableStack.Count > 0) mEnable = mEnableStack.Pop();
+        }
+
+        // Each step is a list of (undo, redo) changes; a group (StoreUndoGroup) gathers its changes in one step.
+        private readonly List<List<KeyValuePair<Action, Action>>> mUndo = new List<List<KeyValuePair<Action, Action>>>();
+        private readonly List<List<KeyValuePair<Action, Action>>> mRedo = new List<List<KeyValuePair<Action, Action>>>();
+        private List<KeyValuePair<Action, Action>> mGroup;
+        private int mGroupDepth;
+        private bool mReplaying;
+
+        /// <summary>Records a change (a figure added or erased) while recording is on; it becomes its own step outside a group.</summary>
+        internal void Record(Action undo, Action redo)
+        {
+            if (!mEnable || mReplaying) return;
+            mRedo.Clear();
+            if (mGroupDepth > 0 && mGroup != null) { mGroup.Add(new KeyValuePair<Action, Action>(undo, redo)); return; }
+            mUndo.Add(new List<KeyValuePair<Action, Action>> { new KeyValuePair<Action, Action>(undo, redo) });
+        }
+
+        /// <summary>Forgets all steps (a new or opened drawing).</summary>
+        internal void Forget() { mUndo.Clear(); mRedo.Clear(); mGroup = null; mGroupDepth = 0; }
+
+        public int UndoStackLength { get { return mUndo.Count; } }
+        public void ClearRedoStack() { mRedo.Clear(); }
+
+        /// <summary>Takes back the last step; false when there is none.</summary>
+        public bool Undo() { return Replay(mUndo, mRedo, true); }
+        /// <summary>Does again the last step taken back; false when there is none.</summary>
+        public bool Redo() { return Replay(mRedo, mUndo, false); }
+
+        private bool Replay(List<List<KeyValuePair<Action, Action>>> from, List<List<KeyValuePair<Action, Action>>> to, bool undo)
+        {
+            if (from.Count == 0) return false;
+            List<KeyValuePair<Action, Action>> step = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            mReplaying = true;
+            try
+            {
+                if (undo) for (int i = step.Count - 1; i >= 0; i--) step[i].Key();
+                else foreach (KeyValuePair<Action, Action> c in step) c.Value();
+            }
+            finally { mReplaying = false; }
+            to.Add(step);
+            return true;
         }
     }
 }

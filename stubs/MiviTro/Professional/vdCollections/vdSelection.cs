@@ -1,0 +1,253 @@
+// Part of the engine stand-in (stubs/MiviTro): selection sets, object filters and the object walker.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using MiviTro.Generics;
+using MiviTro.Geometry;
+using MiviTro.Professional.vdObjects;
+using MiviTro.Professional.vdPrimaries;
+using MiviTro.Render;
+
+namespace MiviTro.Professional.vdCollections
+{
+    /// <summary>A named set of figures of a document; adding a figure does not move it out of its layout.</summary>
+    public class vdSelection : vdCollection<vdFigure>, IvdNamed
+    {
+        public enum AddItemCheck { Nochecking = 0, False = 0, True = 1, RemoveInVisibleEntities = 2, dxfHasNoOwnerCheck = 3 }
+
+        private static int sNextId;
+        /// <summary>A number unique to each selection made.</summary>
+        public int Id { get; } = ++sNextId;
+
+        public override bool AddItem(vdFigure item) { return AddItem(item, true, AddItemCheck.Nochecking); }
+
+        /// <summary>Adds the figures of the active layout that pass <paramref name="filter"/>.</summary>
+        public void FilterSelect(vdFilterObject filter)
+        {
+            if (Document == null) return;
+            foreach (vdFigure f in Document.ActiveLayOut.Entities) if (!f.Deleted && (filter == null || filter.Pass(f))) AddItem(f, true, AddItemCheck.True);
+        }
+
+        public vdSelection() { }
+        public vdSelection(string name) { Name = name; }
+
+        public string Name { get; set; } = "";
+        public bool HighLight { get; set; }
+
+        /// <summary>Adds a figure; with a check, figures already in the set (and invisible ones when asked) are left out.</summary>
+        public bool AddItem(vdFigure item, bool addIfExist, AddItemCheck check)
+        {
+            if (item == null) return false;
+            if (check != AddItemCheck.Nochecking && mItems.Contains(item)) return false;
+            if (check == AddItemCheck.dxfHasNoOwnerCheck && item.Deleted) return false;
+            if (check == AddItemCheck.RemoveInVisibleEntities && !item.IsVisible()) return false;
+            mItems.Add(item);
+            return true;
+        }
+
+        public void AddRange(IEnumerable<vdFigure> items, AddItemCheck check)
+        {
+            if (items == null) return;
+            foreach (vdFigure f in new List<vdFigure>(items)) AddItem(f, true, check);
+        }
+
+        public bool FindItem(vdFigure item) { return mItems.Contains(item); }
+
+        public Box GetBoundingBox()
+        {
+            Box box = new Box();
+            foreach (vdFigure f in mItems) box.AddBox(f.BoundingBox);
+            return box;
+        }
+
+        public void Transformby(Matrix matrix) { foreach (vdFigure f in mItems) f.Transformby(matrix); }
+        public void Invalidate() { foreach (vdFigure f in mItems) f.Invalidate(); }
+
+        /// <summary>Keeps only the figures that pass <paramref name="filter"/>; true when any are left.</summary>
+        public bool ApplyFilter(vdFilterObject filter)
+        {
+            mItems.RemoveAll(f => filter != null && !filter.Pass(f));
+            return mItems.Count > 0;
+        }
+
+        /// <summary>Selects the figures of the active layout: everything, the last one, or those in or crossing a window of view coordinates.</summary>
+        public void Select(RenderSelect.SelectingMode mode, gPoints points)
+        {
+            if (Document == null) return;
+            vdEntities ents = Document.ActiveLayOut.Entities;
+            if (mode == RenderSelect.SelectingMode.LastEntity)
+            {
+                for (int i = ents.Count - 1; i >= 0; i--)
+                    if (!ents[i].Deleted) { AddItem(ents[i], true, AddItemCheck.True); break; }
+                return;
+            }
+            Box window = null;
+            if (points != null && points.Count > 0)
+            {
+                Matrix toWorld = Document.World2ViewMatrix.GetInvertion();
+                window = new Box();
+                foreach (gPoint p in points) window.AddPoint(toWorld.Transform(p));
+            }
+            foreach (vdFigure f in ents)
+            {
+                if (f.Deleted) continue;
+                if (window != null)
+                {
+                    Box b = f.BoundingBox;
+                    if (b.IsEmpty) continue;
+                    bool inside = b.Left >= window.Left && b.Right <= window.Right && b.Bottom >= window.Bottom && b.Top <= window.Top;
+                    bool crossing = b.Left <= window.Right && b.Right >= window.Left && b.Bottom <= window.Top && b.Top >= window.Bottom;
+                    bool byCrossing = mode == RenderSelect.SelectingMode.Crossing || mode == RenderSelect.SelectingMode.CrossingPoly || mode == RenderSelect.SelectingMode.FencePoly;
+                    if (!(byCrossing ? crossing : inside)) continue;
+                }
+                AddItem(f, true, AddItemCheck.True);
+            }
+        }
+
+        /// <summary>Draws the figures of the set into <paramref name="graphics"/>, the world box <paramref name="bound"/> (in the view of <paramref name="render"/>) filling <paramref name="size"/> pixels.</summary>
+        public void RenderToGraphics(Graphics graphics, Region clip, Color background, vdRender render, Size size, Box bound)
+        {
+            vdGdiRender r = new vdGdiRender { Graphics = graphics, Width = size.Width, Height = size.Height, Palette = Document != null ? Document.Palette : new vdPalette() };
+            if (render != null) r.World2ViewMatrix = new Matrix(render.World2ViewMatrix);
+            if (bound != null && !bound.IsEmpty) { r.ViewCenter = bound.MidPoint; r.ViewSize = System.Math.Max(bound.Height, bound.Width * size.Height / System.Math.Max(1.0, size.Width)); }
+            if (clip != null) graphics.Clip = clip;
+            r.StartDraw(true);
+            r.Clear(background, false);
+            foreach (vdFigure f in mItems) f.Draw(r);
+            r.EndDraw();
+        }
+
+        /// <summary>A picture of the figures of the set drawn to fit <paramref name="size"/>.</summary>
+        public Bitmap ToImage(Color background, vdRender render, Size size, Box box)
+        {
+            Bitmap bmp = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height));
+            using (Graphics g = Graphics.FromImage(bmp)) RenderToGraphics(g, null, background.IsEmpty ? Color.White : background, render, bmp.Size, box);
+            return bmp;
+        }
+    }
+
+    /// <summary>The named selection sets of a document.</summary>
+    public class vdSelections : vdNamedCollection<vdSelection>
+    {
+        /// <summary>A selection is about to be added; a handler may cancel it.</summary>
+        public event AddItemEventHandler OnAddItem;
+        public event RemoveItemEventHandler OnRemoveItem;
+        public event RemoveAllItemsEventHandler OnRemoveAllItems;
+
+        public override bool AddItem(vdSelection item)
+        {
+            bool cancel = false;
+            if (item != null && OnAddItem != null) OnAddItem(this, item, ref cancel);
+            return !cancel && base.AddItem(item);
+        }
+
+        public new bool RemoveItem(vdSelection item)
+        {
+            if (!base.RemoveItem(item)) return false;
+            if (OnRemoveItem != null) OnRemoveItem(this, item);
+            return true;
+        }
+
+        public override void RemoveAll()
+        {
+            base.RemoveAll();
+            if (OnRemoveAllItems != null) OnRemoveAllItems(this);
+        }
+    }
+}
+
+namespace MiviTro.Professional.vdObjects
+{
+    using MiviTro.Professional.vdCollections;
+
+    /// <summary>Conditions on figures: each non-empty list names the values (types, layers, styles...) a figure may have.</summary>
+    public class vdFilterObject : vdBaseObject
+    {
+        public StringArray Blocks { get; } = new StringArray();
+        public StringArray DimStyles { get; } = new StringArray();
+        public StringArray Labels { get; } = new StringArray();
+        public StringArray Layers { get; } = new StringArray();
+        public StringArray LayOuts { get; } = new StringArray();
+        public StringArray PenColors { get; } = new StringArray();
+        public StringArray PenStyles { get; } = new StringArray();
+        public StringArray TextStyles { get; } = new StringArray();
+        public StringArray Types { get; } = new StringArray();
+        public StringArray XProperties { get; } = new StringArray();
+        public bool NestedObjects { get; set; }
+        /// <summary>0 any figure, 1 visible figures only.</summary>
+        public short Visible { get; set; }
+
+        private static bool Has(StringArray list, string value)
+        {
+            if (list.Count == 0) return true;
+            foreach (string s in list) if (string.Equals(s, value, StringComparison.OrdinalIgnoreCase)) return true;
+            return false;
+        }
+
+        /// <summary>True when <paramref name="f"/> meets the type, layer, label and visibility conditions.</summary>
+        public bool Pass(vdFigure f)
+        {
+            if (Visible == 1 && !f.IsVisible()) return false;
+            return Has(Types, f.GetType().Name) && Has(Layers, f.Layer != null ? f.Layer.Name : "") && Has(Labels, f.Label);
+        }
+    }
+
+    public delegate void FilterObjectEventHandler(object sender, object obj, ref bool AddTo);
+
+    /// <summary>Lists the objects of a document that its FilterObject handler accepts.</summary>
+    public class ObjectWalker
+    {
+        private readonly vdDocument mDocument;
+
+        public ObjectWalker(vdDocument document) { mDocument = document; }
+
+        /// <summary>Any value the caller hands to its FilterObject handler.</summary>
+        public object mEventContextObject;
+
+        public event FilterObjectEventHandler FilterObject;
+
+        /// <summary>The figures of the layouts and blocks, and the table entries, that the handler keeps (all when there is none).</summary>
+        public vdArray<vdBaseObject> FilterObjects()
+        {
+            vdArray<vdBaseObject> found = new vdArray<vdBaseObject>();
+            List<vdBaseObject> all = new List<vdBaseObject>();
+            all.AddRange(mDocument.Model.Entities);
+            foreach (vdLayout l in mDocument.LayOuts) all.AddRange(l.Entities);
+            foreach (vdBlock b in mDocument.Blocks) all.AddRange(b.Entities);
+            all.AddRange(mDocument.Layers);
+            all.AddRange(mDocument.LineTypes);
+            all.AddRange(mDocument.TextStyles);
+            all.AddRange(mDocument.DimStyles);
+            all.AddRange(mDocument.Blocks);
+            foreach (vdBaseObject o in all)
+            {
+                bool add = true;
+                if (FilterObject != null) FilterObject(this, o, ref add);
+                if (add) found.AddItem(o);
+            }
+            return found;
+        }
+
+        /// <summary>The objects of <paramref name="collection"/> that are <paramref name="type"/>, with those in the blocks it holds.</summary>
+        public static vdArray<vdBaseObject> FilterObjectsOfType(System.Collections.IEnumerable collection, Type type)
+        {
+            vdArray<vdBaseObject> found = new vdArray<vdBaseObject>();
+            foreach (object o in collection)
+            {
+                if (type.IsInstanceOfType(o)) found.AddItem((vdBaseObject)o);
+                vdBlock block = o as vdBlock;
+                if (block != null) found.AddRange(FilterObjectsOfType(block.Entities, type));
+            }
+            return found;
+        }
+    }
+}
+
+namespace MiviTro.Professional.Control
+{
+    /// <summary>How the engine's message loops react while they wait.</summary>
+    public static class ErrorMessageCatcher
+    {
+        public enum BreakMessageMethod { NullMethod = 0 }
+    }
+}

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using MiviTro.Geometry;
+using MiviTro.Professional.vdFigures;
+using MiviTro.Professional.vdObjects;
+using MiviTro.Professional.vdPrimaries;
+using talveRia;
+using Xunit;
+
+namespace GCL.Tests
+{
+    /// <summary>DXF files read and written through talveRia, on the engine stand-in.</summary>
+    public class DxfTests
+    {
+        /// <summary>Two layers, a block of a line and a circle, and a line, a closed polyline with a bulge, a circle, an arc, a text and an insert.</summary>
+        private const string Plan =
+            "0|SECTION|2|HEADER|9|$ACADVER|1|AC1015|0|ENDSEC|0|SECTION|2|TABLES|0|TABLE|2|LAYER|70|2" +
+            "|0|LAYER|2|WALL|70|0|62|1|6|CONTINUOUS|0|LAYER|2|PIPE|70|0|62|5|6|CONTINUOUS|0|ENDTAB|0|ENDSEC" +
+            "|0|SECTION|2|BLOCKS|0|BLOCK|8|0|2|VALVE|70|0|10|0|20|0|30|0|3|VALVE" +
+            "|0|LINE|8|0|10|-5|20|0|30|0|11|5|21|0|31|0|0|CIRCLE|8|0|10|0|20|0|30|0|40|2.5|0|ENDBLK|8|0|0|ENDSEC" +
+            "|0|SECTION|2|ENTITIES|0|LINE|8|WALL|10|0|20|0|30|0|11|100|21|50|31|0" +
+            "|0|LWPOLYLINE|8|PIPE|90|3|70|1|10|0|20|0|42|0.5|10|40|20|0|10|40|20|30" +
+            "|0|CIRCLE|8|WALL|10|200|20|100|30|0|40|25|0|ARC|8|PIPE|10|10|20|20|30|0|40|15|50|30|51|120" +
+            "|0|TEXT|8|WALL|10|5|20|-10|30|0|40|2.5|1|Room 101" +
+            "|0|INSERT|8|PIPE|2|VALVE|10|50|20|60|30|0|41|2|42|2|43|1|50|90|0|ENDSEC|0|EOF";
+
+        private static vdDocument Read(string file)
+        {
+            vdDocument doc = new vdDocument();
+            Assert.True(new vdDXFopen().LoadDXF(doc, file));
+            return doc;
+        }
+
+        private static T One<T>(vdDocument doc, string layer) where T : vdFigure
+        {
+            T f = Assert.Single(doc.Model.Entities.OfType<T>().Where(e => e.GetType() == typeof(T)));
+            Assert.Equal(layer, f.Layer.Name, StringComparer.OrdinalIgnoreCase);
+            return f;
+        }
+
+        private static void At(double x, double y, gPoint p)
+        {
+            Assert.Equal(x, p.x, 6);
+            Assert.Equal(y, p.y, 6);
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("DXF2000")]
+        [InlineData("DXF12")]
+        public void PlanReadsAndRoundTrips(string version)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "plan.dxf");
+                File.WriteAllText(file, Plan.Replace("|", "\r\n") + "\r\n");
+                vdDocument doc = Read(file);
+                if (version != null)
+                {
+                    doc.FileProperties.ExternalFileVersion = version;
+                    string saved = Path.Combine(dir, "saved.dxf");
+                    Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                    doc = Read(saved);
+                }
+
+                Assert.Equal(0, doc.Layers.FindName("WALL").PenColor.ColorIndex);
+                Assert.Equal(4, doc.Layers.FindName("PIPE").PenColor.ColorIndex);
+                Assert.Equal(6, doc.Model.Entities.Count);
+
+                vdLine line = One<vdLine>(doc, "WALL");
+                At(0, 0, line.StartPoint);
+                At(100, 50, line.EndPoint);
+
+                vdPolyline pl = One<vdPolyline>(doc, "PIPE");
+                Assert.True(pl.Flag.HasFlag(MiviTro.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE));
+                Assert.Equal(3, pl.VertexList.Count);
+                At(0, 0, pl.VertexList[0]);
+                Assert.Equal(0.5, pl.VertexList[0].Bulge, 6);
+                At(40, 0, pl.VertexList[1]);
+                At(40, 30, pl.VertexList[2]);
+
+                vdCircle circle = One<vdCircle>(doc, "WALL");
+                At(200, 100, circle.Center);
+                Assert.Equal(25, circle.Radius, 6);
+
+                vdArc arc = One<vdArc>(doc, "PIPE");
+                At(10, 20, arc.Center);
+                Assert.Equal(15, arc.Radius, 6);
+                Assert.Equal(Math.PI / 6, arc.StartAngle, 6);
+                Assert.Equal(Math.PI * 2 / 3, arc.EndAngle, 6);
+
+                vdText text = One<vdText>(doc, "WALL");
+                Assert.Equal("Room 101", text.TextString);
+                At(5, -10, text.InsertionPoint);
+                Assert.Equal(2.5, text.Height, 6);
+
+                vdInsert ins = One<vdInsert>(doc, "PIPE");
+                Assert.Equal("VALVE", ins.Block.Name, StringComparer.OrdinalIgnoreCase);
+                At(50, 60, ins.InsertionPoint);
+                Assert.Equal(2, ins.Xscale, 6);
+                Assert.Equal(Math.PI / 2, ins.Rotation, 6);
+                Assert.Equal(2, ins.Block.Entities.Count);
+                At(5, 0, ins.Block.Entities.OfType<vdLine>().Single().EndPoint);
+                Assert.Equal(2.5, ins.Block.Entities.OfType<vdCircle>().Single().Radius, 6);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
