@@ -83,7 +83,7 @@ namespace DevComponents.DotNetBar
         public TabControl()
         {
             Tabs = new TabsCollection(this);
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public TabsCollection Tabs { get; }

@@ -2,12 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using MiviTro.Geometry;
-using MiviTro.Professional.ActionUtility;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.Control;
-using MiviTro.Intersect;
 using CGCLDataService;
 using WelmeDex;
 

@@ -11,34 +11,18 @@ using CFigureBase;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
-using MiviTro.Professional.vdDatabase;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Generics;
 using MiviTro.Actions;
 using MiviTro.Render;
 using MiviTro.Serialize;
-using MiviTro.Professional.PrdDataBase.Querys;
-using MiviTro.Serialize.Resources;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.Utilities;
 using MiviTro.Professional.vdCommandLine;
-using MiviTro.Professional.vdDetails;
-using MiviTro.Professional.PrdDataBase;
-using MiviTro.Professional.vdCollections.vdRichMLeader;
 using MiviTro.Professional.ComponentModel;
 using MiviTro.Professional.Components;
-using MiviTro.Professional.vdPublish;
-using MiviTro.Professional.vdAppearance;
 using MiviTro.Professional.Control;
-using MiviTro.Professional.vdFigures.CommandButtons;
-using MiviTro.Professional.EventArguments;
-using MiviTro.Professional.dGraph;
-using MiviTro.Professional.vdOperation;
-using MiviTro.Professional.vdConstrains;
-using MiviTro.Diagnostics;
-using MiviTro.Compression.Shared;
-using MiviTro.Compression;
 using CGCLDataService;
 using WelmeDex;
 using PelteDor;
@@ -396,20 +380,20 @@ namespace GCLControls
         }
 
         /// <summary>
-        /// Passes the current picture node to n and enables bar1 and bar5 for the flat view.
+        /// Raises PicSelectedChangedEvent with the current picture node and enables bar1 and bar5 for the flat view.
         /// </summary>
         void Show2DButtonEnable()
         {
-           n(CurPicNode);
+           PicSelectedChangedEvent(CurPicNode);
             this.bar1.Enabled = true;
             this.bar5.Enabled = true;
         }
         /// <summary>
-        /// Passes null to n, disables bar1 and bar5, and closes open forms as on a tab change.
+        /// Raises PicSelectedChangedEvent with null, disables bar1 and bar5, and closes open forms as on a tab change.
         /// </summary>
         void Show3DButtonEnable()
         {
-            n(null);
+            PicSelectedChangedEvent(null);
             this.bar1.Enabled = false;
             this.bar5.Enabled = false;
             ClosedOpenFormByProTabChanged();

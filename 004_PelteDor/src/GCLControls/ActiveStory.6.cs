@@ -12,7 +12,7 @@ namespace GCLControls
     using System.Collections.Generic;
     using MiviTro.Geometry;
     using MiviTro.Professional.vdObjects;
-    using MiviTro.Professional.ArgumentClasses;
+    using MiviTro.Professional.vdFigures;
     using DevComponents.DotNetBar;
 
     public partial class ActiveStory : UserControl

@@ -9,7 +9,6 @@ using MiviTro.Geometry;
 using MiviTro.Professional.ActionUtilities;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.PrdDataView;
 using CFigureBase;
 using CProjectManage;
 using PelteDor.Story;

@@ -279,7 +279,7 @@ namespace PelteDor.PicManage
             this.vdraw.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.vdraw.AllowDrop = true;
             this.vdraw.Cursor = System.Windows.Forms.Cursors.Default;
-            this.vdraw.DisableVdrawDxf = false;
+            this.vdraw.DisableFenberelDxf = false;
             this.vdraw.Dock = System.Windows.Forms.DockStyle.Fill;
             this.vdraw.EnableAutoGripOn = true;
             this.vdraw.Location = new System.Drawing.Point(0, 25);

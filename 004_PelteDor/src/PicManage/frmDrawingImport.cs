@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WelmeDex;
-using MiviTro.Professional.ActionCollection;
 using MiviTro.Professional.CommandLines;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Control;

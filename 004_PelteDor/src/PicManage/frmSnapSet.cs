@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using WelmeDex;
+using MiviTro.Geometry;
 using MiviTro.Professional.Constants;
 using MiviTro.Professional.Control;
 

@@ -11,7 +11,7 @@ using MiviTro.Render;
 using System.Drawing;
 using CFigureBase;
 using MiviTro.Professional.Control;
-using MiviTro.Render.RenderSelect;
+using static MiviTro.Render.RenderSelect;
 using MiviTro.Professional.Constants;
 using WelmeDex;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
-using MiviTro.Professional.ConstantBundles;
 using MiviTro.Professional.Constants;
 using MiviTro.Render;
 using MiviTro.Serialize;
@@ -1160,7 +1159,7 @@ namespace PelteDor.Recognise
             this.vdrawPic.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.vdrawPic.AllowDrop = true;
             this.vdrawPic.Cursor = System.Windows.Forms.Cursors.Default;
-            this.vdrawPic.DisableVdrawDxf = false;
+            this.vdrawPic.DisableFenberelDxf = false;
             this.vdrawPic.EnableAutoGripOn = true;
             this.vdrawPic.Location = new System.Drawing.Point(170, 44);
             this.vdrawPic.Name = "vdrawPic";

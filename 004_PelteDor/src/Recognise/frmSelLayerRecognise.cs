@@ -12,7 +12,6 @@ using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Actions;
-using MiviTro.Professional.Tools;
 using MiviTro.Professional.Utilities;
 using WelmeDex;
 

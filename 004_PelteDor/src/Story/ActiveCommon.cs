@@ -7,7 +7,7 @@ using System.IO;
 using MiviTro.Professional.Control;
 using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdPrimaries;
-using MiviTro.Professional.Vector;
+using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Generics;
 using MiviTro.Geometry;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using CGCLDataService;
 using static CGCLDataService.GCLDataSet;
 using MiviTro.Professional.vdCollections;
+using MiviTro.Generics;
 
 namespace PelteDor.Story
 {

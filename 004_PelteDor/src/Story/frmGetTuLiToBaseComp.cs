@@ -16,13 +16,10 @@ using MiviTro.Geometry;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.Constants;
-using MiviTro.Professional.ConstantsDeclaration;
 using MiviTro.Generics;
 using MiviTro.Actions;
 using MiviTro.Serialize;
 using MiviTro.Professional.Actions;
-using MiviTro.Actions.ActionCommand;
-using MiviTro.Professional.ActionCollection;
 
 using MiviTro.Render;
 
@@ -1073,7 +1070,7 @@ namespace PelteDor.Story
             this.vdrawPic.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.vdrawPic.AllowDrop = true;
             this.vdrawPic.Cursor = System.Windows.Forms.Cursors.Default;
-            this.vdrawPic.DisableVdrawDxf = false;
+            this.vdrawPic.DisableFenberelDxf = false;
             this.vdrawPic.EnableAutoGripOn = true;
             this.vdrawPic.Location = new System.Drawing.Point(261, 464);
             this.vdrawPic.Name = "vdrawPic";

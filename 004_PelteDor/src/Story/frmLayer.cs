@@ -8,12 +8,10 @@ using DevComponents.DotNetBar;
 
 using MiviTro.Professional;
 using MiviTro.Professional.Actions;
-using MiviTro.Professional.CmdLine;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdPrimaries;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdCollections;
-using MiviTro.Professional.ControlUtilities;
 using MiviTro.Serialize;
 
 using CProjectManage;

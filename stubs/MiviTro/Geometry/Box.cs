@@ -89,6 +89,11 @@ namespace MiviTro.Geometry
             mMax = new gPoint(mMax.x + width, mMax.y + width, mMax.z);
         }
 
+        /// <summary>True when <paramref name="p"/> lies within the box in the XY plane.</summary>
+        public bool PointInBox(gPoint p) { return !mEmpty && p != null && p.x >= mMin.x && p.x <= mMax.x && p.y >= mMin.y && p.y <= mMax.y; }
+        /// <summary>True when this box lies within <paramref name="other"/> in the XY plane.</summary>
+        public bool BoxInBox(Box other) { return !mEmpty && other != null && other.PointInBox(mMin) && other.PointInBox(mMax); }
+
         public gPoint LowerRight { get { return new gPoint(mMax.x, mMin.y, mMin.z); } }
         public gPoint UpperLeft { get { return new gPoint(mMin.x, mMax.y, mMax.z); } }
     }

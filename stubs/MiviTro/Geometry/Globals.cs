@@ -90,6 +90,23 @@ namespace MiviTro.Geometry
             return true;
         }
 
+        /// <summary>The bulge of the counter-clockwise arc from <paramref name="startAngle"/> to <paramref name="endAngle"/> (radians).</summary>
+        public static double Arc2Bulge(gPoint center, double radius, double startAngle, double endAngle)
+        {
+            double sweep = FixAngle(endAngle - startAngle);
+            return Math.Tan((sweep == 0.0 ? 2 * Math.PI : sweep) / 4.0);
+        }
+
+        /// <summary>The distance of <paramref name="p"/> from the infinite line through <paramref name="l1"/> and <paramref name="l2"/>.</summary>
+        public static double distPointFromLine(gPoint p, gPoint l1, gPoint l2)
+        {
+            double dx = l2.x - l1.x, dy = l2.y - l1.y, dz = l2.z - l1.z, len = Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            if (len == 0.0) return p.Distance3D(l1);
+            double ux = p.x - l1.x, uy = p.y - l1.y, uz = p.z - l1.z;
+            double cx = uy * dz - uz * dy, cy = uz * dx - ux * dz, cz = ux * dy - uy * dx;
+            return Math.Sqrt(cx * cx + cy * cy + cz * cz) / len;
+        }
+
         /// <summary>
         /// How many chords draw an arc of <paramref name="sweep"/> radians: few enough that each
         /// strays under half a pixel, at most <paramref name="curveResolution"/> per full turn.
@@ -208,7 +225,7 @@ namespace MiviTro.Geometry
     public class LUnits
     {
         public enum LUnitType { Decimal = 2 }
-        public enum LZeroSuppression { SuppressLeadingZeros = 4 }
+        public enum LZeroSuppression { Feet_and_inches = 1, SuppressLeadingZeros = 4 }
         public LUnitType UType { get; set; } = LUnitType.Decimal;
         public short Precision { get; set; } = 4;
 

@@ -12,6 +12,17 @@ namespace MiviTro.Geometry
 
         public gPoint Last() { return Count == 0 ? null : this[Count - 1]; }
 
+        /// <summary>Removes the first point equal to <paramref name="point"/>.</summary>
+        public bool RemoveItem(gPoint point)
+        {
+            int i = FindIndex(p => p == point || (point != null && p.AreEqual(point, Globals.DefaultPointEquality)));
+            if (i >= 0) RemoveAt(i);
+            return i >= 0;
+        }
+
+        /// <summary>The centre of the points' extents.</summary>
+        public gPoint MidPoint { get { return GetBox().MidPoint; } }
+
         public bool IsClosed() { return Count > 2 && this[0].AreEqual(this[Count - 1], Globals.DefaultPointEquality); }
 
         /// <summary>Repeats the first point at the end unless the list is already closed.</summary>
@@ -80,6 +91,20 @@ namespace MiviTro.Geometry
         /// <summary>A list of copies of the vertices.</summary>
         public object Clone() { return new Vertexes(this); }
         public bool IsClosed() { return Count > 2 && this[0].AreEqual(this[Count - 1], Globals.DefaultPointEquality); }
+
+        /// <summary>The area enclosed by the vertices in the XY plane, bulged segments included (closed back to the first).</summary>
+        public double Area()
+        {
+            double a = 0.0;
+            for (int i = 0; i < Count; i++)
+            {
+                Vertex p = this[i], q = this[(i + 1) % Count];
+                a += (p.x * q.y - q.x * p.y) / 2.0;
+                double c = p.Distance2D(q), t = 4 * Math.Atan(p.Bulge);
+                if (i + 1 < Count && p.Bulge != 0.0 && c > 0.0) { double r = c / (2 * Math.Sin(Math.Abs(t) / 2)); a += Math.Sign(t) * r * r / 2 * (Math.Abs(t) - Math.Sin(Math.Abs(t))); }
+            }
+            return Math.Abs(a);
+        }
 
         /// <summary>The index of the first vertex at <paramref name="p"/>, or -1.</summary>
         public int FindVertexPoint(gPoint p) { return FindIndex(v => v.AreEqual(p, Globals.DefaultPointEquality)); }

@@ -231,6 +231,12 @@ namespace MiviTro.Geometry
 
         public double Zangle { get { return Globals.FixAngle(Math.Atan2(mMatrix[1, 0], mMatrix[0, 0])); } }
         public gPoint Offset { get { return mMatrix.Offset; } }
+        /// <summary>True when the transform mirrors (its 3x3 part has a negative determinant).</summary>
+        public bool isMirrorAngles()
+        {
+            double d = mMatrix[0, 0] * (mMatrix[1, 1] * mMatrix[2, 2] - mMatrix[1, 2] * mMatrix[2, 1]) - mMatrix[0, 1] * (mMatrix[1, 0] * mMatrix[2, 2] - mMatrix[1, 2] * mMatrix[2, 0]) + mMatrix[0, 2] * (mMatrix[1, 0] * mMatrix[2, 1] - mMatrix[1, 1] * mMatrix[2, 0]);
+            return d < 0.0;
+        }
         /// <summary>The direction the Z axis is turned to.</summary>
         public Vector Zdir { get { Vector v = new Vector(mMatrix[0, 2], mMatrix[1, 2], mMatrix[2, 2]); v.Normalize(); return v; } }
 

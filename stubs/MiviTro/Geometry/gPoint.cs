@@ -48,6 +48,8 @@ namespace MiviTro.Geometry
         public gPoint AsgPoint() { return new gPoint(this); }
         /// <summary>The direction to <paramref name="p"/> in the XY plane, in [0, 2π).</summary>
         public double GetAngle(gPoint p) { return Globals.GetAngle(this, p); }
+        /// <summary>The distance from the infinite line through <paramref name="l1"/> and <paramref name="l2"/>.</summary>
+        public double DistanceFromLine(gPoint l1, gPoint l2) { return Globals.distPointFromLine(this, l1, l2); }
         public static gPoint MidPoint(gPoint a, gPoint b) { return new gPoint((a.x + b.x) / 2, (a.y + b.y) / 2, (a.z + b.z) / 2); }
     }
 

@@ -36,7 +36,7 @@ namespace MiviTro.Render
     /// </summary>
     public class grTextStyle
     {
-        public enum VdConstCodePage { ANSI_1252 = 1252 }
+        public enum VdConstCodePage { ANSI_1252 = 1252, vdCPChinese = 936, VdCodeSimplifiedChinese = vdCPChinese, CHINESEBIG5_CHARSET = 950, vdCPUTF8 = 65001 }
 
         private readonly FontFamily mFamily;
 

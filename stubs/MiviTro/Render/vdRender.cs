@@ -197,6 +197,9 @@ namespace MiviTro.Render
 
         public virtual void Clear(Color color, bool applyGradient) { }
 
+        /// <summary>Called as a figure begins (<paramref name="begin"/>) and ends drawing itself.</summary>
+        internal virtual void FigureDraw(object figure, bool begin) { }
+
         public virtual void DrawLine(object sender, gPoint sp, gPoint ep)
         {
             gPoints pts = new gPoints();
@@ -244,12 +247,14 @@ namespace MiviTro.Render
         /// <summary>Shows what was drawn; the stand-in draws straight to its target.</summary>
         public void Refresh() { }
         /// <summary>The visible part of the view, in view coordinates.</summary>
+        /// <summary>Whether the render hides what section clips cut away.</summary>
+        public virtual bool SupportSectionClips { get { return true; } }
         public Box ClipBounds { get { return new Box(new gPoint(ViewCenter.x - ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y - ViewSize / 2), new gPoint(ViewCenter.x + ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y + ViewSize / 2)); } }
-        /// <summary>True when <paramref name="box"/> (world) lies wholly outside the view.</summary>
+        /// <summary>True when <paramref name="box"/> (view) lies at least partly in the view.</summary>
         public bool IsBoundaryClip(Box box)
         {
             Box b = ClipBounds;
-            return box == null || box.IsEmpty || box.Right < b.Left || box.Left > b.Right || box.Top < b.Bottom || box.Bottom > b.Top;
+            return !(box == null || box.IsEmpty || box.Right < b.Left || box.Left > b.Right || box.Top < b.Bottom || box.Bottom > b.Top);
         }
         /// <summary>The pixel of a view point.</summary>
         public System.Drawing.Point View2PixelI(gPoint p) { return View2PixelMatrix.Transform2GDIPoint(p); }

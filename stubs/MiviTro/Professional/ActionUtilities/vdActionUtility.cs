@@ -107,6 +107,37 @@ namespace MiviTro.Professional.ActionUtilities
             selection.Select(MiviTro.Render.RenderSelect.SelectingMode.Window, window);
             return StatusCode.UserInput;
         }
+
+        /// <summary>As above from <paramref name="pixel"/> of the action render; Success when the user finished the window.</summary>
+        public StatusCode getUserStartWindowSelection(System.Drawing.Point pixel, out MiviTro.Professional.vdCollections.vdSelection selection)
+        {
+            StatusCode ret = getUserStartWindowSelection(mDocument.ActiveActionRender.Pixel2ViewMatrix.Transform(new gPoint(pixel.X, pixel.Y, 0)), out selection);
+            return ret == StatusCode.UserInput ? StatusCode.Success : ret;
+        }
+
+        /// <summary>
+        /// Figures the user picks: a click on a figure adds it, a click on empty space starts a
+        /// window to a second corner; Enter or a right click ends, Esc gives null. Figures on
+        /// locked layers are left out.
+        /// </summary>
+        public MiviTro.Professional.vdCollections.vdSelection getUserSelection()
+        {
+            var set = new MiviTro.Professional.vdCollections.vdSelection();
+            set.SetUnRegisterDocument(mDocument);
+            while (true)
+            {
+                BaseAction a = Run(new BaseAction(null, mDocument.ActionLayout));
+                gPoint p = a.Value as gPoint;
+                if (a.Status != StatusCode.Success) return null;
+                if (p == null) return set;
+                gPoint pixel = mDocument.World2PixelMatrix.Transform(mDocument.User2WorldMatrix.Transform(p));
+                vdFigure f = mDocument.ActionLayout.GetEntityFromPoint(new System.Drawing.Point((int)pixel.x, (int)pixel.y), mDocument.GlobalRenderProperties.PickSize, true);
+                MiviTro.Professional.vdCollections.vdSelection window;
+                if (f != null) set.AddItem(f, true, MiviTro.Professional.vdCollections.vdSelection.AddItemCheck.True);
+                else if (getUserStartWindowSelection(mDocument.World2ViewMatrix.Transform(mDocument.User2WorldMatrix.Transform(p)), out window) == StatusCode.UserInput)
+                    foreach (vdFigure w in window) if (w.Layer == null || !w.Layer.Lock) set.AddItem(w, true, MiviTro.Professional.vdCollections.vdSelection.AddItemCheck.True);
+            }
+        }
         #endregion
     }
 }

@@ -53,8 +53,30 @@ namespace MiviTro.Professional.ActionUtilities
             vdSelection set = Set(selSet);
             if (set == null || m == null) return false;
             set.Transformby(m);
+            Matrix back = m.GetInvertion();
+            mDocument.UndoHistory.Record(() => set.Transformby(back), () => set.Transformby(m));
             return true;
         }
+
+        /// <summary>The given set, or one the user picks (a figure given is a set of one); null on cancel.</summary>
+        private vdSelection AskSet(object selSet)
+        {
+            if (selSet == null || "USER".Equals(selSet)) return mDocument.ActionUtility.getUserSelection();
+            return Set(selSet);
+        }
+
+        /// <summary>Adds copies of the figures, each changed by <paramref name="m"/>.</summary>
+        private void AddCopies(vdSelection set, Matrix m)
+        {
+            foreach (vdFigure f in set)
+            {
+                vdFigure copy = (vdFigure)f.Clone(mDocument);
+                mDocument.ActiveLayOut.Entities.AddItem(copy);
+                copy.Transformby(m);
+            }
+        }
+
+        private static vdFigure[] sClipboard = new vdFigure[0];
 
         private static Matrix Move(object from, object to)
         {
@@ -155,24 +177,32 @@ namespace MiviTro.Professional.ActionUtilities
             return a != null && Transform(selSet, Move(a, Ask(to, a)));
         }
 
+        /// <summary>Copies the figures by the distance between two points; those not given are picked by the user.</summary>
         public bool CmdCopy(object selSet, object from, object to)
         {
             vdSelection set = Set(selSet);
-            Matrix m = Move(from, to);
-            if (set == null || m == null) return false;
-            foreach (vdFigure f in set)
-            {
-                vdFigure copy = (vdFigure)f.Clone(mDocument);
-                mDocument.ActiveLayOut.Entities.AddItem(copy);
-                copy.Transformby(m);
-            }
+            gPoint a = set == null ? null : Ask(from, null);
+            Matrix m = a == null ? null : Move(a, Ask(to, a));
+            if (m == null) return false;
+            AddCopies(set, m);
             return true;
         }
 
-        /// <summary>Turns the figures about basePoint; the rotation is in degrees.</summary>
+        /// <summary>Turns the figures about basePoint; the rotation is in degrees. Those not given are asked: the angle as a point from the base point or a typed number of degrees.</summary>
         public bool CmdRotate(object selSet, object basePoint, object rotation)
         {
-            return rotation is double && Transform(selSet, About(basePoint, m => m.RotateZMatrix(Globals.DegreesToRadians((double)rotation))));
+            vdSelection set = AskSet(selSet);
+            gPoint b = set == null ? null : Ask(basePoint, null);
+            if (b == null) return false;
+            if (!(rotation is double))
+            {
+                object r = mDocument.ActionUtility.getUserRefPointLine(mDocument.World2UserMatrix.Transform(b));
+                double deg;
+                if (r is gPoint) rotation = Globals.RadiansToDegrees(Globals.GetAngle(b, mDocument.User2WorldMatrix.Transform((gPoint)r)));
+                else if (r is string && double.TryParse((string)r, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out deg)) rotation = deg;
+                else return false;
+            }
+            return Transform(set, About(b, m => m.RotateZMatrix(Globals.DegreesToRadians((double)rotation))));
         }
 
         public bool CmdScale(object selSet, object basePoint, object scale)
@@ -183,26 +213,118 @@ namespace MiviTro.Professional.ActionUtilities
         public bool Cmd3dFace(object vertexes) { return false; }
         public bool Cmd3DMesh(object m, object n, object vertexes) { return false; }
         public bool CmdArrayPolar(object selSet, object center, object count, object fillAngle, object rotate) { return false; }
-        public bool CmdArrayRectangular(object selSet, object rows, object columns, object rowDist, object columnDist) { return false; }
+        /// <summary>Copies the figures in rows (rowDist apart along y) and columns (columnDist apart along x).</summary>
+        public bool CmdArrayRectangular(object selSet, object rows, object columns, object rowDist, object columnDist)
+        {
+            vdSelection set = AskSet(selSet);
+            if (set == null || rows == null || columns == null) return false;
+            int nr = Convert.ToInt32(rows), nc = Convert.ToInt32(columns);
+            double dr = Convert.ToDouble(rowDist ?? 0.0), dc = Convert.ToDouble(columnDist ?? 0.0);
+            for (int r = 0; r < nr; r++)
+                for (int c = 0; c < nc; c++)
+                {
+                    if (r == 0 && c == 0) continue;
+                    Matrix m = new Matrix();
+                    m.TranslateMatrix(c * dc, r * dr, 0.0);
+                    AddCopies(set, m);
+                }
+            return nr > 0 && nc > 0;
+        }
         public bool CmdBox3d(object origin, object length, object width, object height, object rotation) { return false; }
         /// <summary>The commands waiting for input (0 when none runs).</summary>
         public int OpenLoops { get { return mLoops > 0 ? mLoops : mDocument.ActiveAction != null ? 1 : 0; } }
         public bool CmdBreak(object entity, object first, object second) { return false; }
-        public bool CmdClipCopy(object selSet) { return false; }
+        /// <summary>Keeps copies of the figures (picked by the user when none are given) for CmdClipPaste, in any document.</summary>
+        public bool CmdClipCopy(object selSet)
+        {
+            vdSelection set = AskSet(selSet);
+            if (set == null || set.Count == 0) return false;
+            System.Collections.Generic.List<vdFigure> clip = new System.Collections.Generic.List<vdFigure>();
+            foreach (vdFigure f in set) clip.Add((vdFigure)f.Clone(mDocument));
+            sClipboard = clip.ToArray();
+            return true;
+        }
         public bool CmdClipCut(object selSet) { return false; }
-        public bool CmdClipPaste(object insertionPoint) { return false; }
+        /// <summary>Adds copies of the kept figures, moved by the insertion point (picked when not given); their layers are made where missing.</summary>
+        public bool CmdClipPaste(object insertionPoint)
+        {
+            gPoint p = sClipboard.Length == 0 ? null : Ask(insertionPoint, null);
+            if (p == null) return false;
+            foreach (vdFigure f in sClipboard)
+            {
+                bool newLayer = f.Layer != null && mDocument.Layers.FindName(f.Layer.Name) == null;
+                vdFigure copy = (vdFigure)f.Clone(mDocument);
+                if (newLayer && copy.Layer != null) copy.Layer.PenColor = f.Layer.PenColor;
+                mDocument.ActiveLayOut.Entities.AddItem(copy);
+                Matrix m = new Matrix();
+                m.TranslateMatrix(p);
+                copy.Transformby(m);
+            }
+            return true;
+        }
         public bool CmdCone(object center, object baseRadius, object topRadius, object height, object segments) { return false; }
         public bool CmdDim(object type, object defPoints, object position, double rotation) { return false; }
         public bool CmdDimStyleDialog() { return false; }
         public bool CmdEllipse(object center, object axis1, object axis2Length) { return false; }
-        public bool CmdExplode(object selSet) { return false; }
+        /// <summary>Replaces each figure that can be broken up (an insert, a shape...) by its parts; true when any was.</summary>
+        public bool CmdExplode(object selSet)
+        {
+            vdSelection set = AskSet(selSet);
+            bool done = false;
+            if (set == null) return false;
+            foreach (vdFigure f in set)
+            {
+                vdCollections.vdEntities parts = f.Explode();
+                if (parts == null || parts.Count == 0) continue;
+                foreach (vdFigure part in parts) mDocument.ActiveLayOut.Entities.AddItem(part);
+                f.Deleted = true;
+                done = true;
+            }
+            return done;
+        }
         public bool CmdExtend(object bounds, object entity) { return false; }
         public bool CmdFillet(object entity1, object entity2) { return false; }
-        public bool CmdImage(string fileName, object insertionPoint) { return false; }
-        public bool CmdInsert(object blockName, object insertionPoint, object scaleX, object scaleY, object angle) { return false; }
+        /// <summary>An image of the file, one drawing unit a pixel, its lower left corner at the insertion point.</summary>
+        public bool CmdImage(string fileName, object insertionPoint)
+        {
+            gPoint p = Ask(insertionPoint, null);
+            string path = (fileName ?? "").Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            if (p == null || !System.IO.File.Exists(path)) return false;
+            vdImageDef def = mDocument.Images.Add(System.IO.Path.GetFileName(path));
+            def.FileName = fileName;
+            def.InternalSetBytes(new MiviTro.Geometry.ByteArray(System.IO.File.ReadAllBytes(path)));
+            if (!def.Image.IsValid()) return false;
+            return Add(new vdImage { ImageDefinition = def, InsertionPoint = new gPoint(p), Width = def.Width, Height = def.Height });
+        }
+
+        /// <summary>An insert of the named block; the angle is in degrees, the point picked when not given.</summary>
+        public bool CmdInsert(object blockName, object insertionPoint, object scaleX, object scaleY, object angle)
+        {
+            vdBlock block = blockName as vdBlock ?? mDocument.Blocks.FindName(blockName as string ?? "");
+            gPoint p = block == null ? null : Ask(insertionPoint, null);
+            if (p == null) return false;
+            vdInsert ins = new vdInsert { Block = block, InsertionPoint = new gPoint(p) };
+            if (scaleX != null) ins.Xscale = Convert.ToDouble(scaleX);
+            ins.Yscale = scaleY != null ? Convert.ToDouble(scaleY) : ins.Xscale;
+            if (angle != null) ins.Rotation = Globals.DegreesToRadians(Convert.ToDouble(angle));
+            if (!Add(ins)) return false;
+            ins.CreateDefaultAttributes();
+            return true;
+        }
         public bool CmdInsertBlockDialog() { return false; }
         public bool CmdMakeBlock(object blockName, object insertionPoint, object selSet) { return false; }
-        public bool CmdMirror(object selSet, object point1, object point2, object keepSource) { return false; }
+        /// <summary>Mirrors the figures about the line through two points (picked when not given); a true or "yes" keepSource mirrors copies and keeps the figures.</summary>
+        public bool CmdMirror(object selSet, object point1, object point2, object keepSource)
+        {
+            vdSelection set = AskSet(selSet);
+            gPoint a = set == null || set.Count == 0 ? null : Ask(point1, null), b = a == null ? null : Ask(point2, a);
+            if (b == null || a.AreEqual(b, Globals.DefaultPointEquality)) return false;
+            double angle = Globals.GetAngle(a, b);
+            Matrix m = About(a, t => { t.RotateZMatrix(-angle); t.ScaleMatrix(1.0, -1.0, 1.0); t.RotateZMatrix(angle); });
+            string keep = (keepSource ?? "").ToString().ToLowerInvariant();
+            if (keep == "true" || keep == "yes" || keep == "y") { AddCopies(set, m); return true; }
+            return Transform(set, m);
+        }
         public bool CmdOffset(object entity, object dist, object side) { return false; }
         public bool CmdPlineToMesh(object polyline, object thickness, object edgeVisibility) { return false; }
         public bool CmdPointStyleDlg() { return false; }

@@ -26,12 +26,9 @@ namespace MiviTro.Professional.Actions
 
         private MiviTro.Professional.vdObjects.vdDocument Document { get { return mLayout.Document; } }
 
-        /// <summary>The text typed for the running action so far.</summary>
-        public string TypedText { get { return mTyped; } }
-
         private gPoint UserPoint(Point pixel) { return Document.World2UserMatrix.Transform(mLayout.PixelToWorld(pixel)); }
 
-        public void MouseMove(MouseEventArgs e)
+        internal void MouseMove(MouseEventArgs e)
         {
             gPoint p = UserPoint(e.Location);
             Document.SetCursorPos(p);
@@ -48,7 +45,7 @@ namespace MiviTro.Professional.Actions
             Document.Redraw(false);
         }
 
-        public void MouseDown(MouseEventArgs e)
+        internal void MouseDown(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Middle) { mPanFrom = e.Location; return; }
             BaseAction action = Document.ActiveAction;
@@ -74,17 +71,17 @@ namespace MiviTro.Professional.Actions
             Document.Redraw(false);
         }
 
-        public void MouseUp(MouseEventArgs e) { if (e.Button == MouseButtons.Middle) mPanFrom = null; }
+        internal void MouseUp(MouseEventArgs e) { if (e.Button == MouseButtons.Middle) mPanFrom = null; }
 
         /// <summary>Each notch of the wheel forward shows the drawing 1.25 times bigger about the cursor.</summary>
-        public void MouseWheel(MouseEventArgs e)
+        internal void MouseWheel(MouseEventArgs e)
         {
             gPoint under = mLayout.World2ViewMatrix.Transform(mLayout.PixelToWorld(e.Location));
             mLayout.ZoomScale(Math.Pow(1.25, e.Delta / 120.0), under);
             Document.Redraw(true);
         }
 
-        public void KeyDown(KeyEventArgs e)
+        internal void KeyDown(KeyEventArgs e)
         {
             BaseAction action = Document.ActiveAction;
             if (e.KeyCode == Keys.Escape)
@@ -98,7 +95,7 @@ namespace MiviTro.Professional.Actions
             else if (e.KeyCode == Keys.Back && mTyped.Length > 0) mTyped = mTyped.Substring(0, mTyped.Length - 1);
         }
 
-        public void KeyPress(KeyPressEventArgs e)
+        internal void KeyPress(KeyPressEventArgs e)
         {
             if (Document.ActiveAction != null && !char.IsControl(e.KeyChar) && e.KeyChar != ' ') mTyped += e.KeyChar;
         }
@@ -113,7 +110,7 @@ namespace MiviTro.Professional.Actions
         }
 
         /// <summary>Draws the running action's rubber line from its reference point to the cursor.</summary>
-        public void DrawAction(vdRender render)
+        internal void DrawAction(vdRender render)
         {
             BaseAction action = Document.ActiveAction;
             if (action == null || action.ReferencePoint == null || Document.RaiseActionDraw(action)) return;

@@ -4,6 +4,9 @@ using System;
 namespace MiviTro.Professional.Constants
 {
     /// <summary>Line weights in hundredths of a millimetre; negative values refer to the layer, the block or the default.</summary>
+    /// <summary>Values of vdDocument.PointStyleMode.</summary>
+    public static class PointStyle { public const int Show_DocumentSizePixel = 64; }
+
     public enum VdConstLineWeight { LW_DEFAULT = -3, LW_BYBLOCK = -2, LW_BYLAYER = -1 }
 
     public enum VdConstFill
@@ -79,7 +82,7 @@ namespace MiviTro.Professional.Constants
     }
     [Flags]
     public enum VdConstPlineFlag { PlFlagCLOSE = 1, PlineClose = PlFlagCLOSE, PlineClosed = PlFlagCLOSE, VdConstPlineClosed = PlFlagCLOSE }
-    public enum VdConstSplineFlag { NoSpline = 0, VdSplineNull = 0, vdSplineNone = 0, SFlagFITTING = 1, SFlagCONTROLPOINTS = 2, VdSplineCubic = 2, VdSplineQuadratic = 3, SFlagCUBIC = 4, VdSplineBezier = 4 }
+    public enum VdConstSplineFlag { NoSpline = 0, VdSplineNull = 0, vdSplineNone = 0, splineNone = 0, SFlagFITTING = 1, SFlagCONTROLPOINTS = 2, VdSplineCubic = 2, VdSplineQuadratic = 3, SFlagCUBIC = 4, VdSplineBezier = 4 }
     public enum VdConstTextstyleFlag { tfFlagStandard = 0 }
     public enum VdConstSpaceMode { vdPaperSpace = 1, PaperSpace = vdPaperSpace }
     /// <summary>Which grips of a block insert show: its insertion point only, or those of its figures too.</summary>
@@ -93,7 +96,7 @@ namespace MiviTro.Professional.Constants
     /// <summary>The job for which the document asks whether a figure is left out.</summary>
     public enum VdConstFilterFig { }
     /// <summary>Which of two figures may be extended to find where they meet.</summary>
-    public enum VdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3 }
+    public enum VdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3, VdIntExtendBothOperands = VdIntExtendBoth }
     /// <summary>The same choice under the name the automation wrappers use.</summary>
     public enum vdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3 }
     /// <summary>Kinds of object snap.</summary>

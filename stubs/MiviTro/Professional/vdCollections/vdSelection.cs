@@ -33,6 +33,8 @@ namespace MiviTro.Professional.vdCollections
 
         public string Name { get; set; } = "";
         public bool HighLight { get; set; }
+        /// <summary>Set while the set is filled in bulk; the stand-in's sets raise no events.</summary>
+        public bool FreezeEvents { get; set; }
 
         /// <summary>Adds a figure; with a check, figures already in the set (and invisible ones when asked) are left out.</summary>
         public bool AddItem(vdFigure item, bool addIfExist, AddItemCheck check)
@@ -45,6 +47,9 @@ namespace MiviTro.Professional.vdCollections
             return true;
         }
 
+        /// <summary>Adds a figure, leaving it out when <paramref name="checkIfExist"/> is set and it is in the set already.</summary>
+        public bool AddItem(vdFigure item, bool checkIfExist) { return AddItem(item, true, checkIfExist ? AddItemCheck.True : AddItemCheck.Nochecking); }
+
         public void AddRange(IEnumerable<vdFigure> items, AddItemCheck check)
         {
             if (items == null) return;
@@ -52,6 +57,8 @@ namespace MiviTro.Professional.vdCollections
         }
 
         public bool FindItem(vdFigure item) { return mItems.Contains(item); }
+
+        public void ShowGrips(bool show) { foreach (vdFigure f in mItems) f.ShowGrips = show; }
 
         public Box GetBoundingBox()
         {
@@ -97,7 +104,9 @@ namespace MiviTro.Professional.vdCollections
                     if (b.IsEmpty) continue;
                     bool inside = b.Left >= window.Left && b.Right <= window.Right && b.Bottom >= window.Bottom && b.Top <= window.Top;
                     bool crossing = b.Left <= window.Right && b.Right >= window.Left && b.Bottom <= window.Top && b.Top >= window.Bottom;
-                    bool byCrossing = mode == RenderSelect.SelectingMode.Crossing || mode == RenderSelect.SelectingMode.CrossingPoly || mode == RenderSelect.SelectingMode.FencePoly;
+                    bool byCrossing = mode == RenderSelect.SelectingMode.Crossing || mode == RenderSelect.SelectingMode.CrossingPoly || mode == RenderSelect.SelectingMode.FencePoly
+                        || mode == RenderSelect.SelectingMode.CloseBox || mode == RenderSelect.SelectingMode.WindowContent || mode == RenderSelect.SelectingMode.CrossingWindowPolygon
+                        || mode == RenderSelect.SelectingMode.WindowScan || mode == RenderSelect.SelectingMode.winSelect || mode == RenderSelect.SelectingMode.Poligonal;
                     if (!(byCrossing ? crossing : inside)) continue;
                 }
                 AddItem(f, true, AddItemCheck.True);

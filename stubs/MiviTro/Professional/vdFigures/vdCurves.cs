@@ -92,6 +92,12 @@ namespace MiviTro.Professional.vdFigures
             return pts.Count > 0 ? pts[0] : null;
         }
 
+        public gPoint getEndPoint()
+        {
+            gPoints pts = GetSamplePoints(64, 0.0);
+            return pts.Count > 0 ? pts[pts.Count - 1] : null;
+        }
+
         public override Box BoundingBox { get { return GetSamplePoints(64, 0.0).GetBox(); } }
 
         protected override void DrawShape(vdRender render)

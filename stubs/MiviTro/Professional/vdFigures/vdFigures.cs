@@ -76,6 +76,37 @@ namespace MiviTro.Professional.vdFigures
             return m;
         }
 
+        /// <summary>From block coordinates to world coordinates.</summary>
+        public override Matrix ECSMatrix { get { return BlockMatrix(0, 0); } }
+
+        /// <summary>The figures shown: those of the block, or of the drawing an external reference shows.</summary>
+        private vdEntities Shown
+        {
+            get
+            {
+                if (Block == null) return new vdEntities();
+                vdDocument xref = Block.IsXref ? Block.ExternalReference : null;
+                return xref != null ? xref.Model.Entities : Block.Entities;
+            }
+        }
+
+        /// <summary>Copies of the shown figures placed as the insert shows them, and of the attributes.</summary>
+        public override vdEntities Explode()
+        {
+            vdEntities ents = new vdEntities();
+            for (int r = 0; r < Math.Max(1, Rows); r++)
+                for (int c = 0; c < Math.Max(1, Columns); c++)
+                    foreach (vdFigure f in Shown)
+                    {
+                        if (f.Deleted) continue;
+                        vdFigure copy = (vdFigure)f.Clone(Document);
+                        copy.Transformby(BlockMatrix(r, c));
+                        ents.AddItem(copy);
+                    }
+            foreach (vdAttrib a in mAttributes) ents.AddItem((vdFigure)a.Clone(Document));
+            return ents;
+        }
+
         public override Box BoundingBox
         {
             get
@@ -86,9 +117,9 @@ namespace MiviTro.Professional.vdFigures
                         for (int c = 0; c < Math.Max(1, Columns); c++)
                         {
                             Matrix m = BlockMatrix(r, c);
-                            foreach (vdFigure f in Block.Entities)
+                            foreach (vdFigure f in Shown)
                             {
-                                if (f is vdAttribDef) continue;
+                                if (f is vdAttribDef || f.Deleted) continue;
                                 Box fb = f.BoundingBox;
                                 if (fb.IsEmpty) continue;
                                 box.AddPoint(m.Transform(fb.Min));
@@ -122,8 +153,8 @@ namespace MiviTro.Professional.vdFigures
                     for (int c = 0; c < Math.Max(1, Columns); c++)
                     {
                         render.PushMatrix(BlockMatrix(r, c));
-                        foreach (vdFigure f in Block.Entities)
-                            if (!(f is vdAttribDef)) f.Draw(render);
+                        foreach (vdFigure f in Shown)
+                            if (!(f is vdAttribDef) && !f.Deleted) f.Draw(render);
                         render.PopMatrix();
                     }
             foreach (vdAttrib a in mAttributes) a.Draw(render);

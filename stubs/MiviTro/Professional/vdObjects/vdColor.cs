@@ -36,6 +36,7 @@ namespace MiviTro.Professional.vdObjects
             }
         }
 
+        public Color SystemColor { get { return AsSystemColor(); } set { FromSystemColor(value); } }
         public byte Red { get { return AsSystemColor().R; } set { Color c = AsSystemColor(); FromRGB(value, c.G, c.B); } }
         public byte Green { get { return AsSystemColor().G; } set { Color c = AsSystemColor(); FromRGB(c.R, value, c.B); } }
         public byte Blue { get { return AsSystemColor().B; } set { Color c = AsSystemColor(); FromRGB(c.R, c.G, value); } }

@@ -89,6 +89,8 @@ namespace MiviTro.Professional.vdObjects
 
         public VdConstLineWeight LineWeight { get; set; }
         public bool LineWeightDisplay { get; set; }
+        /// <summary>The enabled section clips of the active layout.</summary>
+        public vdSectionClips GetActiveSections() { return ActiveLayOut.Sections; }
         public double AngBase { get; set; }
         public VdConstAngDir Angdir { get; set; }
         public AUnits aunits { get; private set; }
@@ -104,6 +106,8 @@ namespace MiviTro.Professional.vdObjects
         public enum InsUnitsEnum { Unitless = 0 }
         public InsUnitsEnum InsUnits { get; set; }
         public GlobalRenderProperties GlobalRenderProperties { get; } = new GlobalRenderProperties();
+        /// <summary>How the figures' tool tips are shown.</summary>
+        public ToolTipProperties ToolTipDispProps { get; } = new ToolTipProperties();
         /// <summary>The render of the control that shows the document; a plain render until one is set.</summary>
         public vdRender ActiveRender { get { return mActiveRender ?? (mActiveRender = new vdRender()); } set { mActiveRender = value; } }
         private vdRender mActiveRender;

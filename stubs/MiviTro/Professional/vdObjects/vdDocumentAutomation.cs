@@ -21,7 +21,7 @@ namespace MiviTro.Professional.vdObjects
         [Flags]
         public enum LockLayerMethodEnum
         {
-            InsertIgnore = 0, SkipInsertFigures = 1, SkipDeletingFigures = 2, SkipTransformingFigures = 4, SkipEnumerateFigures = 8, LockThawedOrIgnore = 16,
+            InsertIgnore = 0, SkipInsertFigures = 1, SkipDeletingFigures = 2, SkipTransformingFigures = 4, SkipEnumerateFigures = 8, LockThawedOrIgnore = 16, LockCommands = 32,
         }
 
         /// <summary>How by-block colours of inserted figures are drawn.</summary>
@@ -61,6 +61,9 @@ namespace MiviTro.Professional.vdObjects
         public VdConstGripBlock GripBlock { get; set; }
         public bool GripSnap { get; set; }
         public OsnapMode osnapMode { get; set; }
+        /// <summary>Whether osnapMode stays on for every pick (running snaps).</summary>
+        public bool OsnapModePreserve { get; set; }
+        public bool ShowUCSAxis { get; set; } = true;
         public bool PolarTrack { get; set; }
         public double PolarTrackAngle { get; set; }
         public bool MirrorText { get; set; }

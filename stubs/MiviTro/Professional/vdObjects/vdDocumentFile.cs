@@ -106,6 +106,22 @@ namespace MiviTro.Professional.vdObjects
             if (success) FileName = fileName;
             return success;
         }
+
+        /// <summary>Draws the current view into <paramref name="image"/> when one is given; a picture file (.bmp, .jpg, .png, .gif) is that image, any other file the drawing.</summary>
+        public bool SaveAs(string fileName, System.Drawing.Image image)
+        {
+            if (image == null) return SaveAs(fileName);
+            double h = ViewSize, w = h * image.Width / Math.Max(1, image.Height);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+            {
+                g.Clear(Palette.Background);
+                ActiveLayOut.RenderToGraphics(g, new Box(new gPoint(ViewCenter.x - w / 2, ViewCenter.y - h / 2), new gPoint(ViewCenter.x + w / 2, ViewCenter.y + h / 2)), image.Width, image.Height);
+            }
+            string ext = Path.GetExtension(fileName).ToLowerInvariant();
+            if (ext != ".bmp" && ext != ".jpg" && ext != ".png" && ext != ".gif") return SaveAs(fileName);
+            try { image.Save(fileName, ext == ".bmp" ? System.Drawing.Imaging.ImageFormat.Bmp : ext == ".png" ? System.Drawing.Imaging.ImageFormat.Png : ext == ".gif" ? System.Drawing.Imaging.ImageFormat.Gif : System.Drawing.Imaging.ImageFormat.Jpeg); return true; }
+            catch (Exception ex) { RaiseGenericError("vdDocument.SaveAs", ex.Message); return false; }
+        }
         #endregion
 
         #region Actions
@@ -127,9 +143,12 @@ namespace MiviTro.Professional.vdObjects
         public vdLayout ActionLayout { get { return ActiveLayOut; } }
         /// <summary>The action waiting for input, or null.</summary>
         public BaseAction ActiveAction { get; private set; }
-        /// <summary>From the user coordinate system of the actions to world coordinates; the stand-in's user system is the world.</summary>
-        public Matrix User2WorldMatrix { get { return new Matrix(); } }
-        public Matrix World2UserMatrix { get { return User2WorldMatrix.GetInvertion(); } }
+        private Matrix mWorld2User = new Matrix();
+        /// <summary>From the user coordinate system of the actions to world coordinates.</summary>
+        public Matrix User2WorldMatrix { get { return mWorld2User.GetInvertion(); } }
+        public Matrix World2UserMatrix { get { return new Matrix(mWorld2User); } }
+        /// <summary>Sets the user coordinate system by the matrix from world to user coordinates; a new Matrix makes it the world again.</summary>
+        public void UCS(Matrix world2User) { mWorld2User = new Matrix(world2User); }
 
         public void Prompt(string text)
         {

@@ -29,6 +29,17 @@ namespace MiviTro.Professional.vdObjects
         public bool ShowCursor { get; set; } = true;
         /// <summary>The pen grips are drawn with.</summary>
         public MiviTro.Render.vdGdiPenStyle GripColor { get; set; } = new MiviTro.Render.vdGdiPenStyle();
+        /// <summary>The size of the cursor's cross in pixels, 0 for none (the stand-in draws no cross).</summary>
+        public int AxisSize { get; set; } = 50;
+        /// <summary>The render type the views use, empty for the default one (the stand-in always draws wire frames).</summary>
+        public string CustomRenderTypeName { get; set; } = "";
+    }
+
+    /// <summary>The font and alignment of the figures' tool tips.</summary>
+    public class ToolTipProperties
+    {
+        public System.Drawing.Font FontStyle { get; set; }
+        public System.Drawing.StringAlignment ToolTipAligment { get; set; }
     }
 
     public class vdFileProperties : vdBaseObject

@@ -22,6 +22,9 @@ namespace MiviTro.Professional.vdObjects
         private vdHandle mHandle = new vdHandle();
 
         public vdHandle Handle { get { return mHandle; } }
+        /// <summary>The value of the handle, the same for one object wherever it is met.</summary>
+        public ulong HandleId { get { return mHandle.Value; } }
+        public int Id { get { return (int)mHandle.Value; } }
         private bool mDeleted;
         /// <summary>Erasing or restoring a figure of a document is an undo step.</summary>
         public bool Deleted

@@ -147,12 +147,14 @@ namespace MiviTro.Professional.vdPrimaries
             if (Deleted || visibility == VisibilityEnum.Invisible || (Layer != null && Layer.Frozen))
                 return vdRender.DrawStatus.Failed;
             render.PushPenstyle(CreatePen(render));
+            render.FigureDraw(this, true);
             try
             {
                 DrawShape(render);
             }
             finally
             {
+                render.FigureDraw(this, false);
                 render.PopPenstyle();
             }
             return vdRender.DrawStatus.Successed;
@@ -228,6 +230,8 @@ namespace MiviTro.Professional.vdPrimaries
         #region Automation calls
         public bool HighLight { get; set; }
         public bool ShowGrips { get; set; }
+        /// <summary>The name of the figure's class.</summary>
+        public string _TypeName { get { return GetType().Name; } }
 
         public bool IsVisible() { return !Deleted && visibility == VisibilityEnum.Visible && (Layer == null || !Layer.Frozen); }
         public bool Is3dSectionVisible(Matrix matrix) { return true; }

@@ -25,7 +25,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>Takes the layout's mouse and keys: the document's InitBaseAction handler gives it, else a plain one.</summary>
-        public ActionManager ActionManager
+        internal ActionManager ActionManager
         {
             get
             {
@@ -35,7 +35,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>The figures picked with grips by clicks with no action running.</summary>
-        public vdSelection GripSelection
+        internal vdSelection GripSelection
         {
             get
             {
@@ -59,7 +59,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>The world point under pixel <paramref name="pixel"/> of the control.</summary>
-        public gPoint PixelToWorld(Point pixel)
+        internal gPoint PixelToWorld(Point pixel)
         {
             vdGdiRender r = UpdateRender();
             Matrix toPixel = new Matrix(r.World2ViewMatrix);
@@ -71,7 +71,7 @@ namespace MiviTro.Professional.vdPrimaries
 
         #region View
         /// <summary>Shows the figures' extents (with a small margin) in the view.</summary>
-        public void ZoomExtents()
+        internal void ZoomExtents()
         {
             Box box = Entities.GetBoundingBox(true, true);
             if (box.IsEmpty) return;
@@ -81,7 +81,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>Shows the box with corners <paramref name="a"/> and <paramref name="b"/> (view coordinates) whole.</summary>
-        public void ZoomWindow(gPoint a, gPoint b)
+        internal void ZoomWindow(gPoint a, gPoint b)
         {
             Box box = new Box(a, b);
             double aspect = ControlSize.Height / (double)Math.Max(1, ControlSize.Width);
@@ -92,7 +92,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>Makes the figures <paramref name="factor"/> times bigger on screen, keeping <paramref name="fixedPoint"/> (view coordinates) where it is.</summary>
-        public void ZoomScale(double factor, gPoint fixedPoint)
+        internal void ZoomScale(double factor, gPoint fixedPoint)
         {
             if (factor <= 0.0) return;
             gPoint c = ViewCenter;
@@ -101,7 +101,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>Moves the drawing by (dx, dy) view units on the screen; the document's Scroll handlers may change or cancel it.</summary>
-        public void Pan(double dx, double dy)
+        internal void Pan(double dx, double dy)
         {
             bool cancel = false;
             Document.RaiseScroll(ref dx, ref dy, ref cancel);

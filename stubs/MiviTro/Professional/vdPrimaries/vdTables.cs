@@ -30,7 +30,7 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         public string Name { get; set; } = "";
-        public vdColor PenColor { get { return mPenColor; } }
+        public vdColor PenColor { get { return mPenColor; } set { mPenColor.CopyFrom(value); } }
         public vdLineType LineType { get; set; }
         public VdConstLineWeight LineWeight { get; set; } = VdConstLineWeight.LW_DEFAULT;
         /// <summary>A frozen layer is not drawn.</summary>
@@ -107,7 +107,7 @@ namespace MiviTro.Professional.vdPrimaries
         public VdConstDimTextHorRot TextHorRotation { get; set; }
         public vdColor TextColor { get; private set; }
         public vdColor ExtLineColor { get; private set; }
-        public vdColor DimLineColor { get; private set; }
+        public vdColor DimLineColor { get; set; }
         public double ExtLineDist1 { get; set; } = 0.0625;
         public double ExtLineDist2 { get; set; } = 0.18;
         public bool ExtLineVisible { get; set; } = true;
@@ -240,6 +240,8 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         public void ActionAdd(MiviTro.Actions.BaseAction action) { if (Document != null) Document.ActionAdd(action); }
+        /// <summary>The figures that picks work on: the model's when a viewport of this layout is active, else the layout's.</summary>
+        public vdEntities LayoutOrViewPortEntities() { return ActiveViewPort != null && Document != null && Document.Model != this ? Document.Model.Entities : mEntities; }
 
         /// <summary>The topmost figure whose extents lie within <paramref name="pickSize"/> pixels of <paramref name="pixel"/>.</summary>
         public vdFigure GetEntityFromPoint(Point pixel, int pickSize, bool checkLocked, vdDocument.LockLayerMethodEnum lockMethod = vdDocument.LockLayerMethodEnum.InsertIgnore)
@@ -249,6 +251,32 @@ namespace MiviTro.Professional.vdPrimaries
             for (int i = found.Count - 1; i >= 0; i--)
                 if (mEntities.FindItem(found[i]) && !(checkLocked && found[i].Layer != null && found[i].Layer.Lock)) return found[i];
             return null;
+        }
+
+        /// <summary>
+        /// The topmost figure drawn within <paramref name="pickSize"/> pixels of <paramref name="pixel"/> (of
+        /// <paramref name="render"/>, null for the action render) and the figures that hold it, innermost first,
+        /// with the matrix of each from its own space to world.
+        /// </summary>
+        public void GetInnerEntitiesListFromPoint(vdRender render, Point pixel, int pickSize, out vdArray<vdFigure> figures, out vdArray<Matrix> matrices, bool checkLocked)
+        {
+            figures = new vdArray<vdFigure>();
+            matrices = new vdArray<Matrix>();
+            if (Document == null) return;
+            vdRender basis = render ?? Document.ActiveActionRender;
+            RenderSelect sel = new RenderSelect(basis);
+            sel.Width = sel.Height = Math.Max(1, 2 * pickSize);
+            sel.ViewCenter = basis.Pixel2ViewMatrix.Transform(new gPoint(pixel.X, pixel.Y, 0));
+            sel.ViewSize = sel.Height * basis.PixelSize;
+            Matrix toWorld = basis.World2ViewMatrix.GetInvertion();
+            vdEntities ents = LayoutOrViewPortEntities();
+            for (int i = ents.Count - 1; i >= 0 && sel.SelectedObjects.Count == 0; i--)
+                if (ents[i].IsVisible() && !(checkLocked && ents[i].Layer != null && ents[i].Layer.Lock)) ents[i].Draw(sel);
+            if (sel.SelectedObjects.Count == 0) return;
+            RenterSelectObject o = (RenterSelectObject)sel.SelectedObjects[0];
+            figures.AddItem(o.obj as vdFigure);
+            matrices.AddItem(o.mat * toWorld);
+            foreach (FigureStackItem h in o.mFigStackItem) { figures.AddItem(h.mFigure as vdFigure); matrices.AddItem(h.mMatrix * toWorld); }
         }
 
         /// <summary>As GetEntityFromPoint; the stand-in does not look into inserts, so the figure is its own outer figure and the matrix is the identity.</summary>
