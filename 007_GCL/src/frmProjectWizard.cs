@@ -11,7 +11,7 @@ using DevComponents.DotNetBar;
 namespace GCL
 {
     /// <summary>
-    /// 新建工程向导：在当前工程目录下建立工程文件夹，并写入带工程信息的 ProjectData.xml
+    /// 新建工程向导：在当前工程目录下建立工程文件夹，并写入带工程信息和楼层的 ProjectData.xml
     /// </summary>
     public class frmProjectWizard : FormBase
     {
@@ -20,6 +20,7 @@ namespace GCL
             InitializeComponent();
             comb_PricingType.SelectedIndex = 0;
             txt_PricingPath.Text = GGlobal.DEDbName;
+            cFloor1.InitFloorsData();
         }
 
         /// <summary>
@@ -75,6 +76,9 @@ namespace GCL
             row.PricingType = comb_PricingType.Text;
             row.PricingPath = txt_PricingPath.Text.Trim();
             ds.ProjectInfo.Rows.Add(row);
+            // 楼层表中的楼层（缺省为 CFloor 的楼层）各带一个图形
+            cFloor1.DataSet = ds;
+            cFloor1.SaveFloors();
             ds.WriteXml(projectPath + "\\ProjectData.xml", XmlWriteMode.WriteSchema);
         }
 
@@ -97,6 +101,7 @@ namespace GCL
         private ComboBox comb_PricingType;
         private Label label_PricingPath;
         private TextBox txt_PricingPath;
+        private PelteDor.Floor.CFloor cFloor1;
         private ButtonX btn_Ok;
         private ButtonX btn_Cancel;
         private void InitializeComponent()
@@ -107,6 +112,7 @@ namespace GCL
             this.comb_PricingType = new ComboBox();
             this.label_PricingPath = new Label();
             this.txt_PricingPath = new TextBox();
+            this.cFloor1 = new PelteDor.Floor.CFloor();
             this.btn_Ok = new ButtonX();
             this.btn_Cancel = new ButtonX();
             this.SuspendLayout();
@@ -163,14 +169,21 @@ namespace GCL
             this.txt_PricingPath.Size = new Size(237, 21);
             this.txt_PricingPath.TabIndex = 5;
             // 
+            // cFloor1
+            // 
+            this.cFloor1.Location = new Point(0, 104);
+            this.cFloor1.Name = "cFloor1";
+            this.cFloor1.Size = new Size(544, 317);
+            this.cFloor1.TabIndex = 6;
+            // 
             // btn_Ok
             // 
             this.btn_Ok.AccessibleRole = AccessibleRole.PushButton;
             this.btn_Ok.ColorTable = eButtonColor.OrangeWithBackground;
-            this.btn_Ok.Location = new Point(160, 109);
+            this.btn_Ok.Location = new Point(376, 427);
             this.btn_Ok.Name = "btn_Ok";
             this.btn_Ok.Size = new Size(72, 23);
-            this.btn_Ok.TabIndex = 6;
+            this.btn_Ok.TabIndex = 7;
             this.btn_Ok.Text = "完成";
             this.btn_Ok.Click += new EventHandler(this.btn_Ok_Click);
             // 
@@ -179,10 +192,10 @@ namespace GCL
             this.btn_Cancel.AccessibleRole = AccessibleRole.PushButton;
             this.btn_Cancel.ColorTable = eButtonColor.OrangeWithBackground;
             this.btn_Cancel.DialogResult = DialogResult.Cancel;
-            this.btn_Cancel.Location = new Point(248, 109);
+            this.btn_Cancel.Location = new Point(457, 427);
             this.btn_Cancel.Name = "btn_Cancel";
             this.btn_Cancel.Size = new Size(72, 23);
-            this.btn_Cancel.TabIndex = 7;
+            this.btn_Cancel.TabIndex = 8;
             this.btn_Cancel.Text = "取消";
             // 
             // frmProjectWizard
@@ -191,13 +204,14 @@ namespace GCL
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.btn_Cancel;
-            this.ClientSize = new Size(334, 144);
+            this.ClientSize = new Size(544, 458);
             this.Controls.Add(this.label_Name);
             this.Controls.Add(this.txt_Name);
             this.Controls.Add(this.label_PricingType);
             this.Controls.Add(this.comb_PricingType);
             this.Controls.Add(this.label_PricingPath);
             this.Controls.Add(this.txt_PricingPath);
+            this.Controls.Add(this.cFloor1);
             this.Controls.Add(this.btn_Ok);
             this.Controls.Add(this.btn_Cancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

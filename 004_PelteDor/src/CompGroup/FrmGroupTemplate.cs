@@ -283,7 +283,7 @@ namespace PelteDor.CompGroup
                     ubaseDataRows = (GCLDataSet.UBaseDataRow[])userData.UBaseData.Select("Code='A02002001' or Code='A02002002'");
                     break;
                 case "线缆":
-                    ubaseDataRows = (GCLDataSet.UBaseDataRow[])userData.UBaseData.Select(" compCode='A02002001' or compCode='A02002002'");
+                    ubaseDataRows = (GCLDataSet.UBaseDataRow[])userData.UBaseData.Select("Code='A02002001' or Code='A02002002'");
                     break;
                 case "线、缆1":
                 case "线、缆2":

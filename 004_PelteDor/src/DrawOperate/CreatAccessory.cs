@@ -432,9 +432,9 @@ namespace PelteDor.DrawOperate
                 {
                     //是基线判断是否位于线段上
                     BaseLine tmpBaseLine = (BaseLine)tmpfigure;
-                    // Only the first segment of each baseline is tested, and only an exact
-                    // distance of 0 keeps the line.
-                    double dis = curPoint.DistanceFromLine(tmpBaseLine.VertexList[0], tmpBaseLine.VertexList[1]);
+                    // Every segment of the baseline is tested, and only an exact distance of 0
+                    // keeps the line.
+                    double dis = Enumerable.Range(0, tmpBaseLine.VertexList.Count - 1).Min(k => curPoint.DistanceFromLine(tmpBaseLine.VertexList[k], tmpBaseLine.VertexList[k + 1]));
                     if (dis == 0)
                     {
                           
@@ -510,8 +510,8 @@ namespace PelteDor.DrawOperate
                 {
                     if (typehead == false)
                         return;
-                    ubaserow = CheckGJExist(tmpgjtype, loopmat, loopspec, spectype);
                     spectype = "";
+                    ubaserow = CheckGJExist(tmpgjtype, loopmat, loopspec, spectype);
                 }
                 else
                 {

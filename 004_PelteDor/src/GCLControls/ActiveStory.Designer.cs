@@ -472,9 +472,11 @@ namespace GCLControls
             // cCompPropertyGrid1
             this.cCompPropertyGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cCompPropertyGrid1.Name = "cCompPropertyGrid1";
+            this.cCompPropertyGrid1.Component = this.cComponent1;
             // cCompGroupProperty1
             this.cCompGroupProperty1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cCompGroupProperty1.Name = "cCompGroupProperty1";
+            this.cCompGroupProperty1.CompGroup = this.cCompGroup1;
             // tableMethod1
             this.tableMethod1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableMethod1.Name = "tableMethod1";

@@ -77,7 +77,11 @@ namespace MiviTro.Professional.vdCollections
             return mItems.Count > 0;
         }
 
-        /// <summary>Selects the figures of the active layout: everything, the last one, or those in or crossing a window of view coordinates.</summary>
+        /// <summary>
+        /// Selects the figures of the active layout: everything, the last one, or those whose drawn
+        /// lines lie inside or cross a polygon of view coordinates (two points give the window they
+        /// span; a fence is not closed and picks what crosses it).
+        /// </summary>
         public void Select(RenderSelect.SelectingMode mode, gPoints points)
         {
             if (Document == null) return;
@@ -88,28 +92,77 @@ namespace MiviTro.Professional.vdCollections
                     if (!ents[i].Deleted) { AddItem(ents[i], true, AddItemCheck.True); break; }
                 return;
             }
-            Box window = null;
+            gPoints poly = null;
             if (points != null && points.Count > 0)
             {
                 Matrix toWorld = Document.World2ViewMatrix.GetInvertion();
-                window = new Box();
-                foreach (gPoint p in points) window.AddPoint(toWorld.Transform(p));
+                poly = new gPoints();
+                foreach (gPoint p in points) poly.Add(toWorld.Transform(p));
+                if (poly.Count == 2) { gPoint a = poly[0], c = poly[1]; poly = new gPoints { a, new gPoint(c.x, a.y), c, new gPoint(a.x, c.y) }; }
             }
+            bool fence = mode == RenderSelect.SelectingMode.FencePoly;
+            bool byCrossing = fence || mode == RenderSelect.SelectingMode.Crossing || mode == RenderSelect.SelectingMode.CrossingPoly
+                || mode == RenderSelect.SelectingMode.CloseBox || mode == RenderSelect.SelectingMode.WindowContent || mode == RenderSelect.SelectingMode.CrossingWindowPolygon
+                || mode == RenderSelect.SelectingMode.WindowScan || mode == RenderSelect.SelectingMode.winSelect || mode == RenderSelect.SelectingMode.Poligonal;
             foreach (vdFigure f in ents)
             {
                 if (f.Deleted) continue;
-                if (window != null)
+                if (poly != null)
                 {
-                    Box b = f.BoundingBox;
-                    if (b.IsEmpty) continue;
-                    bool inside = b.Left >= window.Left && b.Right <= window.Right && b.Bottom >= window.Bottom && b.Top <= window.Top;
-                    bool crossing = b.Left <= window.Right && b.Right >= window.Left && b.Bottom <= window.Top && b.Top >= window.Bottom;
-                    bool byCrossing = mode == RenderSelect.SelectingMode.Crossing || mode == RenderSelect.SelectingMode.CrossingPoly || mode == RenderSelect.SelectingMode.FencePoly
-                        || mode == RenderSelect.SelectingMode.CloseBox || mode == RenderSelect.SelectingMode.WindowContent || mode == RenderSelect.SelectingMode.CrossingWindowPolygon
-                        || mode == RenderSelect.SelectingMode.WindowScan || mode == RenderSelect.SelectingMode.winSelect || mode == RenderSelect.SelectingMode.Poligonal;
+                    OutlineRender r = new OutlineRender();
+                    f.Draw(r);
+                    if (r.Lines.Count == 0) continue;
+                    bool inside = !fence && r.Lines.TrueForAll(l => Inside(poly, l[0]) && Inside(poly, l[1]));
+                    bool crossing = inside || (!fence && r.Lines.Exists(l => Inside(poly, l[0]))) || r.Lines.Exists(l => Crosses(poly, !fence, l[0], l[1]));
                     if (!(byCrossing ? crossing : inside)) continue;
                 }
                 AddItem(f, true, AddItemCheck.True);
+            }
+        }
+
+        private static bool Inside(IList<gPoint> poly, gPoint p)
+        {
+            bool inside = false;
+            for (int i = 0, j = poly.Count - 1; i < poly.Count; j = i++)
+                if ((poly[i].y > p.y) != (poly[j].y > p.y) && p.x < poly[i].x + (p.y - poly[i].y) * (poly[j].x - poly[i].x) / (poly[j].y - poly[i].y)) inside = !inside;
+            return inside;
+        }
+
+        private static bool Crosses(gPoints poly, bool closed, gPoint a, gPoint b)
+        {
+            for (int i = 0; i + 1 < poly.Count || (closed && i < poly.Count); i++)
+            {
+                gPoint c = poly[i], d = poly[(i + 1) % poly.Count];
+                double d1 = (d.x - c.x) * (a.y - c.y) - (d.y - c.y) * (a.x - c.x), d2 = (d.x - c.x) * (b.y - c.y) - (d.y - c.y) * (b.x - c.x);
+                double d3 = (b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x), d4 = (b.x - a.x) * (d.y - a.y) - (b.y - a.y) * (d.x - a.x);
+                if (d1 * d2 <= 0 && d3 * d4 <= 0 && (d1 != 0 || d2 != 0 || d3 != 0 || d4 != 0)) return true;
+            }
+            return false;
+        }
+
+        /// <summary>Collects the lines a figure draws, in world coordinates, dashed line types drawn solid.</summary>
+        private class OutlineRender : vdRender
+        {
+            public readonly List<gPoint[]> Lines = new List<gPoint[]>();
+            public OutlineRender() { mDrawingLineTypeSegments = true; }
+            public override void DrawPLine(object sender, gPoints points)
+            {
+                Matrix m = CurrentMatrix;
+                for (int i = 0; i < points.Count; i++)
+                    if (i + 1 < points.Count || points.Count == 1) Lines.Add(new[] { m.Transform(points[i]), m.Transform(points[System.Math.Min(i + 1, points.Count - 1)]) });
+            }
+            public override void DrawSolidPolygon(object sender, gPoints points, PolygonType ptype)
+            {
+                gPoints closed = new gPoints();
+                closed.AddRange(points);
+                if (points.Count > 0) closed.Add(points[0]);
+                DrawPLine(sender, closed);
+            }
+            public override void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { DrawBox(textBox); }
+            public override void DrawImage(object sender, ImageBind cImage, double cWidth, double cHeight) { DrawBox(new Box(new gPoint(), new gPoint(cWidth, cHeight))); }
+            private void DrawBox(Box b)
+            {
+                if (b != null && !b.IsEmpty) DrawPLine(null, new gPoints { new gPoint(b.Left, b.Bottom), new gPoint(b.Right, b.Bottom), new gPoint(b.Right, b.Top), new gPoint(b.Left, b.Top), new gPoint(b.Left, b.Bottom) });
             }
         }
 

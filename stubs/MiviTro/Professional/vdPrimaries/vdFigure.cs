@@ -88,7 +88,12 @@ namespace MiviTro.Professional.vdPrimaries
                 for (int j = 0; j + 1 < pb.Count; j++)
                 {
                     gPoint p = new gPoint();
-                    if (Globals.IntersectionLL3D(pa[i], pa[i + 1], pb[j], pb[j + 1], p) == 0) continue;
+                    if (Globals.IntersectionLL3D(pa[i], pa[i + 1], pb[j], pb[j + 1], p) == 0)
+                    {
+                        // Parallel segments meet where an end of one lies on the other (collinear pieces touching).
+                        foreach (gPoint e in new[] { pb[j], pb[j + 1] }) if (Globals.PointOnLine3d(pa[i], pa[i + 1], e)) points.Add(new gPoint(e));
+                        continue;
+                    }
                     bool onThis = Globals.PointOnLine3d(pa[i], pa[i + 1], p), onOther = Globals.PointOnLine3d(pb[j], pb[j + 1], p);
                     if ((onThis || option == VdConstInters.VdIntExtendThis || option == VdConstInters.VdIntExtendBoth)
                         && (onOther || option == VdConstInters.VdIntExtendArg || option == VdConstInters.VdIntExtendBoth)) points.Add(p);
