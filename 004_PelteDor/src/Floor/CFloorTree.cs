@@ -676,9 +676,9 @@ namespace PelteDor.Floor
             // deleted, while the row's ID can still be read.
             GGlobal.DelPicCols.Add(picInfo.ID.ToString());
             picInfo.Delete();
-            // Removing through the tree's root collection works for child nodes too, since
-            // TreeNodeCollection.Remove removes the node from whatever parent it has.
-            tree_Floors.Nodes.Remove(picNode);
+            // The drawing node is removed from its floor node (Mono's root collection removes only
+            // its own nodes).
+            picNode.Remove();
         }
 
         /// <summary>
