@@ -10,10 +10,12 @@ namespace PelteDor.SystemNo
     /// </summary>
     public class frmSystemNo : FormBase
     {
+        private string curSysnoId = "";
+
         /// <summary>
-        /// 选中的系统编号ID，未选中为空
+        /// 按确定时选中的系统编号ID，未选中为空（窗口关闭后树的选中项不再可靠）
         /// </summary>
-        public string CurSysnoId { get { return cSystemNo1.CurSysnoId; } }
+        public string CurSysnoId { get { return curSysnoId; } }
 
         /// <summary>
         /// 对话框中是否增加、修改或删除了系统编号
@@ -35,6 +37,7 @@ namespace PelteDor.SystemNo
                 MessageBox.Show("请选择系统编号!", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            curSysnoId = cSystemNo1.CurSysnoId;
             this.DialogResult = DialogResult.OK;
         }
 
