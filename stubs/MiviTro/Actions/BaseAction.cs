@@ -12,7 +12,7 @@ namespace MiviTro.Actions
     public enum StatusCode
     {
         Success = 0, Succeeded = Success, Done = Success, ActionSuccedded = Success, Finished = Success, Ok = Success,
-        NotFinished = 1, Cancel = 2, Error = 3, None = 4, Normal = 5, On = 6,
+        NotFinished = 1, Cancel = 2, Error = 3, None = 4, Normal = Success, On = Success,
         _OK = Success, _Cancel = Cancel, _None = None,
         /// <summary>A window selection that the user finished.</summary>
         UserInput = 7,

@@ -356,7 +356,9 @@ namespace MiviTro.Professional.vdFigures
         public bool GetBoundaryPolyFromPoint(gPoint origin, double equality) { return false; }
         #endregion
 
-        public Vertexes VertexList { get; set; } = new Vertexes();
+        private Vertexes vertexList = new Vertexes();
+        /// <summary>The polyline keeps a copy of the list it is given, so changing its vertices leaves the giver's list as it was.</summary>
+        public Vertexes VertexList { get { return vertexList; } set { vertexList = value == null ? new Vertexes() : new Vertexes(value); } }
         public VdConstPlineFlag Flag { get; set; }
         public VdConstSplineFlag SPlineFlag { get; set; }
         public DoubleArray Knots { get; set; } = new DoubleArray();

@@ -81,6 +81,9 @@ namespace MiviTro.Professional.vdPrimaries
         public virtual bool IntersectWith(vdFigure other, VdConstInters option, gPoints points)
         {
             vdFigures.vdCurve a = this as vdFigures.vdCurve, b = other as vdFigures.vdCurve;
+            // A curve and a figure of another kind meet where the figure's own IntersectWith says they do.
+            if (a != null && b == null && other != null && other.GetType().GetMethod("IntersectWith", new[] { typeof(vdFigure), typeof(VdConstInters), typeof(gPoints) }).DeclaringType != typeof(vdFigure))
+                return other.IntersectWith(this, option == VdConstInters.VdIntExtendThis ? VdConstInters.VdIntExtendArg : option == VdConstInters.VdIntExtendArg ? VdConstInters.VdIntExtendThis : option, points);
             if (a == null || b == null) return false;
             gPoints pa = a.GetSamplePoints(64, 0.0), pb = b.GetSamplePoints(64, 0.0);
             int before = points.Count;
