@@ -103,8 +103,11 @@ namespace MiviTro.Actions
         /// <summary>Waits, keeping the message loop running, until the action has ended; returns how it ended.</summary>
         public StatusCode WaitToFinish()
         {
+            Control control = Layout == null || Layout.Document == null ? null : Layout.Document.ActionControl;
             while (mStatus == StatusCode.NotFinished)
             {
+                // The drawing was closed (for example the program is ending): nobody can answer.
+                if (control != null && control.IsDisposed) { Cancel(); break; }
                 Application.DoEvents();
                 Thread.Sleep(5);
             }

@@ -35,6 +35,12 @@ namespace MiviTro.Geometry
 
         public static gPoint operator -(gPoint a, gPoint b) { return new gPoint(a.x - b.x, a.y - b.y, a.z - b.z); }
 
+        /// <summary>Points compare by their coordinates.</summary>
+        public static bool operator ==(gPoint a, gPoint b) { return ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.x == b.x && a.y == b.y && a.z == b.z); }
+        public static bool operator !=(gPoint a, gPoint b) { return !(a == b); }
+        public override bool Equals(object obj) { return this == obj as gPoint; }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() * 31) ^ (z.GetHashCode() * 17); }
+
         public bool AreEqual(gPoint p) { return AreEqual(p, Globals.DefaultPointEquality); }
         public double Distance2D(gPoint p) { return Distance2D(this, p); }
         public static double Distance3D(gPoint a, gPoint b) { return a.Distance3D(b); }

@@ -71,7 +71,7 @@ namespace MiviTro.Render
             if (!Covers(closed)) DrawPLine(sender, closed);
         }
 
-        public override void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { DrawBox(sender, textBox); }
+        public override void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { DrawBox(sender, textBox ?? (style == null ? null : style.GetBaseTextBox(str, extra))); }
         public override void DrawImage(object sender, ImageBind cImage, double cWidth, double cHeight) { DrawBox(sender, new Box(new gPoint(), new gPoint(cWidth, cHeight))); }
 
         private void DrawBox(object sender, Box box)

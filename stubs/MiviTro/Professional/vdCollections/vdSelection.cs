@@ -158,7 +158,7 @@ namespace MiviTro.Professional.vdCollections
                 if (points.Count > 0) closed.Add(points[0]);
                 DrawPLine(sender, closed);
             }
-            public override void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { DrawBox(textBox); }
+            public override void DrawString(object sender, grTextStyle style, grTextStyleExtra extra, string str, Box textBox) { DrawBox(textBox ?? (style == null ? null : style.GetBaseTextBox(str, extra))); }
             public override void DrawImage(object sender, ImageBind cImage, double cWidth, double cHeight) { DrawBox(new Box(new gPoint(), new gPoint(cWidth, cHeight))); }
             private void DrawBox(Box b)
             {

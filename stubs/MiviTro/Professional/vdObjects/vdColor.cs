@@ -90,6 +90,10 @@ namespace MiviTro.Professional.vdObjects
         /// <summary>True when the colour is a palette index.</summary>
         public bool ByColorIndex { get { return mKind == Kind.Index; } }
 
+        /// <summary>Colours compare by what they name: by layer, by block, the same index or the same true colour.</summary>
+        public static bool operator ==(vdColor a, vdColor b) { return ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.ToInt32() == b.ToInt32()); }
+        public static bool operator !=(vdColor a, vdColor b) { return !(a == b); }
+
         public void CopyFrom(vdColor other) { FromInt32(other.ToInt32()); Palette = other.Palette; AlphaBlending = other.AlphaBlending; }
         public vdColor Clone() { vdColor c = new vdColor(); c.SetUnRegisterDocument(Document); c.CopyFrom(this); return c; }
 

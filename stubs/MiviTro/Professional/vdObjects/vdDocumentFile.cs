@@ -167,6 +167,7 @@ namespace MiviTro.Professional.vdObjects
         internal void OnActionEnded(BaseAction action)
         {
             mLastAction = action;
+            mCursorPos = null;   // the cursor is where the action ended until the mouse moves again
             if (ActiveAction == action) ActiveAction = null;
             if (ActionEnd != null) ActionEnd(action, action.GetType().Name);
         }

@@ -279,12 +279,15 @@ namespace MiviTro.Professional.vdPrimaries
             foreach (FigureStackItem h in o.mFigStackItem) { figures.AddItem(h.mFigure as vdFigure); matrices.AddItem(h.mMatrix * toWorld); }
         }
 
-        /// <summary>As GetEntityFromPoint; the stand-in does not look into inserts, so the figure is its own outer figure and the matrix is the identity.</summary>
+        /// <summary>The innermost figure at the pixel (inside inserts), its matrix to world, and the layout's figure that holds it in <paramref name="outer"/>.</summary>
         public vdFigure GetInnerEntityFromPoint(out Matrix toWorld, out vdFigure outer, Point pixel, int pickSize, bool checkLocked)
         {
-            toWorld = new Matrix();
-            outer = GetEntityFromPoint(pixel, pickSize, checkLocked);
-            return outer;
+            vdArray<vdFigure> figures;
+            vdArray<Matrix> matrices;
+            GetInnerEntitiesListFromPoint(null, pixel, pickSize, out figures, out matrices, checkLocked);
+            toWorld = figures.Count > 0 ? matrices[0] : new Matrix();
+            outer = figures.Count > 0 ? figures[figures.Count - 1] : null;
+            return figures.Count > 0 ? figures[0] : null;
         }
 
         /// <summary>The snap points of the figures near <paramref name="pick"/>; the stand-in's figures give none.</summary>

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CGCLDataService;
+using CProjectManage;
+using GCLControls;
+using MiviTro.Actions;
+using MiviTro.Geometry;
+using MiviTro.Professional.Control;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GCL.Tests
+{
+    /// <summary>A project with one floor and one drawing, opened in the project page (GCLPorject) as frmMain opens it.</summary>
+    public sealed class StoryFixture : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "gcl" + Guid.NewGuid().ToString("N"));
+        public readonly Form Form = new Form();
+        public readonly GCLPorject Project = new GCLPorject();
+        public readonly GCLDataSet Data = new GCLDataSet();
+        public GCLDataSet.PicInfoRow Pic;
+        private readonly string cwd = Environment.CurrentDirectory;
+
+        public StoryFixture()
+        {
+            string exe = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(exe, "007_GCL", "DataSet.xml"))) exe = Path.GetDirectoryName(exe.TrimEnd('/'));
+            ProjectManage.ExePath = Path.Combine(exe, "007_GCL");
+            ProjectManage.ProjectName = "样板";
+            ProjectManage.ProjectNameWithPath = Root;
+            Directory.CreateDirectory(Path.Combine(Root, "vdrawfile", "vdrawpic"));
+            WelmeDex.GGlobal.BlockPath = ProjectManage.ExePath + "\\Block\\";
+            Data.ReadXml(Path.Combine(ProjectManage.ExePath, "DataSet.xml"));
+            GCLDataSet.FloorRow floor = (GCLDataSet.FloorRow)Data.Floor.Rows.Add(null, "1层", 3000, 0, 1);
+            Pic = (GCLDataSet.PicInfoRow)Data.PicInfo.Rows.Add(null, floor.ID, "图形-1", 1);
+            Form.Size = new System.Drawing.Size(1000, 700);
+            Project.Dock = DockStyle.Fill;
+            Form.Controls.Add(Project);
+            Form.Show();
+            Story.PicSelectedChangedEvent += delegate { };
+            Story.Init();
+            Story.DataSet = Data;
+            Story.InitPicTree();
+            Project.DefaultSelectedTab();
+            TreeView tree = (TreeView)Field(Field(Story, "cFloorTree1"), "tree_Floors");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+        }
+
+        /// <summary>A component of the template with its properties and selected expressions, as the component tree makes it.</summary>
+        public int Component(int templateId)
+        {
+            GCLDataSet.CompTemplateRow t = (GCLDataSet.CompTemplateRow)Data.CompTemplate.Select("ID=" + templateId)[0];
+            GCLDataSet.UBaseDataRow c = (GCLDataSet.UBaseDataRow)Data.UBaseData.Rows.Add(null, 1, t.ID, t.Name, t.Code);
+            foreach (GCLDataSet.CompPropertyRow p in t.GetCompPropertyRows())
+            {
+                GCLDataSet.UCompPropertyRow u = Data.UCompProperty.NewUCompPropertyRow();
+                u.CompID = c.ID; u.Name = p.Name; u.Value = p.IsDefaultValueNull() ? "" : p.DefaultValue; u.ModalID = p.ID;
+                Data.UCompProperty.Rows.Add(u);
+            }
+            foreach (GCLDataSet.CompExpressionRow e in t.GetCompExpressionRows())
+            {
+                GCLDataSet.UCompExpressionRow u = Data.UCompExpression.NewUCompExpressionRow();
+                u.CompID = c.ID; u.Name = e.Name; u.Expression = e.Expression; u.Unit = e.Unit; u.ExpressionVar = e.ExpressionVar; u.ModalID = e.ID; u.Selected = true;
+                Data.UCompExpression.Rows.Add(u);
+            }
+            return c.ID;
+        }
+
+        /// <summary>A pipe drawn in the open drawing while the component is the current one (ActiveStory gives it the component's data).</summary>
+        public CFigureBase.BaseLine Pipe(int compId, double y, double length)
+        {
+            CFigureBase.BaseLine pipe = new CFigureBase.BaseLine();
+            pipe.SetUnRegisterDocument(VDraw.ActiveDocument);
+            pipe.InitializeProperties();
+            pipe.setDocumentDefaults();
+            pipe.VertexList.Add(new Vertex(0, y, 0));
+            pipe.VertexList.Add(new Vertex(length, y, 0));
+            Story.CurBaseRow = (GCLDataSet.UBaseDataRow)Data.UBaseData.Select("ID=" + compId)[0];
+            VDraw.ActiveDocument.ActionLayout.Entities.AddItem(pipe);
+            return pipe;
+        }
+
+        private static Timer answering;
+
+        /// <summary>Answers the modal dialog T, once it shows, as a user would.</summary>
+        public static void OnDialog<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = answering = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+                if (dialog == null) return;
+                timer.Dispose();
+                try { answer(dialog); }
+                finally { if (dialog.Visible) dialog.Close(); }   // a failed answer must not leave the test waiting
+            };
+            timer.Start();
+        }
+
+        public ActiveStory Story { get { return Project.Story1; } }
+        public MiviTroBaseControl VDraw { get { return (MiviTroBaseControl)Field(Story, "vDraw1"); } }
+
+        public static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+            Environment.CurrentDirectory = cwd;   // opening a drawing moves it into the project folder deleted below
+            Directory.Delete(Root, true);
+        }
+    }
+
+    public class ViewJobTests
+    {
+        [Fact]
+        public void ZoomButtonsScaleTheViewAndRedrawKeepsIt()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                f.Pipe(f.Component(3), 0, 10000);
+                f.Story.Zoom(2);                                  // 全部显示
+                MiviTro.Professional.vdObjects.vdDocument doc = f.VDraw.ActiveDocument;
+                double size = doc.ViewSize;
+                Assert.Equal(5000, doc.ViewCenter.x, 6);          // the pipe in the middle of the view
+                f.Story.Zoom(3);                                  // 放大
+                Assert.Equal(size / 1.25, doc.ViewSize, 6);
+                f.Story.Zoom(4);                                  // 缩小
+                f.Story.RegenAll();                               // 重绘
+                Assert.Equal(size, doc.ViewSize, 6);
+            }
+        }
+
+        [Fact]
+        public void ThreeDViewSavesTheDrawingAndTwoDReopensIt()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                CFigureBase.BaseLine pipe = f.Pipe(f.Component(3), 0, 2000);
+                f.Story.ShowThreeDModal();                        // 三维渲染
+                MiviTro.Professional.vdObjects.vdDocument doc = f.VDraw.ActiveDocument;
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Shade, doc.RenderMode);
+                Assert.Equal(CFigureBase.ViewModal.Render, pipe.ViewModal);
+                f.Story.ShowThreeDModal_1();                      // 三维线框
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Hide, doc.RenderMode);
+                f.Story.ShowWire2d();                             // 二维平面: the saved drawing again
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Wire2d, doc.RenderMode);
+                Assert.Equal(2000, doc.ActionLayout.Entities.OfType<CFigureBase.BaseLine>().Single().Length, 6);
+            }
+        }
+
+        [Fact]
+        public void DisplaySettingsReachEveryPipe()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                CFigureBase.BaseLine pipe = f.Pipe(f.Component(3), 0, 2000);
+                bool len = WelmeDex.GGlobal.IsShowLen;
+                double height = WelmeDex.GGlobal.TextHeight;
+                try
+                {
+                    WelmeDex.GGlobal.IsShowLen = !len;            // 显示长度 (frmMain.btn_构件长度_Click)
+                    WelmeDex.GGlobal.TextHeight = 420;            // 参数设置 (frmSysVars)
+                    f.Story.AfterSetShowParame();
+                    Assert.Equal(new object[] { !len, 420.0 }, new object[] { pipe.ShowLen, pipe.TextHeight });
+                }
+                finally { WelmeDex.GGlobal.IsShowLen = len; WelmeDex.GGlobal.TextHeight = height; }
+            }
+        }
+
+        [Fact]
+        public void MeasuredLengthShowsInItsDialog()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                Queue<gPoint> clicks = new Queue<gPoint>(new[] { new gPoint(100, 100), new gPoint(400, 500) });
+                f.VDraw.ActiveDocument.ActionStart += delegate (object sender, string name, ref bool cancel) { ((BaseAction)sender).Click(clicks.Dequeue()); };
+                string shown = null;
+                StoryFixture.OnDialog<CFigureBase.frmLength>(d => { shown = d.Length.ToString(); d.Close(); });
+                f.Story.MeasureLength();                          // 量测长度
+                Assert.Equal("500", shown);
+            }
+        }
+
+        [Fact]
+        public void PrintPreviewShowsTheDrawing()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                f.Pipe(f.Component(3), 0, 4000);
+                string shown = null;
+                StoryFixture.OnDialog<PrintPreviewDialog>(d => { shown = d.Document.DocumentName; d.Close(); });
+                f.Story.PrintPic();                               // 打印图纸
+                Assert.Equal("图形打印", shown);
+            }
+        }
+
+        [Fact]
+        public void SearchListsTheComponentsOfTheDrawing()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                int supply = f.Component(3);
+                f.Pipe(supply, 0, 1000);
+                f.Pipe(supply, 0, 2000);
+                f.Pipe(f.Component(18), 0, 3000);
+                f.Story.SearchComp();                             // 查找: an empty name lists all
+                Form form = Application.OpenForms.OfType<GCLControls.Search.FrmSearchEntity>().Single();
+                ListView list = (ListView)StoryFixture.Field(form, "lv_Item");
+                Assert.Equal(new[] { "矩形风管:1", "给水管:2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text).OrderBy(s => s, StringComparer.Ordinal).ToArray());
+                form.Close();
+            }
+        }
+    }
+}
