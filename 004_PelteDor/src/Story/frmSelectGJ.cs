@@ -14,6 +14,21 @@ namespace PelteDor.Story
             InitializeComponent();
         }
 
+        /// <summary>
+        /// 同样输入一个名称的其它窗口：标题和名称标签不同
+        /// </summary>
+        protected frmSelectGJ(string name, string text, string label) : this()
+        {
+            this.Name = name;
+            this.Text = text;
+            this.label1.Text = label;
+        }
+
+        /// <summary>
+        /// 名称输入框
+        /// </summary>
+        protected TextBox NameBox { get { return txt_Name; } }
+
         private void btn_Ok_Click(object sender, EventArgs e)
         {
             if (txt_Name.Text.Trim() == "")
