@@ -1861,6 +1861,8 @@ namespace GCL
                     WelmeDex.GGlobal.IsShowLen = sysVarsRow.ShowLen;
                     WelmeDex.GGlobal.IsShowText = sysVarsRow.ShowText;
                     WelmeDex.GGlobal.IsShowSetHeight = sysVarsRow.ShowSetHeight;
+                    WelmeDex.GGlobal.CalDecimals = sysVarsRow.CalDecimals;
+                    WelmeDex.GGlobal.SaveInterval = sysVarsRow.SaveInterval;
                 }
                 else
                 {
