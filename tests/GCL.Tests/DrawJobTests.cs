@@ -110,6 +110,14 @@ namespace GCL.Tests
                 ActiveStory story = Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(2000, 0), new gPoint(2000, 500), null);
                 story.LineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:2000,0,0 2000,500,0" }, Figures(story));
+                // The pipe is drawn in its component's colour (ppColor 33023, orange), not the default white.
+                MiviTroBaseControl c = (MiviTroBaseControl)typeof(ActiveStory).GetField("vDraw1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(story);
+                c.ActiveDocument.CommandAction.Zoom("E", null, null);
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+                {
+                    c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                    Assert.Contains(Enumerable.Range(0, c.Height).Select(y => bmp.GetPixel(c.Width / 4, y)), p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
+                }
             }
         }
 

@@ -31,6 +31,7 @@ namespace MiviTro.Render
         private readonly Stack<vdGdiPenStyle> mPens = new Stack<vdGdiPenStyle>();
         private readonly ClipRegion mClipping = new ClipRegion();
         private vdGdiPenStyle mDefaultPen = new vdGdiPenStyle();
+        private vdGdiPenStyle mEndedPen;
         internal bool mDrawingLineTypeSegments;
 
         public vdRender()
@@ -145,9 +146,21 @@ namespace MiviTro.Render
 
         public void PopPenstyle()
         {
+            EndFigurePen(null);
             if (mPens.Count == 0) return;
             vdGdiPenStyle previous = mPens.Pop();
             PenStyleChanged(previous);
+        }
+
+        /// <summary>
+        /// Pops the pen of a figure that has drawn if it is still on top, then leaves <paramref name="pen"/> (the pen of
+        /// the figure now ending) on: a figure that overrides Draw goes on drawing with its pen after the base Draw,
+        /// until the next figure begins or a pen pushed before it is popped.
+        /// </summary>
+        internal void EndFigurePen(vdGdiPenStyle pen)
+        {
+            if (mEndedPen != null && mPens.Count > 0 && mPens.Peek() == mEndedPen) PenStyleChanged(mPens.Pop());
+            if (pen != null) mEndedPen = pen;
         }
 
         /// <summary>Called after the pen changed; <paramref name="previousPen"/> is null for the first pen of a drawing.</summary>

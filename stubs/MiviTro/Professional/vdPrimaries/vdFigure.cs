@@ -149,12 +149,14 @@ namespace MiviTro.Professional.vdPrimaries
         /// <summary>The extents of the figure in world coordinates.</summary>
         public virtual Box BoundingBox { get { return new Box(); } }
 
-        /// <summary>Draws the figure unless it is deleted, invisible or on a frozen layer.</summary>
+        /// <summary>Draws the figure unless it is deleted, invisible or on a frozen layer; its pen stays on for an override until the next figure begins.</summary>
         public virtual vdRender.DrawStatus Draw(vdRender render)
         {
             if (Deleted || visibility == VisibilityEnum.Invisible || (Layer != null && Layer.Frozen))
                 return vdRender.DrawStatus.Failed;
-            render.PushPenstyle(CreatePen(render));
+            render.EndFigurePen(null);
+            vdGdiPenStyle pen = CreatePen(render);
+            render.PushPenstyle(pen);
             render.FigureDraw(this, true);
             try
             {
@@ -163,7 +165,7 @@ namespace MiviTro.Professional.vdPrimaries
             finally
             {
                 render.FigureDraw(this, false);
-                render.PopPenstyle();
+                render.EndFigurePen(pen);
             }
             return vdRender.DrawStatus.Successed;
         }

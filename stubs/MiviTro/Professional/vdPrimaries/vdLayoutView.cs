@@ -132,6 +132,7 @@ namespace MiviTro.Professional.vdPrimaries
                         if ((f.ShowGrips || GripSelection.FindItem(f)) && !Document.RaiseFigureDrawGrips(f, r)) DrawGrips(r, f);
                         Document.RaiseDrawAfterFigure(f, r);
                     }
+                    r.EndFigurePen(null);
                 }
                 Document.RaiseDrawAfter(this, r);
                 ActionManager.DrawAction(r);
