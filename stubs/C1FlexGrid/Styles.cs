@@ -163,8 +163,6 @@ namespace C1.Win.C1FlexGrid
 
         public bool ContainsRow(int row) { return row >= TopRow && row <= BottomRow; }
 
-        internal bool SameAs(CellRange other) { return r1 == other.r1 && c1 == other.c1 && r2 == other.r2 && c2 == other.c2; }
-
         /// <summary>The cells' values as text: columns separated by tabs, rows by new lines; setting writes them back from the top left cell.</summary>
         public string Clip
         {

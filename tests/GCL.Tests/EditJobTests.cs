@@ -85,6 +85,21 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void Pan()
+        {
+            using (Form form = new Form())
+            {
+                ActiveStory story = Pipe(form);
+                vdDocument doc = DrawJobTests.Doc(story);
+                gPoint center = doc.ViewCenter;
+                Answer(form, new gPoint(0, 0), new gPoint(300, 200));
+                DrawJobTests.Call(story, "DefWndProc", Message.Create(story.Handle, 11063, IntPtr.Zero, IntPtr.Zero));
+                Assert.Equal(center.x - 300, doc.ViewCenter.x, 6);     // the drawing follows the cursor from the first point to the second
+                Assert.Equal(center.y - 200, doc.ViewCenter.y, 6);
+            }
+        }
+
+        [Fact]
         public void Count()
         {
             using (Form form = new Form())
