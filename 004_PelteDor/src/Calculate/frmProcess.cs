@@ -10,7 +10,7 @@ namespace PelteDor.Calculate
     public class frmProcess : FormBase
     {
         public ProgressBar progressBar;
-        private Label label1;
+        protected Label label1;
 
         public frmProcess()
         {

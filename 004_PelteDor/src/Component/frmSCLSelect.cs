@@ -12,9 +12,13 @@ namespace PelteDor.Component
     {
         private GCLDataSet.UCompExpressionRow[] m_rows;
 
-        public frmSCLSelect(GCLDataSet.UBaseDataRow compRow)
+        protected frmSCLSelect()
         {
             InitializeComponent();
+        }
+
+        public frmSCLSelect(GCLDataSet.UBaseDataRow compRow) : this()
+        {
             this.Text = "输出量 - " + compRow.Name;
             m_rows = compRow.GetUCompExpressionRows();
             foreach (GCLDataSet.UCompExpressionRow row in m_rows)
@@ -32,12 +36,17 @@ namespace PelteDor.Component
         /// <summary>
         /// 选中的计算式参与工程量计算
         /// </summary>
-        private void btn_Ok_Click(object sender, EventArgs e)
+        protected virtual void SaveSelection()
         {
             for (int i = 0; i < m_rows.Length; i++)
             {
                 m_rows[i].Selected = lst_Expression.GetItemChecked(i);
             }
+        }
+
+        private void btn_Ok_Click(object sender, EventArgs e)
+        {
+            SaveSelection();
             this.DialogResult = DialogResult.OK;
         }
 
@@ -47,8 +56,8 @@ namespace PelteDor.Component
         }
 
         private System.ComponentModel.IContainer components = null;
-        private Label label1;
-        private CheckedListBox lst_Expression;
+        protected Label label1;
+        protected CheckedListBox lst_Expression;
         private DevComponents.DotNetBar.ButtonX btn_Ok;
         private DevComponents.DotNetBar.ButtonX btn_Cancel;
 

@@ -1,6 +1,4 @@
-using System;
 using System.Windows.Forms;
-using WelmeDex;
 using CGCLDataService;
 using PelteDor.SystemNo;
 
@@ -9,7 +7,7 @@ namespace PelteDor.DrawOperate
     /// <summary>
     /// 为生成管件选择系统编号
     /// </summary>
-    public class FrmSysNo : FormBase
+    public class FrmSysNo : frmSystemNo
     {
         private GCLDataSet userData = null;
         private string m_sysNo = "";
@@ -22,7 +20,7 @@ namespace PelteDor.DrawOperate
             get
             {
                 // 确定后返回选中系统编号的名称
-                string id = cSystemNo1.CurSysnoId;
+                string id = CurSysnoId;
                 if (this.DialogResult == DialogResult.OK && id != "")
                 {
                     GCLDataSet.SysCodeRow[] rows = (GCLDataSet.SysCodeRow[])userData.SysCode.Select("ID=" + id);
@@ -36,100 +34,13 @@ namespace PelteDor.DrawOperate
         /// <summary>
         /// 选中的系统编号ID
         /// </summary>
-        public string pSysNoId { get { return cSystemNo1.CurSysnoId; } }
+        public string pSysNoId { get { return CurSysnoId; } }
 
-        public FrmSysNo(GCLDataSet ds)
+        public FrmSysNo(GCLDataSet ds) : base(ds)
         {
-            InitializeComponent();
             userData = ds;
-            // 只作选择用：去掉右键菜单和“忽略”按钮，保留增删改按钮
-            cSystemNo1.ClearMenue();
-            cSystemNo1.DataSet = ds;
-        }
-
-        private void btn_Ok_Click(object sender, EventArgs e)
-        {
-            if (cSystemNo1.CurSysnoId == "")
-            {
-                MessageBox.Show("请选择系统编号!", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                return;
-            }
-            this.DialogResult = DialogResult.OK;
-        }
-
-        private void btn_Cancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
-        private System.ComponentModel.IContainer components = null;
-        private CSystemNo cSystemNo1;
-        private DevComponents.DotNetBar.ButtonX btn_Ok;
-        private DevComponents.DotNetBar.ButtonX btn_Cancel;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            this.cSystemNo1 = new PelteDor.SystemNo.CSystemNo();
-            this.btn_Ok = new DevComponents.DotNetBar.ButtonX();
-            this.btn_Cancel = new DevComponents.DotNetBar.ButtonX();
-            this.SuspendLayout();
-            // 
-            // cSystemNo1
-            // 
-            this.cSystemNo1.Location = new System.Drawing.Point(0, 0);
-            this.cSystemNo1.Name = "cSystemNo1";
-            this.cSystemNo1.Size = new System.Drawing.Size(238, 265);
-            this.cSystemNo1.TabIndex = 0;
-            // 
-            // btn_Ok
-            // 
-            this.btn_Ok.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.btn_Ok.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.btn_Ok.Location = new System.Drawing.Point(86, 271);
-            this.btn_Ok.Name = "btn_Ok";
-            this.btn_Ok.Size = new System.Drawing.Size(70, 23);
-            this.btn_Ok.TabIndex = 1;
-            this.btn_Ok.Text = "确定";
-            this.btn_Ok.Click += new System.EventHandler(this.btn_Ok_Click);
-            // 
-            // btn_Cancel
-            // 
-            this.btn_Cancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.btn_Cancel.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-            this.btn_Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btn_Cancel.Location = new System.Drawing.Point(162, 271);
-            this.btn_Cancel.Name = "btn_Cancel";
-            this.btn_Cancel.Size = new System.Drawing.Size(70, 23);
-            this.btn_Cancel.TabIndex = 2;
-            this.btn_Cancel.Text = "取消";
-            this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
-            // 
-            // FrmSysNo
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.btn_Cancel;
-            this.ClientSize = new System.Drawing.Size(238, 301);
-            this.Controls.Add(this.cSystemNo1);
-            this.Controls.Add(this.btn_Ok);
-            this.Controls.Add(this.btn_Cancel);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
             this.Name = "FrmSysNo";
-            this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "选择系统编号";
-            this.ResumeLayout(false);
         }
     }
 }
