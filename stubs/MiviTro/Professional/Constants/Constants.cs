@@ -97,8 +97,6 @@ namespace MiviTro.Professional.Constants
     public enum VdConstFilterFig { }
     /// <summary>Which of two figures may be extended to find where they meet.</summary>
     public enum VdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3, VdIntExtendBothOperands = VdIntExtendBoth }
-    /// <summary>The same choice under the name the automation wrappers use.</summary>
-    public enum vdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3 }
     /// <summary>Kinds of object snap.</summary>
     [Flags]
     public enum VdConstDimTextMovement { dimMoveDim = 0 }

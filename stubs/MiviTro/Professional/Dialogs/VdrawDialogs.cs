@@ -7,9 +7,7 @@ namespace MiviTro.Professional.Dialogs
 {
     public class VdrawDialogs
     {
-        public VdrawDialogs(vdDocument document, object owner) { Document = document; }
-
-        public vdDocument Document { get; private set; }
+        public VdrawDialogs(vdDocument document, object owner) { }
 
         public vdColor GetColorDlg(vdColor color) { return color; }
         public vdColor GetColorDlg(vdColor color, bool extraButtons) { return color; }

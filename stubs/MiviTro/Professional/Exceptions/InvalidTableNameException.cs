@@ -5,8 +5,6 @@ namespace MiviTro.Professional.Exceptions
 {
     public class InvalidTableNameException : Exception
     {
-        public InvalidTableNameException(string name) : base("Invalid table name: " + name) { }
-
         /// <summary>A name is valid when it is not empty and has none of the characters &lt;&gt;/\":;?*|=`.</summary>
         public static bool IsTableNameValid(string name)
         {

@@ -296,7 +296,6 @@ namespace MiviTro.Professional.vdObjects
     {
         private readonly List<string[]> mClasses = new List<string[]>();
 
-        public int Count { get { return mClasses.Count; } }
         public void Add(Type type) { if (type != null) mClasses.Add(new[] { type.Name, type.AssemblyQualifiedName }); }
         public void Add(int flag, string name, string assembly, string progId, string description) { mClasses.Add(new[] { name, assembly, progId, description }); }
     }

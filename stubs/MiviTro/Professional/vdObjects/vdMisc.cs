@@ -50,7 +50,6 @@ namespace MiviTro.Professional.vdObjects
         public StringArray CustomProperties { get; } = new StringArray();
         public string ExternalFileVersion { get; set; } = "";
         public grTextStyle.VdConstCodePage DefaultDrawingCodePage { get; set; }
-        private DateTime mLastSaveTime;
 
         public void Reset()
         {
@@ -59,7 +58,7 @@ namespace MiviTro.Professional.vdObjects
             DefaultDrawingCodePage = grTextStyle.VdConstCodePage.ANSI_1252;
         }
 
-        public void OnSaveUpdateTime() { mLastSaveTime = DateTime.Now; }
+        public void OnSaveUpdateTime() { }
 
         /// <summary>The preview as the bytes of a BMP file; the stand-in's preview is a blank picture.</summary>
         public ByteArray GetPreviewBitmapBytes()

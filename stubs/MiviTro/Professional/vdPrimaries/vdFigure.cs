@@ -104,8 +104,6 @@ namespace MiviTro.Professional.vdPrimaries
             return points.Count > before;
         }
 
-        public bool IntersectWith(vdFigure other, vdConstInters option, gPoints points) { return IntersectWith(other, (VdConstInters)option, points); }
-
         /// <summary>Called by setDocumentDefaults once the document's current values are set.</summary>
         protected virtual void OnDocumentDefaults() { }
 

@@ -13,7 +13,6 @@ namespace MiviTro.Professional.vdPrimaries
         public string Name { get; set; } = "";
         public string Description { get; set; } = "";
         public bool Selectable { get; set; } = true;
-        public int Count { get { return mItems.Count; } }
 
         public void AddItem(vdFigure figure) { if (figure != null && !mItems.Contains(figure)) mItems.Add(figure); }
 
