@@ -28,6 +28,8 @@ namespace CGCLDataService
             DataSet ds = new DataSet();
             try
             {
+                // Jet reads a compared number run into the next keyword ("PicID=1and") as two tokens.
+                sql = Regex.Replace(sql, @"(?<=[=<>]\s*\d+)(?=(and|or)\b)", " ", RegexOptions.IgnoreCase);
                 using (SqliteConnection cn = OpenAccess(projectFolder))
                 using (SqliteDataAdapter da = new SqliteDataAdapter(Regex.Replace(sql, @"\bisnull(\s*\()", "\"isnull\"$1", RegexOptions.IgnoreCase), cn))
                     da.Fill(ds);

@@ -536,6 +536,7 @@ namespace C1.Win.C1FlexGrid
                 }
                 Control ed = editor;
                 string text = ed.Text;
+                bool typed = !(ed is TextBox && ((TextBox)ed).ReadOnly);   // a button-only cell's text is set by its button, not the editor
                 bool hadFocus = ed.ContainsFocus;
                 editor = null;
                 Controls.Remove(ed);
@@ -549,7 +550,7 @@ namespace C1.Win.C1FlexGrid
                 if (hadFocus) Focus();
                 if (commit)
                 {
-                    if (r < Rows.Count && c < Cols.Count && text != Convert.ToString(GetData(r, c))) SetData(r, c, text);
+                    if (typed && r < Rows.Count && c < Cols.Count && text != Convert.ToString(GetData(r, c))) SetData(r, c, text);
                     AfterEdit?.Invoke(this, new RowColEventArgs(r, c));
                 }
                 Invalidate();

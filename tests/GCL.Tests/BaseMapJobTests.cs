@@ -17,7 +17,7 @@ namespace GCL.Tests
     public class BaseMapJobTests
     {
         /// <summary>
-        /// Water pipes (WATER, blue: a bend and a branch), an electric line (ELEC), two walls (WALL), two basins
+        /// Water pipes (WATER, blue: a bend and a branch; the bend's first run labelled DN25), an electric line (ELEC), two walls (WALL), two basins
         /// (block BASIN on FIXTURE: a circle and a line), a sprinkler main with two branches to heads (SPRINKLER), a duct's two sides and its size (DUCT)
         /// and a legend (LEGEND: the basin symbol beside its name).
         /// </summary>
@@ -29,7 +29,7 @@ namespace GCL.Tests
             "|0|SECTION|2|BLOCKS|0|BLOCK|8|0|2|BASIN|70|0|10|0|20|0|30|0|3|BASIN" +
             "|0|CIRCLE|8|0|10|0|20|0|30|0|40|200|0|LINE|8|0|10|-200|20|0|30|0|11|200|21|0|31|0|0|ENDBLK|8|0|0|ENDSEC" +
             "|0|SECTION|2|ENTITIES" +
-            "|0|LWPOLYLINE|8|WATER|90|3|70|0|10|0|20|0|10|5000|20|0|10|5000|20|3000|0|LINE|8|WATER|10|2000|20|0|30|0|11|2000|21|1500|31|0" +
+            "|0|LWPOLYLINE|8|WATER|90|3|70|0|10|0|20|0|10|5000|20|0|10|5000|20|3000|0|LINE|8|WATER|10|2000|20|0|30|0|11|2000|21|1500|31|0|0|TEXT|8|0|10|1000|20|50|30|0|40|150|1|DN25" +
             "|0|LINE|8|ELEC|10|0|20|2000|30|0|11|4000|21|2000|31|0" +
             "|0|LINE|8|WALL|10|0|20|5000|30|0|11|6000|21|5000|31|0|0|LINE|8|WALL|10|0|20|5200|30|0|11|6000|21|5200|31|0" +
             "|0|INSERT|8|FIXTURE|2|BASIN|10|1000|20|1000|30|0|0|INSERT|8|FIXTURE|2|BASIN|10|3000|20|1000|30|0" +
@@ -71,7 +71,7 @@ namespace GCL.Tests
                 Assert.Matches("^[0-9a-f-]{36}\\.vdcl$", Path.GetFileName(refpic));
                 Assert.True(File.Exists(refpic));
                 Assert.True(File.Exists(Path.Combine(f.Root, "vdrawfile", "vdrawpic", f.Pic.ID + ".vdcl")));
-                Assert.Equal(17, BaseMap(f).ActiveLayOut.Entities.Count);
+                Assert.Equal(18, BaseMap(f).ActiveLayOut.Entities.Count);
                 Assert.Equal(5, BaseMap(f).Layers.FindName("WATER").PenColor.ColorIndex + 1);
             }
         }

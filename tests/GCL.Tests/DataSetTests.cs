@@ -107,6 +107,9 @@ namespace GCL.Tests
             Assert.Equal(2, sums.Rows.Count);
             Assert.Equal(7.0, (double)sums.Select("Unit='m'")[0]["Amount"]);
             Assert.Equal(10.0, (double)sums.Select("Unit=''")[0]["Amount"]);
+            // Reports.楼层汇总工程量表按图形1 runs the drawing's ID into the next "and"
+            sql = "SELECT Sum(UCompAmount.Result) AS amount FROM UCompAmount,UCompPrivateProperty where UCompAmount.PPID=UCompPrivateProperty.ID and UCompPrivateProperty.PicID=" + pic.ID + "and UCompAmount.PicID=" + pic.ID;
+            Assert.Equal(8.5, (double)ds.GetDataSetBySql(sql, Folder).Tables[0].Rows[0]["amount"]);
 
             // Reports.清单工程量明细表: the child norms of bill 010101
             string cyType = "010101";

@@ -126,7 +126,7 @@ namespace GCL.Tests
         {
             using (Form form = new Form())
             {
-                ActiveStory story = Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(1000, 500), null);
+                ActiveStory story = Story(form, 3, "0,0", new gPoint(1000, 0), "@0,500", null);   // typed points: absolute, then from the last one
                 story.PLineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:1000,0,0 1000,500,0" }, Figures(story));
             }

@@ -65,9 +65,11 @@ namespace GCL.Tests
             Pipe(dn25, 3000, 0, 4000, 0);           // DN25 | DN20 | DN25 in a row: two reducer nodes
             Pipe(dn20, 4000, 0, 5000, 0);
             Pipe(dn25, 5000, 0, 6000, 0);
-            vDraw.ActiveDocument.ViewSize = 150000;  // the node's pick window is ±1% of it
+            vDraw.ActiveDocument.ViewSize = 20000;   // the node's pick window is ±1% of it: the pipes cross it
             CreatAccessory acc = new CreatAccessory(vDraw, new CompProperty(vDraw), draw)
-            { DataSet = data, Progress = new ProgressBar(), CombMatList = new ComboBox { Text = "镀锌钢管" } };
+            { DataSet = data, Progress = new ProgressBar(), CombMatList = new ComboBox() };
+            acc.InitMatList();                       // the fitting materials of the module data
+            Assert.Equal("镀锌钢管", acc.CombMatList.Text);
             acc.GetIntersectPointCol();
             acc.AutoDrawAccesory(false, false);
             var placed = vDraw.ActiveDocument.ActiveLayOut.Entities.OfType<PointClass>()
@@ -145,6 +147,26 @@ namespace GCL.Tests
                 form.Close();
                 Assert.Equal(new[] { "0,2000 4000,2000" }, Lines(f));
                 Assert.Equal("2", f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<BaseLine>().Single().Nums);
+            }
+        }
+
+        [Fact]
+        public void PipeRunBecomesTheComponentOfItsSizeLabel()
+        {
+            using (StoryFixture f = Plan(3, new gPoint(1000, 0)))             // 给水管 DN25; the pick on the bend's labelled run
+            {
+                BaseMapJobTests.Click(f.Story, "btn_管道识别_Click");
+                PelteDor.Recognise.frmLRecognise form = Shown<PelteDor.Recognise.frmLRecognise>();
+                Press(form, "btn_SelGD_MouseDown");                        // 选择实体
+                WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase_List");
+                Assert.Equal("DN25", grid.GetDataString(1, "Spec"));
+                string comp = f.Component(3).ToString();
+                grid.SetData(1, "compID", comp);                             // the DN25 component chosen for the label
+                ((CheckBox)ProgramFixture.Field(form, "chk_sel")).Checked = false;   // no default for the unlabelled run
+                BaseMapJobTests.Click(form, "btn_ReplaceAll_Click");       // 全部识别
+                form.Close();
+                Assert.Equal(new[] { "0,0 5000,0" }, Lines(f));
+                Assert.Equal(comp, f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<BaseLine>().Single().TypeID);
             }
         }
 
@@ -274,7 +296,19 @@ namespace GCL.Tests
                 WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase1");
                 Assert.Equal(new object[] { 3, "vdInsert", "BASIN" }, new object[] { grid.Rows.Count, grid.GetDataString(2, "block"), grid.GetDataString(2, 3) });
                 grid.SetData(1, 3, "构件名称");                             // the text column holds the names
-                grid.SetData(2, "comptypeId", "6");                          // 洗脸盆
+                int type = grid.Cols["comptype"].Index;
+                grid.Select(2, type, 2, type, true);
+                ProgramFixture.Call(form, "cGridBase1_MouseDown", grid, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                ProgramFixture.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.F2));   // the type cell's editor with its ... button
+                StoryFixture.OnDialog<PelteDor.Story.frmTuLiCompList>(d =>    // the row's type cell: 洗脸盆 picked in 选择构件类型
+                {
+                    TreeView tree = (TreeView)StoryFixture.Field(d, "tvComp");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
+                    ((Button)StoryFixture.Field(d, "btnOK")).PerformClick();
+                });
+                ProgramFixture.Call(form, "cGridBase1_CellButtonClick", grid, new C1.Win.C1FlexGrid.RowColEventArgs(2, type));
+                ProgramFixture.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));   // a click elsewhere ends the edit
+                Assert.Equal("洗脸盆", grid.GetDataString(2, "comptype"));
                 ProgramFixture.Answer(d => d.Close());                     // 已提取！
                 Press(form, "btn_OK_MouseDown");
                 GCLDataSet.UBaseDataRow made = (GCLDataSet.UBaseDataRow)f.Data.UBaseData.Select("Name='BASIN'").Single();

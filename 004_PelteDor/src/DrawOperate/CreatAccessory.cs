@@ -407,7 +407,8 @@ namespace PelteDor.DrawOperate
             int vsize = vDraw.ActiveDocument.ActiveLayOut.Render.GlobalProperties.PickSize;
             double tmpCurViewSize = vDraw.ActiveDocument.ActiveLayOut.ViewSize;
             // The pick window is a square of ±1% of the view size around the point. For example, a
-            // view size of 5000 gives a 100×100 window.
+            // view size of 5000 gives a 100×100 window. It takes the lines that cross it, as those
+            // through the point are kept below.
             double tmpsize = 1 * tmpCurViewSize / 100;
             tmpspoints.Add(curPoint - new gPoint(tmpsize, tmpsize, 0));
             tmpspoints.Add(curPoint - new gPoint(tmpsize, -tmpsize, 0));
@@ -415,7 +416,7 @@ namespace PelteDor.DrawOperate
             tmpspoints.Add(curPoint - new gPoint(-tmpsize, tmpsize, 0));
 
             vdMySelection1.RemoveAll();
-            vdMySelection1.Select(SelectingMode.Window, tmpspoints);
+            vdMySelection1.Select(SelectingMode.Crossing, tmpspoints);
             tmpspoints = null;
             //筛选只留下线
             vdFigure tmpfigure;

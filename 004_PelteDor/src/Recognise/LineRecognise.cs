@@ -194,7 +194,7 @@ namespace PelteDor.Recognise
                 Matrix curmt = new Matrix(BKMatrix);
                 curmt.Invert();
                 curmt.Transform(pts);
-                tsel.Select(SelectingMode.Window, pts);
+                tsel.Select(SelectingMode.Crossing, pts);   // the lines that cross the pick box
                 // isNull stays true only when nothing was hit or the last entity seen was not a
                 // line or polyline; the message below is shown only in that case.
                 if (tsel.Count == 0) isNull = true;

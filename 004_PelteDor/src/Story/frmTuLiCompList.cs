@@ -45,9 +45,14 @@ namespace PelteDor.Story
             }
         }
 
+        private TreeNode m_selectedNode = null;
+
+        /// <summary>
+        /// 确定时选中的节点；关闭后树的SelectedNode可能已被清空，故另存
+        /// </summary>
         public TreeNode CurSelectedNode
         {
-            get { return tvComp.SelectedNode; }
+            get { return m_selectedNode; }
         }
 
         // 只有构件模板（Type 2）可以生成构件
@@ -64,6 +69,7 @@ namespace PelteDor.Story
                 MessageBox.Show("请选择构件类型!", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            m_selectedNode = tvComp.SelectedNode;
             DialogResult = DialogResult.OK;
         }
 

@@ -71,11 +71,23 @@ namespace MiviTro.Actions
             Finish(StatusCode.Success);
         }
 
-        /// <summary>The user typed <paramref name="text"/> (empty for Enter): a keyword gives its name, other text stays as typed.</summary>
+        /// <summary>The user typed <paramref name="text"/> (empty for Enter): "x,y[,z]", or "@dx,dy[,dz]" from the reference point, picks that point; a keyword gives its name, other text stays as typed.</summary>
         public void TypeString(string text)
         {
             if (mStatus != StatusCode.NotFinished) return;
             text = text ?? "";
+            bool relative = text.StartsWith("@") && ReferencePoint != null;
+            string[] xyz = (relative ? text.Substring(1) : text).Split(',');
+            double[] c = new double[3];
+            bool point = xyz.Length == 2 || xyz.Length == 3;
+            for (int i = 0; point && i < xyz.Length; i++)
+                point = double.TryParse(xyz[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out c[i]);
+            if (point)
+            {
+                gPoint from = relative ? ReferencePoint : new gPoint();
+                Click(new gPoint(from.x + c[0], from.y + c[1], from.z + c[2]));
+                return;
+            }
             foreach (string[] k in mKeywords)
                 if (Array.IndexOf(k, text) >= 0 || string.Equals(k[0], text, StringComparison.OrdinalIgnoreCase)) text = k[0];
             Value = text;
