@@ -12,6 +12,7 @@ namespace PelteDor
     public class frmCompList : FormBase
     {
         private GCLDataSet.UBaseDataRow m_ubaseRow = null;
+        protected string ChoiceName = "构件";
 
         public frmCompList()
         {
@@ -23,21 +24,8 @@ namespace PelteDor
             set
             {
                 tvComp.BeginUpdate();
-                tvComp.Nodes.Clear();
-                // 类型节点按 PID 挂接，构件挂在其模板（RefID）下
-                Dictionary<int, TreeNode> nodes = new Dictionary<int, TreeNode>();
-                GCLDataSet.CompTemplateRow[] tRows = (GCLDataSet.CompTemplateRow[])value.CompTemplate.Select("", "PID,SortID");
-                foreach (GCLDataSet.CompTemplateRow tRow in tRows)
-                {
-                    TreeNode tn = new TreeNode(tRow.Name);
-                    tn.Tag = tRow;
-                    nodes[tRow.ID] = tn;
-                }
-                foreach (GCLDataSet.CompTemplateRow tRow in tRows)
-                {
-                    if (tRow.PID != 0 && nodes.ContainsKey(tRow.PID)) nodes[tRow.PID].Nodes.Add(nodes[tRow.ID]);
-                    else tvComp.Nodes.Add(nodes[tRow.ID]);
-                }
+                // 构件挂在其模板（RefID）下
+                Dictionary<int, TreeNode> nodes = AddTemplates(value);
                 foreach (GCLDataSet.UBaseDataRow uRow in (GCLDataSet.UBaseDataRow[])value.UBaseData.Select("", "Name"))
                 {
                     if (!nodes.ContainsKey(uRow.RefID)) continue;
@@ -51,6 +39,28 @@ namespace PelteDor
                 tvComp.EndUpdate();
                 if (tvComp.SelectedNode != null) tvComp.SelectedNode.EnsureVisible();
             }
+        }
+
+        /// <summary>
+        /// 构件类型节点，按 PID 挂接
+        /// </summary>
+        protected Dictionary<int, TreeNode> AddTemplates(GCLDataSet ds)
+        {
+            tvComp.Nodes.Clear();
+            Dictionary<int, TreeNode> nodes = new Dictionary<int, TreeNode>();
+            GCLDataSet.CompTemplateRow[] tRows = (GCLDataSet.CompTemplateRow[])ds.CompTemplate.Select("", "PID,SortID");
+            foreach (GCLDataSet.CompTemplateRow tRow in tRows)
+            {
+                TreeNode tn = new TreeNode(tRow.Name);
+                tn.Tag = tRow;
+                nodes[tRow.ID] = tn;
+            }
+            foreach (GCLDataSet.CompTemplateRow tRow in tRows)
+            {
+                if (tRow.PID != 0 && nodes.ContainsKey(tRow.PID)) nodes[tRow.PID].Nodes.Add(nodes[tRow.ID]);
+                else tvComp.Nodes.Add(nodes[tRow.ID]);
+            }
+            return nodes;
         }
 
         private bool RemoveEmpty(TreeNode node)
@@ -67,21 +77,33 @@ namespace PelteDor
             set { m_ubaseRow = value; }
         }
 
+        /// <summary>
+        /// 可选的节点：构件
+        /// </summary>
+        protected virtual bool CanChoose(TreeNode node)
+        {
+            return node != null && node.Tag is GCLDataSet.UBaseDataRow;
+        }
+
+        protected virtual void Choose(TreeNode node)
+        {
+            m_ubaseRow = (GCLDataSet.UBaseDataRow)node.Tag;
+        }
+
         private void btnOK_Click(object sender, EventArgs e)
         {
-            GCLDataSet.UBaseDataRow row = tvComp.SelectedNode == null ? null : tvComp.SelectedNode.Tag as GCLDataSet.UBaseDataRow;
-            if (row == null)
+            if (!CanChoose(tvComp.SelectedNode))
             {
-                MessageBox.Show("请选择构件!", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("请选择" + ChoiceName + "!", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            m_ubaseRow = row;
+            Choose(tvComp.SelectedNode);
             DialogResult = DialogResult.OK;
         }
 
         private void tvComp_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            if (e.Node.Tag is GCLDataSet.UBaseDataRow) btnOK_Click(sender, e);
+            if (CanChoose(e.Node)) btnOK_Click(sender, e);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -90,7 +112,7 @@ namespace PelteDor
         }
 
         private System.ComponentModel.IContainer components = null;
-        private TreeView tvComp;
+        protected TreeView tvComp;
         private DevComponents.DotNetBar.ButtonX btnOK;
         private DevComponents.DotNetBar.ButtonX btnCancel;
 

@@ -304,7 +304,7 @@ namespace GCL.Tests
                 {
                     TreeView tree = (TreeView)StoryFixture.Field(d, "tvComp");
                     tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
-                    ((Button)StoryFixture.Field(d, "btnOK")).PerformClick();
+                    ((Button)d.Controls["btnOK"]).PerformClick();
                 });
                 ProgramFixture.Call(form, "cGridBase1_CellButtonClick", grid, new C1.Win.C1FlexGrid.RowColEventArgs(2, type));
                 ProgramFixture.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));   // a click elsewhere ends the edit
