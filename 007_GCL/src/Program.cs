@@ -21,7 +21,14 @@ namespace GCL
             proList.CaptionText = Properties.Settings.Default.Caption;
             // ProList only records the chosen project in ProjectManage; frmMain loads it when shown.
             if (proList.ShowDialog() == DialogResult.OK)
-                Application.Run(new frmMain());
+            {
+                // Application.Exit called while a dialog runs its own loop (the licence check's refusal)
+                // ends only that loop under Mono, and its quit for the main loop goes to the closed
+                // main form; the program ends once no window is left.
+                ApplicationContext context = new ApplicationContext(new frmMain());
+                Application.Idle += delegate { if (Application.OpenForms.Count == 0) { context.MainForm = null; Application.ExitThread(); } };
+                Application.Run(context);
+            }
         }
     }
 }
