@@ -264,6 +264,12 @@ namespace GCL.Tests
                 BaseMapJobTests.Click(form, "btn_Clear_Click");            // 清除重复
                 form.Close();
                 Assert.Equal(new[] { "0,0 2000,0", "0,500 2000,500" }, Lines(f));
+                f.VDraw.ActiveDocument.CommandAction.Zoom("E", null, null);   // closing gave the pipes back their colour (orange), not white
+                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(f.VDraw.Width, f.VDraw.Height))
+                {
+                    f.VDraw.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, f.VDraw.Width, f.VDraw.Height));
+                    Assert.Contains(Enumerable.Range(0, bmp.Height).Select(y => bmp.GetPixel(bmp.Width / 4, y)), p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
+                }
             }
         }
 

@@ -123,6 +123,7 @@ namespace MiviTro.Render
 
         #region Pens
         public vdGdiPenStyle PenStyle { get { return mPens.Count > 0 ? mPens.Peek() : mDefaultPen; } }
+        internal int PenDepth { get { return mPens.Count; } }
 
         /// <summary>The pen colour as drawn: a pen of the background colour is drawn in the contrasting one.</summary>
         public Color SystemPenColor

@@ -201,7 +201,7 @@ namespace MiviTro.Professional.vdPrimaries
             return pixels * render.PixelSize / Math.Max(1e-12, Math.Max(s.x, s.y));
         }
 
-        /// <summary>The pen of this figure: by-layer values come from the layer, by-block values from the render's current pen.</summary>
+        /// <summary>The pen of this figure: by-layer values come from the layer, by-block values from the pen of the enclosing figure.</summary>
         protected vdGdiPenStyle CreatePen(vdRender render)
         {
             vdGdiPenStyle outer = render.PenStyle;
@@ -224,8 +224,8 @@ namespace MiviTro.Professional.vdPrimaries
         /// <summary>The colour drawn for <paramref name="color"/>, indexes looked up in the render's palette.</summary>
         protected Color ResolveColor(vdColor color, vdRender render)
         {
-            if (color.ByBlock) return render.PenStyle.color;
-            if (color.ByLayer)
+            if (color.ByBlock && render.PenDepth > 0) return render.PenStyle.color;
+            if (color.ByLayer || color.ByBlock)   // by block outside any block (no enclosing figure's pen on) draws by layer
             {
                 if (Layer == null || !Layer.PenColor.IsColorIndexOrTrueColor) return render.PenStyle.color;
                 color = Layer.PenColor;
