@@ -71,7 +71,7 @@ namespace GCL.Tests
         [Fact]
         public void PipesOfOneComponentGiveOneRowOfTheirLength()
         {
-            int supply = Component(3);   // 给水管 A01004001, 管道长度 = L (m)
+            int supply = Component(3);   // 给水管 A01004005, 管道长度 = L (m)
             Pipe(supply, 2500);
             Pipe(supply, 1500);
             GCLDataSet.UCompAmountRow[] rows = Calculate(supply);

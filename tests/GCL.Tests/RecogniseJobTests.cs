@@ -70,8 +70,11 @@ namespace GCL.Tests
             { DataSet = data, Progress = new ProgressBar(), CombMatList = new ComboBox() };
             acc.InitMatList();                       // the fitting materials of the module data
             Assert.Equal("镀锌钢管", acc.CombMatList.Text);
+            acc.CombSpec = new ComboBox();
+            acc.InitSpec();                          // 按管径≥, ticked by default: the pipe sizes of the module data
+            acc.CombSpec.SelectedItem = "DN20";
             acc.GetIntersectPointCol();
-            acc.AutoDrawAccesory(false, false);
+            acc.AutoDrawAccesory(false, true);
             var placed = vDraw.ActiveDocument.ActiveLayOut.Entities.OfType<PointClass>()
                 .Select(p => CommonMethod.GetUBaseRow(p.TypeID).Code + "@" + p.Origin.x + "," + p.Origin.y).OrderBy(s => s);
             Assert.Equal(new[] { "A01009008@1000,500", "A01009009@4000,0", "A01009009@5000,0" }, placed);
