@@ -39,6 +39,6 @@ namespace MiviTro.Professional.CommandActions
     {
         public ActionCircle(gPoint center, vdLayout layout) : base(center, layout) { }
 
-        protected override object PointValue(gPoint point) { return Math.Sqrt((point.x - ReferencePoint.x) * (point.x - ReferencePoint.x) + (point.y - ReferencePoint.y) * (point.y - ReferencePoint.y)); }
+        protected override object PointValue(gPoint point) { return gPoint.Distance2D(ReferencePoint, point); }
     }
 }

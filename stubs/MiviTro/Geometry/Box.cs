@@ -11,10 +11,7 @@ namespace MiviTro.Geometry
         private bool mEmpty = true;
 
         public Box() { }
-        public Box(Box other)
-        {
-            if (other != null && !other.IsEmpty) { AddPoint(other.Min); AddPoint(other.Max); }
-        }
+        public Box(Box other) { AddBox(other); }
         public Box(gPoint p1, gPoint p2) { AddPoint(p1); AddPoint(p2); }
 
         public bool IsEmpty { get { return mEmpty; } }
@@ -29,7 +26,7 @@ namespace MiviTro.Geometry
         public double Top { get { return mMax.y; } }
         public double Width { get { return mEmpty ? 0.0 : mMax.x - mMin.x; } }
         public double Height { get { return mEmpty ? 0.0 : mMax.y - mMin.y; } }
-        public gPoint MidPoint { get { return new gPoint((mMin.x + mMax.x) / 2, (mMin.y + mMax.y) / 2, (mMin.z + mMax.z) / 2); } }
+        public gPoint MidPoint { get { return gPoint.MidPoint(mMin, mMax); } }
 
         public void Empty()
         {

@@ -27,9 +27,7 @@ namespace MiviTro.Geometry
         /// <summary>True when <paramref name="p"/> lies on the segment p1-p2.</summary>
         public static bool PointOnLine3d(gPoint p1, gPoint p2, gPoint p)
         {
-            double len = Math.Sqrt((p2.x - p1.x) * (p2.x - p1.x) + (p2.y - p1.y) * (p2.y - p1.y) + (p2.z - p1.z) * (p2.z - p1.z));
-            double a = Math.Sqrt((p.x - p1.x) * (p.x - p1.x) + (p.y - p1.y) * (p.y - p1.y) + (p.z - p1.z) * (p.z - p1.z));
-            double b = Math.Sqrt((p2.x - p.x) * (p2.x - p.x) + (p2.y - p.y) * (p2.y - p.y) + (p2.z - p.z) * (p2.z - p.z));
+            double len = p1.Distance3D(p2), a = p1.Distance3D(p), b = p.Distance3D(p2);
             return Math.Abs(a + b - len) <= 1e-9 * Math.Max(1.0, len);
         }
 
@@ -186,7 +184,6 @@ namespace MiviTro.Geometry
         }
     }
 
-    /// <summary>Snap points found on figures.</summary>
     /// <summary>The kinds of points the cursor snaps to.</summary>
     [Flags]
     public enum OsnapMode
@@ -195,6 +192,7 @@ namespace MiviTro.Geometry
         DISABLE = 0x8000,
     }
 
+    /// <summary>Snap points found on figures.</summary>
     public class OsnapPoints : gPoints
     {
         /// <summary>Orders the points by their distance from <paramref name="point"/> in the XY plane, nearest first.</summary>
@@ -216,9 +214,9 @@ namespace MiviTro.Geometry
         public AUnits(AUnitType type, short precision, AZeroSuppression zeros) { UType = type; Precision = precision; }
 
         /// <summary>An angle in radians written in degrees with Precision decimals.</summary>
-        public string FormatAngle(double radians) { return (radians * 180.0 / Math.PI).ToString("F" + Math.Max((short)0, Precision), System.Globalization.CultureInfo.InvariantCulture); }
+        public string FormatAngle(double radians) { return Globals.RadiansToDegrees(radians).ToString("F" + Math.Max((short)0, Precision), System.Globalization.CultureInfo.InvariantCulture); }
         /// <summary>An angle read in degrees, in radians (0 for text that is no number).</summary>
-        public double AngleFromString(string text) { double d; return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d * Math.PI / 180.0 : 0.0; }
+        public double AngleFromString(string text) { double d; return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? Globals.DegreesToRadians(d) : 0.0; }
     }
 
     /// <summary>Linear units of a drawing.</summary>

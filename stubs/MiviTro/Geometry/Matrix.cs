@@ -225,10 +225,10 @@ namespace MiviTro.Geometry
         private readonly Matrix mMatrix;
         internal MatrixProperties(Matrix matrix) { mMatrix = matrix; }
 
-        /// <summary>The turn of the X axis about Z, in radians.</summary>
         /// <summary>The larger of the X and Y scales.</summary>
         public double GetScaleXY() { gPoint s = Scales; return Math.Max(s.x, s.y); }
 
+        /// <summary>The turn of the X axis about Z, in radians.</summary>
         public double Zangle { get { return Globals.FixAngle(Math.Atan2(mMatrix[1, 0], mMatrix[0, 0])); } }
         public gPoint Offset { get { return mMatrix.Offset; } }
         /// <summary>True when the transform mirrors (its 3x3 part has a negative determinant).</summary>
@@ -262,9 +262,9 @@ namespace MiviTro.Geometry
             double b = Math.Asin(Math.Max(-1.0, Math.Min(1.0, -r20)));
             double a = Math.Atan2(r21, r22);
             double c = Math.Atan2(r10, r00);
-            rx = a * 180.0 / Math.PI;
-            ry = b * 180.0 / Math.PI;
-            rz = c * 180.0 / Math.PI;
+            rx = Globals.RadiansToDegrees(a);
+            ry = Globals.RadiansToDegrees(b);
+            rz = Globals.RadiansToDegrees(c);
         }
     }
 }

@@ -40,5 +40,5 @@ namespace MiviTro.Render.GDIDraw
     }
 
     /// <summary>How drawn pixels combine with those already there.</summary>
-    public enum drawingMode { COPYPEN = 13, XORPEN = 7 }
+    public enum drawingMode { COPYPEN = 13 }
 }

@@ -82,7 +82,7 @@ namespace MiviTro.Render
         public void DrawLine(object sender, vdRender render, gPoint sp, gPoint ep, double patternStart = 0.0, bool restart = true)
         {
             double scale = render.PenStyle.LineTypeScale;
-            double len = Math.Sqrt((ep.x - sp.x) * (ep.x - sp.x) + (ep.y - sp.y) * (ep.y - sp.y) + (ep.z - sp.z) * (ep.z - sp.z));
+            double len = sp.Distance3D(ep);
             bool old = render.mDrawingLineTypeSegments;
             render.mDrawingLineTypeSegments = true;
             try

@@ -51,7 +51,8 @@ namespace MiviTro.Render
             EmHeight = 100f;
             Ascent = mFamily.GetCellAscent(fs) / em * EmHeight;
             Descent = mFamily.GetCellDescent(fs) / em * EmHeight;
-            SpaceWidth = MeasureWidth(" ") > 0.0 ? MeasureWidth(" ") : EmHeight / 4;
+            double space = MeasureWidth(" ");
+            SpaceWidth = space > 0.0 ? space : EmHeight / 4;
             SpaceToNextChar = SpaceWidth;
         }
 

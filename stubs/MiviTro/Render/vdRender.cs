@@ -97,22 +97,12 @@ namespace MiviTro.Render
         public Matrix CurrentMatrix { get { return mMatrices.Count > 0 ? mMatrices.Peek() : World2ViewMatrix; } }
 
         /// <summary>From the current object space to pixels.</summary>
-        public Matrix World2Pixelmatrix
-        {
-            get
-            {
-                Matrix m = new Matrix(CurrentMatrix);
-                m.Multiply(View2PixelMatrix);
-                return m;
-            }
-        }
+        public Matrix World2Pixelmatrix { get { return CurrentMatrix * View2PixelMatrix; } }
 
         /// <summary>Makes <paramref name="mat"/> the transform from the new object space to the current one.</summary>
         public void PushMatrix(Matrix mat)
         {
-            Matrix m = new Matrix(mat);
-            m.Multiply(CurrentMatrix);
-            mMatrices.Push(m);
+            mMatrices.Push(mat * CurrentMatrix);
         }
 
         /// <summary>Makes view space the current object space.</summary>
@@ -253,16 +243,16 @@ namespace MiviTro.Render
         #endregion
 
         #region Automation calls
-        public MiviTro.Professional.vdObjects.GlobalRenderProperties GlobalProperties { get; } = new MiviTro.Professional.vdObjects.GlobalRenderProperties();
+        public GlobalRenderProperties GlobalProperties { get; } = new GlobalRenderProperties();
         public bool IsBlackAndWhite { get; set; }
         private GDIDraw.drawingMode mMixMode = GDIDraw.drawingMode.COPYPEN;
         /// <summary>Sets how pixels combine (the stand-in draws copying) and returns the mode before.</summary>
         public GDIDraw.drawingMode SetMixMode(GDIDraw.drawingMode mode) { GDIDraw.drawingMode old = mMixMode; mMixMode = mode; return old; }
         /// <summary>Shows what was drawn; the stand-in draws straight to its target.</summary>
         public void Refresh() { }
-        /// <summary>The visible part of the view, in view coordinates.</summary>
         /// <summary>Whether the render hides what section clips cut away.</summary>
         public virtual bool SupportSectionClips { get { return true; } }
+        /// <summary>The visible part of the view, in view coordinates.</summary>
         public Box ClipBounds { get { return new Box(new gPoint(ViewCenter.x - ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y - ViewSize / 2), new gPoint(ViewCenter.x + ViewSize * Width / Math.Max(1, Height) / 2, ViewCenter.y + ViewSize / 2)); } }
         /// <summary>True when <paramref name="box"/> (view) lies at least partly in the view.</summary>
         public bool IsBoundaryClip(Box box)
@@ -271,15 +261,15 @@ namespace MiviTro.Render
             return !(box == null || box.IsEmpty || box.Right < b.Left || box.Left > b.Right || box.Top < b.Bottom || box.Bottom > b.Top);
         }
         /// <summary>The pixel of a view point.</summary>
-        public System.Drawing.Point View2PixelI(gPoint p) { return View2PixelMatrix.Transform2GDIPoint(p); }
+        public Point View2PixelI(gPoint p) { return View2PixelMatrix.Transform2GDIPoint(p); }
         /// <summary>From view (pixel) coordinates to world coordinates.</summary>
         public gPoint ViewToRealWorldPoint(gPoint p) { return World2Pixelmatrix.GetInvertion().Transform(p); }
         /// <summary>The size of <paramref name="size"/> cut to the proportions of <paramref name="box"/>.</summary>
-        public static System.Drawing.Size MapExtendsToRect(Box box, System.Drawing.Size size)
+        public static Size MapExtendsToRect(Box box, Size size)
         {
             if (box == null || box.IsEmpty || box.Width <= 0 || box.Height <= 0) return size;
             double ratio = box.Width / box.Height;
-            return size.Width / (double)Math.Max(1, size.Height) > ratio ? new System.Drawing.Size((int)(size.Height * ratio), size.Height) : new System.Drawing.Size(size.Width, (int)(size.Width / ratio));
+            return size.Width / (double)Math.Max(1, size.Height) > ratio ? new Size((int)(size.Height * ratio), size.Height) : new Size(size.Width, (int)(size.Width / ratio));
         }
         #endregion
     }

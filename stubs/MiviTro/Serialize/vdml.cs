@@ -17,7 +17,7 @@ namespace MiviTro.Serialize
     /// <summary>
     /// Writes a document as XML: each field is an element named after it, whose attribute t gives
     /// the kind of value: n null, s string, b bool, i int, l long, d double, e enum, p point,
-    /// x vertex, vx vertexes, ps points, ia int list, da double list, by bytes (hexadecimal),
+    /// vc vector, x vertex, vx vertexes, ps points, ia int list, da double list, by bytes (hexadecimal),
     /// c colour, r a table entry by name (attribute k its class), o an object (attribute c its
     /// class) with its fields, ls a list of values, es a list of figures, tb a table.
     /// </summary>

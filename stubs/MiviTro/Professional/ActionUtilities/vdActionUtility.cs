@@ -57,11 +57,11 @@ namespace MiviTro.Professional.ActionUtilities
             foreach (vdFigure f in mDocument.ActionLayout.Entities)
             {
                 Box b = f.Deleted ? null : f.BoundingBox;
-                if (b != null && !b.IsEmpty && w.x >= b.Left && w.x <= b.Right && w.y >= b.Bottom && w.y <= b.Top) entity = f;
+                if (b != null && b.PointInBox(w)) entity = f;
             }
             return sc;
         }
-    
+
         #region Requests of the automation objects
         /// <summary>The angle (radians) of a point picked from <paramref name="reference"/>, a typed string, or null on cancel.</summary>
         public object getUserAngle(gPoint reference) { return Run(new ActionArc(reference, 0.0, 0.0, mDocument.ActionLayout)).Value; }

@@ -3,10 +3,10 @@ using System;
 
 namespace MiviTro.Professional.Constants
 {
-    /// <summary>Line weights in hundredths of a millimetre; negative values refer to the layer, the block or the default.</summary>
     /// <summary>Values of vdDocument.PointStyleMode.</summary>
     public static class PointStyle { public const int Show_DocumentSizePixel = 64; }
 
+    /// <summary>Line weights in hundredths of a millimetre; negative values refer to the layer, the block or the default.</summary>
     public enum VdConstLineWeight { LW_DEFAULT = -3, LW_BYBLOCK = -2, LW_BYLAYER = -1 }
 
     public enum VdConstFill
@@ -97,8 +97,6 @@ namespace MiviTro.Professional.Constants
     public enum VdConstFilterFig { }
     /// <summary>Which of two figures may be extended to find where they meet.</summary>
     public enum VdConstInters { VdIntOnBothOperands = 0, VdIntExtendThis = 1, VdIntExtendArg = 2, VdIntExtendBoth = 3, VdIntExtendBothOperands = VdIntExtendBoth }
-    /// <summary>Kinds of object snap.</summary>
-    [Flags]
     public enum VdConstDimTextMovement { dimMoveDim = 0 }
     /// <summary>How a colour is given, as numbers of vdColor.ColorType.</summary>
     public enum VdConstColor { ByARGB = 3 }

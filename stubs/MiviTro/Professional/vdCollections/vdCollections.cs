@@ -182,7 +182,7 @@ namespace MiviTro.Professional.vdCollections
         public int Purge()
         {
             if (Document == null) return 0;
-            System.Collections.Generic.HashSet<object> used = Document.UsedTableEntries();
+            HashSet<object> used = Document.UsedTableEntries();
             return mItems.RemoveAll(i => !used.Contains(i) && !IsStandard(i));
         }
 

@@ -56,8 +56,6 @@ namespace MiviTro.Professional.vdCollections
             foreach (vdFigure f in new List<vdFigure>(items)) AddItem(f, true, check);
         }
 
-        public bool FindItem(vdFigure item) { return mItems.Contains(item); }
-
         public void ShowGrips(bool show) { foreach (vdFigure f in mItems) f.ShowGrips = show; }
 
         public Box GetBoundingBox()

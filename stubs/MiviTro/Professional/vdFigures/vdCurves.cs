@@ -17,14 +17,12 @@ namespace MiviTro.Professional.vdFigures
         {
             gPoints p = GetSamplePoints(256, 0.0);
             double len = 0.0;
-            for (int i = 0; i + 1 < p.Count; i++) len += Dist(p[i], p[i + 1]);
+            for (int i = 0; i + 1 < p.Count; i++) len += p[i].Distance3D(p[i + 1]);
             return len;
         }
 
         /// <summary>The area enclosed by the sample points in the XY plane (0 for open curves).</summary>
         public virtual double Area() { gPoints p = GetSamplePoints(256, 0.0); return p.IsClosed() ? Math.Abs(p.Area()) : 0.0; }
-
-        private static double Dist(gPoint a, gPoint b) { return Math.Sqrt((b.x - a.x) * (b.x - a.x) + (b.y - a.y) * (b.y - a.y) + (b.z - a.z) * (b.z - a.z)); }
 
         /// <summary>The point of the curve nearest <paramref name="p"/>.</summary>
         public gPoint getClosestPointTo(gPoint p)
@@ -38,7 +36,7 @@ namespace MiviTro.Professional.vdFigures
                 double l2 = (b.x - a.x) * (b.x - a.x) + (b.y - a.y) * (b.y - a.y) + (b.z - a.z) * (b.z - a.z);
                 double t = l2 == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, ((p.x - a.x) * (b.x - a.x) + (p.y - a.y) * (b.y - a.y) + (p.z - a.z) * (b.z - a.z)) / l2));
                 gPoint q = new gPoint(a.x + t * (b.x - a.x), a.y + t * (b.y - a.y), a.z + t * (b.z - a.z));
-                double d = Dist(p, q);
+                double d = p.Distance3D(q);
                 if (d < bestd) { bestd = d; best = q; }
             }
             return best ?? (pts.Count > 0 ? new gPoint(pts[0]) : null);
@@ -52,7 +50,7 @@ namespace MiviTro.Professional.vdFigures
             double next = step, run = 0.0;
             for (int i = 0; i + 1 < pts.Count; i++)
             {
-                double d = Dist(pts[i], pts[i + 1]);
+                double d = pts[i].Distance3D(pts[i + 1]);
                 while (d > 0.0 && run + d >= next)
                 {
                     double t = (next - run) / d;
@@ -407,15 +405,11 @@ namespace MiviTro.Professional.vdFigures
                     pts.Add(new gPoint(b));
                     continue;
                 }
-                double dx = b.x - a.x, dy = b.y - a.y;
-                double c = Math.Sqrt(dx * dx + dy * dy);
-                if (c == 0.0) continue;
-                double sweep = 4 * Math.Atan(a.Bulge);
-                double h = c * (1 - a.Bulge * a.Bulge) / (4 * a.Bulge);
-                gPoint center = new gPoint((a.x + b.x) / 2 - dy / c * h, (a.y + b.y) / 2 + dx / c * h, a.z);
-                double r = Math.Sqrt((a.x - center.x) * (a.x - center.x) + (a.y - center.y) * (a.y - center.y));
+                gPoint center;
+                double r, startAngle, endAngle;
+                if (!Globals.Bulge2Arc(a, b, out center, out r, out startAngle, out endAngle)) continue;
                 gPoints arc = new gPoints();
-                AddArc(arc, center, r, r, 0.0, Math.Atan2(a.y - center.y, a.x - center.x), sweep, resolution, deviation);
+                AddArc(arc, center, r, r, 0.0, Math.Atan2(a.y - center.y, a.x - center.x), 4 * Math.Atan(a.Bulge), resolution, deviation);
                 arc.RemoveAt(0);
                 arc[arc.Count - 1] = new gPoint(b);
                 pts.AddRange(arc);
@@ -463,12 +457,12 @@ namespace MiviTro.Professional.vdFigures
         }
     }
 
-    /// <summary>An image of ImageDefinition stretched over the rectangle.</summary>
     /// <summary>The interface the native converters read images through.</summary>
     public interface IvdImage
     {
     }
 
+    /// <summary>An image of ImageDefinition stretched over the rectangle.</summary>
     public class vdImage : vdRect, IvdImage
     {
         public vdImageDef ImageDefinition { get; set; }

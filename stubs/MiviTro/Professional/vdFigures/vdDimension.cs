@@ -1,5 +1,5 @@
 // Part of the engine stand-in (stubs/MiviTro): dimensions. The stand-in keeps their data and
-// style overrides; it does not build their lines, arrows and text.
+// style overrides; Explode makes their lines and text, without arrows.
 using System;
 using System.Collections.Generic;
 using MiviTro.Geometry;
@@ -101,9 +101,11 @@ namespace MiviTro.Professional.vdFigures
         }
 
         /// <summary>The measurement as shown: dimText with "&lt;&gt;" replaced by the measurement, or the measurement, with PostString.</summary>
-        public string GetFormattedText()
+        public string GetFormattedText() { return FormatText(Measurement); }
+
+        private string FormatText(double value)
         {
-            string m = Measurement.ToString("F" + Math.Max((short)0, DecimalPrecision), System.Globalization.CultureInfo.InvariantCulture);
+            string m = value.ToString("F" + Math.Max((short)0, DecimalPrecision), System.Globalization.CultureInfo.InvariantCulture);
             if (string.IsNullOrEmpty(dimText)) return m + PostString;
             return dimText.Replace("<>", m);
         }
@@ -112,7 +114,7 @@ namespace MiviTro.Professional.vdFigures
         public gPoint GetMtextPosition()
         {
             if (!UsingDefaultTextPosition) return new gPoint(TextPosition);
-            return new gPoint((DefPoint1.x + DefPoint2.x) / 2, (DefPoint1.y + DefPoint2.y) / 2, (DefPoint1.z + DefPoint2.z) / 2);
+            return gPoint.MidPoint(DefPoint1, DefPoint2);
         }
 
         public bool HasOverwritevalue(DimOverWrite value) { return (DimOverwriteValue & (int)value) != 0; }
@@ -195,12 +197,11 @@ namespace MiviTro.Professional.vdFigures
             }
             double value = dimType == VdConstDimType.dimAngular3P ? Globals.RadiansToDegrees(DimLength) : DimLength * LinearScaleFactor;
             if (dimType == VdConstDimType.dimDiameter) value *= 2;
-            string measured = value.ToString("F" + Math.Max((short)0, DecimalPrecision), System.Globalization.CultureInfo.InvariantCulture);
             vdText text = new vdText();
             text.SetUnRegisterDocument(Document);
             text.MatchProperties(this, Document);
             text.Style = TextStyle;
-            text.TextString = string.IsNullOrEmpty(dimText) ? measured + PostString : dimText.Replace("<>", measured);
+            text.TextString = FormatText(value);
             text.Height = TextHeight * ScaleFactor;
             text.Rotation = angle;
             text.HorJustify = VdConstHorJust.VdTextHorCenter;

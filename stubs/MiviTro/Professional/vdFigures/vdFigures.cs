@@ -121,11 +121,9 @@ namespace MiviTro.Professional.vdFigures
                             {
                                 if (f is vdAttribDef || f.Deleted) continue;
                                 Box fb = f.BoundingBox;
-                                if (fb.IsEmpty) continue;
-                                box.AddPoint(m.Transform(fb.Min));
-                                box.AddPoint(m.Transform(fb.Max));
-                                box.AddPoint(m.Transform(new gPoint(fb.Min.x, fb.Max.y, fb.Min.z)));
-                                box.AddPoint(m.Transform(new gPoint(fb.Max.x, fb.Min.y, fb.Max.z)));
+                                Box placed = new Box(fb);
+                                placed.TransformBy(m);
+                                box.AddBox(placed);
                             }
                         }
                 foreach (vdAttrib a in mAttributes) box.AddBox(a.BoundingBox);

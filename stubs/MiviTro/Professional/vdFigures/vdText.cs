@@ -56,14 +56,8 @@ namespace MiviTro.Professional.vdFigures
         {
             get
             {
-                grTextStyle gs = GrStyle;
-                Box tb = gs.GetBaseTextBox(DisplayString ?? "", gs.Extra);
-                Matrix m = TextMatrix(gs, tb);
                 Box box = new Box();
-                box.AddPoint(m.Transform(new gPoint(tb.Left, tb.Bottom)));
-                box.AddPoint(m.Transform(new gPoint(tb.Right, tb.Bottom)));
-                box.AddPoint(m.Transform(new gPoint(tb.Right, tb.Top)));
-                box.AddPoint(m.Transform(new gPoint(tb.Left, tb.Top)));
+                box.AddPoints(TextBox);
                 return box;
             }
         }

@@ -11,11 +11,6 @@ namespace MiviTro.Professional.vdObjects
         public static vdEntities explodeProxies(byte[] data, vdDocument document, vdFigure source) { return null; }
 
         /// <summary>The same from the graphics written as hexadecimal digits.</summary>
-        public static vdEntities explodeProxies(string hex, vdDocument document, vdFigure source)
-        {
-            MiviTro.Geometry.ByteArray bytes = new MiviTro.Geometry.ByteArray();
-            bytes.AddHexString(hex ?? "");
-            return explodeProxies(bytes.ToArray(), document, source);
-        }
+        public static vdEntities explodeProxies(string hex, vdDocument document, vdFigure source) { return null; }
     }
 }

@@ -72,11 +72,7 @@ namespace MiviTro.Professional.vdObjects
         /// <summary>The colour as red | green &lt;&lt; 8 | blue &lt;&lt; 16.</summary>
         public int TrueColor
         {
-            get
-            {
-                Color c = AsSystemColor();
-                return c.R | (c.G << 8) | (c.B << 16);
-            }
+            get { return RGBFromSystem(AsSystemColor()); }
             set { FromRGB((byte)value, (byte)(value >> 8), (byte)(value >> 16)); }
         }
 
@@ -181,7 +177,7 @@ namespace MiviTro.Professional.vdObjects
                 case Kind.ByLayer: return -1;
                 case Kind.ByBlock: return -2;
                 case Kind.Index: return mIndex;
-                default: return 0x01000000 | mColor.R | (mColor.G << 8) | (mColor.B << 16);
+                default: return 0x01000000 | RGBFromSystem(mColor);
             }
         }
 

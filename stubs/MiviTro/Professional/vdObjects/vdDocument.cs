@@ -27,8 +27,7 @@ namespace MiviTro.Professional.vdObjects
 
         public vdDocument()
         {
-            Palette = new vdPalette();
-            Palette.SetUnRegisterDocument(this);
+            Palette = NewTable(new vdPalette());
             LineTypes = NewTable(new vdLineTypes());
             Layers = NewTable(new vdLayers());
             TextStyles = NewTable(new vdTextstyles());
@@ -38,8 +37,7 @@ namespace MiviTro.Professional.vdObjects
             Images = NewTable(new vdImages());
             LayOuts = NewTable(new vdLayouts());
             Groups = NewTable(new vdGroups());
-            Lights = new vdLights();
-            Lights.SetUnRegisterDocument(this);
+            Lights = NewTable(new vdLights());
             Model = new vdLayout();
             New();
         }
@@ -89,7 +87,7 @@ namespace MiviTro.Professional.vdObjects
 
         public VdConstLineWeight LineWeight { get; set; }
         public bool LineWeightDisplay { get; set; }
-        /// <summary>The enabled section clips of the active layout.</summary>
+        /// <summary>The section clips of the active layout.</summary>
         public vdSectionClips GetActiveSections() { return ActiveLayOut.Sections; }
         public double AngBase { get; set; }
         public VdConstAngDir Angdir { get; set; }

@@ -33,14 +33,7 @@ namespace MiviTro.Professional.vdObjects
         internal void OnGenericError(string membername, string message) { if (GenericError != null) GenericError(this, membername, message); }
 
         private vdSelections mSelections;
-        public vdSelections Selections
-        {
-            get
-            {
-                if (mSelections == null) { mSelections = new vdSelections(); mSelections.SetUnRegisterDocument(this); }
-                return mSelections;
-            }
-        }
+        public vdSelections Selections { get { return mSelections ?? (mSelections = NewTable(new vdSelections())); } }
 
         private vdHatchProperties mActiveHatch;
         public vdHatchProperties ActiveHatchProperties

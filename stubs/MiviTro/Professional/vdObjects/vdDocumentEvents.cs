@@ -129,6 +129,20 @@ namespace MiviTro.Professional.vdObjects
 
         internal void RaiseAfterAddItem(object item) { if (OnAfterAddItem != null && !FreezeActions) OnAfterAddItem(item); }
 
+        internal bool RaiseGetGripPoints(object figure, gPoints points)
+        {
+            bool cancel = false;
+            if (OnGetGripPoints != null) OnGetGripPoints(figure, points, ref cancel);
+            return cancel;
+        }
+
+        internal bool RaiseMoveGripPointsAt(object figure, Int32Array indexes, double dx, double dy, double dz)
+        {
+            bool cancel = false;
+            if (OnMoveGripPointsAt != null) OnMoveGripPointsAt(figure, indexes, dx, dy, dz, ref cancel);
+            return cancel;
+        }
+
         internal object RaiseInitBaseAction(vdLayout layout)
         {
             object action = null;

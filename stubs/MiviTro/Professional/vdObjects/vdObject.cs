@@ -84,7 +84,7 @@ namespace MiviTro.Professional.vdObjects
             return new MiviTro.Serialize.DeSerializer(document ?? Document).ReadValue(xml.DocumentElement);
         }
 
-        /// <summary>Records the change of <paramref name="propname"/> for undo; the stand-in keeps no undo steps.</summary>
+        /// <summary>Records the change of <paramref name="propname"/> for undo; the stand-in's undo steps hold no property changes (see vdUndoHistory.Record).</summary>
         public void AddHistory(string propname, object value) { }
         public void AddHistoryEx(string propname, object value) { }
 

@@ -70,9 +70,9 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         /// <summary>True when a handler of the document supplied the grips.</summary>
-        protected bool RaiseOnGetGripPoints(gPoints points) { return false; }
+        protected bool RaiseOnGetGripPoints(gPoints points) { return Document != null && Document.RaiseGetGripPoints(this, points); }
         /// <summary>True when a handler of the document moved the grips itself.</summary>
-        protected bool RaiseOnMoveGripPointsAt(Int32Array indexes, double dx, double dy, double dz) { return false; }
+        protected bool RaiseOnMoveGripPointsAt(Int32Array indexes, double dx, double dy, double dz) { return Document != null && Document.RaiseMoveGripPointsAt(this, indexes, dx, dy, dz); }
 
         /// <summary>Adds to <paramref name="osnaps"/> the snap points of the figure; the stand-in does not snap.</summary>
         public virtual bool getOsnapPoints(Matrix object2viewcs, OsnapMode mode, gPoint pickPoi, gPoint LastPoi, int SegCount, OsnapPoints osnaps) { return false; }
@@ -150,8 +150,7 @@ namespace MiviTro.Professional.vdPrimaries
         /// <summary>Draws the figure unless it is deleted, invisible or on a frozen layer; its pen stays on for an override until the next figure begins.</summary>
         public virtual vdRender.DrawStatus Draw(vdRender render)
         {
-            if (Deleted || visibility == VisibilityEnum.Invisible || (Layer != null && Layer.Frozen))
-                return vdRender.DrawStatus.Failed;
+            if (!IsVisible()) return vdRender.DrawStatus.Failed;
             render.EndFigurePen(null);
             vdGdiPenStyle pen = CreatePen(render);
             render.PushPenstyle(pen);

@@ -27,7 +27,9 @@ namespace MiviTro.Professional.vdUnRedo
             if (mGroup.Count > 0) mUndo.Add(mGroup);
             mGroup = null;
         }
-        public void Clear() { mEnableStack.Clear(); }
+
+        /// <summary>Forgets all steps and the saved enable states.</summary>
+        public void Clear() { mEnableStack.Clear(); Forget(); }
 
         public void PopEnable()
         {
@@ -41,7 +43,7 @@ namespace MiviTro.Professional.vdUnRedo
         private int mGroupDepth;
         private bool mReplaying;
 
-        /// <summary>Records a change (a figure added or erased) while recording is on; it becomes its own step outside a group.</summary>
+        /// <summary>Records a change (a figure added, erased or transformed) while recording is on; it becomes its own step outside a group.</summary>
         internal void Record(Action undo, Action redo)
         {
             if (!mEnable || mReplaying) return;
