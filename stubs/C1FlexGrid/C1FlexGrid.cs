@@ -82,11 +82,7 @@ namespace C1.Win.C1FlexGrid
 
         // ---- Cells -------------------------------------------------------------------------
 
-        public object GetData(int row, int col)
-        {
-            object v;
-            return Rows[row].data.TryGetValue(Cols[col], out v) ? v : null;
-        }
+        public object GetData(int row, int col) { return Value(Rows[row], Cols[col]); }
 
         public object GetData(int row, string colName) { return GetData(row, ColIndex(colName)); }
 
@@ -101,7 +97,7 @@ namespace C1.Win.C1FlexGrid
             Row r = Rows[row];
             Column c = Cols[col];
             if (value is DBNull) value = null;
-            Type type = r.DataType ?? c.DataType;
+            Type type = CellType(row, col);
             if (value != null && type != null && type != typeof(object) && !type.IsInstanceOfType(value)
                 && row >= Rows.Fixed && col >= Cols.Fixed)
             {

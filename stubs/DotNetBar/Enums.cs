@@ -6,11 +6,11 @@ namespace DevComponents.DotNetBar
 {
     public enum eBarType { Toolbar, StatusBar }
     [Flags]
-    public enum eBorderSide { None = 0, Left = 1, Right = 2, Top = 4, Bottom = 8 }
+    public enum eBorderSide { None = 0, Left = 1, Right = 2, Bottom = 8 }
     public enum eBorderType { None, SingleLine, RaisedInner }
     public enum eButtonColor { BlueOrb, BlueWithBackground, Office2007WithBackground, OrangeWithBackground }
     public enum eButtonStyle { Default, ImageAndText, TextOnlyAlways }
-    public enum eCollapseDirection { LeftToRight, RightToLeft, TopToBottom, BottomToTop }
+    public enum eCollapseDirection { LeftToRight, RightToLeft }
     public enum eColorSchemePart { None, BarDockedBorder, ItemText, PanelBackground, PanelBackground2, PanelBorder, PanelText }
     public enum eDotNetBarStyle { Office2007 }
     public enum eGrabHandleStyle { None, Office2003, ResizeHandle }

@@ -12,7 +12,6 @@ namespace DevComponents.DotNetBar
     {
         private string text = "", tooltip = "";
         private bool visible = true, enabled = true;
-        private object tag;
         private ControlBindingsCollection bindings;
         private BindingContext bindingContext;
         // Views by the strip or popup that shows them, so one host can drop its views without touching another's.
@@ -36,7 +35,7 @@ namespace DevComponents.DotNetBar
         public ShortcutsCollection Shortcuts { get; set; }
         public string Text { get { return text; } set { text = value ?? ""; Sync(); } }
         public string Tooltip { get { return tooltip; } set { tooltip = value ?? ""; Sync(); } }
-        public object Tag { get { return tag; } set { tag = value; } }
+        public object Tag { get; set; }
         public bool Visible { get { return visible; } set { visible = value; Sync(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; Sync(); } }
 
