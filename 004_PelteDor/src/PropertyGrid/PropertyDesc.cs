@@ -9,16 +9,10 @@ using System.Windows.Forms.Design;
 namespace PelteDor.PropertyGrid
 {
     /// <summary>
-    /// 动态属性：属性名和值
+    /// 动态属性的值
     /// </summary>
     public class Property
     {
-        public Property(string name, object value)
-        {
-            Name = name;
-            Value = value;
-        }
-        public string Name { get; set; }
         public object Value { get; set; }
     }
 
@@ -200,17 +194,11 @@ namespace PelteDor.PropertyGrid
         }
 
         /// <summary>
-        /// 每个Property项一个描述；派生类为自己的数据项改写
+        /// 派生类为自己的数据项给出描述
         /// </summary>
         public virtual PropertyDescriptorCollection GetProperties(Attribute[] attributes)
         {
-            PropertyDescriptorCollection props = new PropertyDescriptorCollection(null);
-            foreach (object item in List)
-            {
-                Property p = item as Property;
-                if (p != null) props.Add(new PropertyDesc(p.Name, p, attributes));
-            }
-            return props;
+            return new PropertyDescriptorCollection(null);
         }
         public PropertyDescriptorCollection GetProperties()
         {

@@ -273,7 +273,7 @@ namespace PelteDor.Recognise
                     {
                         gPoint a = At(seg, cuts[i]);
                         gPoint b = At(seg, cuts[i + 1]);
-                        if (Dist(a, b) < m_NodeTol) continue;
+                        if (gPoint.Distance2D(a, b) < m_NodeTol) continue;
                         Edge edge = new Edge();
                         edge.Start = a;
                         edge.End = b;
@@ -289,7 +289,7 @@ namespace PelteDor.Recognise
                 foreach (gPoint head in heads)
                 {
                     int near = Nearest(head);
-                    if (Dist(head, nodes[near]) <= m_HeadTol) nodeHeads[near]++;
+                    if (gPoint.Distance2D(head, nodes[near]) <= m_HeadTol) nodeHeads[near]++;
                 }
 
                 // 3. 从最近进水点的结点广度优先成树，再自下而上累计喷头数
@@ -328,11 +328,6 @@ namespace PelteDor.Recognise
                 }
             }
 
-            private static double Dist(gPoint a, gPoint b)
-            {
-                return Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-            }
-
             private static gPoint At(gPoint[] seg, double t)
             {
                 return new gPoint(seg[0].x + (seg[1].x - seg[0].x) * t, seg[0].y + (seg[1].y - seg[0].y) * t, 0);
@@ -348,7 +343,7 @@ namespace PelteDor.Recognise
                 if (len2 == 0) return -1;
                 double t = ((p.x - seg[0].x) * dx + (p.y - seg[0].y) * dy) / len2;
                 if (t < 0 || t > 1) return -1;
-                return Dist(At(seg, t), p) <= m_NodeTol ? t : -1;
+                return gPoint.Distance2D(At(seg, t), p) <= m_NodeTol ? t : -1;
             }
 
             /// <summary>
@@ -376,7 +371,7 @@ namespace PelteDor.Recognise
                 int near = 0;
                 for (int i = 1; i < nodes.Count; i++)
                 {
-                    if (Dist(p, nodes[i]) < Dist(p, nodes[near])) near = i;
+                    if (gPoint.Distance2D(p, nodes[i]) < gPoint.Distance2D(p, nodes[near])) near = i;
                 }
                 return near;
             }
@@ -385,7 +380,7 @@ namespace PelteDor.Recognise
             {
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    if (Dist(p, nodes[i]) < m_NodeTol) return i;
+                    if (gPoint.Distance2D(p, nodes[i]) < m_NodeTol) return i;
                 }
                 nodes.Add(p);
                 return nodes.Count - 1;

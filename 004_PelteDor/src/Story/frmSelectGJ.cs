@@ -29,6 +29,11 @@ namespace PelteDor.Story
         /// </summary>
         protected TextBox NameBox { get { return txt_Name; } }
 
+        /// <summary>
+        /// 名称标签
+        /// </summary>
+        protected Label NameLabel { get { return label1; } }
+
         private void btn_Ok_Click(object sender, EventArgs e)
         {
             if (txt_Name.Text.Trim() == "")

@@ -17,11 +17,7 @@ namespace printPreview
         {
             if (doc == null) return;
             vdLayout layout = doc.ActiveLayOut;
-            Box extents = new Box();
-            foreach (vdFigure f in layout.Entities)
-            {
-                if (!f.Deleted) extents.AddBox(f.BoundingBox);
-            }
+            Box extents = layout.Entities.GetBoundingBox(false, false);
             if (extents.Width <= 0 && extents.Height <= 0)
             {
                 MessageBox.Show("当前图形中没有可打印的内容！", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Information);
