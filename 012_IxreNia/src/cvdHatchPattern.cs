@@ -69,7 +69,6 @@ namespace IxreNia
             double[] _dashes = (double[])dashes;
             for (int i = 0; i < _dashes.Length; i++)
                 line.Dashes.Add(_dashes[i]);
-            Wrapper.PatternLines.AddItem(line);
 
             Wrapper.PatternLines.AddItem(line);
         }
