@@ -1,5 +1,4 @@
-using System.IO;
-using System.IO.Compression;
+using CProjectManage;
 
 namespace GCL
 {
@@ -16,9 +15,7 @@ namespace GCL
         /// <param name="targetFile">压缩文件名</param>
         public static void Compress(string folder, string targetFile)
         {
-            if (File.Exists(targetFile))
-                File.Delete(targetFile);
-            ZipFile.CreateFromDirectory(folder, targetFile, CompressionLevel.Optimal, true);
+            ProjectManage.ZipProject(folder, targetFile);
         }
     }
 }

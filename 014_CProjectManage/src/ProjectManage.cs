@@ -34,10 +34,20 @@ namespace CProjectManage
         public static string ZipProject(string projectPath)
         {
             string fileName = projectPath.TrimEnd('\\', '/') + ".XDS";
+            ZipProject(projectPath, fileName);
+            return fileName;
+        }
+
+        /// <summary>
+        /// 把工程目录压缩为指定的文件（压缩包内带工程文件夹），已有的同名文件被替换
+        /// </summary>
+        /// <param name="projectPath">工程目录</param>
+        /// <param name="fileName">压缩文件名</param>
+        public static void ZipProject(string projectPath, string fileName)
+        {
             if (File.Exists(fileName))
                 File.Delete(fileName);
             ZipFile.CreateFromDirectory(projectPath, fileName, CompressionLevel.Optimal, true);
-            return fileName;
         }
 
         /// <summary>
