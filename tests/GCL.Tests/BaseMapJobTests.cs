@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GCLControls;
 using MiviTro.Professional.Control;
@@ -46,15 +45,13 @@ namespace GCL.Tests
             File.WriteAllText(dxf, Plan.Replace("|", "\r\n") + "\r\n");
             Directory.CreateDirectory(Path.Combine(f.Root, "vdrawfile", "refpic"));   // as 导入 makes it
             Environment.CurrentDirectory = f.Root;   // not the drawing folder of an earlier test's deleted project
-            StoryFixture.OnDialog<frmDrawingImport>(d =>
+            ProgramFixture.Answer<frmDrawingImport>(d =>
             {
-                Assert.True(((MiviTroBaseControl)StoryFixture.Field(d, "vdraw")).ActiveDocument.Open(dxf));
-                ((Button)StoryFixture.Field(d, "btn_OK")).PerformClick();
+                Assert.True(((MiviTroBaseControl)ProgramFixture.Field(d, "vdraw")).ActiveDocument.Open(dxf));
+                ((Button)ProgramFixture.Field(d, "btn_OK")).PerformClick();
             });
-            Click(f.Story, "btn_导入设计图_Click");
+            ProgramFixture.Click(f.Story, "btn_导入设计图_Click");
         }
-
-        public static void Click(object o, string handler) { ProgramFixture.Click(o, handler); }
 
         private static vdDocument BaseMap(StoryFixture f) { return f.VDraw.ActiveDocument.Blocks.FindName("myblock").ExternalReference; }
 
@@ -83,15 +80,15 @@ namespace GCL.Tests
             {
                 Import(f);
                 vdLayer layer = f.VDraw.ActiveDocument.Layers.FindName("底图");
-                Click(f.Story, "btn_PicInVisible_Click");
+                ProgramFixture.Click(f.Story, "btn_PicInVisible_Click");
                 Assert.True(layer.Frozen);
-                Click(f.Story, "btn_PicVisible_Click");
+                ProgramFixture.Click(f.Story, "btn_PicVisible_Click");
                 Assert.False(layer.Frozen);
                 vdLayer water = BaseMap(f).Layers.FindName("WATER");
                 System.Drawing.Color blue = water.PenColor.SystemColor;
-                Click(f.Story, "btn_PicFade_Click");
+                ProgramFixture.Click(f.Story, "btn_PicFade_Click");
                 Assert.Equal(System.Drawing.Color.Gray.ToArgb(), water.PenColor.SystemColor.ToArgb());
-                Click(f.Story, "btn_PicFadeResume_Click");
+                ProgramFixture.Click(f.Story, "btn_PicFadeResume_Click");
                 Assert.Equal(blue.ToArgb(), water.PenColor.SystemColor.ToArgb());
             }
         }
@@ -102,14 +99,14 @@ namespace GCL.Tests
             using (StoryFixture f = new StoryFixture())
             {
                 Import(f);
-                StoryFixture.OnDialog<PelteDor.Story.frmLayer>(d =>
+                ProgramFixture.Answer<PelteDor.Story.frmLayer>(d =>
                 {
-                    WelmeDex.CGridBase grid = (WelmeDex.CGridBase)StoryFixture.Field(d, "cGridBase_Layer");
+                    WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(d, "cGridBase_Layer");
                     int row = Enumerable.Range(1, grid.Rows.Count - 1).Single(r => grid.GetDataString(r, "Name") == "ELEC");
                     grid.SetData(row, "Hid", true);
-                    ((Button)StoryFixture.Field(d, "btn_Ok")).PerformClick();
+                    ((Button)ProgramFixture.Field(d, "btn_Ok")).PerformClick();
                 });
-                Click(f.Story, "btn_DTLayerManage_Click");
+                ProgramFixture.Click(f.Story, "btn_DTLayerManage_Click");
                 Assert.Equal(new[] { "ELEC" }, BaseMap(f).Layers.Cast<vdLayer>().Where(l => l.Frozen).Select(l => l.Name));
             }
         }

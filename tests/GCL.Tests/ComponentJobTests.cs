@@ -4,13 +4,11 @@ using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using CFigureBase;
 using CGCLDataService;
 using CProjectManage;
-using MiviTro.Actions;
 using MiviTro.Geometry;
 using MiviTro.Professional.Control;
 using MiviTro.Professional.vdCollections;
@@ -23,6 +21,7 @@ using PelteDor.Story;
 using PelteDor.SystemNo;
 using WelmeDex;
 using Xunit;
+using static GCL.Tests.ProgramFixture;
 
 namespace GCL.Tests
 {
@@ -33,36 +32,16 @@ namespace GCL.Tests
 
         public ComponentJobTests()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "007_GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir);
-            ProjectManage.ExePath = Path.Combine(dir, "007_GCL");
+            ProjectManage.ExePath = ProgramFixture.GclDir;
             ds.ReadXml(Path.Combine(ProjectManage.ExePath, "DataSet.xml"));
             CommonMethod.UserData = ds;
         }
-
-        private static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
-
-        private static void Call(object o, string name, params object[] args) { o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args); }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection c) { foreach (TreeNode n in c) { yield return n; foreach (TreeNode m in Nodes(n.Nodes)) yield return m; } }
 
         private static IEnumerable<T> Rows<T>(DataTable t) { return t.Select().Cast<T>(); }
 
         private static TreeNode Node(TreeView tv, string text) { return Nodes(tv.Nodes).First(n => n.Text == text); }
-
-        /// <summary>Answers the next modal dialog of type T from a timer, as the user would.</summary>
-        private static void Answer<T>(Action<T> answer, string typeName = null) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (typeName == null || x.GetType().Name == typeName));
-                if (f == null) return;
-                timer.Dispose();
-                answer(f);
-            };
-            timer.Start();
-        }
 
         /// <summary>The panel as the program builds it (ActiveStory joins each tree to its property panel), on its 构件 tab.</summary>
         private GCLControls.ActiveStory Story(Form host)
@@ -71,14 +50,14 @@ namespace GCL.Tests
             host.Controls.Add(story);
             host.Show();
             story.DataSet = ds;
-            Field<DevComponents.DotNetBar.TabControl>(story, "tabControl4").SelectedTab = Field<DevComponents.DotNetBar.TabItem>(story, "tabItem8");
+            ((DevComponents.DotNetBar.TabControl)Field(story, "tabControl4")).SelectedTab = (DevComponents.DotNetBar.TabItem)Field(story, "tabItem8");
             return story;
         }
 
         /// <summary>A component of the template, made by the component tree's 新建 button.</summary>
         private GCLDataSet.UBaseDataRow NewComponent(CComponent comp, string template)
         {
-            TreeView tv = Field<TreeView>(comp, "tvComp");
+            TreeView tv = (TreeView)Field(comp, "tvComp");
             tv.SelectedNode = Node(tv, template);
             Call(comp, "btnAdd_Click", null, EventArgs.Empty);
             return comp.CurUcompRow;
@@ -90,13 +69,13 @@ namespace GCL.Tests
             using (Form host = new Form())
             {
                 GCLControls.ActiveStory story = Story(host);
-                CComponent comp = Field<CComponent>(story, "cComponent1");
-                CCompPropertyGrid grid = Field<CCompPropertyGrid>(story, "cCompPropertyGrid1");
+                CComponent comp = (CComponent)Field(story, "cComponent1");
+                CCompPropertyGrid grid = (CCompPropertyGrid)Field(story, "cCompPropertyGrid1");
                 GCLDataSet.UBaseDataRow first = NewComponent(comp, "给水管"), row = NewComponent(comp, "给水管");
                 Assert.Equal(new[] { "给水管", "给水管-1" }, new[] { first.Name, row.Name });
                 Assert.Equal(((GCLDataSet.CompTemplateRow)ds.CompTemplate.Select("ID=" + row.RefID)[0]).GetCompPropertyRows().Length, row.GetUCompPropertyRows().Length);
 
-                PropertyGrid pg = Field<PropertyGrid>(grid, "propertyGrid");
+                PropertyGrid pg = (PropertyGrid)Field(grid, "propertyGrid");
                 PropertyDescriptorCollection props = TypeDescriptor.GetProperties(pg.SelectedObject);
                 props["ppSpec"].SetValue(pg.SelectedObject, "DN50");
                 // The name typed into the grid's 名称 row: the grid sets it, then raises PropertyValueChanged for that row.
@@ -108,11 +87,11 @@ namespace GCL.Tests
 
                 int id = row.ID;
                 // 删除 asks to confirm (deletes the component on every floor): OK.
-                Answer<Form>(f => f.DialogResult = DialogResult.OK, "MessageBoxForm");
+                Answer(DialogResult.OK);
                 Call(comp, "btnDel_Click", null, EventArgs.Empty);
                 Assert.Equal(DataRowState.Detached, row.RowState);
                 Assert.Empty(ds.UCompProperty.Select("CompID=" + id));
-                Assert.DoesNotContain(Nodes(Field<TreeView>(comp, "tvComp").Nodes), n => n.Text == "JSG1");
+                Assert.DoesNotContain(Nodes(((TreeView)Field(comp, "tvComp")).Nodes), n => n.Text == "JSG1");
             }
         }
 
@@ -140,19 +119,19 @@ namespace GCL.Tests
                 ds.UCompGroup.Rows.Add(folder);
                 folder.PID = 0; folder.Name = "电气"; folder.Type = 0; folder.Major = 2;
                 GCLControls.ActiveStory story = Story(host);
-                CComponent comp = Field<CComponent>(story, "cComponent1");
+                CComponent comp = (CComponent)Field(story, "cComponent1");
                 comp.Major = enumMajor.强弱电;
                 GCLDataSet.UBaseDataRow tray = NewComponent(comp, "电缆桥架"), cable = NewComponent(comp, "电力电缆");
-                CCompGroup groups = Field<CCompGroup>(story, "cCompGroup1");
+                CCompGroup groups = (CCompGroup)Field(story, "cCompGroup1");
                 groups.Major = enumMajor.强弱电;
 
                 // 构件组模板: pick 桥架敷线, choose each row's component from its drop-down, OK.
                 Answer<FrmGroupTemplate>(f =>
                 {
-                    ListView list = Field<ListView>(f, "list＿GroupItems");
+                    ListView list = (ListView)Field(f, "list＿GroupItems");
                     list.FocusedItem = list.Items.Cast<ListViewItem>().Single(i => i.Text == "桥架敷线");
                     Call(f, "list＿GroupItems_SelectedIndexChanged", list, EventArgs.Empty);
-                    CGridBase items = Field<CGridBase>(f, "cGridBase_Items");
+                    CGridBase items = (CGridBase)Field(f, "cGridBase_Items");
                     foreach (GCLDataSet.UBaseDataRow c in new[] { tray, cable })
                     {
                         int r = c == tray ? 1 : 2;
@@ -179,15 +158,15 @@ namespace GCL.Tests
             using (frmImExport f = new frmImExport(ds))
             {
                 // The library as the program seeds it beside GCL.exe (the test host's folder has none).
-                GCLDataSet modal = Field<GCLDataSet>(f, "modalData");
+                GCLDataSet modal = (GCLDataSet)Field(f, "modalData");
                 modal.ReadXml(Path.Combine(ProjectManage.ExePath, "template", "CompModals.xml"));
-                Node(Field<TreeView>(f, "tvComps"), pipe.Name).Checked = true;
+                Node((TreeView)Field(f, "tvComps"), pipe.Name).Checked = true;
                 Call(f, "btn_Export_Click", null, EventArgs.Empty);
                 GCLDataSet.UBaseDataRow exported = Rows<GCLDataSet.UBaseDataRow>(modal.UBaseData).Single(r => r.Name == pipe.Name);
                 Assert.Equal(pipe.GetUCompPropertyRows().Select(p => p.Name + "=" + p.Value), exported.GetUCompPropertyRows().Select(p => p.Name + "=" + p.Value));
 
-                Field<RadioButton>(f, "rbRename").Checked = true;
-                Node(Field<TreeView>(f, "tvModal"), pipe.Name).Checked = true;
+                ((RadioButton)Field(f, "rbRename")).Checked = true;
+                Node((TreeView)Field(f, "tvModal"), pipe.Name).Checked = true;
                 Call(f, "btn_Import_Click", null, EventArgs.Empty);
                 GCLDataSet.UBaseDataRow imported = Rows<GCLDataSet.UBaseDataRow>(ds.UBaseData).Single(r => r.Name == pipe.Name + "-1");
                 Assert.Equal(new object[] { pipe.RefID, pipe.GetUCompPropertyRows().Length, pipe.GetUCompExpressionRows().Length },
@@ -199,7 +178,7 @@ namespace GCL.Tests
         public void SystemNumbersAddedRenamedAssignedDeleted()
         {
             CSystemNo sys = new CSystemNo { DataSet = ds };
-            TreeView tree = Field<TreeView>(sys, "tree_SystemNo");
+            TreeView tree = (TreeView)Field(sys, "tree_SystemNo");
             Answer<frmInput>(f => { f.Desc = "给水系统"; Call(f, "btn_Ok_Click", null, EventArgs.Empty); });
             Call(sys, "btn_Add_Click", null, EventArgs.Empty);
             Answer<frmInput>(f => { f.Desc = "J-1"; Call(f, "btn_Ok_Click", null, EventArgs.Empty); });
@@ -217,7 +196,7 @@ namespace GCL.Tests
                 sel.AddItem(pipe, true, vdSelection.AddItemCheck.Nochecking);
                 Answer<PelteDor.SystemNo.frmSystemNo>(f =>
                 {
-                    TreeView t = Field<TreeView>(Field<CSystemNo>(f, "cSystemNo1"), "tree_SystemNo");
+                    TreeView t = (TreeView)Field(Field(f, "cSystemNo1"), "tree_SystemNo");
                     t.SelectedNode = Node(t, "J-2");
                     Call(f, "btn_Ok_Click", null, EventArgs.Empty);
                 });
@@ -253,12 +232,11 @@ namespace GCL.Tests
                 using (frmSysAllReplace f = new frmSysAllReplace(replace, ds))
                 {
                     // 系统1: pick a pipe of system 1; 系统2: pick the pipe of system 2; pair the rows (<<).
-                    Queue<gPoint> clicks = new Queue<gPoint>(new[] { new gPoint(500, 0), new gPoint(500, 500) });
-                    vDraw.ActiveDocument.ActionStart += delegate (object sender, string name, ref bool cancel) { ((BaseAction)sender).Click(clicks.Dequeue()); };
+                    FigureTests.Feed(vDraw.ActiveDocument, new gPoint(500, 0), new gPoint(500, 500));
                     MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
                     Call(f, "btn_FindSour_MouseDown", null, click);
                     Call(f, "btn_FindReplace_MouseDown", null, click);
-                    CGridBase source = Field<CGridBase>(f, "cGridBase_Source"), target = Field<CGridBase>(f, "cGridBase_Replace");
+                    CGridBase source = (CGridBase)Field(f, "cGridBase_Source"), target = (CGridBase)Field(f, "cGridBase_Replace");
                     Assert.Equal(new[] { 2, 2 }, new[] { source.Rows.Count, target.Rows.Count });
                     source.Select(1, 1, 1, 1, true);
                     target.Select(1, 1, 1, 1, true);

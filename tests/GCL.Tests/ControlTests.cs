@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MiviTro.Geometry;
 using MiviTro.Professional.Control;
@@ -21,12 +20,6 @@ namespace GCL.Tests
             MiviTroBaseControl c = new MiviTroBaseControl { Size = new Size(200, 100) };
             c.EnsureDocument();
             return c;
-        }
-
-        /// <summary>Calls one of the control's protected input handlers (OnMouseDown, OnKeyDown...), as WinForms does.</summary>
-        private static void Send(Control c, string handler, EventArgs e)
-        {
-            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
         private static string Shapes(vdDocument doc)
@@ -78,8 +71,8 @@ namespace GCL.Tests
                     int n = started++;
                     c.BeginInvoke((Action)(() =>
                     {
-                        if (n < clicks.Length) Send(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, clicks[n].X, clicks[n].Y, 0));
-                        else Send(c, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                        if (n < clicks.Length) ProgramFixture.Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, clicks[n].X, clicks[n].Y, 0));
+                        else ProgramFixture.Call(c, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                     }));
                 };
                 Assert.True(doc.CommandAction.CmdLine(null));

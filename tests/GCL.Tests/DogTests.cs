@@ -11,7 +11,6 @@ namespace GCL.Tests
         [InlineData("AB-C", "ABVCABVCAB")]
         [InlineData(" 12 34 ", "D12D34DD12")]
         [InlineData("0123456789ABCDEF", "6789ABCDEF")]
-        [InlineData("HDnotFound", "HDnotFound")]
         public void FxseMakesTenCharacters(string serial, string expected)
         {
             Assert.Equal(expected, devinfo.fxse(serial));

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CFigureBase;
 using CGCLDataService;
-using CProjectManage;
 using GCLControls;
 using MiviTro.Actions;
 using MiviTro.Geometry;
@@ -21,21 +19,12 @@ namespace GCL.Tests
     /// <summary>The drawing commands of ActiveStory (its tool bar's handlers, posted to DefWndProc) on a component of the shipped templates.</summary>
     public class DrawJobTests
     {
-        /// <summary>ActiveStory on a shown form with the module data, the component of the template chosen in the component tree; each point the drawing asks for is answered by the next answer: a point is a click, a string is typed (Enter), an Action runs instead (a button), a Func is done before its point is clicked, null is Esc.</summary>
-        internal static ActiveStory Story(Form form, int templateId, params object[] answers)
+        /// <summary>The fixture's drawing with the component of the template chosen in the component tree; each point the drawing asks for is answered by the next answer: a point is a click, a string is typed (Enter), an Action runs instead (a button), a Func is done before its point is clicked, null is Esc.</summary>
+        internal static ActiveStory Story(StoryFixture f, int templateId, params object[] answers)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "007_GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir);
-            ProjectManage.ExePath = Path.Combine(dir, "007_GCL");
-            GGlobal.BlockPath = ProjectManage.ExePath + "\\Block\\";
-            GCLDataSet ds = new GCLDataSet();
-            ds.ReadXml(Path.Combine(ProjectManage.ExePath, "DataSet.xml"));
-            ActiveStory story = new ActiveStory { Dock = DockStyle.Fill };
-            form.Controls.Add(story);
-            form.Show();
-            story.DataSet = ds;
+            ActiveStory story = f.Story;
             Queue<object> q = new Queue<object>();
-            form.Tag = q;
+            f.Form.Tag = q;
             Doc(story).ActionStart += delegate (object sender, string name, ref bool cancel)
             {
                 object a = q.Count > 0 ? q.Dequeue() : null;
@@ -43,7 +32,7 @@ namespace GCL.Tests
                 else if (a is string) ((BaseAction)sender).TypeString((string)a);
                 else if (a is Action) ((Action)a)();
                 else if (a is Func<gPoint>) ((BaseAction)sender).Click(((Func<gPoint>)a)());
-                else Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Escape));
+                else ProgramFixture.Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Escape));
                 Application.DoEvents();
             };
             Choose(story, templateId);
@@ -55,25 +44,27 @@ namespace GCL.Tests
         internal static GCLDataSet.UBaseDataRow Choose(ActiveStory story, int templateId)
         {
             Application.DoEvents();
-            GCLDataSet ds = story.DataSet;
-            GCLDataSet.CompTemplateRow t = (GCLDataSet.CompTemplateRow)ds.CompTemplate.Select("ID=" + templateId)[0];
-            GCLDataSet.UBaseDataRow c = ds.UBaseData.NewUBaseDataRow();
-            c.Type = 1; c.RefID = t.ID; c.Name = t.Name; c.Code = t.Code;
-            ds.UBaseData.Rows.Add(c);
+            GCLDataSet.UBaseDataRow c = StoryFixture.Component(story.DataSet, templateId, null);
             ((Queue<object>)story.FindForm().Tag).Enqueue(null);
             story.CompBaseRowChangedEvent(new TreeNode(c.Name) { Tag = c });
             Application.DoEvents();
             return c;
         }
 
-        internal static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
         internal static vdDocument Doc(ActiveStory story)
         {
-            return ((MiviTroBaseControl)typeof(ActiveStory).GetField("vDraw1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(story)).ActiveDocument;
+            return ((MiviTroBaseControl)ProgramFixture.Field(story, "vDraw1")).ActiveDocument;
+        }
+
+        /// <summary>Shows the whole drawing and checks that its pipes are painted in their component's colour (ppColor 33023, orange), not the default white.</summary>
+        internal static void AssertOrange(MiviTroBaseControl c)
+        {
+            c.ActiveDocument.CommandAction.Zoom("E", null, null);
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                Assert.Contains(Enumerable.Range(0, c.Height).Select(y => bmp.GetPixel(c.Width / 4, y)), p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
+            }
         }
 
         /// <summary>The figures drawn: type, component, vertices (x,y,z).</summary>
@@ -94,9 +85,9 @@ namespace GCL.Tests
         [Fact]
         public void Point()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 6, new gPoint(100, 200), new gPoint(300, 200), null);
+                ActiveStory story = Story(f, 6, new gPoint(100, 200), new gPoint(300, 200), null);
                 story.PointComp();
                 Assert.Equal(new[] { "PointClass 1:100,200,0", "PointClass 1:300,200,0" }, Figures(story));
             }
@@ -105,28 +96,21 @@ namespace GCL.Tests
         [Fact]
         public void Line()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(2000, 0), new gPoint(2000, 500), null);
+                ActiveStory story = Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(2000, 0), new gPoint(2000, 500), null);
                 story.LineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:2000,0,0 2000,500,0" }, Figures(story));
-                // The pipe is drawn in its component's colour (ppColor 33023, orange), not the default white.
-                MiviTroBaseControl c = (MiviTroBaseControl)typeof(ActiveStory).GetField("vDraw1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(story);
-                c.ActiveDocument.CommandAction.Zoom("E", null, null);
-                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(c.Width, c.Height))
-                {
-                    c.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
-                    Assert.Contains(Enumerable.Range(0, c.Height).Select(y => bmp.GetPixel(c.Width / 4, y)), p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
-                }
+                AssertOrange((MiviTroBaseControl)ProgramFixture.Field(story, "vDraw1"));
             }
         }
 
         [Fact]
         public void Polyline()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 3, "0,0", new gPoint(1000, 0), "@0,500", null);   // typed points: absolute, then from the last one
+                ActiveStory story = Story(f, 3, "0,0", new gPoint(1000, 0), "@0,500", null);   // typed points: absolute, then from the last one
                 story.PLineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:1000,0,0 1000,500,0" }, Figures(story));
             }
@@ -135,9 +119,9 @@ namespace GCL.Tests
         [Fact]
         public void Arc()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 3, new gPoint(0, 0), new gPoint(500, 500), new gPoint(1000, 0), null);
+                ActiveStory story = Story(f, 3, new gPoint(0, 0), new gPoint(500, 500), new gPoint(1000, 0), null);
                 story.ArcComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0" }, Figures(story));
                 Assert.Equal(-1, Doc(story).Model.Entities.OfType<BaseLine>().Single().VertexList[0].Bulge, 6);
@@ -147,17 +131,11 @@ namespace GCL.Tests
         [Fact]
         public void PointAndLine()
         {
-            using (Form form = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            using (StoryFixture f = new StoryFixture())
             {
                 // the length asked after the second point (frmLength, modal) is typed as 1500 and confirmed
-                timer.Tick += delegate
-                {
-                    frmLength len = Application.OpenForms.OfType<frmLength>().FirstOrDefault();
-                    if (len != null) { len.Length = 1500; len.DialogResult = DialogResult.OK; }
-                };
-                timer.Start();
-                ActiveStory story = Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), null);
+                ProgramFixture.Answer<frmLength>(len => { len.Length = 1500; len.DialogResult = DialogResult.OK; });
+                ActiveStory story = Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), null);
                 story.PointLineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1500,0,0" }, Figures(story));
             }
@@ -166,9 +144,9 @@ namespace GCL.Tests
         [Fact]
         public void TwoPointLine()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 6, new gPoint(0, 0), new gPoint(1000, 0), null, new gPoint(0, 0), new gPoint(1000, 0), null);
+                ActiveStory story = Story(f, 6, new gPoint(0, 0), new gPoint(1000, 0), null, new gPoint(0, 0), new gPoint(1000, 0), null);
                 story.PointComp();
                 Figures(story);
                 Choose(story, 3);
@@ -180,43 +158,34 @@ namespace GCL.Tests
         [Fact]
         public void Riser()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 3, new gPoint(500, 500), null);
+                ActiveStory story = Story(f, 3, new gPoint(500, 500), null);
                 story.VerticalLineComp();
                 Assert.Equal(new[] { "BaseLine 1:500,500,0 500,500,3000" }, Figures(story));
             }
         }
 
-        [Fact]
-        public void Tray()
+        [Theory]
+        [InlineData(12, "Bridge")]   // tray
+        [InlineData(18, "CLine")]    // duct
+        public void TrayAndDuct(int templateId, string figure)
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Story(form, 12, new gPoint(0, 0), new gPoint(1000, 0), null);
+                ActiveStory story = Story(f, templateId, new gPoint(0, 0), new gPoint(1000, 0), null);
                 story.PLineComp();
-                Assert.Equal(new[] { "Bridge 1:0,0,0 1000,0,0" }, Figures(story));
-            }
-        }
-
-        [Fact]
-        public void Duct()
-        {
-            using (Form form = new Form())
-            {
-                ActiveStory story = Story(form, 18, new gPoint(0, 0), new gPoint(1000, 0), null);
-                story.PLineComp();
-                Assert.Equal(new[] { "CLine 1:0,0,0 1000,0,0" }, Figures(story));
+                Assert.Equal(new[] { figure + " 1:0,0,0 1000,0,0" }, Figures(story));
             }
         }
 
         [Fact]
         public void CancelButton()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
                 ActiveStory story = null;
-                story = Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), (Action)(() => Call(story, "btn_Cancel_Click", null, EventArgs.Empty)));
+                story = Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), (Action)(() => ProgramFixture.Call(story, "btn_Cancel_Click", null, EventArgs.Empty)));
                 story.PLineComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0" }, Figures(story));
                 Assert.Equal(0, Doc(story).CommandAction.OpenLoops);
@@ -226,15 +195,15 @@ namespace GCL.Tests
         [Fact]
         public void CableAlongTray()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             try
             {
                 ManualDrawEntity.DrawBridge.IsShowLayBridgeStyle = false; // the lay style dialog's "don't show again"
                 // a lamp at the far end of a tray, then a cable drawn from a point on the tray
-                ActiveStory story = Story(form, 14, new gPoint(3000, 0), null);
+                ActiveStory story = Story(f, 14, new gPoint(3000, 0), null);
                 story.PointComp();
                 Choose(story, 12);
-                foreach (object a in new object[] { new gPoint(0, 0), new gPoint(3000, 0), null }) ((Queue<object>)form.Tag).Enqueue(a);
+                foreach (object a in new object[] { new gPoint(0, 0), new gPoint(3000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
                 story.PLineComp();
                 // the cable is chosen in a component group (构件组 tab), as cables along trays are drawn
                 GCLDataSet ds = story.DataSet;
@@ -243,11 +212,11 @@ namespace GCL.Tests
                 ds.UCompGroup.Rows.Add(group);
                 ds.UCompGroupProperty.Rows.Add(null, group.ID, cable.ID, "2", null, null, null, null, null, 1, true);
                 typeof(ActiveStory).GetField("m_curOperateIsGroup", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(story, true);
-                ((Queue<object>)form.Tag).Enqueue(null);
+                ((Queue<object>)f.Form.Tag).Enqueue(null);
                 story.CompGroupChangedEvent(new TreeNode { Tag = group });
                 Application.DoEvents();
-                foreach (object a in new object[] { new gPoint(0, 0), new gPoint(0, 2000), null }) ((Queue<object>)form.Tag).Enqueue(a);
-                Call(story, "btn_画线穿桥架_MouseDown", null, null);
+                foreach (object a in new object[] { new gPoint(0, 0), new gPoint(0, 2000), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
+                ProgramFixture.Call(story, "btn_画线穿桥架_MouseDown", null, null);
                 // the cable drawn, and one along the tray from the lamp's edge to it, of a new component laid along trays
                 Assert.Equal(new[] { "PointClass 1:3000,0,0", "Bridge 2:0,0,0 3000,0,0", "BaseLine 3:0,0,0 0,2000,0", "BaseLine 4:2893.934,0,0 0,0,0" }, Figures(story));
             }
@@ -257,20 +226,20 @@ namespace GCL.Tests
         [Fact]
         public void Elevation()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
                 bool shown = GGlobal.IsShowSetHeight;
                 GGlobal.IsShowSetHeight = true;
                 try
                 {
-                    ActiveStory story = Story(form, 3);
+                    ActiveStory story = Story(f, 3);
                     story.SetShowFrmHeight(true);
-                    frmHeight height = (frmHeight)typeof(ActiveStory).GetField("frmHeight", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(story);
+                    frmHeight height = (frmHeight)ProgramFixture.Field(story, "frmHeight");
                     Assert.True(height.Visible);
-                    ((TextBox)typeof(frmHeight).GetField("txt_StartHeight", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(height)).Text = "300";
-                    Call(height, "txt_StartHeight_KeyDown", null, new KeyEventArgs(Keys.Enter));
-                    ((Queue<object>)form.Tag).Enqueue(new gPoint(0, 0));
-                    ((Queue<object>)form.Tag).Enqueue(new gPoint(1000, 0));
+                    ((TextBox)ProgramFixture.Field(height, "txt_StartHeight")).Text = "300";
+                    ProgramFixture.Call(height, "txt_StartHeight_KeyDown", null, new KeyEventArgs(Keys.Enter));
+                    ((Queue<object>)f.Form.Tag).Enqueue(new gPoint(0, 0));
+                    ((Queue<object>)f.Form.Tag).Enqueue(new gPoint(1000, 0));
                     story.LineComp();
                     Assert.Equal(new[] { "BaseLine 1:0,0,300 1000,0,300" }, Figures(story));
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CFigureBase;
 using GCLControls;
@@ -18,31 +17,31 @@ namespace GCL.Tests
     public class EditJobTests
     {
         /// <summary>A pipe from (0,0) to (1000,0), drawn and then selected by its grips, as a click on it selects it.</summary>
-        private static ActiveStory Pipe(Form form)
+        private static ActiveStory Pipe(StoryFixture f)
         {
-            ActiveStory story = DrawJobTests.Story(form, 3, new gPoint(0, 0), new gPoint(1000, 0), null);
+            ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), null);
             story.LineComp();
             DrawJobTests.Figures(story);
             vdDocument doc = DrawJobTests.Doc(story);
             vdSelection grips = new vdSelection();
             grips.SetUnRegisterDocument(doc);
             grips.AddItem(doc.Model.Entities.OfType<BaseLine>().Single(), true, vdSelection.AddItemCheck.Nochecking);
-            DrawJobTests.Call(story, "vDraw1_GripSelectionModified", null, doc.Model, grips);
+            ProgramFixture.Call(story, "vDraw1_GripSelectionModified", null, doc.Model, grips);
             return story;
         }
 
-        private static void Answer(Form form, params object[] answers)
+        private static void Answer(StoryFixture f, params object[] answers)
         {
-            foreach (object a in answers) ((Queue<object>)form.Tag).Enqueue(a);
+            foreach (object a in answers) ((Queue<object>)f.Form.Tag).Enqueue(a);
         }
 
         [Fact]
         public void DeleteKey()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
-                DrawJobTests.Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Delete));
+                ActiveStory story = Pipe(f);
+                ProgramFixture.Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Delete));
                 Assert.Empty(DrawJobTests.Figures(story));
             }
         }
@@ -50,9 +49,9 @@ namespace GCL.Tests
         [Fact]
         public void UndoRedo()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
+                ActiveStory story = Pipe(f);
                 story.UnDo();
                 Assert.Empty(DrawJobTests.Figures(story));
                 story.ReDo();
@@ -63,10 +62,10 @@ namespace GCL.Tests
         [Fact]
         public void Rotate()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
-                Answer(form, new gPoint(0, 0), new gPoint(0, 1000));
+                ActiveStory story = Pipe(f);
+                Answer(f, new gPoint(0, 0), new gPoint(0, 1000));
                 story.RotateComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 0,1000,0" }, DrawJobTests.Figures(story));
             }
@@ -75,10 +74,10 @@ namespace GCL.Tests
         [Fact]
         public void Mirror()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
-                Answer(form, new gPoint(500, 0), "", new gPoint(0, 500), new gPoint(1000, 500));
+                ActiveStory story = Pipe(f);
+                Answer(f, new gPoint(500, 0), "", new gPoint(0, 500), new gPoint(1000, 500));
                 story.MirrorComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:0,1000,0 1000,1000,0" }, DrawJobTests.Figures(story));
             }
@@ -87,13 +86,13 @@ namespace GCL.Tests
         [Fact]
         public void Pan()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
+                ActiveStory story = Pipe(f);
                 vdDocument doc = DrawJobTests.Doc(story);
                 gPoint center = doc.ViewCenter;
-                Answer(form, new gPoint(0, 0), new gPoint(300, 200));
-                DrawJobTests.Call(story, "DefWndProc", Message.Create(story.Handle, 11063, IntPtr.Zero, IntPtr.Zero));
+                Answer(f, new gPoint(0, 0), new gPoint(300, 200));
+                ProgramFixture.Call(story, "DefWndProc", Message.Create(story.Handle, 11063, IntPtr.Zero, IntPtr.Zero));
                 Assert.Equal(center.x - 300, doc.ViewCenter.x, 6);     // the drawing follows the cursor from the first point to the second
                 Assert.Equal(center.y - 200, doc.ViewCenter.y, 6);
             }
@@ -102,17 +101,11 @@ namespace GCL.Tests
         [Fact]
         public void Count()
         {
-            using (Form form = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
-                timer.Tick += delegate
-                {
-                    frmEditNumb edit = Application.OpenForms.OfType<frmEditNumb>().FirstOrDefault();
-                    if (edit != null) { edit.PNumb = "4"; edit.DialogResult = DialogResult.OK; }
-                };
-                timer.Start();
-                DrawJobTests.Call(story, "mbtn_编辑构件数量_Click", null, EventArgs.Empty);
+                ActiveStory story = Pipe(f);
+                ProgramFixture.Answer<frmEditNumb>(edit => { edit.PNumb = "4"; edit.DialogResult = DialogResult.OK; });
+                ProgramFixture.Call(story, "mbtn_编辑构件数量_Click", null, EventArgs.Empty);
                 Assert.Equal("4", DrawJobTests.Doc(story).Model.Entities.OfType<BaseLine>().Single().Nums);
             }
         }
@@ -120,11 +113,11 @@ namespace GCL.Tests
         [Fact]
         public void Array()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
-                ActiveStory story = Pipe(form);
+                ActiveStory story = Pipe(f);
                 // the pipe picked; 2 rows and 3 columns typed into the array window and a rectangle drawn; the window closed and Esc
-                Answer(form, new gPoint(500, 0), (Func<gPoint>)(() =>
+                Answer(f, new gPoint(500, 0), (Func<gPoint>)(() =>
                 {
                     frmArray array = Application.OpenForms.OfType<frmArray>().Single();
                     array.txt_Row.Text = "2";
@@ -133,7 +126,7 @@ namespace GCL.Tests
                 }), new gPoint(2000, 2000), (Action)(() =>
                 {
                     Application.OpenForms.OfType<frmArray>().Single().Hide();
-                    DrawJobTests.Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Escape));
+                    ProgramFixture.Call(story, "vDraw1_KeyDown", null, new KeyEventArgs(Keys.Escape));
                 }));
                 story.ArrayComp();
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:-500,1000,0 500,1000,0", "BaseLine 1:500,1000,0 1500,1000,0", "BaseLine 1:1500,1000,0 2500,1000,0",
@@ -144,18 +137,18 @@ namespace GCL.Tests
         [Fact]
         public void Extend()
         {
-            using (Form form = new Form())
+            using (StoryFixture f = new StoryFixture())
             {
                 // a washbasin 150 beyond the pipe's end; the extend window's pick button, the pipe clicked, Esc
-                ActiveStory story = Pipe(form);
+                ActiveStory story = Pipe(f);
                 DrawJobTests.Choose(story, 6);
-                Answer(form, new gPoint(1150, 0), null);
+                Answer(f, new gPoint(1150, 0), null);
                 story.PointComp();
                 Application.DoEvents();
-                DrawJobTests.Call(story, "btn_Extend_Click", null, EventArgs.Empty);
+                ProgramFixture.Call(story, "btn_Extend_Click", null, EventArgs.Empty);
                 Form extend = Application.OpenForms.OfType<PelteDor.DrawOperate.frmExpandLine>().Single();
-                Answer(form, new gPoint(500, 0), null);
-                DrawJobTests.Call(extend, "btn_Sel_MouseDown", null, null);
+                Answer(f, new gPoint(500, 0), null);
+                ProgramFixture.Call(extend, "btn_Sel_MouseDown", null, null);
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1150,0,0", "PointClass 2:1150,0,0" }, DrawJobTests.Figures(story));
                 extend.Close();
             }
@@ -164,24 +157,18 @@ namespace GCL.Tests
         [Fact]
         public void FormatPainter()
         {
-            using (Form form = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            using (StoryFixture f = new StoryFixture())
             {
                 // a drain pipe painted with the water pipe: the water pipe clicked, the drain pipe clicked, the question confirmed, a right click
-                ActiveStory story = Pipe(form);
+                ActiveStory story = Pipe(f);
                 DrawJobTests.Choose(story, 4);
-                Answer(form, new gPoint(0, 500), new gPoint(1000, 500), null);
+                Answer(f, new gPoint(0, 500), new gPoint(1000, 500), null);
                 story.LineComp();
                 Application.DoEvents();
-                timer.Tick += delegate
-                {
-                    Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (question != null) question.DialogResult = DialogResult.OK;
-                };
-                timer.Start();
-                Answer(form, new gPoint(500, 0), new gPoint(500, 500), (Action)(() =>
-                    DrawJobTests.Call(story, "vDraw1_vdMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0), false)));
-                DrawJobTests.Call(story, "btn_Formate_Click", null, EventArgs.Empty);
+                ProgramFixture.Answer(DialogResult.OK);
+                Answer(f, new gPoint(500, 0), new gPoint(500, 500), (Action)(() =>
+                    ProgramFixture.Call(story, "vDraw1_vdMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0), false)));
+                ProgramFixture.Call(story, "btn_Formate_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0", "BaseLine 1:0,500,0 1000,500,0" }, DrawJobTests.Figures(story));
             }
         }

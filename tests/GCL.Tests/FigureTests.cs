@@ -134,7 +134,7 @@ namespace GCL.Tests
         }
 
         /// <summary>Answers each action the document starts with the next input: a point is a click, a string is typed text, null is Esc.</summary>
-        private static void Feed(vdDocument doc, params object[] inputs)
+        internal static void Feed(vdDocument doc, params object[] inputs)
         {
             Queue<object> q = new Queue<object>(inputs);
             doc.ActionStart += delegate (object sender, string name, ref bool cancel)

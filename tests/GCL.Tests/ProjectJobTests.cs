@@ -14,12 +14,20 @@ namespace GCL.Tests
         public readonly string Exe = Path.Combine(Path.GetTempPath(), "gcl" + Guid.NewGuid().ToString("N"));
         public string Work { get { return Exe + "\\工程目录"; } }
 
-        public ProgramFixture()
+        /// <summary>The program's folder in the source tree (007_GCL: DataSet.xml, template, report, Block).</summary>
+        public static readonly string GclDir = FindGclDir();
+
+        private static string FindGclDir()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "007_GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return Path.Combine(dir, "007_GCL");
+        }
+
+        public ProgramFixture()
+        {
             Directory.CreateDirectory(Exe);
-            File.Copy(Path.Combine(dir, "007_GCL", "DataSet.xml"), Path.Combine(Exe, "DataSet.xml"));
+            File.Copy(Path.Combine(GclDir, "DataSet.xml"), Path.Combine(Exe, "DataSet.xml"));
             ProjectManage.ExePath = Exe;
             ProjectManage.ProjectWorkPath = Work;   // as Program.Main opens the list
             ProjectManage.ProjectName = ProjectManage.ProjectNameWithPath = null;
@@ -41,19 +49,22 @@ namespace GCL.Tests
         /// <summary>Clicks a button or menu item's handler as the click would.</summary>
         public static void Click(object o, string handler) { Call(o, handler, null, EventArgs.Empty); }
 
-        /// <summary>Answers the next modal dialog (a form of the program, or a message box) once it shows.</summary>
-        public static void Answer(Action<Form> act)
+        /// <summary>Answers the next modal dialog T (a form of the program, or a message box) once it shows, as a user would.</summary>
+        public static void Answer<T>(Action<T> act) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Modal && f.Visible);
                 if (dialog == null) return;
                 timer.Dispose();
-                act(dialog);
+                try { act(dialog); }
+                finally { if (dialog.Visible) dialog.Close(); }   // a failed answer must not leave the test waiting
             };
             timer.Start();
         }
+
+        public static void Answer(Action<Form> act) { Answer<Form>(act); }
 
         public static void Answer(DialogResult result) { Answer(f => f.DialogResult = result); }
 

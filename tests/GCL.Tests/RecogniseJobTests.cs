@@ -23,31 +23,13 @@ namespace GCL.Tests
 
         public RecogniseJobTests()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "007_GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir);
-            data.ReadXml(Path.Combine(dir, "007_GCL", "DataSet.xml"));
+            data.ReadXml(Path.Combine(ProgramFixture.GclDir, "DataSet.xml"));
             CommonMethod.UserData = data;
             vDraw.EnsureDocument();
             draw = new ManualDrawEntity(vDraw, common);
         }
 
         public void Dispose() { vDraw.Dispose(); }
-
-        /// <summary>A component of the template with its properties (the given spec) and expressions, as the component tree makes it.</summary>
-        private GCLDataSet.UBaseDataRow Component(int templateId, string spec)
-        {
-            GCLDataSet.CompTemplateRow t = (GCLDataSet.CompTemplateRow)data.CompTemplate.Select("ID=" + templateId)[0];
-            GCLDataSet.UBaseDataRow c = data.UBaseData.NewUBaseDataRow();
-            data.UBaseData.Rows.Add(c);
-            c.Type = 1; c.RefID = t.ID; c.Name = t.Name + spec; c.Code = t.Code;
-            foreach (GCLDataSet.CompPropertyRow p in t.GetCompPropertyRows())
-            {
-                GCLDataSet.UCompPropertyRow u = data.UCompProperty.NewUCompPropertyRow();
-                data.UCompProperty.Rows.Add(u);
-                u.CompID = c.ID; u.Name = p.Name; u.Value = p.Name == "ppSpec" ? spec : p.IsDefaultValueNull() ? "" : p.DefaultValue; u.ModalID = p.ID;
-            }
-            return c;
-        }
 
         private BaseLine Pipe(GCLDataSet.UBaseDataRow comp, params double[] xy)
         {
@@ -59,7 +41,7 @@ namespace GCL.Tests
         [Fact]
         public void FittingsAtATeeOnASecondSegmentAndOneReducerComponentForTwoNodes()
         {
-            GCLDataSet.UBaseDataRow dn25 = Component(3, "DN25"), dn20 = Component(3, "DN20");
+            GCLDataSet.UBaseDataRow dn25 = StoryFixture.Component(data, 3, "DN25"), dn20 = StoryFixture.Component(data, 3, "DN20");
             Pipe(dn25, 0, 0, 1000, 0, 1000, 1000);   // a bend; the branch meets its second segment
             Pipe(dn25, 1000, 500, 2000, 500);
             Pipe(dn25, 3000, 0, 4000, 0);           // DN25 | DN20 | DN25 in a row: two reducer nodes
@@ -87,7 +69,7 @@ namespace GCL.Tests
             StoryFixture f = new StoryFixture();
             Unexpected = null;
             BaseMapJobTests.Import(f);
-            GCLDataSet.UBaseDataRow comp = CommonMethod.GetUBaseRow(f.Component(templateId).ToString());
+            GCLDataSet.UBaseDataRow comp = StoryFixture.Component(f.Data, templateId, null);
             ProgramFixture.Call(f.Story, "UCompChanged", comp);
             System.Collections.Generic.Queue<gPoint> answers = new System.Collections.Generic.Queue<gPoint>(clicks);
             bool armed = false;
@@ -125,7 +107,7 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(3, new gPoint(2500, 0)))
             {
-                BaseMapJobTests.Click(f.Story, "btn_选层识别_Click");
+                ProgramFixture.Click(f.Story, "btn_选层识别_Click");
                 PelteDor.Recognise.frmSelLayerRecognise form = Shown<PelteDor.Recognise.frmSelLayerRecognise>();
                 Press(form, "btn_SelLayer_MouseDown");                    // 提取图层: the pick on a water pipe
                 Assert.Equal("WATER", ((TextBox)ProgramFixture.Field(form, "txt_LayerName")).Text);
@@ -141,12 +123,12 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(10, new gPoint(2000, 2000)))          // 管内穿线
             {
-                BaseMapJobTests.Click(f.Story, "btn_管线识别_Click");
+                ProgramFixture.Click(f.Story, "btn_管线识别_Click");
                 PelteDor.Recognise.frmElectricRecognise form = Shown<PelteDor.Recognise.frmElectricRecognise>();
                 Press(form, "btn_Sel_MouseDown");                          // 提取线型
                 ProgramFixture.Answer(d => d.Close());                     // 查找结束！
-                BaseMapJobTests.Click(form, "btn_Find_Click");
-                BaseMapJobTests.Click(form, "btn_All_Click");              // 一键识别 with 【无标记】 = 2
+                ProgramFixture.Click(form, "btn_Find_Click");
+                ProgramFixture.Click(form, "btn_All_Click");               // 一键识别 with 【无标记】 = 2
                 form.Close();
                 Assert.Equal(new[] { "0,2000 4000,2000" }, Lines(f));
                 Assert.Equal("2", f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<BaseLine>().Single().Nums);
@@ -158,7 +140,7 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(3, new gPoint(1000, 0)))             // 给水管 DN25; the pick on the bend's labelled run
             {
-                BaseMapJobTests.Click(f.Story, "btn_管道识别_Click");
+                ProgramFixture.Click(f.Story, "btn_管道识别_Click");
                 PelteDor.Recognise.frmLRecognise form = Shown<PelteDor.Recognise.frmLRecognise>();
                 Press(form, "btn_SelGD_MouseDown");                        // 选择实体
                 WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase_List");
@@ -166,7 +148,7 @@ namespace GCL.Tests
                 string comp = f.Component(3).ToString();
                 grid.SetData(1, "compID", comp);                             // the DN25 component chosen for the label
                 ((CheckBox)ProgramFixture.Field(form, "chk_sel")).Checked = false;   // no default for the unlabelled run
-                BaseMapJobTests.Click(form, "btn_ReplaceAll_Click");       // 全部识别
+                ProgramFixture.Click(form, "btn_ReplaceAll_Click");        // 全部识别
                 form.Close();
                 Assert.Equal(new[] { "0,0 5000,0" }, Lines(f));
                 Assert.Equal(comp, f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<BaseLine>().Single().TypeID);
@@ -184,11 +166,11 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(6, new gPoint(1000, 1000)))          // 洗脸盆; the pick on a basin
             {
-                BaseMapJobTests.Click(f.Story, "btn_点识别_Click");
+                ProgramFixture.Click(f.Story, "btn_点识别_Click");
                 PelteDor.Recognise.frmRecogniseBlock form = Shown<PelteDor.Recognise.frmRecogniseBlock>();
                 ((ComboBox)ProgramFixture.Field(form, "comb_Height")).Text = "800";
                 Press(form, "btn_Sel_MouseDown");                          // 选择图块
-                BaseMapJobTests.Click(form, "btn_RecAll_Click");           // 全部识别
+                ProgramFixture.Click(form, "btn_RecAll_Click");            // 全部识别
                 form.Close();
                 Assert.Equal(new[] { "1000,1000,800", "3000,1000,800", "9000,1000,800" }, Points(f));   // the legend's symbol too
             }
@@ -199,12 +181,12 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(6, new gPoint(1000, 1200)))          // 洗脸盆; the pick on a basin's circle, then Esc
             {
-                BaseMapJobTests.Click(f.Story, "btn_形识别_Click");
+                ProgramFixture.Click(f.Story, "btn_形识别_Click");
                 PelteDor.Recognise.frmSharpRecognise form = Shown<PelteDor.Recognise.frmSharpRecognise>();
                 ((ComboBox)ProgramFixture.Field(form, "comb_Height")).Text = "800";
                 Press(form, "btn_SelPoint_MouseDown");                     // 提取图形
                 ProgramFixture.Answer(d => d.Close());                     // 共识别出[3]个构件
-                BaseMapJobTests.Click(form, "btn_RecAll_Click");           // 全部识别
+                ProgramFixture.Click(form, "btn_RecAll_Click");            // 全部识别
                 form.Close();
                 Assert.Equal(new[] { "1000,1000,800", "3000,1000,800", "9000,1000,800" }, Points(f));
             }
@@ -215,7 +197,7 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(3, new gPoint(3000, 5000)))
             {
-                BaseMapJobTests.Click(f.Story, "btn_墙体识别_Click");
+                ProgramFixture.Click(f.Story, "btn_墙体识别_Click");
                 PelteDor.Recognise.frmWallRecognise form = Shown<PelteDor.Recognise.frmWallRecognise>();
                 Press(form, "btn_SelLayer_MouseDown");                     // 提取墙体
                 ProgramFixture.Answer(d => d.Close());                     // 完成识别！
@@ -224,7 +206,7 @@ namespace GCL.Tests
                 Assert.Equal(new[] { "0,5000 6000,5000", "0,5200 6000,5200" }, Lines(f));
                 Assert.All(f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<BaseLine>(), l => Assert.Equal("otheraddWall", l.Label));
                 ProgramFixture.Answer(DialogResult.Yes);                   // 是否清除已识别的墙体？
-                BaseMapJobTests.Click(f.Story, "btn_清除墙体_Click");
+                ProgramFixture.Click(f.Story, "btn_清除墙体_Click");
                 Assert.Empty(Lines(f));
             }
         }
@@ -234,7 +216,7 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(18, new gPoint(3000, 10000), new gPoint(6450, 10250)))   // 矩形风管; a side, then the label past its end
             {
-                BaseMapJobTests.Click(f.Story, "btn_风管识别_Click");
+                ProgramFixture.Click(f.Story, "btn_风管识别_Click");
                 PelteDor.Recognise.frmFGRecognise form = Shown<PelteDor.Recognise.frmFGRecognise>();
                 Press(form, "btn_SelLayer_MouseDown");                     // 提取风管
                 Press(form, "btn_SelContent_MouseDown");                   // 提取标注
@@ -258,21 +240,16 @@ namespace GCL.Tests
                 f.Pipe(supply, 0, 2000);
                 f.Pipe(supply, 0, 2000);                                   // drawn twice
                 f.Pipe(supply, 500, 2000);
-                BaseMapJobTests.Click(f.Story, "btn_重复校验_Click");
+                ProgramFixture.Click(f.Story, "btn_重复校验_Click");
                 Form form = Shown<PelteDor.DrawOperate.frmDupCheck>();
                 ((RadioButton)ProgramFixture.Field(form, "radio_All")).Checked = true;
-                BaseMapJobTests.Click(form, "btn_Check_Click");            // 校验
+                ProgramFixture.Click(form, "btn_Check_Click");             // 校验
                 Assert.Single(((ListView)ProgramFixture.Field(form, "lv_Dup")).Items);
                 ProgramFixture.Answer(d => d.Close());                     // 共清除1个实体
-                BaseMapJobTests.Click(form, "btn_Clear_Click");            // 清除重复
+                ProgramFixture.Click(form, "btn_Clear_Click");             // 清除重复
                 form.Close();
                 Assert.Equal(new[] { "0,0 2000,0", "0,500 2000,500" }, Lines(f));
-                f.VDraw.ActiveDocument.CommandAction.Zoom("E", null, null);   // closing gave the pipes back their colour (orange), not white
-                using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(f.VDraw.Width, f.VDraw.Height))
-                {
-                    f.VDraw.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, f.VDraw.Width, f.VDraw.Height));
-                    Assert.Contains(Enumerable.Range(0, bmp.Height).Select(y => bmp.GetPixel(bmp.Width / 4, y)), p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
-                }
+                DrawJobTests.AssertOrange(f.VDraw);                        // closing gave the pipes back their colour
             }
         }
 
@@ -282,7 +259,7 @@ namespace GCL.Tests
             using (StoryFixture f = Plan(3, new gPoint(1000, 8000), new gPoint(2000, 8450), new gPoint(0, 8000)))   // the main, a head, the inlet
             {
                 string dn25 = f.Component(3).ToString(), dn32 = f.Component(3).ToString();
-                BaseMapJobTests.Click(f.Story, "btn_喷淋管识别_Click");
+                ProgramFixture.Click(f.Story, "btn_喷淋管识别_Click");
                 PelteDor.Recognise.frmPLGDRec form = Shown<PelteDor.Recognise.frmPLGDRec>();
                 for (int i = 1; i < form.Grid.Rows.Count; i++) form.Grid.SetData(i, "CompID", i == 1 ? dn25 : dn32);   // 1 head: DN25, more: DN32
                 ProgramFixture.Answer(d => d.Close());                     // 完成识别！共2个喷头。
@@ -299,7 +276,7 @@ namespace GCL.Tests
         {
             using (StoryFixture f = Plan(6, new gPoint(8500, 700), new gPoint(10500, 1300)))   // a window round the legend
             {
-                BaseMapJobTests.Click(f.Story, "btn_设备识别_Click");
+                ProgramFixture.Click(f.Story, "btn_设备识别_Click");
                 PelteDor.Story.frmGetTuLiToBaseComp form = Shown<PelteDor.Story.frmGetTuLiToBaseComp>();
                 Press(form, "btn_RePickUp_MouseDown");                     // 提取材料表
                 WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase1");
@@ -309,9 +286,9 @@ namespace GCL.Tests
                 grid.Select(2, type, 2, type, true);
                 ProgramFixture.Call(form, "cGridBase1_MouseDown", grid, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 ProgramFixture.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.F2));   // the type cell's editor with its ... button
-                StoryFixture.OnDialog<PelteDor.Story.frmTuLiCompList>(d =>    // the row's type cell: 洗脸盆 picked in 选择构件类型
+                ProgramFixture.Answer<PelteDor.Story.frmTuLiCompList>(d =>    // the row's type cell: 洗脸盆 picked in 选择构件类型
                 {
-                    TreeView tree = (TreeView)StoryFixture.Field(d, "tvComp");
+                    TreeView tree = (TreeView)ProgramFixture.Field(d, "tvComp");
                     tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
                     ((Button)d.Controls["btnOK"]).PerformClick();
                 });

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,23 +14,25 @@ namespace GCL.Tests
     public class ReportTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "gcl" + Guid.NewGuid().ToString("N"));
+        // The program joins project paths with "\" (ProList: ProjectWorkPath + "\\" + name).
+        private string Folder { get { return root + "\\proj"; } }
 
-        public ReportTests() { Directory.CreateDirectory(Path.Combine(root, "proj")); }
+        public ReportTests()
+        {
+            Directory.CreateDirectory(Path.Combine(root, "proj"));
+            File.WriteAllBytes(Path.Combine(root, "proj", "LANTALIN.mdb"), new byte[0]);
+        }
 
         public void Dispose() { Directory.Delete(root, true); }
 
         [Fact]
         public void SummaryReportShowsTheSavedAmounts()
         {
-            // The templates ship in 007_GCL\report, next to GCL.exe.
-            string exe = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(exe, "007_GCL", "report"))) exe = Path.GetDirectoryName(exe.TrimEnd('/'));
-            ProjectManage.ExePath = Path.Combine(exe, "007_GCL");
+            ProjectManage.ExePath = ProgramFixture.GclDir;   // the templates ship in 007_GCL\report, next to GCL.exe
             ProjectManage.ProjectName = root + "\\样板工程.gcl";
-            ProjectManage.ProjectNameWithPath = root + "\\proj";
-            File.WriteAllBytes(Path.Combine(root, "proj", "LANTALIN.mdb"), new byte[0]);
+            ProjectManage.ProjectNameWithPath = Folder;
 
-            // two lengths and a count (without unit) of a pipe on a floor built twice; saved as ActiveStory.SaveToReport does
+            // two lengths and two counts (without unit, and with an empty one) of a pipe on a floor built twice; saved as ActiveStory.SaveToReport does
             GCLDataSet ds = new GCLDataSet();
             GCLDataSet.FloorRow floor = (GCLDataSet.FloorRow)ds.Floor.Rows.Add(null, "1层", 3000, 0, 2);
             GCLDataSet.PicInfoRow pic = (GCLDataSet.PicInfoRow)ds.PicInfo.Rows.Add(null, floor.ID, "图形-1", 1);
@@ -38,6 +41,7 @@ namespace GCL.Tests
             ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "长度", "m", null, null, 1.5);
             ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "长度", "m", null, null, 2.25);
             ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "个数", null, null, null, 3.0);
+            ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "个数", "", null, null, 1.0);   // grouped with the count without unit
             ds.SaveToAccess(ProjectManage.ProjectNameWithPath);
 
             // the report page (GCLPorject.ShowPage) on a shown form, then a click on the summary report
@@ -48,16 +52,61 @@ namespace GCL.Tests
                 form.Show();
                 reports.DataSet = ds;
                 reports.InitTree();
-                TreeView tree = (TreeView)typeof(Reports).GetField("tree_Floors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reports);
+                TreeView tree = (TreeView)ProgramFixture.Field(reports, "tree_Floors");
                 tree.SelectedNode = tree.Nodes["工程量汇总表"];
 
                 AxCELL50Lib.AxCell cell = reports.ReportCell;
                 Assert.Equal("工程名称：样板工程", cell.GetCellString(1, 3, 0));
                 Assert.Equal(7, cell.GetRows(0));
                 string[] rows = Enumerable.Range(5, 2).Select(r => string.Join("|", Enumerable.Range(2, 4).Select(c => cell.GetCellString(c, r, 0)))).ToArray();
-                Assert.Equal(new[] { "个数|DN100||6", "长度|DN100|m|7.5" }, rows.OrderBy(r => r, StringComparer.Ordinal));
+                Assert.Equal(new[] { "个数|DN100||8", "长度|DN100|m|7.5" }, rows.OrderBy(r => r, StringComparer.Ordinal));
                 Assert.Equal(new[] { "1", "2" }, new[] { cell.GetCellString(1, 5, 0), cell.GetCellString(1, 6, 0) });
             }
+        }
+
+        [Fact]
+        public void SavedRowsComeBackThroughTheReportQueries()
+        {
+            GCLDataSet ds = new GCLDataSet();
+            GCLDataSet.FloorRow floor = (GCLDataSet.FloorRow)ds.Floor.Rows.Add(null, "1层", 3000, 0, 2);
+            GCLDataSet.PicInfoRow pic = (GCLDataSet.PicInfoRow)ds.PicInfo.Rows.Add(null, floor.ID, "图形-1", 1);
+            GCLDataSet.UBaseDataRow comp = (GCLDataSet.UBaseDataRow)ds.UBaseData.Rows.Add(null, 1, null, "桥架-1", "A03002001");
+            GCLDataSet.UCompPrivatePropertyRow pp = (GCLDataSet.UCompPrivatePropertyRow)ds.UCompPrivateProperty.Rows.Add(null, comp.ID, pic.ID);
+            foreach (object[] a in new[] { new object[] { "m", 1.5 }, new object[] { "m", 2.0 }, new object[] { null, 4.0 }, new object[] { "", 1.0 }, new object[] { "m", 100.0 } })
+                ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "长度", a[0], null, null, a[1]);
+            GCLDataSet.RelateInfoRow bill = (GCLDataSet.RelateInfoRow)ds.RelateInfo.Rows.Add(null, pp.ID, "010101", 1, null, null, 7, null, null, 3.0);
+            ds.RelateInfo.Rows.Add(null, pp.ID, "010101", 2, null, bill.ID, 8, null, null, 1.5, null, null, "x'y");
+            ds.AcceptChanges();
+            ds.UCompAmount.Rows[4].Delete();
+            ds.SaveToAccess(Folder);
+            ds.SaveToAccess(Folder);
+
+            // Reports.楼层汇总工程量表按图形1 runs the drawing's ID into the next "and"
+            string sql = "SELECT Sum(UCompAmount.Result) AS amount FROM UCompAmount,UCompPrivateProperty where UCompAmount.PPID=UCompPrivateProperty.ID and UCompPrivateProperty.PicID=" + pic.ID + "and UCompAmount.PicID=" + pic.ID;
+            Assert.Equal(8.5, (double)ds.GetDataSetBySql(sql, Folder).Tables[0].Rows[0]["amount"]);
+
+            // Reports.清单工程量明细表: the child norms of bill 010101
+            string cyType = "010101";
+            sql = "Select * From (Select tmpRelateInfo.ItemID,tmpRelateInfo.Result,tmpRelateInfo.PPID,tmpRelateInfo.Desc,tmpRelateInfo.Property,-1 as Floor,tmpRelateInfo.Unit,tmpRelateInfo.ModalNo,tmpRelateInfo.picID "+
+                         "From RelateInfo,(Select RelateInfo.ModalNo,RelateInfo.ItemID,RelateInfo.Result*Floor.Numb as Result,RelateInfo.PPID,RelateInfo.Desc,RelateInfo.Property,RelateInfo.PID,RelateInfo.Unit,RelateInfo.ModalNo,PicInfo.ID as picID "+
+                         "From RelateInfo,UCompPrivateProperty,Floor,PicInfo Where RelateInfo.Type=2 And RelateInfo.PPID=UCompPrivateProperty.ID And UCompPrivateProperty.PicID=PicInfo.ID and PicInfo.FloorId=Floor.ID) as tmpRelateInfo Where RelateInfo.ID=tmpRelateInfo.PID And RelateInfo.ModalNo='" + cyType.Replace("'", "''") + "')  Order By ItemID";
+            DataRow child = ds.GetDataSetBySql(sql, Folder).Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { pic.ID, 3.0, "x'y" }, new object[] { (int)child["picID"], (double)child["Result"], child["Desc"] });
+        }
+
+        [Fact]
+        public void NormQueryKeepsOnlyTheGivenDescriptions()
+        {
+            GCLDataSet.RelateNormDataTable norms = new GCLDataSet.RelateNormDataTable();
+            foreach (string desc in new[] { "a'b", "c", "d" })
+                norms.Rows.Add(null, null, null, null, null, null, null, desc);
+            // Mono has no OleDb, so the constructor's adapters cannot be made; the filter needs none of them.
+            DH_Query query = (DH_Query)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(DH_Query));
+            MethodInfo filter = typeof(DH_Query).GetMethod("RelateNormDataTableFilterRefs", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            GCLDataSet.RelateNormDataTable kept = (GCLDataSet.RelateNormDataTable)filter.Invoke(query, new object[] { norms, new[] { "a'b", "c" } });
+            Assert.Equal(new[] { "a'b", "c" }, kept.Rows.Cast<GCLDataSet.RelateNormRow>().Select(r => r.Desc));
+            Assert.Same(norms, filter.Invoke(query, new object[] { norms, new string[0] }));
         }
     }
 }

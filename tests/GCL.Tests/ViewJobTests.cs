@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CGCLDataService;
 using CProjectManage;
 using GCLControls;
-using MiviTro.Actions;
 using MiviTro.Geometry;
 using MiviTro.Professional.Control;
 using Xunit;
@@ -28,9 +25,7 @@ namespace GCL.Tests
 
         public StoryFixture()
         {
-            string exe = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(exe, "007_GCL", "DataSet.xml"))) exe = Path.GetDirectoryName(exe.TrimEnd('/'));
-            ProjectManage.ExePath = Path.Combine(exe, "007_GCL");
+            ProjectManage.ExePath = ProgramFixture.GclDir;
             ProjectManage.ProjectName = "样板";
             ProjectManage.ProjectNameWithPath = Root;
             Directory.CreateDirectory(Path.Combine(Root, "vdrawfile", "vdrawpic"));
@@ -47,28 +42,30 @@ namespace GCL.Tests
             Story.DataSet = Data;
             Story.InitPicTree();
             Project.DefaultSelectedTab();
-            TreeView tree = (TreeView)Field(Field(Story, "cFloorTree1"), "tree_Floors");
+            TreeView tree = (TreeView)ProgramFixture.Field(ProgramFixture.Field(Story, "cFloorTree1"), "tree_Floors");
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
         }
 
-        /// <summary>A component of the template with its properties and selected expressions, as the component tree makes it.</summary>
-        public int Component(int templateId)
+        public int Component(int templateId) { return Component(Data, templateId, null).ID; }
+
+        /// <summary>A component of the template with its properties (ppSpec the given spec, if any) and selected expressions, as the component tree makes it.</summary>
+        public static GCLDataSet.UBaseDataRow Component(GCLDataSet data, int templateId, string spec)
         {
-            GCLDataSet.CompTemplateRow t = (GCLDataSet.CompTemplateRow)Data.CompTemplate.Select("ID=" + templateId)[0];
-            GCLDataSet.UBaseDataRow c = (GCLDataSet.UBaseDataRow)Data.UBaseData.Rows.Add(null, 1, t.ID, t.Name, t.Code);
+            GCLDataSet.CompTemplateRow t = (GCLDataSet.CompTemplateRow)data.CompTemplate.Select("ID=" + templateId)[0];
+            GCLDataSet.UBaseDataRow c = (GCLDataSet.UBaseDataRow)data.UBaseData.Rows.Add(null, 1, t.ID, t.Name + spec, t.Code);
             foreach (GCLDataSet.CompPropertyRow p in t.GetCompPropertyRows())
             {
-                GCLDataSet.UCompPropertyRow u = Data.UCompProperty.NewUCompPropertyRow();
-                u.CompID = c.ID; u.Name = p.Name; u.Value = p.IsDefaultValueNull() ? "" : p.DefaultValue; u.ModalID = p.ID;
-                Data.UCompProperty.Rows.Add(u);
+                GCLDataSet.UCompPropertyRow u = data.UCompProperty.NewUCompPropertyRow();
+                u.CompID = c.ID; u.Name = p.Name; u.Value = p.Name == "ppSpec" && spec != null ? spec : p.IsDefaultValueNull() ? "" : p.DefaultValue; u.ModalID = p.ID;
+                data.UCompProperty.Rows.Add(u);
             }
             foreach (GCLDataSet.CompExpressionRow e in t.GetCompExpressionRows())
             {
-                GCLDataSet.UCompExpressionRow u = Data.UCompExpression.NewUCompExpressionRow();
+                GCLDataSet.UCompExpressionRow u = data.UCompExpression.NewUCompExpressionRow();
                 u.CompID = c.ID; u.Name = e.Name; u.Expression = e.Expression; u.Unit = e.Unit; u.ExpressionVar = e.ExpressionVar; u.ModalID = e.ID; u.Selected = true;
-                Data.UCompExpression.Rows.Add(u);
+                data.UCompExpression.Rows.Add(u);
             }
-            return c.ID;
+            return c;
         }
 
         /// <summary>A pipe drawn in the open drawing while the component is the current one (ActiveStory gives it the component's data).</summary>
@@ -85,30 +82,8 @@ namespace GCL.Tests
             return pipe;
         }
 
-        private static Timer answering;
-
-        /// <summary>Answers the modal dialog T, once it shows, as a user would.</summary>
-        public static void OnDialog<T>(Action<T> answer) where T : Form
-        {
-            Timer timer = answering = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
-                if (dialog == null) return;
-                timer.Dispose();
-                try { answer(dialog); }
-                finally { if (dialog.Visible) dialog.Close(); }   // a failed answer must not leave the test waiting
-            };
-            timer.Start();
-        }
-
         public ActiveStory Story { get { return Project.Story1; } }
-        public MiviTroBaseControl VDraw { get { return (MiviTroBaseControl)Field(Story, "vDraw1"); } }
-
-        public static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        }
+        public MiviTroBaseControl VDraw { get { return (MiviTroBaseControl)ProgramFixture.Field(Story, "vDraw1"); } }
 
         public void Dispose()
         {
@@ -180,10 +155,9 @@ namespace GCL.Tests
         {
             using (StoryFixture f = new StoryFixture())
             {
-                Queue<gPoint> clicks = new Queue<gPoint>(new[] { new gPoint(100, 100), new gPoint(400, 500) });
-                f.VDraw.ActiveDocument.ActionStart += delegate (object sender, string name, ref bool cancel) { ((BaseAction)sender).Click(clicks.Dequeue()); };
+                FigureTests.Feed(f.VDraw.ActiveDocument, new gPoint(100, 100), new gPoint(400, 500));
                 string shown = null;
-                StoryFixture.OnDialog<CFigureBase.frmLength>(d => { shown = d.Length.ToString(); d.Close(); });
+                ProgramFixture.Answer<CFigureBase.frmLength>(d => { shown = d.Length.ToString(); d.Close(); });
                 f.Story.MeasureLength();                          // 量测长度
                 Assert.Equal("500", shown);
             }
@@ -196,7 +170,7 @@ namespace GCL.Tests
             {
                 f.Pipe(f.Component(3), 0, 4000);
                 string shown = null;
-                StoryFixture.OnDialog<PrintPreviewDialog>(d => { shown = d.Document.DocumentName; d.Close(); });
+                ProgramFixture.Answer<PrintPreviewDialog>(d => { shown = d.Document.DocumentName; d.Close(); });
                 f.Story.PrintPic();                               // 打印图纸
                 Assert.Equal("图形打印", shown);
             }
@@ -213,7 +187,7 @@ namespace GCL.Tests
                 f.Pipe(f.Component(18), 0, 3000);
                 f.Story.SearchComp();                             // 查找: an empty name lists all
                 Form form = Application.OpenForms.OfType<GCLControls.Search.FrmSearchEntity>().Single();
-                ListView list = (ListView)StoryFixture.Field(form, "lv_Item");
+                ListView list = (ListView)ProgramFixture.Field(form, "lv_Item");
                 Assert.Equal(new[] { "矩形风管:1", "给水管:2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.SubItems[1].Text).OrderBy(s => s, StringComparer.Ordinal).ToArray());
                 form.Close();
             }
