@@ -169,11 +169,9 @@ namespace GCL
             foreach (DirectoryInfo dirSubInfo in dirSubInfoArray)
             {
                 string SubSourcePath = dirSubInfo.FullName;
-                // Each subfolder's path is rebuilt by swapping the source prefix for the target
-                // prefix. For example, with source C:\W\A and target C:\W\B, the folder C:\W\A\sub
-                // maps to C:\W\B\sub. This relies on every path from GetDirectories starting with
-                // sourceDirectory as written.
-                string SubTargetPath = dirSubInfo.FullName.Replace(sourceDirectory, targetDirectory);
+                // Each subfolder keeps its name under the target. For example, with source C:\W\A
+                // and target C:\W\B, the folder C:\W\A\sub maps to C:\W\B\sub.
+                string SubTargetPath = targetDirectory + @"\" + dirSubInfo.Name;
 
                 Directory.CreateDirectory(SubTargetPath);
 

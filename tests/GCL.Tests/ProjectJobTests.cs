@@ -160,6 +160,8 @@ namespace GCL.Tests
         public void RenameDeleteAndCopyActOnTheFocusedProject()
         {
             NewProject("工程一");
+            Directory.CreateDirectory(Work + "\\工程一\\vdrawfile\\vdrawpic");
+            File.WriteAllText(Work + "\\工程一\\vdrawfile\\vdrawpic\\1.vdcl", "图形");   // a saved drawing
             NewProject("工程二");   // the open project, which the list refuses to rename or delete
             using (ProList list = new ProList())
             {
@@ -170,6 +172,8 @@ namespace GCL.Tests
                 Focus(list, "工程三");
                 Click(list, "tsbCopy_Click");
                 Assert.True(File.Exists(Work + "\\复件工程三\\ProjectData.xml"));
+                Assert.Equal("图形", File.ReadAllText(Work + "\\工程三\\vdrawfile\\vdrawpic\\1.vdcl"));
+                Assert.Equal("图形", File.ReadAllText(Work + "\\复件工程三\\vdrawfile\\vdrawpic\\1.vdcl"));
                 Focus(list, "工程三");
                 Answer(DialogResult.OK);
                 Click(list, "bt_Delete_Click");
