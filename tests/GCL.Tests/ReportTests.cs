@@ -65,6 +65,46 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void NormChosenForAComponentIsReportedInItsUnit()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                File.WriteAllBytes(f.Root + "\\LANTALIN.mdb", new byte[0]);   // copied from the template when the project loads
+                WelmeDex.GGlobal.DEDbName = "北京市建设工程预算定额(2001)";      // the wizard's 定额库, shipped beside GCL.exe
+                Environment.CurrentDirectory = f.Root;                           // as opening a drawing moves it
+                GCLDataSet.UBaseDataRow supply = (GCLDataSet.UBaseDataRow)f.Data.UBaseData.Select("ID=" + f.Component(3))[0];
+                // 套清单定额: 读取定额, the first section of 给排水工程, a double click on its first norm (8-1, 10m), 取消 closes the dialog
+                ProgramFixture.Answer<PelteDor.Component.frmGCLDE>(d =>
+                {
+                    ProgramFixture.Click(d, "btn_ReadDE_Click");
+                    TreeView tree = (TreeView)ProgramFixture.Field(d, "treeView_DE");
+                    TreeNode section = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "给排水工程");
+                    ProgramFixture.Call(d, "treeView_DE_BeforeExpand", tree, new TreeViewCancelEventArgs(section, false, TreeViewAction.Expand));
+                    ProgramFixture.Call(d, "treeView_DE_AfterSelect", tree, new TreeViewEventArgs(section.Nodes[0]));
+                    ListView list = (ListView)ProgramFixture.Field(d, "listView_Item");
+                    list.FocusedItem = list.Items[0];
+                    ProgramFixture.Click(d, "listView_Item_DoubleClick");
+                    ProgramFixture.Click(d, "btn_Cancel_Click");
+                });
+                ((PelteDor.Component.CComponent)ProgramFixture.Field(f.Story, "cComponent1")).SetGCLDE(supply);
+                Assert.True(f.Form.Enabled);   // the modal dialog has ended, giving the window back
+                f.Pipe(supply.ID, 0, 7000);
+                ProgramFixture.Answer(DialogResult.OK);   // 计算完成！
+                ProgramFixture.Click(f.Story, "btn_CalAll_Click");
+
+                Reports reports = f.Project.Reports1;
+                reports.DataSet = f.Data;
+                ((DevComponents.DotNetBar.TabControl)ProgramFixture.Field(f.Project, "tabControl1")).SelectedTab = (DevComponents.DotNetBar.TabItem)ProgramFixture.Field(f.Project, "tab_Report");
+                TreeView reportTree = (TreeView)ProgramFixture.Field(reports, "tree_Floors");
+                AxCELL50Lib.AxCell cell = reports.ReportCell;
+                reportTree.SelectedNode = reportTree.Nodes["定额工程量明细表"];
+                Assert.Equal("8-1|10m|0.7", string.Join("|", new[] { 2, 5, 6 }.Select(c => cell.GetCellString(c, 5, 0))));
+                reportTree.SelectedNode = reportTree.Nodes["定额工程量汇总表"];
+                Assert.Equal("8-1|10m|0.7", string.Join("|", new[] { 3, 5, 6 }.Select(c => cell.GetCellString(c, 5, 0))));
+            }
+        }
+
+        [Fact]
         public void SavedRowsComeBackThroughTheReportQueries()
         {
             GCLDataSet ds = new GCLDataSet();

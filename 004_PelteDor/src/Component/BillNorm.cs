@@ -8,7 +8,7 @@ using WelmeDex;
 namespace PelteDor.Component
 {
     /// <summary>
-    /// 清单定额库（GGlobal.DEDbName，SQLite文件）的读取：清单章节树、清单项、定额章节树、定额列表。
+    /// 清单定额库（GGlobal.DEDbName，SQLite文件，随程序发布）的读取：清单章节树、清单项、定额章节树、定额列表。
     /// 库的表：BillSection(ID, PID, Name)、Bill(ID, SectionID, BillCode, BillName, BillUnit)、
     /// NormSection(ID, PID, Name)、Norm(ID, SectionID, NormCode, NormName, NormUnit)，顶层章节PID=0。
     /// 库不存在或不可读时树和列表为空。
@@ -27,6 +27,8 @@ namespace PelteDor.Component
         {
             DataTable table = new DataTable();
             string dbName = GGlobal.DEDbName == null ? "" : GGlobal.DEDbName.Replace('\\', Path.DirectorySeparatorChar);
+            // 库名不是完整路径时在程序目录下找（打开图形会改变当前目录）
+            if (dbName != "" && !Path.IsPathRooted(dbName)) dbName = Path.Combine(CProjectManage.ProjectManage.ExePath, dbName);
             if (dbName == "" || !File.Exists(dbName)) return table;
             try
             {

@@ -192,7 +192,7 @@ namespace PelteDor.Component
         private void GetDEData()
         {
             // The chapter trees are built once per form instance; later calls only toggle the
-            // panel, because closing only hides the form.
+            // panel, because closing does not dispose the form.
             if (IsShowDE) return;
 
             // The designer puts placeholder nodes in treeView_QD, so both trees are cleared before
@@ -602,9 +602,11 @@ namespace PelteDor.Component
 
         private void frmGCLDE_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only a user close is turned into Hide so the instance and its loaded trees are
-            // reused; closes from other reasons, such as the application exiting, go through.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // A user close of a modeless form is turned into Hide so the instance and its loaded
+            // trees are reused; the close of a modal form ends its ShowDialog and goes through
+            // (the form is not disposed), as do closes from other reasons, such as the
+            // application exiting.
+            if (e.CloseReason == CloseReason.UserClosing && !this.Modal)
             {
                 e.Cancel = true;
                 this.Hide();

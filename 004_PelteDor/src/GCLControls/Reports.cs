@@ -579,6 +579,7 @@ namespace GCLControls
         /// </summary>
         public void InitTree()
         {
+            ReadUnitConverXml();
             tree_Floors.Nodes.Clear();
 
             TreeNode tmpNode ;
