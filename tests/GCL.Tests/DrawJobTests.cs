@@ -192,8 +192,10 @@ namespace GCL.Tests
             }
         }
 
-        [Fact]
-        public void CableAlongTray()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CableAlongTray(bool inGroup)
         {
             using (StoryFixture f = new StoryFixture())
             try
@@ -205,16 +207,19 @@ namespace GCL.Tests
                 Choose(story, 12);
                 foreach (object a in new object[] { new gPoint(0, 0), new gPoint(3000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
                 story.PLineComp();
-                // the cable is chosen in a component group (构件组 tab), as cables along trays are drawn
+                // the cable chosen alone, or in a component group (构件组 tab)
                 GCLDataSet ds = story.DataSet;
                 GCLDataSet.UBaseDataRow cable = Choose(story, 9);
-                GCLDataSet.UCompGroupRow group = ds.UCompGroup.NewUCompGroupRow();
-                ds.UCompGroup.Rows.Add(group);
-                ds.UCompGroupProperty.Rows.Add(null, group.ID, cable.ID, "2", null, null, null, null, null, 1, true);
-                typeof(ActiveStory).GetField("m_curOperateIsGroup", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(story, true);
-                ((Queue<object>)f.Form.Tag).Enqueue(null);
-                story.CompGroupChangedEvent(new TreeNode { Tag = group });
-                Application.DoEvents();
+                if (inGroup)
+                {
+                    GCLDataSet.UCompGroupRow group = ds.UCompGroup.NewUCompGroupRow();
+                    ds.UCompGroup.Rows.Add(group);
+                    ds.UCompGroupProperty.Rows.Add(null, group.ID, cable.ID, "2", null, null, null, null, null, 1, true);
+                    typeof(ActiveStory).GetField("m_curOperateIsGroup", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(story, true);
+                    ((Queue<object>)f.Form.Tag).Enqueue(null);
+                    story.CompGroupChangedEvent(new TreeNode { Tag = group });
+                    Application.DoEvents();
+                }
                 foreach (object a in new object[] { new gPoint(0, 0), new gPoint(0, 2000), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
                 ProgramFixture.Call(story, "btn_画线穿桥架_MouseDown", null, null);
                 // the cable drawn, and one along the tray from the lamp's edge to it, of a new component laid along trays

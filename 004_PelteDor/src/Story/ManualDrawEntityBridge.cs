@@ -180,23 +180,7 @@ namespace PelteDor.Story
                         if (curNewRow.CompTemplateRow.shapeType == 1)
                             continue;
 
-                        string lay = compProperty.GetUCompLay(curNewRow,"ppLay");
-                        // In LayStyle "0", a row whose "ppLay" is not the tray laying gets swapped
-                        // for a component with the same model, spec and material laid along trays.
-                        // That component is reused or newly created.
-                        if (LayStyle == "0")//创建不同构件
-                        {
-                            if (lay != "沿桥架、线槽敷设")//创建沿桥架、线槽敷设构件
-                            {
-
-                                //查找沿桥架、线槽敷设构件
-                                UBaseDataRow newrow = GetSameCompRows(curNewRow);
-                                if (newrow == null)//不存在
-                                    curNewRow = CreatNewComponent(curNewRow);
-                                else//存在
-                                    curNewRow = newrow;
-                            }
-                        }
+                        curNewRow = GetBridgeLayComp(curNewRow);
                        
                            curLine = manualDraw.InsertBaseLine(gps, curNewRow);
                            // Every line gets the same gps. Rows that are skipped draw nothing.
@@ -205,9 +189,39 @@ namespace PelteDor.Story
                     }
 
                 }
+                else if (LayOperate != "1" || manualDraw.CurRow.Code.StartsWith("A02002"))//单构件绘制
+                {
+                    curNewRow = GetBridgeLayComp(manualDraw.CurRow);
+                    curLine = manualDraw.InsertBaseLine(gps, curNewRow);
+                    curLine.YLLength = ylLength.ToString();
+                }
 
 
                 return true;
+            }
+
+            /// <summary>
+            /// In LayStyle "0", a row whose "ppLay" is not the tray laying gets swapped for a
+            /// component with the same model, spec and material laid along trays. That component
+            /// is reused or newly created.
+            /// </summary>
+            private UBaseDataRow GetBridgeLayComp(UBaseDataRow curNewRow)
+            {
+                string lay = compProperty.GetUCompLay(curNewRow,"ppLay");
+                if (LayStyle == "0")//创建不同构件
+                {
+                    if (lay != "沿桥架、线槽敷设")//创建沿桥架、线槽敷设构件
+                    {
+
+                        //查找沿桥架、线槽敷设构件
+                        UBaseDataRow newrow = GetSameCompRows(curNewRow);
+                        if (newrow == null)//不存在
+                            curNewRow = CreatNewComponent(curNewRow);
+                        else//存在
+                            curNewRow = newrow;
+                    }
+                }
+                return curNewRow;
             }
 
             /// <summary>
