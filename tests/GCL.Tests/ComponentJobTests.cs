@@ -86,11 +86,16 @@ namespace GCL.Tests
                 Assert.Equal("JSG1", comp.CurCompNode.Text);
 
                 int id = row.ID;
+                GCLDataSet.RelateNormRow norm = ds.RelateNorm.NewRelateNormRow();   // a norm given in 套清单定额
+                norm.CompID = id;
+                ds.RelateNorm.Rows.Add(norm);
                 // 删除 asks to confirm (deletes the component on every floor): OK.
                 Answer(DialogResult.OK);
                 Call(comp, "btnDel_Click", null, EventArgs.Empty);
                 Assert.Equal(DataRowState.Detached, row.RowState);
                 Assert.Empty(ds.UCompProperty.Select("CompID=" + id));
+                Assert.Empty(ds.UCompExpression.Select("CompID=" + id));   // its output quantities and norms go with it
+                Assert.Empty(ds.RelateNorm.Select("CompID=" + id));
                 Assert.DoesNotContain(Nodes(((TreeView)Field(comp, "tvComp")).Nodes), n => n.Text == "JSG1");
             }
         }

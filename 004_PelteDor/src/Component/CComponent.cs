@@ -668,8 +668,8 @@ namespace PelteDor.Component
         }
 
         /// <summary>
-        /// Property rows are deleted before the component row. Delete only marks the rows, so the
-        /// change stays in the DataSet until it is saved.
+        /// Property, output quantity and norm rows are deleted before the component row. Delete
+        /// only marks the rows, so the change stays in the DataSet until it is saved.
         /// </summary>
         private bool DeleteComponent(CGCLDataService.GCLDataSet.UBaseDataRow cComp)
         {
@@ -678,6 +678,14 @@ namespace PelteDor.Component
             foreach (var upRow in upRows)
             {
                 upRow.Delete();
+            }
+            foreach (var ueRow in cComp.GetUCompExpressionRows())
+            {
+                ueRow.Delete();
+            }
+            foreach (var normRow in cComp.GetRelateNormRows())
+            {
+                normRow.Delete();
             }
             cComp.Delete();
             return true;
