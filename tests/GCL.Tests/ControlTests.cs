@@ -51,6 +51,10 @@ namespace GCL.Tests
                         Assert.Equal(expected, Shapes(other.ActiveDocument));
                     }
                 }
+                string bad = Path.Combine(dir, "bad.vdf");
+                File.WriteAllText(bad, "not a drawing");
+                Assert.False(doc.Open(bad));
+                Assert.True(doc.SaveAs(bad));   // the failed read leaves the file free to save over
             }
             Directory.Delete(dir, true);
         }

@@ -828,6 +828,7 @@ namespace MiviTro.Professional.Control
 						stream.Close();
 						return;
 					}
+					stream.Close();
 				}
 				// .dxf goes to the built-in reader in the else branch unless DisableFenberelDxf is
 				// set, in which case it is routed to the converter together with .dwg.
