@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -33,7 +35,7 @@ namespace GCL.Tests
             Data.ReadXml(Path.Combine(ProjectManage.ExePath, "DataSet.xml"));
             GCLDataSet.FloorRow floor = (GCLDataSet.FloorRow)Data.Floor.Rows.Add(null, "1层", 3000, 0, 1);
             Pic = (GCLDataSet.PicInfoRow)Data.PicInfo.Rows.Add(null, floor.ID, "图形-1", 1);
-            Form.Size = new System.Drawing.Size(1000, 700);
+            Form.Size = new Size(1000, 700);
             Project.Dock = DockStyle.Fill;
             Form.Controls.Add(Project);
             Form.Show();
@@ -129,6 +131,51 @@ namespace GCL.Tests
                 Assert.Equal(MiviTro.Render.vdRender.Mode.Wire2d, doc.RenderMode);
                 Assert.Equal(2000, doc.ActionLayout.Entities.OfType<CFigureBase.BaseLine>().Single().Length, 6);
             }
+        }
+
+        [Fact]
+        public void WireFrameViewShowsTheRiserUprightAndTwoDThePlanAgain()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(0, 0), new gPoint(2000, 0), null);
+                story.LineComp();                                 // a pipe at elevation 0
+                Application.DoEvents();
+                foreach (object a in new object[] { new gPoint(1000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
+                story.VerticalLineComp();                         // a riser 0→3000 on it
+                Assert.Equal(new[] { "BaseLine 1:0,0,0 2000,0,0", "BaseLine 1:1000,0,0 1000,0,3000" }, DrawJobTests.Figures(story));
+                f.Story.ShowThreeDModal_1();                      // 三维线框
+                Func<gPoint, PointF> pixel;
+                using (Bitmap bmp = Paint(f.VDraw, out pixel))
+                {
+                    PointF foot = pixel(new gPoint(1000, 0, 0)), top = pixel(new gPoint(1000, 0, 3000)), mid = pixel(new gPoint(1000, 0, 1500));
+                    Assert.True(foot.Y - top.Y > 100, foot + " " + top);                           // the riser stands up on the screen
+                    Assert.True(pixel(new gPoint(0, 0, 0)).Y > top.Y && pixel(new gPoint(2000, 0, 0)).Y > top.Y);   // above the pipe's plane
+                    Assert.True(Painted(bmp, mid), "nothing drawn at the riser's middle " + mid);
+                }
+                f.Story.ShowWire2d();                             // 二维平面
+                using (Paint(f.VDraw, out pixel))
+                    Assert.Equal(pixel(new gPoint(1000, 0, 0)), pixel(new gPoint(1000, 0, 3000)));    // the plan: the riser seen end-on
+            }
+        }
+
+        /// <summary>The control painted, and the pixel of a world point in that painting.</summary>
+        private static Bitmap Paint(MiviTroBaseControl c, out Func<gPoint, PointF> pixel)
+        {
+            Bitmap bmp = new Bitmap(c.Width, c.Height);
+            c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+            Matrix m = c.ActiveDocument.World2PixelMatrix;
+            pixel = p => { gPoint q = m.Transform(p); return new PointF((float)Math.Round(q.x), (float)Math.Round(q.y)); };
+            return bmp;
+        }
+
+        private static bool Painted(Bitmap bmp, PointF at)
+        {
+            Color bk = bmp.GetPixel(0, 0);
+            for (int dx = -4; dx <= 4; dx++)
+                for (int dy = -4; dy <= 4; dy++)
+                    if (bmp.GetPixel((int)at.X + dx, (int)at.Y + dy).ToArgb() != bk.ToArgb()) return true;
+            return false;
         }
 
         [Fact]

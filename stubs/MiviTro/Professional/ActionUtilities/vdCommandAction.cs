@@ -1,6 +1,6 @@
 // Part of the engine stand-in (stubs/MiviTro): the document's drawing commands. Given all their values the drawing and editing
 // commands work on the active layout. A missing point of the line, rectangle, move, copy, pan and zoom window commands is asked
-// from the user (clicks on the control, typed text; Esc cancels); other missing values, dialogs and 3D commands end with false.
+// from the user (clicks on the control, typed text; Esc cancels); View3D turns the view; other missing values, dialogs and 3D commands end with false.
 using System;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdCollections;
@@ -350,7 +350,25 @@ namespace MiviTro.Professional.ActionUtilities
             mDocument.Redraw(true);
             return done;
         }
-        public bool View3D(object arguments) { return false; }
+        /// <summary>
+        /// Turns the view of the active layout: "VROT" to look from the south-west and above (an
+        /// isometric view, z up on the screen), "TOP" back to the plan; the figures' extents are shown.
+        /// </summary>
+        public bool View3D(object arguments)
+        {
+            vdLayout layout = mDocument.ActiveLayOut;
+            Matrix view = new Matrix();
+            switch ((arguments as string ?? "").ToUpperInvariant())
+            {
+                case "TOP": break;
+                case "VROT": view.RotateZMatrix(Math.PI / 4.0); view.RotateXMatrix(-Math.Atan(Math.Sqrt(2.0))); break;
+                default: return false;
+            }
+            layout.World2ViewMatrix = view;
+            layout.ZoomExtents();
+            mDocument.Redraw(true);
+            return true;
+        }
         public void AddAttribute() { }
         public void bHatch() { }
         /// <summary>Cancels the action waiting for input, as Esc does.</summary>

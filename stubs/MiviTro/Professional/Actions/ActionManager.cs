@@ -76,7 +76,7 @@ namespace MiviTro.Professional.Actions
         /// <summary>Each notch of the wheel forward shows the drawing 1.25 times bigger about the cursor.</summary>
         internal void MouseWheel(MouseEventArgs e)
         {
-            gPoint under = mLayout.World2ViewMatrix.Transform(mLayout.PixelToWorld(e.Location));
+            gPoint under = mLayout.UpdateRender().Pixel2ViewMatrix.Transform(new gPoint(e.X, e.Y));
             mLayout.ZoomScale(Math.Pow(1.25, e.Delta / 120.0), under);
             Document.Redraw(true);
         }

@@ -138,8 +138,8 @@ namespace MiviTro.Professional.vdCollections
             return false;
         }
 
-        /// <summary>Collects the lines a figure draws, in world coordinates, dashed line types drawn solid.</summary>
-        private class OutlineRender : vdRender
+        /// <summary>Collects the lines a figure draws, in world coordinates (view coordinates when given a World2ViewMatrix), dashed line types drawn solid.</summary>
+        internal class OutlineRender : vdRender
         {
             public readonly List<gPoint[]> Lines = new List<gPoint[]>();
             public OutlineRender() { mDrawingLineTypeSegments = true; }

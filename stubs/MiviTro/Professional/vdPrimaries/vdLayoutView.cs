@@ -70,12 +70,19 @@ namespace MiviTro.Professional.vdPrimaries
         }
 
         #region View
-        /// <summary>Shows the figures' extents (with a small margin) in the view.</summary>
+        /// <summary>Shows the figures' extents (with a small margin) in the view; in a turned view those of the lines they draw, which may stand above their boxes (a riser's is its plan symbol).</summary>
         internal void ZoomExtents()
         {
-            Box box = Entities.GetBoundingBox(true, true);
+            Box box;
+            if (World2ViewMatrix.IsUnitMatrix()) box = Entities.GetBoundingBox(true, true);
+            else
+            {
+                vdSelection.OutlineRender r = new vdSelection.OutlineRender { World2ViewMatrix = World2ViewMatrix };
+                foreach (vdFigure f in Entities) if (f.IsVisible()) f.Draw(r);
+                box = new Box();
+                foreach (gPoint[] line in r.Lines) { box.AddPoint(line[0]); box.AddPoint(line[1]); }
+            }
             if (box.IsEmpty) return;
-            box.TransformBy(World2ViewMatrix);
             ZoomWindow(box.Min, box.Max);
             ViewSize *= 1.05;
         }
