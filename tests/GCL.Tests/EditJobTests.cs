@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CFigureBase;
+using CGCLDataService;
 using GCLControls;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdCollections;
@@ -33,6 +34,42 @@ namespace GCL.Tests
         private static void Answer(StoryFixture f, params object[] answers)
         {
             foreach (object a in answers) ((Queue<object>)f.Form.Tag).Enqueue(a);
+        }
+
+        [Fact]
+        public void SystemNumberGoesToTheClickedPipe()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                // a pipe, then a duct with its size label, whose box (the label's adds the origin) holds the pipe
+                ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(1000, 1000), new gPoint(2000, 1000), null);
+                story.LineComp();
+                DrawJobTests.Figures(story);
+                DrawJobTests.Choose(story, 18);
+                Answer(f, new gPoint(4000, 4000), new gPoint(8000, 4000), null);
+                story.PLineComp();
+                DrawJobTests.Figures(story);
+                vdDocument doc = DrawJobTests.Doc(story);
+                CLine duct = doc.Model.Entities.OfType<CLine>().Single();
+                BaseLine pipe = doc.Model.Entities.OfType<BaseLine>().Single(b => !(b is CLine));
+                doc.CommandAction.Zoom("E", null, null);
+                Assert.True(duct.BoundingBox.PointInBox(new gPoint(1500, 1000)));
+                // the pipe clicked on the drawing, 系统编号 → 设置系统编号 with the number chosen
+                gPoint pixel = doc.World2PixelMatrix.Transform(new gPoint(1500, 1000));
+                ProgramFixture.Call(f.VDraw, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, (int)pixel.x, (int)pixel.y, 0));
+                Assert.Same(pipe, story.vdSelectionEntities.Cast<vdFigure>().Single());
+                GCLDataSet.SysCodeRow no = f.Data.SysCode.NewSysCodeRow();
+                f.Data.SysCode.Rows.Add(no);
+                no.Name = "J-1"; no.PID = 0; no.ZYCode = "1";
+                ProgramFixture.Answer<PelteDor.SystemNo.frmSystemNo>(d =>
+                {
+                    TreeView t = (TreeView)ProgramFixture.Field(ProgramFixture.Field(d, "cSystemNo1"), "tree_SystemNo");
+                    t.SelectedNode = t.Nodes[0];
+                    ProgramFixture.Call(d, "btn_Ok_Click", null, EventArgs.Empty);
+                });
+                ProgramFixture.Click(story, "mbtn_UpdateSysNo_Click");
+                Assert.Equal(new[] { no.ID.ToString(), "" }, new[] { pipe.SysNo, duct.SysNo });
+            }
         }
 
         [Fact]

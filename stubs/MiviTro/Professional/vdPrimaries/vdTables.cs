@@ -243,14 +243,13 @@ namespace MiviTro.Professional.vdPrimaries
         /// <summary>The figures that picks work on: the model's when a viewport of this layout is active, else the layout's.</summary>
         public vdEntities LayoutOrViewPortEntities() { return ActiveViewPort != null && Document != null && Document.Model != this ? Document.Model.Entities : mEntities; }
 
-        /// <summary>The topmost figure whose extents lie within <paramref name="pickSize"/> pixels of <paramref name="pixel"/>.</summary>
+        /// <summary>The topmost figure of the layout that draws within <paramref name="pickSize"/> pixels of <paramref name="pixel"/> (not one whose extents merely hold it).</summary>
         public vdFigure GetEntityFromPoint(Point pixel, int pickSize, bool checkLocked, vdDocument.LockLayerMethodEnum lockMethod = vdDocument.LockLayerMethodEnum.InsertIgnore)
         {
-            if (Document == null) return null;
-            vdEntities found = Document.Select3d(pixel, pickSize);
-            for (int i = found.Count - 1; i >= 0; i--)
-                if (mEntities.FindItem(found[i]) && !(checkLocked && found[i].Layer != null && found[i].Layer.Lock)) return found[i];
-            return null;
+            Matrix toWorld;
+            vdFigure outer;
+            GetInnerEntityFromPoint(out toWorld, out outer, pixel, pickSize, checkLocked);
+            return outer;
         }
 
         /// <summary>
@@ -270,13 +269,23 @@ namespace MiviTro.Professional.vdPrimaries
             sel.ViewSize = sel.Height * basis.PixelSize;
             Matrix toWorld = basis.World2ViewMatrix.GetInvertion();
             vdEntities ents = LayoutOrViewPortEntities();
-            for (int i = ents.Count - 1; i >= 0 && sel.SelectedObjects.Count == 0; i--)
-                if (ents[i].IsVisible() && !(checkLocked && ents[i].Layer != null && ents[i].Layer.Lock)) ents[i].Draw(sel);
-            if (sel.SelectedObjects.Count == 0) return;
-            RenterSelectObject o = (RenterSelectObject)sel.SelectedObjects[0];
-            figures.AddItem(o.obj as vdFigure);
-            matrices.AddItem(o.mat * toWorld);
-            foreach (FigureStackItem h in o.mFigStackItem) { figures.AddItem(h.mFigure as vdFigure); matrices.AddItem(h.mMatrix * toWorld); }
+            vdFigure hit = null;
+            for (int i = ents.Count - 1; i >= 0 && hit == null; i--)
+                if (ents[i].IsVisible() && !(checkLocked && ents[i].Layer != null && ents[i].Layer.Lock))
+                {
+                    ents[i].Draw(sel);
+                    if (sel.IsClipping) hit = ents[i];
+                }
+            if (hit == null) return;
+            if (sel.SelectedObjects.Count > 0)
+            {
+                RenterSelectObject o = (RenterSelectObject)sel.SelectedObjects[0];
+                figures.AddItem(o.obj as vdFigure);
+                matrices.AddItem(o.mat * toWorld);
+                foreach (FigureStackItem h in o.mFigStackItem) { figures.AddItem(h.mFigure as vdFigure); matrices.AddItem(h.mMatrix * toWorld); }
+            }
+            // A figure that draws its lines after its base Draw has ended (the program's pipes and ducts) still holds them.
+            if (figures.Count == 0 || figures[figures.Count - 1] != hit) { figures.AddItem(hit); matrices.AddItem(new Matrix()); }
         }
 
         /// <summary>The innermost figure at the pixel (inside inserts), its matrix to world, and the layout's figure that holds it in <paramref name="outer"/>.</summary>
