@@ -346,9 +346,7 @@ namespace MiviTro.Professional.ActionUtilities
         {
             string o = (option ?? "").ToLowerInvariant();
             if (o == "begin" || o == "end") { mDocument.UndoHistory.StoreUndoGroup(o == "begin"); return true; }
-            bool done = mDocument.UndoHistory.Undo();
-            mDocument.Redraw(true);
-            return done;
+            return mDocument.UndoHistory.Undo();
         }
         public bool View3D(object arguments) { return false; }
         public void AddAttribute() { }
@@ -369,7 +367,7 @@ namespace MiviTro.Professional.ActionUtilities
             mDocument.Redraw(true);
         }
 
-        public void Redo() { mDocument.UndoHistory.Redo(); mDocument.Redraw(true); }
+        public void Redo() { mDocument.UndoHistory.Redo(); }
 
         /// <summary>Recomputes every figure of the active layout and paints again.</summary>
         public void RegenAll()

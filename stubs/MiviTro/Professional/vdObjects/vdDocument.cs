@@ -27,6 +27,7 @@ namespace MiviTro.Professional.vdObjects
 
         public vdDocument()
         {
+            UndoHistory = new vdUndoHistory(this);
             Palette = NewTable(new vdPalette());
             LineTypes = NewTable(new vdLineTypes());
             Layers = NewTable(new vdLayers());
@@ -78,7 +79,7 @@ namespace MiviTro.Professional.vdObjects
         private vdProgressMeter mMeterProgress;
         /// <summary>Its changes reach the document's OnProgress handlers.</summary>
         public vdProgressMeter MeterProgress { get { return mMeterProgress ?? (mMeterProgress = new vdProgressMeter { Changed = RaiseProgress }); } }
-        public vdUndoHistory UndoHistory { get; } = new vdUndoHistory();
+        public vdUndoHistory UndoHistory { get; }
         public bool FreezeActions { get; set; }
         /// <summary>Options of the open in progress; bit 2 renames invalid table names.</summary>
         public int Openflags { get; set; }

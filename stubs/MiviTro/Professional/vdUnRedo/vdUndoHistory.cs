@@ -4,9 +4,13 @@ using System.Collections.Generic;
 
 namespace MiviTro.Professional.vdUnRedo
 {
+    /// <summary>The steps of a document that can be taken back and done again; the document shows the result of each.</summary>
     public class vdUndoHistory
     {
         private readonly Stack<bool> mEnableStack = new Stack<bool>();
+        private readonly vdObjects.vdDocument mDocument;
+
+        public vdUndoHistory(vdObjects.vdDocument document) { mDocument = document; }
 
         private bool mEnable = true;
 
@@ -76,6 +80,7 @@ namespace MiviTro.Professional.vdUnRedo
             }
             finally { mReplaying = false; }
             to.Add(step);
+            if (mDocument != null) mDocument.Redraw(true);
             return true;
         }
     }
