@@ -192,17 +192,24 @@ namespace GCL.Tests
         {
             using (StoryFixture f = new StoryFixture())
             {
-                // a washbasin 150 beyond the pipe's end; the extend window's pick button, the pipe clicked, Esc
-                ActiveStory story = Pipe(f);
-                DrawJobTests.Choose(story, 6);
-                Answer(f, new gPoint(1150, 0), null);
+                // three pipes ending 150, 100 and 180 short of lamps; 延伸 with 误差范围 200, the pick button, the pipes clicked, a right click on the drawing
+                ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(0, 1000), new gPoint(1000, 1000), new gPoint(0, 2000), new gPoint(1000, 2000), null);
+                story.LineComp();
+                DrawJobTests.Figures(story);
+                DrawJobTests.Choose(story, 14);
+                Answer(f, new gPoint(1150, 0), new gPoint(1100, 1000), new gPoint(1180, 2000), null);
                 story.PointComp();
                 Application.DoEvents();
                 ProgramFixture.Call(story, "btn_Extend_Click", null, EventArgs.Empty);
                 Form extend = Application.OpenForms.OfType<PelteDor.DrawOperate.frmExpandLine>().Single();
-                Answer(f, new gPoint(500, 0), null);
+                ((Control)ProgramFixture.Field(extend, "comb_Scope")).Text = "200";
+                gPoint empty = DrawJobTests.Doc(story).World2PixelMatrix.Transform(new gPoint(500, 500));
+                Answer(f, new gPoint(500, 0), new gPoint(500, 1000), new gPoint(500, 2000), (Action)(() =>
+                    ProgramFixture.Call(f.VDraw, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, (int)empty.x, (int)empty.y, 0))));
                 ProgramFixture.Call(extend, "btn_Sel_MouseDown", null, null);
-                Assert.Equal(new[] { "BaseLine 1:0,0,0 1150,0,0", "PointClass 2:1150,0,0" }, DrawJobTests.Figures(story));
+                Assert.Equal(new[] { "BaseLine 1:0,0,0 1150,0,0", "BaseLine 1:0,1000,0 1100,1000,0", "BaseLine 1:0,2000,0 1180,2000,0",
+                    "PointClass 2:1150,0,0", "PointClass 2:1100,1000,0", "PointClass 2:1180,2000,0" }, DrawJobTests.Figures(story));
+                Assert.False((bool)ProgramFixture.Field(extend, "IsPickup"));   // a second pick is not refused with 请先右键确认
                 extend.Close();
             }
         }

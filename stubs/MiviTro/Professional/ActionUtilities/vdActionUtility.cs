@@ -37,15 +37,18 @@ namespace MiviTro.Professional.ActionUtilities
             return point != null ? StatusCode.Success : StatusCode.Error;
         }
 
-        /// <summary>A picked point, a typed string, or null on cancel.</summary>
-        public object getUserPoint() { return Run(new BaseAction(null, mDocument.ActionLayout)).Value; }
+        /// <summary>The answer to a point request: a right click or Enter with nothing typed ends it as Esc does, with null.</summary>
+        private static object PointAnswer(BaseAction action) { return "".Equals(action.Value) ? null : action.Value; }
+
+        /// <summary>A picked point, a typed string, or null on cancel, a right click or an empty Enter.</summary>
+        public object getUserPoint() { return PointAnswer(Run(new BaseAction(null, mDocument.ActionLayout))); }
 
         public StatusCode getUserPoint(out gPoint point) { return Point(Run(new BaseAction(null, mDocument.ActionLayout)), out point); }
 
         public StatusCode getUserRefPoint(gPoint reference, out gPoint point) { return Point(Run(new ActionLine(reference, mDocument.ActionLayout)), out point); }
 
-        /// <summary>A point picked with a rubber line from <paramref name="reference"/>, a typed string, or null on cancel.</summary>
-        public object getUserRefPointLine(gPoint reference) { return Run(new ActionLine(reference, mDocument.ActionLayout)).Value; }
+        /// <summary>A point picked with a rubber line from <paramref name="reference"/>, a typed string, or null on cancel, a right click or an empty Enter.</summary>
+        public object getUserRefPointLine(gPoint reference) { return PointAnswer(Run(new ActionLine(reference, mDocument.ActionLayout))); }
 
         /// <summary>The topmost figure of the action layout whose extents hold the picked point, and the point.</summary>
         public StatusCode getUserEntity(out vdFigure entity, out gPoint point)
