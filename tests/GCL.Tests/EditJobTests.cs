@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CFigureBase;
+using CGCLDataService;
 using GCLControls;
 using MiviTro.Geometry;
 using MiviTro.Professional.vdCollections;
@@ -36,6 +37,42 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void SystemNumberGoesToTheClickedPipe()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                // a pipe, then a duct with its size label, whose box (the label's adds the origin) holds the pipe
+                ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(1000, 1000), new gPoint(2000, 1000), null);
+                story.LineComp();
+                DrawJobTests.Figures(story);
+                DrawJobTests.Choose(story, 18);
+                Answer(f, new gPoint(4000, 4000), new gPoint(8000, 4000), null);
+                story.PLineComp();
+                DrawJobTests.Figures(story);
+                vdDocument doc = DrawJobTests.Doc(story);
+                CLine duct = doc.Model.Entities.OfType<CLine>().Single();
+                BaseLine pipe = doc.Model.Entities.OfType<BaseLine>().Single(b => !(b is CLine));
+                doc.CommandAction.Zoom("E", null, null);
+                Assert.True(duct.BoundingBox.PointInBox(new gPoint(1500, 1000)));
+                // the pipe clicked on the drawing, 系统编号 → 设置系统编号 with the number chosen
+                gPoint pixel = doc.World2PixelMatrix.Transform(new gPoint(1500, 1000));
+                ProgramFixture.Call(f.VDraw, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, (int)pixel.x, (int)pixel.y, 0));
+                Assert.Same(pipe, story.vdSelectionEntities.Cast<vdFigure>().Single());
+                GCLDataSet.SysCodeRow no = f.Data.SysCode.NewSysCodeRow();
+                f.Data.SysCode.Rows.Add(no);
+                no.Name = "J-1"; no.PID = 0; no.ZYCode = "1";
+                ProgramFixture.Answer<PelteDor.SystemNo.frmSystemNo>(d =>
+                {
+                    TreeView t = (TreeView)ProgramFixture.Field(ProgramFixture.Field(d, "cSystemNo1"), "tree_SystemNo");
+                    t.SelectedNode = t.Nodes[0];
+                    ProgramFixture.Call(d, "btn_Ok_Click", null, EventArgs.Empty);
+                });
+                ProgramFixture.Click(story, "mbtn_UpdateSysNo_Click");
+                Assert.Equal(new[] { no.ID.ToString(), "" }, new[] { pipe.SysNo, duct.SysNo });
+            }
+        }
+
+        [Fact]
         public void DeleteKey()
         {
             using (StoryFixture f = new StoryFixture())
@@ -52,10 +89,26 @@ namespace GCL.Tests
             using (StoryFixture f = new StoryFixture())
             {
                 ActiveStory story = Pipe(f);
-                story.UnDo();
+                DrawJobTests.Doc(story).CommandAction.Zoom("E", null, null);
+                Assert.True(PipeOnScreen(f.VDraw));
+                story.UnDo();                                     // 撤消
                 Assert.Empty(DrawJobTests.Figures(story));
-                story.ReDo();
+                Assert.False(PipeOnScreen(f.VDraw));
+                story.ReDo();                                     // 恢复
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0" }, DrawJobTests.Figures(story));
+                Assert.True(PipeOnScreen(f.VDraw));
+            }
+        }
+
+        /// <summary>True when the screen, where the control is, shows the pipe's orange (ppColor 33023) in a column at a quarter, half or three quarters of its width (a window left by another test may cover one), once pending paints are done.</summary>
+        private static bool PipeOnScreen(Control c)
+        {
+            for (int i = 0; i < 5; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            System.Drawing.Rectangle r = c.RectangleToScreen(c.ClientRectangle);
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(r.Width, r.Height))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, System.Drawing.Point.Empty, r.Size);
+                return new[] { r.Width / 4, r.Width / 2, 3 * r.Width / 4 }.SelectMany(x => Enumerable.Range(0, r.Height).Select(y => bmp.GetPixel(x, y))).Any(p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
             }
         }
 
@@ -139,17 +192,24 @@ namespace GCL.Tests
         {
             using (StoryFixture f = new StoryFixture())
             {
-                // a washbasin 150 beyond the pipe's end; the extend window's pick button, the pipe clicked, Esc
-                ActiveStory story = Pipe(f);
-                DrawJobTests.Choose(story, 6);
-                Answer(f, new gPoint(1150, 0), null);
+                // three pipes ending 150, 100 and 180 short of lamps; 延伸 with 误差范围 200, the pick button, the pipes clicked, a right click on the drawing
+                ActiveStory story = DrawJobTests.Story(f, 3, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(0, 1000), new gPoint(1000, 1000), new gPoint(0, 2000), new gPoint(1000, 2000), null);
+                story.LineComp();
+                DrawJobTests.Figures(story);
+                DrawJobTests.Choose(story, 14);
+                Answer(f, new gPoint(1150, 0), new gPoint(1100, 1000), new gPoint(1180, 2000), null);
                 story.PointComp();
                 Application.DoEvents();
                 ProgramFixture.Call(story, "btn_Extend_Click", null, EventArgs.Empty);
                 Form extend = Application.OpenForms.OfType<PelteDor.DrawOperate.frmExpandLine>().Single();
-                Answer(f, new gPoint(500, 0), null);
+                ((Control)ProgramFixture.Field(extend, "comb_Scope")).Text = "200";
+                gPoint empty = DrawJobTests.Doc(story).World2PixelMatrix.Transform(new gPoint(500, 500));
+                Answer(f, new gPoint(500, 0), new gPoint(500, 1000), new gPoint(500, 2000), (Action)(() =>
+                    ProgramFixture.Call(f.VDraw, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, (int)empty.x, (int)empty.y, 0))));
                 ProgramFixture.Call(extend, "btn_Sel_MouseDown", null, null);
-                Assert.Equal(new[] { "BaseLine 1:0,0,0 1150,0,0", "PointClass 2:1150,0,0" }, DrawJobTests.Figures(story));
+                Assert.Equal(new[] { "BaseLine 1:0,0,0 1150,0,0", "BaseLine 1:0,1000,0 1100,1000,0", "BaseLine 1:0,2000,0 1180,2000,0",
+                    "PointClass 2:1150,0,0", "PointClass 2:1100,1000,0", "PointClass 2:1180,2000,0" }, DrawJobTests.Figures(story));
+                Assert.False((bool)ProgramFixture.Field(extend, "IsPickup"));   // a second pick is not refused with 请先右键确认
                 extend.Close();
             }
         }
