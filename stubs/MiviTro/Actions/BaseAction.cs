@@ -118,8 +118,9 @@ namespace MiviTro.Actions
             Control control = Layout == null || Layout.Document == null ? null : Layout.Document.ActionControl;
             while (mStatus == StatusCode.NotFinished)
             {
-                // The drawing was closed (for example the program is ending): nobody can answer.
-                if (control != null && control.IsDisposed) { Cancel(); break; }
+                // The drawing was closed (for example the program is ending), or no window is left to
+                // answer through: nobody can answer.
+                if (control != null ? control.IsDisposed : Application.OpenForms.Count == 0) { Cancel(); break; }
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
