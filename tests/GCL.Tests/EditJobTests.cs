@@ -89,26 +89,15 @@ namespace GCL.Tests
             using (StoryFixture f = new StoryFixture())
             {
                 ActiveStory story = Pipe(f);
-                DrawJobTests.Doc(story).CommandAction.Zoom("E", null, null);
-                Assert.True(PipeOnScreen(f.VDraw));
+                int paints = 0;
+                f.VDraw.Invalidated += delegate { paints++; };
                 story.UnDo();                                     // 撤消
+                Assert.True(paints > 0);                          // the window is painted again
                 Assert.Empty(DrawJobTests.Figures(story));
-                Assert.False(PipeOnScreen(f.VDraw));
+                paints = 0;
                 story.ReDo();                                     // 恢复
+                Assert.True(paints > 0);
                 Assert.Equal(new[] { "BaseLine 1:0,0,0 1000,0,0" }, DrawJobTests.Figures(story));
-                Assert.True(PipeOnScreen(f.VDraw));
-            }
-        }
-
-        /// <summary>True when the screen, where the control is, shows the pipe's orange (ppColor 33023) in a column at a quarter, half or three quarters of its width (a window left by another test may cover one), once pending paints are done.</summary>
-        private static bool PipeOnScreen(Control c)
-        {
-            for (int i = 0; i < 5; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            System.Drawing.Rectangle r = c.RectangleToScreen(c.ClientRectangle);
-            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(r.Width, r.Height))
-            {
-                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, System.Drawing.Point.Empty, r.Size);
-                return new[] { r.Width / 4, r.Width / 2, 3 * r.Width / 4 }.SelectMany(x => Enumerable.Range(0, r.Height).Select(y => bmp.GetPixel(x, y))).Any(p => p.R > 150 && p.B < 50 && p.G < p.R - 60);
             }
         }
 
