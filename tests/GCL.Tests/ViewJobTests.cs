@@ -35,7 +35,7 @@ namespace GCL.Tests
             Data.ReadXml(Path.Combine(ProjectManage.ExePath, "DataSet.xml"));
             GCLDataSet.FloorRow floor = (GCLDataSet.FloorRow)Data.Floor.Rows.Add(null, "1层", 3000, 0, 1);
             Pic = (GCLDataSet.PicInfoRow)Data.PicInfo.Rows.Add(null, floor.ID, "图形-1", 1);
-            Form.Size = new Size(1000, 700);
+            Form.Size = new System.Drawing.Size(1000, 700);
             Project.Dock = DockStyle.Fill;
             Form.Controls.Add(Project);
             Form.Show();
@@ -116,25 +116,7 @@ namespace GCL.Tests
         }
 
         [Fact]
-        public void ThreeDViewSavesTheDrawingAndTwoDReopensIt()
-        {
-            using (StoryFixture f = new StoryFixture())
-            {
-                CFigureBase.BaseLine pipe = f.Pipe(f.Component(3), 0, 2000);
-                f.Story.ShowThreeDModal();                        // 三维渲染
-                MiviTro.Professional.vdObjects.vdDocument doc = f.VDraw.ActiveDocument;
-                Assert.Equal(MiviTro.Render.vdRender.Mode.Shade, doc.RenderMode);
-                Assert.Equal(CFigureBase.ViewModal.Render, pipe.ViewModal);
-                f.Story.ShowThreeDModal_1();                      // 三维线框
-                Assert.Equal(MiviTro.Render.vdRender.Mode.Hide, doc.RenderMode);
-                f.Story.ShowWire2d();                             // 二维平面: the saved drawing again
-                Assert.Equal(MiviTro.Render.vdRender.Mode.Wire2d, doc.RenderMode);
-                Assert.Equal(2000, doc.ActionLayout.Entities.OfType<CFigureBase.BaseLine>().Single().Length, 6);
-            }
-        }
-
-        [Fact]
-        public void WireFrameViewShowsTheRiserUprightAndTwoDThePlanAgain()
+        public void ThreeDViewsShowTheRiserUprightAndTwoDReopensThePlan()
         {
             using (StoryFixture f = new StoryFixture())
             {
@@ -143,8 +125,14 @@ namespace GCL.Tests
                 Application.DoEvents();
                 foreach (object a in new object[] { new gPoint(1000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
                 story.VerticalLineComp();                         // a riser 0→3000 on it
-                Assert.Equal(new[] { "BaseLine 1:0,0,0 2000,0,0", "BaseLine 1:1000,0,0 1000,0,3000" }, DrawJobTests.Figures(story));
+                string[] drawn = { "BaseLine 1:0,0,0 2000,0,0", "BaseLine 1:1000,0,0 1000,0,3000" };
+                Assert.Equal(drawn, DrawJobTests.Figures(story));
+                MiviTro.Professional.vdObjects.vdDocument doc = f.VDraw.ActiveDocument;
+                f.Story.ShowThreeDModal();                        // 三维渲染
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Shade, doc.RenderMode);
+                Assert.All(doc.ActionLayout.Entities.OfType<CFigureBase.BaseLine>(), p => Assert.Equal(CFigureBase.ViewModal.Render, p.ViewModal));
                 f.Story.ShowThreeDModal_1();                      // 三维线框
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Hide, doc.RenderMode);
                 Func<gPoint, PointF> pixel;
                 using (Bitmap bmp = Paint(f.VDraw, out pixel))
                 {
@@ -153,9 +141,11 @@ namespace GCL.Tests
                     Assert.True(pixel(new gPoint(0, 0, 0)).Y > top.Y && pixel(new gPoint(2000, 0, 0)).Y > top.Y);   // above the pipe's plane
                     Assert.True(Painted(bmp, mid), "nothing drawn at the riser's middle " + mid);
                 }
-                f.Story.ShowWire2d();                             // 二维平面
+                f.Story.ShowWire2d();                             // 二维平面: the saved drawing again, in plan
+                Assert.Equal(MiviTro.Render.vdRender.Mode.Wire2d, doc.RenderMode);
+                Assert.Equal(drawn, DrawJobTests.Figures(story));
                 using (Paint(f.VDraw, out pixel))
-                    Assert.Equal(pixel(new gPoint(1000, 0, 0)), pixel(new gPoint(1000, 0, 3000)));    // the plan: the riser seen end-on
+                    Assert.Equal(pixel(new gPoint(1000, 0, 0)), pixel(new gPoint(1000, 0, 3000)));    // the riser seen end-on
             }
         }
 
