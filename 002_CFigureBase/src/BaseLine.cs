@@ -1344,6 +1344,7 @@ namespace CFigureBase
                 }
             }
             Document.UndoHistory.PopEnable();
+            mBoundBox = null;
             bbox = GetBox();
 
             if (m_VecText != null)
@@ -1391,8 +1392,8 @@ namespace CFigureBase
                 AttachedGJS.AddItem(item);
             }
 
-            // Throws when the source has no cached box, because new Box is given null.
-            bbox = new Box(st.bbox);
+            // The cached box is copied only when the source has one.
+            bbox = st.bbox == null ? null : new Box(st.bbox);
         }
 
         public override bool getOsnapPoints(Matrix object2viewcs, OsnapMode mode, gPoint pickPoi, gPoint LastPoi, int SegCount, OsnapPoints osnaps)
@@ -1723,11 +1724,16 @@ namespace CFigureBase
                 return null;
             }
             tempInsp = null;
-            // If the pick is a keyword instead of a point, tempInsp stays null when it is
-            // transformed and added.
+            // If the pick is a keyword instead of a point, the figure is removed and null is
+            // returned.
             if (v is gPoint)
             {
                 tempInsp = (gPoint)v;
+            }
+            if (tempInsp == null)
+            {
+                document.ActiveLayOut.Entities.RemoveItem(b);
+                return null;
             }
 
             document.Prompt(null);
@@ -1848,7 +1854,7 @@ namespace CFigureBase
                     // still added.
                     if (act_1.Value is string && string.Compare((string)act_1.Value, "Close") == 0)
                     {
-                        res = (gPoint)newPT.Clone();
+                        res = document.World2UserMatrix.Transform(newPT);
                         sc = StatusCode.Error;
 
                     }
@@ -1928,7 +1934,7 @@ namespace CFigureBase
                         res = act_1.Value as gPoint;
                         if (act_1.Value is string && string.Compare((string)act_1.Value, "Close") == 0)
                         {
-                            res = (gPoint)newPT.Clone();
+                            res = document.World2UserMatrix.Transform(newPT);
                             sc = StatusCode.Error;
 
                         }
@@ -2041,6 +2047,7 @@ namespace CFigureBase
                                 double len = from.Length;
                                 gPoint pt = ((gPoint)b.VertexList[0]).Polar(((gPoint)b.VertexList[0]).GetAngle((gPoint)b.VertexList[1]), len);
                                 ((gPoint)b.VertexList[1]).CopyFrom(pt);
+                                b.mBoundBox = null;
                                 b.Update();
                                 b.Invalidate();
                             }
