@@ -200,9 +200,9 @@ namespace CFigureBase
             Line.VertexList.Add(p);
             document.Prompt("请选择终点:");
             object val2 = document.ActionUtility.getUserRefPointLine(p);
-            // A null result means the user gave no end point, so the half-built tray is taken out
-            // of the layout.
-            if (val2 == null)
+            // A result that is not a point means the user gave no end point, so the half-built tray
+            // is taken out of the layout.
+            if (!(val2 is gPoint))
             {
                 document.ActiveLayOut.Entities.RemoveItem(Line);
                 return null;
@@ -246,7 +246,7 @@ namespace CFigureBase
             CLine.TextHeight = TextHeight;
             CLine.Distance=dis;
             CLine.mLineAmount = 2;
-            CLine.VertexList.Add(new gPoint(p));
+            CLine.VertexList.Add(document.User2WorldMatrix.Transform(new gPoint(p)));
             var mat = document.User2WorldMatrix.Clone() as Matrix;
             // Zeroing A33 in this copy flattens the z component; the copy is not used further in
             // this method.
@@ -261,7 +261,7 @@ namespace CFigureBase
                 if (sts1 == StatusCode.On)
                 {
                     p = line.Value as gPoint;
-                    p.z = 0;
+                    if (p != null) p.z = 0;
                     // A "Close" answer ends the run back at the first point and stops the loop.
                     if (line.Value is String && String.Compare((string)line.Value, "Close") == 0)
                     {
@@ -275,15 +275,10 @@ namespace CFigureBase
                     }                   
                     else
                     {
-                        CLine.VertexList.Add(p);
-                        // All vertices are forced onto z = 0 so the tray lies flat in the plane.
-                        for (int i = 0; i < CLine.VertexList.Count; i++)
-                        {
-                            ((gPoint)(CLine.VertexList[i])).z = 0;
-                        }
+                        // Only the new vertex is turned into world coordinates as it is added.
+                        CLine.VertexList.Add(document.User2WorldMatrix.Transform(p));
                         points.Push(new gPoint(p));
-
-                        CLine.Transformby(document.User2WorldMatrix);
+                        CLine.Update();
 
                         // The tray joins the action layout once, when its first segment is
                         // complete; later picks only extend it.
@@ -317,8 +312,7 @@ namespace CFigureBase
                     return false;
                 }
                 P1.z = 0;
-                // Points here are converted to world coordinates as they are picked, unlike the
-                // continuous command, which transforms the whole tray after each pick.
+                // Points here are converted to world coordinates as they are picked.
                 P1 = document.User2WorldMatrix.Transform(P1);
                 var wcentre = P1;
                 points.Push(new gPoint(P1));
@@ -333,8 +327,11 @@ namespace CFigureBase
                     if (sts1 == StatusCode.On)
                     {
                         P1 = line.Value as gPoint;
-                        P1.z = 0;
-                        P1 = document.User2WorldMatrix.Transform(P1);
+                        if (P1 != null)
+                        {
+                            P1.z = 0;
+                            P1 = document.User2WorldMatrix.Transform(P1);
+                        }
                         if (line.Value is String && String.Compare((string)line.Value, "Close") == 0)
                         {
                             P1 = (gPoint)wcentre.Clone();

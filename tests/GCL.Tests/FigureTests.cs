@@ -159,6 +159,16 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void CmdContinueBridgeEndsOnRightClick()
+        {
+            vdDocument doc = new vdDocument();
+            // a right click answers the point request as an empty Enter
+            Feed(doc, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(1000, 1000), "");
+            Assert.True(Bridge.CmdContinueBridge(doc, "桥架", 100, 100));
+            Assert.Equal("0,0,0,0 1000,0,0,0 1000,1000,0,0", V(((Bridge)doc.Model.Entities.Single()).VertexList));
+        }
+
+        [Fact]
         public void CmdContinuePointClassPlacesSymbolsUntilEsc()
         {
             vdDocument doc = new vdDocument();
