@@ -857,7 +857,7 @@ namespace CFigureBase
             document.Prompt("请选择终点:");
 
             // Escape returns null and removes the figure already added; any other non-point result
-            // leaves ptEnd null and passes it on.
+            // leaves ptEnd null and also removes it.
             value = document.ActionUtility.getUserRefPointLine(ptStart);
 
             if (value == null)
@@ -872,6 +872,12 @@ namespace CFigureBase
                 ptEnd = (gPoint)value;
             }                
             document.Prompt(null);
+
+            if (ptEnd == null)
+            {
+                document.ActiveLayOut.Entities.RemoveItem(mDirLine);
+                return null;
+            }
 
             ptEnd = document.User2WorldMatrix.Transform(ptEnd);
 
@@ -908,7 +914,7 @@ namespace CFigureBase
             line.TextHeight = TextHeight;
             line.Width = dis;
 
-            line.VertexList.Add(new gPoint(ptStart));
+            line.VertexList.Add(document.User2WorldMatrix.Transform(new gPoint(ptStart)));
 
             while (code == StatusCode.Normal)
             {
@@ -936,11 +942,10 @@ namespace CFigureBase
                     }
                     else
                     {
-                        line.VertexList.Add(ptStart);
+                        // Only the new vertex is turned into world coordinates as it is added.
+                        line.VertexList.Add(document.User2WorldMatrix.Transform(new gPoint(ptStart)));
                         ptList.Push(new gPoint(ptStart));
-                        // The whole figure is transformed again each time a point is added,
-                        // including vertices that were already transformed.
-                        line.Transformby(document.User2WorldMatrix);
+                        line.Update();
                         if (ptList.Count == 2)
                             document.ActionLayout.Entities.AddItem(line);
                         line.Invalidate();
