@@ -903,15 +903,15 @@ namespace CFigureBase
         {
             if (mat == null || mat.IsUnitMatrix())
                 return;
-            // The scale is measured on the combined matrix, so it includes the current ECS scale
-            // as well as the new transform.
+            // The scale is measured on the new transform only, so the current ECS scale is not
+            // applied again.
             Matrix mat2 = this.ECSMatrix * mat;
-            MatrixProperties mp = mat2.Properties;
+            MatrixProperties mp = mat.Properties;
             // Radius and text height follow the XY scale. A scale of 2 turns Radius 75 into 150,
             // unless a block name blocks the Radius setter.
             Radius *= mp.GetScaleXY() ;
             TextHeight *= mp.GetScaleXY();
-            BoundingBox.TransformBy(mat);
+            if (BoundingBox != null) BoundingBox.TransformBy(mat);
             base.Transformby(mat);
         }
         public override gPoints GetGripPoints()
