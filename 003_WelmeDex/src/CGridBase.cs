@@ -310,7 +310,8 @@ namespace WelmeDex
             {
                 return -1;
             }
-            C1.Win.C1FlexGrid.Row row2 = base.Rows[row].Node.GetNode(NodeTypeEnum.Parent).Row;
+            Node parentNode = base.Rows[row].Node.GetNode(NodeTypeEnum.Parent);
+            C1.Win.C1FlexGrid.Row row2 = (parentNode == null) ? null : parentNode.Row;
             if (row2 == null)
             {
                 return -1;
@@ -331,7 +332,7 @@ namespace WelmeDex
         public ArrayList Sons(int thisrow)
         {
             ArrayList list = new ArrayList();
-            int num = this.GetRowLevel(thisrow) - 1;
+            int num = this.GetRowLevel(thisrow) + 1;
             for (int i = thisrow + 1; i < base.Rows.Count; i++)
             {
                 C1.Win.C1FlexGrid.Row item = base.Rows[i];
@@ -350,7 +351,7 @@ namespace WelmeDex
         public ArrayList AllChildren(int thisrow)
         {
             ArrayList list = new ArrayList();
-            int num = this.GetRowLevel(thisrow) - 1;
+            int num = this.GetRowLevel(thisrow) + 1;
             for (int i = thisrow + 1; i < base.Rows.Count; i++)
             {
                 C1.Win.C1FlexGrid.Row item = base.Rows[i];
@@ -560,10 +561,14 @@ namespace WelmeDex
             if (flag)
             {
                 Row row = base.Rows[base.Row];
-                CellRange range = row.Node.GetCellRange();
+                CellRange range = this.Selection;
+                if (this.Selection.TopRow == this.Selection.BottomRow)
+                {
+                    range = row.Node.GetCellRange();
+                }
                 base.Rows.RemoveRange(range.TopRow, (range.BottomRow - range.TopRow) + 1);
             }
-            return true;
+            return flag;
         }
 
         public void ClearOtherDoubleData(C1.Win.C1FlexGrid.Row curRow)
@@ -855,7 +860,7 @@ namespace WelmeDex
             MemoryStream ms = new MemoryStream();
             this.WriteToStream(ms);
             ms.Position = 0L;
-            FileStream destination = new FileStream(fileName, FileMode.OpenOrCreate);
+            FileStream destination = new FileStream(fileName, FileMode.Create);
             destination.Position = 0L;
             ms.WriteTo(destination);
             ms.Close();
@@ -993,7 +998,8 @@ namespace WelmeDex
                     {
                         bottomRow = num4;
                     }
-                    for (int j = 0; j < (base.Rows[topRow].Node.Level - base.Rows[num4].Node.Level); j++)
+                    int levelDiff = base.Rows[topRow].Node.Level - base.Rows[num4].Node.Level;
+                    for (int j = 0; j < levelDiff; j++)
                     {
                         topRow = base.Rows[topRow].Node.GetNode(NodeTypeEnum.Parent).Row.Index;
                     }
@@ -1145,12 +1151,13 @@ namespace WelmeDex
                     string key = ReplaceArray.GetKeyAt(m) as string;
                     string str4 = "FF" + key;
                     string str5 = ReplaceArray.GetValueAt(m) as string;
-                    if (!array.ContainsKey(key))
+                    if (!array.ContainsKey(str4))
                     {
                         array.Add(str4, str5);
                     }
                     str = str.Replace(" " + key + " ", " " + str4 + " ");
                 }
+                this.SetData(j, colFormula, str);
             }
             for (int i = 0; i < base.Rows.Count; i++)
             {
@@ -1173,7 +1180,7 @@ namespace WelmeDex
                 string strFormula = this.ProFormulaString(text);
                 if (beAdd)
                 {
-                    for (int m = base.Rows.Count - 1; m >= base.Row; m--)
+                    for (int m = base.Rows.Count - 1; m >= BeginRow; m--)
                     {
                         string str3 = " F" + m.ToString() + " ";
                         if (strFormula.Contains(str3))
@@ -1186,7 +1193,7 @@ namespace WelmeDex
                 }
                 else
                 {
-                    for (int k = base.Row + 1; k < base.Rows.Count; k++)
+                    for (int k = BeginRow + 1; k < base.Rows.Count; k++)
                     {
                         string str = " F" + k.ToString() + " ";
                         if (strFormula.Contains(str))
