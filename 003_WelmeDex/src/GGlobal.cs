@@ -18,7 +18,8 @@ namespace WelmeDex
             string str = obj.ToString();
             if (IsNumeric(str))
             {
-                return double.Parse(str);
+                double d = 0;
+                return double.TryParse(str, out d) ? d : 0;
             }
             else
             {
@@ -63,9 +64,10 @@ namespace WelmeDex
         /// </summary>
         public static string FormatString(string value, int DigNum)
         {
-            if (GGlobal.IsNumeric(value))
+            double d = 0;
+            if (GGlobal.IsNumeric(value) && double.TryParse(value, out d))
             {
-                return GGlobal.FormatString(Convert.ToDouble(value), DigNum);
+                return GGlobal.FormatString(d, DigNum);
             }
             else
                 return "";
