@@ -90,7 +90,7 @@ namespace PelteDor.Calculate
                 case "A01004006":
 
                     // Rejects a non-numeric thickness before it is spliced into a script
-                    // expression. An empty value passes through unchanged.
+                    // expression. An empty value is treated as 0.
                     ppHeat = NumericOperand(ppHeat);
                     string vParam11 = SplitFromSpecToVar(ppSpec) + m_UnitChanged;
                     string vh1 = SControl.Eval(m_PI + "*" + vParam11).ToString();
@@ -481,7 +481,7 @@ namespace PelteDor.Calculate
             double dValue;
             if (string.IsNullOrEmpty(sValue))
             {
-                return sValue;
+                return "0";
             }
             if (double.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out dValue)
                 && !double.IsNaN(dValue) && !double.IsInfinity(dValue))
@@ -594,7 +594,7 @@ namespace PelteDor.Calculate
             string dotValue = "";
             if (sSpec == "")
             {
-                return "";
+                return "0";
             }
             sReturn = sSpec;
             //从DN200*6中取出字符和数字
@@ -607,7 +607,7 @@ namespace PelteDor.Calculate
             }
             if (dotValue != "" || dotValue != null)
             {
-                sReturn = dotValue;
+                sReturn = (dotValue == "") ? "0" : dotValue;
             }
             return sReturn;
         }
@@ -694,7 +694,7 @@ namespace PelteDor.Calculate
             bool bReturn = true;
 
             cStrArray = sOpString.ToCharArray();
-            if (Char.IsDigit(cStrArray[0]))
+            if (cStrArray.Length > 0 && Char.IsDigit(cStrArray[0]))
                 bReturn = true;
             else
                 bReturn = false;
