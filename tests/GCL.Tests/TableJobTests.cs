@@ -32,6 +32,20 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void CalculatingAPipeWithoutInsulationThickness()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                int supply = f.Component(3);   // 给水管 with its 保温厚 cleared
+                f.Data.UCompProperty.Select("CompID=" + supply + " AND Name='ppHeat'")[0]["Value"] = "";
+                f.Pipe(supply, 0, 2500);
+                f.Story.SavePic();
+                new CCalculateDraw(f.Data, (CCalculate)ProgramFixture.Field(f.Story, "Calculate")).CalAllDraw();
+                Assert.Equal(new[] { "管道长度 2.5" }, f.Data.UCompAmount.Select("PicID=" + f.Pic.ID).Cast<GCLDataSet.UCompAmountRow>().Select(r => r.Name + " " + r.Result));
+            }
+        }
+
+        [Fact]
         public void QuantityListShowsTheDrawingsAmounts()
         {
             using (StoryFixture f = new StoryFixture())

@@ -452,7 +452,7 @@ namespace PelteDor.Calculate
             if (sHeightExp == "")
                 sHeightExp = "0";
             else
-                sHeightExp = SControl.Eval("(" + sHeightExp + ")*0.001").ToString();
+                sHeightExp = SControl.Eval("(" + sHeightExp + ")").ToString();
             if (sNumbExp == "")
                 sNumbExp = "0";
             if (sYLExp == "")
@@ -461,14 +461,14 @@ namespace PelteDor.Calculate
                 sEditExp = "0";
 
             // An edit value is added to length or count only for a row linked to a real base
-            // record. For template type 2 it is converted to metres and added to the length. For
+            // record. For template type 2 it is already in metres and is added to the length. For
             // type 1 it is added to the count as it is. An edit that evaluates to "0" is ignored.
             if (pRow.UBaseDataRow.ID != -1)
             {
                 int iCompType = pRow.UBaseDataRow.CompTemplateRow.Type;
                 if (SControl.Eval(sEditExp).ToString() != "0" && iCompType == 2)
                 {
-                    sLengthExp = sLengthExp + "+" + SControl.Eval("(" + sEditExp + ")*0.001").ToString();
+                    sLengthExp = sLengthExp + "+" + SControl.Eval("(" + sEditExp + ")").ToString();
                 }
                 else if (SControl.Eval(sEditExp).ToString() != "0" && iCompType == 1)
                 {
@@ -892,10 +892,10 @@ namespace PelteDor.Calculate
                 if (sName == "ppXs")
                     sXs = propertyRow.IsValueNull() ? "" : propertyRow.Value;
             }
-            // The ppHeat value is treated as millimetres. The unit suffix turns it into an
-            // expression in metres, and that expression is substituted as text into the formulas
-            // below.
-            sHeat = sHeat + m_UnitChanged;
+            // The ppHeat value is treated as millimetres, and an empty value as 0. The unit suffix
+            // turns it into an expression in metres, and that expression is substituted as text
+            // into the formulas below.
+            sHeat = ((sHeat == "") ? "0" : sHeat) + m_UnitChanged;
 
             string sRtValue = "";
             switch (sCompCode)
@@ -1488,14 +1488,14 @@ namespace PelteDor.Calculate
             string sResultValue = "";
             if (sSpec == "")
             {
-                return "";
+                return "0";
             }
             else
             {
                 sValue = sSpec;
                 char temp;
                 // Keeps only the digits and drops everything else, including a decimal point.
-                // Example: "DN150" gives "150" and "1.5" gives "15".
+                // Example: "DN150" gives "150", "1.5" gives "15" and a spec without digits "0".
                 foreach (char item in sValue.ToCharArray())
                 {
                     temp = item;
@@ -1506,7 +1506,7 @@ namespace PelteDor.Calculate
                 }
                 if (sResultValue != "" || sResultValue != null)
                 {
-                    sValue = sResultValue;
+                    sValue = (sResultValue == "") ? "0" : sResultValue;
                 }
                 return sValue;
             }
@@ -1607,8 +1607,8 @@ namespace PelteDor.Calculate
             char[] wOpString;
             bool wResult = true;
             wOpString = sOpString.ToCharArray();
-            // An empty string throws here, because there is no first character to test.
-            if (char.IsDigit(wOpString[0]))
+            // An empty string has no first character, so it counts as not starting with a digit.
+            if (wOpString.Length > 0 && char.IsDigit(wOpString[0]))
                 wResult = true;
             else
                 wResult = false;
@@ -1689,10 +1689,10 @@ namespace PelteDor.Calculate
             foreach (GCLDataSet.UCompPropertyRow propRow in propRows)
             {
                 // Returns the first property with the given name, or "" when there is none. A null
-                // Value throws here.
+                // Value gives "".
                 if (propRow.Name.ToString() == propName)
                 {
-                    retValue = propRow.Value.ToString();
+                    retValue = propRow.IsValueNull() ? "" : propRow.Value.ToString();
                     break;
                 }
             }
