@@ -924,7 +924,7 @@ namespace PelteDor.CompGroup
         private bool CheckItemData()
         {
             // Returns true, allowing a redraw, in two cases only: the grid holds exactly one
-            // top-level node, or some top-level node below row 1 belongs to a template with
+            // top-level node, or some top-level node, row 1 included, belongs to a template with
             // shapeType 2. Only Level 0 rows count; their Level 1 children are skipped. Example: a
             // main part plus two attachments, one with shapeType 2, gives lvZero 3 and UnlawNode
             // 1, so the result is true.
@@ -946,10 +946,9 @@ namespace PelteDor.CompGroup
                 GCLDataSet.UBaseDataRow dr_Com = cgp.UBaseDataRow;
                 if (dr_Com.CompTemplateRow.shapeType == 2)
                 {
-                    // The main part sits on row 1, so only attached parts with shapeType 2 are
-                    // counted here.
-                    if (i > 1)
-                        UnlawNode++;
+                    // Every top-level part with shapeType 2 is counted, including the main part
+                    // on row 1.
+                    UnlawNode++;
                 }
             }
             if (UnlawNode > 0)
