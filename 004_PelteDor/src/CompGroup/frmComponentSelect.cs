@@ -303,9 +303,9 @@ namespace PelteDor.CompGroup
         }
         private void btnOK_Click(object sender, System.EventArgs e)
         {
-            // OK is enabled only while a catalogue node is current, so a component is selected
-            // here.
-            if (!SelectedValid())
+            // OK can be pressed with no component picked, so that case is rejected along with a
+            // mismatched pick.
+            if (selectedComp == null || !SelectedValid())
             {
                 MessageBox.Show("请选择同一构件类型！", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
