@@ -121,8 +121,8 @@ namespace PelteDor.Component
         }
 
         /// <summary>
-        /// Returns -1 for no selection, for component nodes and for nodes whose Tag is not a
-        /// UBaseDataRow. Only those rows give a type here.
+        /// Returns -1 for no selection, for nodes other than component nodes and for nodes whose
+        /// Tag is not a UBaseDataRow. Only those rows give a type here.
         /// </summary>
         public int CurCompType
         {
@@ -130,7 +130,7 @@ namespace PelteDor.Component
             {
                 TreeNode tn = tvComp.SelectedNode;
                 if (tn == null) return -1;
-                if (tn.ImageIndex == 3) return -1;
+                if (tn.ImageIndex != 3) return -1;
                 CGCLDataService.GCLDataSet.UBaseDataRow uRow = tn.Tag as CGCLDataService.GCLDataSet.UBaseDataRow;
                 if (uRow == null) return -1;
                 return uRow.CompTemplateRow.Type;
