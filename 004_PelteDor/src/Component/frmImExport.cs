@@ -241,8 +241,9 @@ namespace PelteDor.Component
                             
                             break;
                         case 1://覆盖
-                            // Only the matching row's own columns are overwritten. ID is kept so
-                            // that rows already pointing at it stay linked.
+                            // The matching row's columns are overwritten and its property and
+                            // expression rows are replaced. ID is kept so that rows already
+                            // pointing at it stay linked.
                             targebaseRow = (GCLDataSet.UBaseDataRow)rows[0];
                             foreach (DataColumn t1 in targebaseRow.Table.Columns)
                             {
@@ -253,6 +254,11 @@ namespace PelteDor.Component
                                 }
                             }
                             targebaseRow.Name = rname;
+                            foreach (GCLDataSet.UCompPropertyRow oldProw in targebaseRow.GetUCompPropertyRows())
+                                oldProw.Delete();
+                            foreach (GCLDataSet.UCompExpressionRow oldCrow in targebaseRow.GetUCompExpressionRows())
+                                oldCrow.Delete();
+                            CopyPropertys(sbaseRow, targebaseRow);
                             break;
                         case 2://重名,不考虑输入回车的情形：名称里面有换行什么的.
 
