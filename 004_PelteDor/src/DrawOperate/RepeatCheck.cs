@@ -122,13 +122,13 @@ namespace PelteDor.DrawOperate
                         {
                             BaseLine hdLine = (BaseLine)curFigure;
                             BaseLine tmpLine = (BaseLine)curFigure;
-                            if (tmpLine.VertexList.Count == 0)
+                            if (tmpLine.VertexList.Count < 2)
                                 continue;                            
                             // The probe area is a rectangle 20 units wide around the segment from
                             // vertex 0 to vertex 1: each end is moved 10 units either way along
                             // the perpendicular. For vertices (0,0) and (100,0) the corners are
                             // (0,10), (0,-10), (100,-10), (100,10). Only the first two vertices
-                            // are used, so a line with exactly one vertex will fail here.
+                            // are used, so a line with fewer than two vertices is skipped above.
                             points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, 10));
                             points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, -10));
                             points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, -10));
@@ -144,7 +144,7 @@ namespace PelteDor.DrawOperate
                                 tmpF = ss[k];
                                 if (tmpF.Handle == curFigure.Handle)
                                     ss.RemoveItem(tmpF);
-                                else if (!(tmpF is BaseLine))
+                                else if (!(tmpF is BaseLine) || ((BaseLine)tmpF).VertexList.Count < 2)
                                     ss.RemoveItem(tmpF);
                                 else if (tmpF.Layer.Name != curFigure.Layer.Name)
                                     ss.RemoveItem(tmpF);
@@ -321,7 +321,7 @@ namespace PelteDor.DrawOperate
                             {
                                 if (f1.Handle != f.Handle)
                                 {
-                                    if (f is BaseLine && f1 is BaseLine)
+                                    if (f is BaseLine && f1 is BaseLine && ((BaseLine)f1).VertexList.Count > 1)
                                     {
                                         BaseLine hdLine = (BaseLine)f;
                                         BaseLine hLine = (BaseLine)f1;
