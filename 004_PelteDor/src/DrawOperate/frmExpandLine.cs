@@ -38,6 +38,7 @@ namespace PelteDor.DrawOperate
         /// </summary>
         private void btn_Cancel_Click(object sender, EventArgs e)
         {
+            vdraw.ActiveDocument.CommandAction.Cancel();
             this.Dispose();
         }
 
