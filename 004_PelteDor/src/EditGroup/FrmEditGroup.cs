@@ -114,7 +114,7 @@ namespace PelteDor.EditGroup
                 ubaseRow = CommonMethod.GetUBaseRow(xdItem.TypeID);
                 if (ubaseRow==null)
                 {
-                    break;//现在有一种情况，gjs附着在图元上时增加类型没有，或是编辑时增加一个类型被删除了，所以要判断一下。
+                    continue;//现在有一种情况，gjs附着在图元上时增加类型没有，或是编辑时增加一个类型被删除了，所以要判断一下。
                 }
                 AddItem(ubaseRow, xdItem);
             }
