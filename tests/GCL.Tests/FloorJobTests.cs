@@ -52,6 +52,20 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void DrawingAddedAfterADeletedOneGetsAFreeName()
+        {
+            string cwd = Environment.CurrentDirectory;   // opening the saved 图形-1 moves it into the project folder
+            Tree.SelectedNode = Tree.Nodes[2];
+            Click(floorTree, "mbtn_Add_Click");
+            Tree.SelectedNode = Tree.Nodes[2].Nodes[0];
+            Answer(DialogResult.Yes);
+            Click(floorTree, "mbtn_Del_Click");
+            Click(floorTree, "mbtn_Add_Click");
+            Environment.CurrentDirectory = cwd;
+            Assert.Equal(new[] { "图形-2", "图形-1" }, Pics(2));
+        }
+
+        [Fact]
         public void DrawingRenamed()
         {
             Tree.SelectedNode = Tree.Nodes[0].Nodes[0];

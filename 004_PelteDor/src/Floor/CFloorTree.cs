@@ -540,8 +540,8 @@ namespace PelteDor.Floor
             // call throws.
             TreeNode node = tree_Floors.SelectedNode;
             if (node == null) return;
-            if (node.Parent != null)
-                SavePicEvent(node);
+            if (node.Parent != null && !SavePicEvent(node))
+                e.Cancel = true;
         }
 
         /// <summary>
@@ -821,13 +821,20 @@ namespace PelteDor.Floor
             // PicInfoRow[], which holds because Select on a typed table returns rows of that type.
             GCLDataSet.PicInfoRow[] picRows =
                 (GCLDataSet.PicInfoRow[])mUserData.PicInfo.Select("FloorId=" + floorId.ToString());
-            foreach (GCLDataSet.PicInfoRow row in picRows)
+            // Takes the lowest suffix from 1 upward that no drawing on the floor already uses, so
+            // with "图形-1" and "图形-2" present the next name is "图形-3".
+            for (bool taken = true; taken; )
             {
-                // Counts every drawing on the floor whose name starts with the base name, so with
-                // "图形-1" and "图形-2" present the next name is "图形-3". Deleting "图形-1" leaves one
-                // match and yields "图形-2" again, which can repeat an existing name.
-                if (row.Name.StartsWith(name))
-                    i++;
+                taken = false;
+                foreach (GCLDataSet.PicInfoRow row in picRows)
+                {
+                    if (row.Name == name + "-" + i.ToString())
+                    {
+                        taken = true;
+                        i++;
+                        break;
+                    }
+                }
             }
             return name + "-" + i.ToString();
         }
