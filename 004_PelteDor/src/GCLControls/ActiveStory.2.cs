@@ -572,7 +572,7 @@ namespace GCLControls
                 return;
             // Iterates from the end because Close removes the form from Application.OpenForms,
             // which would shift the indexes of a forward loop.
-            for (int i = formCount - 1; i >= 0; i--)
+            for (int i = formCount - 1; i > 0; i--)
             {
                 frm = Application.OpenForms[i];
                 frm.Close();
@@ -827,10 +827,20 @@ namespace GCLControls
                 vDraw.EnsureDocument();
 
             // The working directory is changed only for Open and put back at the end; an exception
-            // thrown in between leaves it changed.
+            // thrown by Open puts it back before passing on.
             string curDir = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = @"E:\C#Example\20081119\E算量\bin\工程目录\11\vdrawfile\vdrawpic";
-            vDraw.ActiveDocument.Open(picname);
+            string picDir = @"E:\C#Example\20081119\E算量\bin\工程目录\11\vdrawfile\vdrawpic";
+            if (Directory.Exists(picDir))
+                Environment.CurrentDirectory = picDir;
+            try
+            {
+                vDraw.ActiveDocument.Open(picname);
+            }
+            catch
+            {
+                Environment.CurrentDirectory = curDir;
+                throw;
+            }
 
             vDraw.ActiveDocument.ToolTipDispProps.FontStyle = vDraw.Parent.Font;
             vDraw.ActiveDocument.ToolTipDispProps.ToolTipAligment = System.Drawing.StringAlignment.Near;//最近显示
