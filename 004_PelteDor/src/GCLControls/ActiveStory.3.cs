@@ -819,6 +819,12 @@ namespace GCLControls
             PelteDor.PicManage.frmDrawingImport frm = new PelteDor.PicManage.frmDrawingImport();
             if (frm.ShowDialog() == DialogResult.OK)
             {
+                double scale;
+                if (!double.TryParse(frm.textBoxItem1.TextBox.Text, out scale))
+                {
+                    frm.Dispose();
+                    return;
+                }
                 layer = vDraw1.ActiveDocument.Layers.FindName("底图");
                 if (layer != null)
                 {
@@ -858,9 +864,9 @@ namespace GCLControls
                 string newPath = "..\\refpic\\" + Path.GetFileName(frm.newfile);
                 vb.ExternalReferencePath = newPath;
                 // The inserted reference plan is scaled uniformly: the same text box value is used
-                // for both X and Y scale, and rotation is always zero. A non-numeric entry makes
-                // double.Parse throw before anything is inserted.
-                vDraw1.ActiveDocument.CommandAction.CmdInsert(vb.Name, frm.LeftDownPoint, double.Parse(frm.textBoxItem1.TextBox.Text), double.Parse(frm.textBoxItem1.TextBox.Text), 0.0);
+                // for both X and Y scale, and rotation is always zero. A non-numeric entry ends
+                // the import before anything is changed.
+                vDraw1.ActiveDocument.CommandAction.CmdInsert(vb.Name, frm.LeftDownPoint, scale, scale, 0.0);
 
                 //插入放到底图层
                 vdFigure draw = vDraw1.ActiveDocument.ActiveLayOut.Entities[vDraw1.ActiveDocument.ActiveLayOut.Entities.Count - 1];
