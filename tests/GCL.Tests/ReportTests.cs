@@ -65,6 +65,49 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void FloorSummaryCountsOnlyTheDrawingsOfThatFloor()
+        {
+            ProjectManage.ExePath = ProgramFixture.GclDir;
+            ProjectManage.ProjectName = root + "\\样板工程.gcl";
+            ProjectManage.ProjectNameWithPath = Folder;
+
+            // floor 1 has two drawings, floor 2 one; floor 2's ID is that of floor 1's second drawing
+            GCLDataSet ds = new GCLDataSet();
+            GCLDataSet.FloorRow floor1 = (GCLDataSet.FloorRow)ds.Floor.Rows.Add(null, "1层", 3000, 0, 1, 1);
+            GCLDataSet.FloorRow floor2 = (GCLDataSet.FloorRow)ds.Floor.Rows.Add(null, "2层", 3000, 3000, 1, 2);
+            ds.PicInfo.Rows.Add(null, floor1.ID, "图形-1", 1);
+            GCLDataSet.PicInfoRow pic2 = (GCLDataSet.PicInfoRow)ds.PicInfo.Rows.Add(null, floor1.ID, "图形-2", 2);
+            GCLDataSet.PicInfoRow pic3 = (GCLDataSet.PicInfoRow)ds.PicInfo.Rows.Add(null, floor2.ID, "图形-1", 1);
+            Assert.Equal(floor2.ID, pic2.ID);
+            GCLDataSet.UBaseDataRow comp = (GCLDataSet.UBaseDataRow)ds.UBaseData.Rows.Add(null, 1, null, "给水管-1", "A01001001");
+            foreach (GCLDataSet.PicInfoRow pic in new[] { pic2, pic3 })
+            {
+                GCLDataSet.UCompPrivatePropertyRow pp = (GCLDataSet.UCompPrivatePropertyRow)ds.UCompPrivateProperty.Rows.Add(null, comp.ID, pic.ID);
+                ds.UCompAmount.Rows.Add(null, pp.ID, pic.ID, "DN100", "长度", "m", null, null, pic == pic3 ? 5.0 : 2.0);
+            }
+            ds.SaveToAccess(ProjectManage.ProjectNameWithPath);
+
+            // 楼层汇总工程量表, then 2层 in the detail tree, under both groupings
+            using (Form form = new Form())
+            {
+                Reports reports = new Reports();
+                form.Controls.Add(reports);
+                form.Show();
+                reports.DataSet = ds;
+                reports.InitTree();
+                TreeView tree = (TreeView)ProgramFixture.Field(reports, "tree_Floors");
+                tree.SelectedNode = tree.Nodes["楼层汇总工程量表"];
+                TreeView detail = (TreeView)ProgramFixture.Field(reports, "tree_Detail");
+                detail.SelectedNode = detail.Nodes[floor2.ID.ToString()];
+
+                AxCELL50Lib.AxCell cell = reports.ReportCell;
+                Assert.Equal("长度|DN100|m|5", string.Join("|", Enumerable.Range(2, 4).Select(c => cell.GetCellString(c, 5, 0))));
+                ((DevComponents.DotNetBar.ComboBoxItem)ProgramFixture.Field(reports, "comb_Parame")).SelectedIndex = 1;
+                Assert.Equal("给水管-1|长度|DN100|m|5", string.Join("|", Enumerable.Range(2, 5).Select(c => cell.GetCellString(c, 5, 0))));
+            }
+        }
+
+        [Fact]
         public void NormChosenForAComponentIsReportedInItsUnit()
         {
             using (StoryFixture f = new StoryFixture())

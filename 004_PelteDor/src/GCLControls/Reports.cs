@@ -1838,7 +1838,7 @@ namespace GCLControls
                          "FROM  UCompAmount,Floor,PicInfo,UCompPrivateProperty,UBaseData "+
                          "where UCompAmount.PicID=PicInfo.ID  and PicInfo.FloorId=Floor.ID "+
                          "and UCompAmount.PPID=UCompPrivateProperty.ID and UCompPrivateProperty.CompID=UBaseData.ID " +
-                         "and PicInfo.ID in " + picIdList +
+                         "and PicInfo.ID in " + picIdList + " and PicInfo.FloorId=" + floorId.ToString() +
                          " GROUP BY UCompAmount.Property, UCompAmount.Name,cstr(iif(isnull(UCompAmount.Unit),'',UCompAmount.Unit)) "+
                          " order by Max(UBaseData.Code), UCompAmount.Property,Max(UCompAmount.ModalID)";
             string fileName = CProjectManage.ProjectManage.ProjectNameWithPath;
@@ -1883,7 +1883,7 @@ namespace GCLControls
                         "FROM  UCompAmount, Floor,PicInfo, UCompPrivateProperty,UBaseData "+
                         "where UCompAmount.PicID=PicInfo.ID  and PicInfo.FloorId=Floor.ID "+
                         "and UCompAmount.PPID=UCompPrivateProperty.ID and UCompPrivateProperty.CompID=UBaseData.ID  "+
-                        "and PicInfo.ID in " + picIdList +
+                        "and PicInfo.ID in " + picIdList + " and PicInfo.FloorId=" + floorId.ToString() +
                         " GROUP BY UBaseData.Code,UBaseData.Name, UCompAmount.Property, UCompAmount.Name,cstr(iif(isnull(UCompAmount.Unit),'',UCompAmount.Unit)),UCompAmount.ModalID  " +
                         " order by UBaseData.Code,UBaseData.Name, UCompAmount.Property,UCompAmount.ModalID";
             string fileName = CProjectManage.ProjectManage.ProjectNameWithPath;
@@ -2233,7 +2233,7 @@ namespace GCLControls
                 string itmID = row["ItemID"].ToString();
                 if (itmID=="")
                 {
-                    m_ReportCell.DeleteRow(3, 1,0);
+                    m_ReportCell.DeleteRow(m_ReportCell.GetRows(0) - 1, 1,0);
                 }
                 else
                 {
@@ -2325,7 +2325,7 @@ namespace GCLControls
                 string itmID = row["ItemID"].ToString();
                 if (itmID == "")
                 {
-                    m_ReportCell.DeleteRow(3, 1,0);
+                    m_ReportCell.DeleteRow(m_ReportCell.GetRows(0) - 1, 1,0);
                 }
                 else
                 {
