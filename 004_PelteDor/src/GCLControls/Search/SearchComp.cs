@@ -132,7 +132,7 @@ namespace GCLControls.Search
                     //数据库获取
                     GCLDataSet.UBaseDataRow baserow = GetUBaseRow(vdf);
                     if (baserow == null)
-                        return;
+                        continue;
                     string gjname = baserow.Name.ToString();   
 
                     // Prefix match, case-sensitive: "KZ" matches "KZ1" and "KZ-2". An empty search
