@@ -100,7 +100,7 @@ namespace PelteDor.PicManage
                         Directory.CreateDirectory(ProjectManage.ProjectNameWithPath + @"\vdrawfile\refpic");
                     }
                     string strExt = Path.GetExtension(openfile.FileName).ToLower();
-                    if (strExt == ".vdf" || strExt == ".dxf" || strExt == ".vdcl" || strExt == ".vdml" || strExt == ".dwg" || strExt == ".dgn" || strExt == ".dwf")
+                    if (strExt == ".vdf" || strExt == ".vdi" || strExt == ".vdp" || strExt == ".dxf" || strExt == ".vdcl" || strExt == ".vdml" || strExt == ".dwg" || strExt == ".dgn" || strExt == ".dwf")
                     {
                         if (chk_Block.Checked)
                         {
