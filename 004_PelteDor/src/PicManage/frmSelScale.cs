@@ -77,6 +77,11 @@ namespace PelteDor.PicManage
         private void buttonX2_Click(object sender, EventArgs e)
         {
             this.TextBox.TextBox.Text = this.textBox3.Text;
+            double scale;
+            if (double.TryParse(this.textBox3.Text, out scale))
+            {
+                this.m_Scale = scale;
+            }
             base.Close();
             base.DialogResult = DialogResult.Yes;
         }
@@ -113,10 +118,10 @@ namespace PelteDor.PicManage
         /// </summary>
         private void GetScale()
         {
-            if (((this.textBox1.Text.Trim() != "") && (this.textBox2.Text.Trim() != "")) && (GGlobal.IsNumeric(this.textBox1.Text) && GGlobal.IsNumeric(this.textBox2.Text)))
+            double num, num2;
+            if (((this.textBox1.Text.Trim() != "") && (this.textBox2.Text.Trim() != "")) && (GGlobal.IsNumeric(this.textBox1.Text) && GGlobal.IsNumeric(this.textBox2.Text))
+                && double.TryParse(this.textBox1.Text, out num) && double.TryParse(this.textBox2.Text, out num2))
             {
-                double num = double.Parse(this.textBox1.Text);
-                double num2 = double.Parse(this.textBox2.Text);
                 if (num != 0.0)
                 {
                     double num3 = Math.Round((double) (num2 / num), 5);
