@@ -120,7 +120,10 @@ namespace PelteDor.Recognise
             // The last entry of the pick list is cast to vdInsert: the pick is expected to land
             // inside an inserted external drawing, and its block's external document becomes the
             // source for every later search.
-            tmpDoc = ((vdInsert)vdFigNfo[vdFigNfo.Count - 1]).Block.ExternalReference;
+            vdInsert tmpInsert = vdFigNfo[vdFigNfo.Count - 1] as vdInsert;
+            if (tmpInsert == null)
+                return null;
+            tmpDoc = tmpInsert.Block.ExternalReference;
             if (tmpDoc == null)
                 return null;
 
