@@ -38,8 +38,8 @@ namespace GCL.Tests
             "|0|INSERT|8|LEGEND|2|BASIN|10|9000|20|1000|30|0|0|TEXT|8|LEGEND|10|9500|20|900|30|0|40|250|1|BASIN" +
             "|0|ENDSEC|0|EOF";
 
-        /// <summary>Imports the plan through 导入设计图: the import dialog gets the DXF opened in its view, as its 导入 button does, and is confirmed.</summary>
-        public static void Import(StoryFixture f)
+        /// <summary>Imports the plan through 导入设计图: the import dialog gets the DXF opened in its view, as its 导入 button does, and the scale, and is confirmed.</summary>
+        public static void Import(StoryFixture f, string scale = "1")
         {
             string dxf = Path.Combine(f.Root, "plan.dxf");
             File.WriteAllText(dxf, Plan.Replace("|", "\r\n") + "\r\n");
@@ -48,6 +48,7 @@ namespace GCL.Tests
             ProgramFixture.Answer<frmDrawingImport>(d =>
             {
                 Assert.True(((MiviTroBaseControl)ProgramFixture.Field(d, "vdraw")).ActiveDocument.Open(dxf));
+                d.textBoxItem1.TextBox.Text = scale;                                  // the plan's scale, as 选择比例 writes it
                 ((Button)ProgramFixture.Field(d, "btn_OK")).PerformClick();
             });
             ProgramFixture.Click(f.Story, "btn_导入设计图_Click");

@@ -64,11 +64,13 @@ namespace GCL.Tests
         }
 
         /// <summary>The base map imported into a project's drawing, the component chosen as in the component tree, and clicks that answer the points asked.</summary>
-        private static StoryFixture Plan(int templateId, params gPoint[] clicks)
+        private static StoryFixture Plan(int templateId, params gPoint[] clicks) { return Plan(templateId, "1", clicks); }
+
+        private static StoryFixture Plan(int templateId, string scale, params gPoint[] clicks)
         {
             StoryFixture f = new StoryFixture();
             Unexpected = null;
-            BaseMapJobTests.Import(f);
+            BaseMapJobTests.Import(f, scale);
             GCLDataSet.UBaseDataRow comp = StoryFixture.Component(f.Data, templateId, null);
             ProgramFixture.Call(f.Story, "UCompChanged", comp);
             System.Collections.Generic.Queue<gPoint> answers = new System.Collections.Generic.Queue<gPoint>(clicks);
@@ -228,6 +230,25 @@ namespace GCL.Tests
                 form.Close();
                 CLine duct = f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<CLine>().Single(l => !l.Deleted);
                 Assert.Equal(new object[] { "0,10200 6000,10200", 400.0 }, new object[] { string.Join(" ", duct.VertexList.Select(v => v.x + "," + v.y)), duct.Width });
+            }
+        }
+
+        [Fact]
+        public void DuctRecognisedOnAPlanImportedAtTwiceItsScale()
+        {
+            using (StoryFixture f = Plan(18, "2", new gPoint(6000, 20000), new gPoint(12900, 20500)))   // the plan at scale 2: a side, then the label
+            {
+                ProgramFixture.Click(f.Story, "btn_风管识别_Click");
+                PelteDor.Recognise.frmFGRecognise form = Shown<PelteDor.Recognise.frmFGRecognise>();
+                Press(form, "btn_SelLayer_MouseDown");
+                Press(form, "btn_SelContent_MouseDown");
+                WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase_List");
+                grid.SetData(1, "CompName", "矩形风管");
+                ProgramFixture.Call(form, "cGridBase_List_AfterEdit", grid, new C1.Win.C1FlexGrid.RowColEventArgs(1, 3));
+                Press(form, "btn_Rec_MouseDown");                          // the label is searched beside each side in the plan's own coordinates
+                form.Close();
+                CLine duct = f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<CLine>().Single(l => !l.Deleted);
+                Assert.Equal(new object[] { "0,20400 12000,20400", 800.0 }, new object[] { string.Join(" ", duct.VertexList.Select(v => v.x + "," + v.y)), duct.Width });
             }
         }
 

@@ -270,8 +270,8 @@ namespace PelteDor.Recognise
                 // reference drawing itself is not moved.
                 vdFigure tmpVdf = (vdFigure)recognisefigures[i].Clone(vDraw.ActiveDocument);
                  tmpVdf.Transformby(BKMatrix);
-                // Processing stops at the first outline that fails to produce aid lines.
-                if (!DrawFGAidLine(tmpVdf)) break;
+                // An outline that produces no aid lines does not stop the remaining outlines.
+                DrawFGAidLine(tmpVdf);
             }
             progressBar.Visible = false;
         }
@@ -685,9 +685,9 @@ namespace PelteDor.Recognise
 
             double vdtangle = vdt.Rotation;
             // Angles match within 0.1 rad, about 5.7°. The second test accepts text read the
-            // opposite way, e.g. a line at 0 with text at π.
-            return (Math.Abs(sltangle - vdtangle) < 0.1)
-               || (Math.Abs(Math.Abs((sltangle - vdtangle)) - Math.PI) < 0.1);            
+            // opposite way, e.g. a line at 0 with text at π, or angles nearly 2π apart.
+            return (Math.Abs(sltangle - vdtangle) % Math.PI < 0.1)
+               || (Math.PI - Math.Abs(sltangle - vdtangle) % Math.PI < 0.1);            
         
         }
         private bool IsParal(gPoint startPoint, gPoint endPoint, vdMText vdmt)
@@ -695,8 +695,8 @@ namespace PelteDor.Recognise
             double sltangle = startPoint.GetAngle(endPoint);
 
             double vdtangle = vdmt.Rotation;
-            return (Math.Abs(sltangle - vdtangle) < 0.1)
-               || (Math.Abs(Math.Abs((sltangle - vdtangle)) - Math.PI) < 0.1);
+            return (Math.Abs(sltangle - vdtangle) % Math.PI < 0.1)
+               || (Math.PI - Math.Abs(sltangle - vdtangle) % Math.PI < 0.1);
 
         }
         //平行
@@ -794,12 +794,12 @@ namespace PelteDor.Recognise
         {
             string tmpCompId = "";
             string tmpSpec = "";
-            // Row 0 is the header. The match is exact and case-sensitive on the raw label text,
-            // and the first matching row wins.
+            // Row 0 is the header. The match ignores case and surrounding spaces, as the list
+            // does, and the first matching row wins.
             for(int i=1;i<m_vsfGrid.Rows.Count;i++)
             {
                 tmpSpec = m_vsfGrid.GetDataString(i, "Spec");
-                if (tmpSpec == spec)
+                if (tmpSpec.ToUpper().Trim() == spec.ToUpper().Trim())
                 {
                     tmpCompId = m_vsfGrid.GetDataString(i, "CompId");
                     break;
@@ -836,8 +836,11 @@ namespace PelteDor.Recognise
         {
             string txt = "";
             bool finished = false;
-            gPoint p1 = l.VertexList[0];
-            gPoint p2 = l.VertexList[1];
+            // The aid line lies in the active drawing; its ends are carried back into the
+            // reference drawing's coordinates before searching there.
+            Matrix invMatrix = BKMatrix.GetInvertion();
+            gPoint p1 = invMatrix.Transform(l.VertexList[0]);
+            gPoint p2 = invMatrix.Transform(l.VertexList[1]);
             double radius = m_txtdistance;
             vdSelection vds_pipe = pDoc.Selections.Add("RtmpSel");
             gPoints pt_reg = new gPoints();
