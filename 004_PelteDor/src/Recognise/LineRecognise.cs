@@ -444,6 +444,7 @@ namespace PelteDor.Recognise
                     }
                 }
             }
+            Doc.Selections.RemoveItem(tsel);
         }
         /// <summary>
         /// 判断注释与当前选择线方向是否一致
@@ -457,29 +458,29 @@ namespace PelteDor.Recognise
             double jang = vdt.Rotation;
             // Angles within 0.1 radian, or within 0.1 of being opposite, count as parallel, so
             // text that reads in either direction along the line is accepted. Angles that differ
-            // by nearly 2π, such as 0.05 and 6.25, are not matched by this test.
-            if (Math.Abs(iang - jang) < 1e-1 || Math.Abs(Math.Abs(iang - jang) - Math.PI) < 1e-1) return true;
+            // by nearly 2π, such as 0.05 and 6.25, are matched as well.
+            if (Math.Abs(iang - jang) % Math.PI < 1e-1 || Math.PI - Math.Abs(iang - jang) % Math.PI < 1e-1) return true;
             return false;
         }
         private bool IsParal(gPoint startPoint,gPoint endPoint, vdText vdt)
         {
             double iang = startPoint.GetAngle(endPoint);
             double jang = vdt.Rotation;
-            if (Math.Abs(iang - jang) < 1e-1 || Math.Abs(Math.Abs(iang - jang) - Math.PI) < 1e-1) return true;
+            if (Math.Abs(iang - jang) % Math.PI < 1e-1 || Math.PI - Math.Abs(iang - jang) % Math.PI < 1e-1) return true;
             return false;
         }
         private bool IsParal(vdLine vdl, vdMText vdmt)
         {
             double iang = vdl.StartPoint.GetAngle(vdl.EndPoint);
             double jang = vdmt.Rotation;
-            if (Math.Abs(iang - jang) < 1e-1 || Math.Abs(Math.Abs(iang - jang) - Math.PI) < 1e-1) return true;
+            if (Math.Abs(iang - jang) % Math.PI < 1e-1 || Math.PI - Math.Abs(iang - jang) % Math.PI < 1e-1) return true;
             return false;
         }
         private bool IsParal(gPoint startPoint, gPoint endPoint, vdMText vdmt)
         {
             double iang = startPoint.GetAngle(endPoint);
             double jang = vdmt.Rotation;
-            if (Math.Abs(iang - jang) < 1e-1 || Math.Abs(Math.Abs(iang - jang) - Math.PI) < 1e-1) return true;
+            if (Math.Abs(iang - jang) % Math.PI < 1e-1 || Math.PI - Math.Abs(iang - jang) % Math.PI < 1e-1) return true;
             return false;
         }
         /// <summary>
@@ -726,6 +727,7 @@ namespace PelteDor.Recognise
                     }
                 }
             }
+            Doc.Selections.RemoveItem(tsel);
         }
         /// <summary>
         /// 测量相关文本的中心垂直点集
