@@ -233,7 +233,7 @@ namespace PelteDor.Recognise
             if (aLine == null)
                 return;
             // Grouped lines do not take the number from the combo box.
-            if (!aLine.IsGroup)
+            if (!aLine.IsGroup && comb_Numb != null)
             {
                 aLine.Nums = comb_Numb.Text;
                 aLine.Update();
