@@ -117,6 +117,7 @@ namespace PelteDor.Recognise
 			foreach (ListViewItem lvItem in lv_MarkNumb.Items)
 			{
 				bool isValidLv=false;
+				status = true;
 				//判断
 				if (!lvItem.Checked) continue;
 				//修改数据的数据
