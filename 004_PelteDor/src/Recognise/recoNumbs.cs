@@ -670,7 +670,7 @@ namespace PelteDor.Recognise
                 {
                     Matrix mati = GetConvertMatrix(ep as FigureStackItem, curFigure);
                     Box box = new Box( ((ep as FigureStackItem).mFigure as vdFigure).BoundingBox);
-                    box.TransformBy(mati);
+                    box.TransformBy((ep as FigureStackItem).mMatrix);
                     findeds.Add(box);
                 }
 
@@ -1301,7 +1301,7 @@ namespace PelteDor.Recognise
 
             /// <summary>
             /// Compares properties unchanged by rotation and translation: lengths, radii, sizes and
-            /// text. Arcs compare their span folded into the range 0 to 2π, using Equality as the
+            /// text. Arcs compare their span folded into the range 0 to 2π, using 0.001 radians as the
             /// tolerance. Polylines need the same vertex count, at least two vertices, and close
             /// length and area. Any other type never matches.
             /// </summary>
@@ -1341,7 +1341,7 @@ namespace PelteDor.Recognise
                         dangle2 -= Math.PI * 2;
                     while (dangle2 < 0)
                         dangle2 += Math.PI * 2;
-                    return Math.Abs(dangle1 - dangle2) < Equality &&
+                    return Math.Abs(dangle1 - dangle2) < 0.001 &&
                         Math.Abs(l1.Radius - l2.Radius) < Equality;
                 }
                 else if (fig is vdPolyline)
