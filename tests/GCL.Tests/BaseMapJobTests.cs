@@ -95,6 +95,19 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void BaseMapDeleted()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                Import(f);
+                ProgramFixture.Answer(DialogResult.OK);   // 是否删除底图？
+                ProgramFixture.Click(f.Story, "btn_DelPic_Click");
+                Assert.Empty(f.VDraw.ActiveDocument.ActiveLayOut.Entities.OfType<vdInsert>());
+                Assert.Null(f.VDraw.ActiveDocument.Layers.FindName("底图"));
+            }
+        }
+
+        [Fact]
         public void BaseMapLayerHiddenInTheLayerDialog()
         {
             using (StoryFixture f = new StoryFixture())

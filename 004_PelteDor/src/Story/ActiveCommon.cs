@@ -437,7 +437,8 @@ namespace PelteDor.Story
             }
 
             //找id属性
-            string id = vdf.XProperties.FindName("CompID").PropValue.ToString();
+            string id = GetXPropertieValue(vdf.XProperties, "CompID");
+            if (id == "") return "";
 
             // The ID goes straight into a DataTable filter, so it must be numeric text; anything
             // else throws or matches the wrong rows.
@@ -759,7 +760,7 @@ namespace PelteDor.Story
         {
             // 150 is the fallback width when the spec cannot be parsed. For the first code the
             // spec's first character is dropped, e.g. "D200" gives 200; for the second the part
-            // before '*' is used, e.g. "400*300" gives 400. An empty spec makes Substring throw.
+            // before '*' is used, e.g. "400*300" gives 400. An empty spec gives the fallback width.
             double dw = 150;
             double td = 0;
 
@@ -767,7 +768,7 @@ namespace PelteDor.Story
             {
                 case "A03002001"://建筑模块间管道
 
-                    string sspec = ppSpec.Substring(1, ppSpec.Length - 1);
+                    string sspec = string.IsNullOrEmpty(ppSpec) ? "" : ppSpec.Substring(1, ppSpec.Length - 1);
                     if (double.TryParse(sspec, out td))
                         dw = td;
                     break;
@@ -1139,9 +1140,9 @@ namespace PelteDor.Story
                     System.Windows.Forms.MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.OK)
                 return;
 
-            // Entities are removed while the loop walks the same collection; the try below does
+            // Entities are removed while the loop walks a copy of the collection; the try below does
             // not cover this loop.
-            foreach (vdFigure aItem in this.vDraw.ActiveDocument.ActionLayout.Entities)
+            foreach (vdFigure aItem in this.vDraw.ActiveDocument.ActionLayout.Entities.Cast<vdFigure>().ToArray())
             {
                 if (aItem != null)
                 {
