@@ -164,14 +164,13 @@ namespace PelteDor.Story
             {
                 // Mid-point Y is rounded to three decimals so figures on the same text line share
                 // one key; a second figure with the same key is moved up by 1.013, a third by a
-                // further 1.105. A fourth figure on the same rounded Y still collides and makes
-                // Add throw.
+                // further 1.105, and each later one by another 1.105 until the key is free.
                 yalue = double.Parse(vf.BoundingBox.MidPoint.y.ToString("0.000"));
                 if (dictY.ContainsKey(yalue))
                 {
                     yalue += 1.013;
                 }
-                if (dictY.ContainsKey(yalue))
+                while (dictY.ContainsKey(yalue))
                 {
                     yalue += 1.105;
                 }
@@ -204,13 +203,13 @@ namespace PelteDor.Story
                     // drift of 40 units per figure keeps chaining into one row.
                     if (Math.Abs(y - yalue) < 50)
                     {
-                        // X keys get the same bump as the Y keys (1.01, then 1.105), so a third
-                        // collision at one X throws on Add.
+                        // X keys get the same bump as the Y keys (1.01, then 1.105 until the key
+                        // is free).
                         if (dictX.ContainsKey(xalue))
                         {
                             xalue += 1.01;
                         }
-                        if (dictX.ContainsKey(xalue))
+                        while (dictX.ContainsKey(xalue))
                         {
                             xalue += 1.105;
                         }
