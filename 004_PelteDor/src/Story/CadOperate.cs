@@ -858,6 +858,10 @@ namespace PelteDor.Story
                                 {
                                     vDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(rect);
                                     vDraw.ActiveDocument.Selections.RemoveItem(pSet);
+                                    if (vdfClone != null)
+                                        vDraw.ActiveDocument.ActiveLayOut.Entities.RemoveItem(vdfClone);
+                                    vDraw.ActiveDocument.Redraw(true);
+                                    MessageBox.Show("阵列失败，请检查行数和列数！", "提示：", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                                     srcBox = null;
                                 }
