@@ -480,8 +480,8 @@ namespace PelteDor.Story
             UBaseDataRow mainRow = null;
             mainRow = pRows[0].UBaseDataRow;
             int mainType = mainRow.CompTemplateRow.shapeType;
-            // Reads AMount directly, with no null check. AddGroupItem treats a null AMount as "1".
-            string mainNum = pRows[0].AMount;
+            // A null AMount is treated as "1", as in AddGroupItem.
+            string mainNum = pRows[0].IsAMountNull() ? "1" : pRows[0].AMount;
             m_ylLength = CalPDXYLLength(pRows[0].UBaseDataRow);
             for (int i = 1; i < pRows.Length; i++)
             {
@@ -561,8 +561,7 @@ namespace PelteDor.Story
         /// <returns></returns>
         private vdSelection FindAllGroupByID(string groupId)
         {
-            // Figures other than BaseLine and PointClass pass both checks and are added whatever
-            // their group.
+            // Figures other than BaseLine and PointClass are skipped.
             vdSelection sel = new vdSelection();
             foreach (vdFigure fig in vDraw.ActiveDocument.ActionLayout.Entities)
             {
@@ -571,11 +570,13 @@ namespace PelteDor.Story
                     if (((BaseLine)fig).GroupID == "" || ((BaseLine)fig).GroupID != groupId)
                         continue;
                 }
-                if (fig is PointClass)
+                else if (fig is PointClass)
                 {
                     if (((PointClass)fig).GroupID == "" || ((PointClass)fig).GroupID != groupId)
                         continue;
                 }
+                else
+                    continue;
                 sel.AddItem(fig, true, vdSelection.AddItemCheck.Nochecking);
             }
             return sel;
@@ -838,7 +839,7 @@ namespace PelteDor.Story
             if (gpRow.Length > 0)
             {
                 UCompGroupPropertyRow r = gpRow[0];
-                if (r != null)
+                if (r != null && !r.IsAMountNull())
                     return r.AMount;
                 else
                     return "1";
