@@ -322,5 +322,33 @@ namespace GCL.Tests
                 Assert.Equal(new object[] { "A01006001", "BASIN" }, new object[] { made.Code, made.GetUCompPropertyRows().Single(p => p.Name == "ppName").Value });
             }
         }
+
+        [Fact]
+        public void LegendRowWithoutTextBecomesAComponentToo()
+        {
+            using (StoryFixture f = Plan(6, new gPoint(500, -100), new gPoint(1500, 1300)))   // a window round a basin and the text DN25 below it
+            {
+                ProgramFixture.Click(f.Story, "btn_设备识别_Click");
+                PelteDor.Story.frmGetTuLiToBaseComp form = Shown<PelteDor.Story.frmGetTuLiToBaseComp>();
+                Press(form, "btn_RePickUp_MouseDown");                     // 提取材料表
+                WelmeDex.CGridBase grid = (WelmeDex.CGridBase)ProgramFixture.Field(form, "cGridBase1");
+                Assert.Equal(new object[] { 4, "DN25", "vdInsert", null }, new object[] { grid.Rows.Count, grid.GetDataString(2, 3), grid.GetDataString(3, "block"), grid.GetData(3, 3) });
+                grid.SetData(1, 3, "构件名称");                             // the text column holds the names; the basin's row has none
+                int type = grid.Cols["comptype"].Index;
+                for (int r = 2; r < 4; r++)
+                {
+                    ProgramFixture.Answer<PelteDor.Story.frmTuLiCompList>(d =>    // 洗脸盆 picked in 选择构件类型
+                    {
+                        TreeView tree = (TreeView)ProgramFixture.Field(d, "tvComp");
+                        tree.SelectedNode = tree.Nodes[0].Nodes[1].Nodes[0];
+                        ((Button)d.Controls["btnOK"]).PerformClick();
+                    });
+                    ProgramFixture.Call(form, "cGridBase1_CellButtonClick", grid, new C1.Win.C1FlexGrid.RowColEventArgs(r, type));
+                }
+                ProgramFixture.Answer(d => d.Close());                     // 已提取！
+                Press(form, "btn_OK_MouseDown");
+                Assert.Equal(new[] { "", "DN25", "洗脸盆" }, f.Data.UBaseData.Select("Code='A01006001'").Select(r => ((GCLDataSet.UBaseDataRow)r).Name).OrderBy(n => n));   // the two made beside the chosen one
+            }
+        }
     }
 }

@@ -498,22 +498,22 @@ namespace PelteDor.Story
                         switch (colId2)
                         {
                             case "ppName":
-                                ppName = ContentRow["ppName"].ToString();
+                                ppName = Convert.ToString(ContentRow["ppName"]);
                                 break;
                             case "ppSpec":
-                                ppSpec = ContentRow["ppSpec"].ToString();
+                                ppSpec = Convert.ToString(ContentRow["ppSpec"]);
                                 break;
                             case "ppRemark":
-                                ppRemark = ContentRow["ppRemark"].ToString();
+                                ppRemark = Convert.ToString(ContentRow["ppRemark"]);
                                 break;
                             case "ppType":
-                                ppType = ContentRow["ppType"].ToString();
+                                ppType = Convert.ToString(ContentRow["ppType"]);
                                 break;
                             case "ppModal":
-                                ppModal = ContentRow["ppModal"].ToString();
+                                ppModal = Convert.ToString(ContentRow["ppModal"]);
                                 break;
                             case "ppInstall":
-                                ppInstall =ContentRow["ppInstall"].ToString();
+                                ppInstall =Convert.ToString(ContentRow["ppInstall"]);
                                 break;
                         }
                     }
