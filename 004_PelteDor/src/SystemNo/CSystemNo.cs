@@ -269,7 +269,10 @@ namespace PelteDor.SystemNo
             inPut.Title = "修改系统编号";
             inPut.Label_Desc = "系统编号";
             inPut.Desc = scr.Name.ToString();
-            inPut.ExistDesc = GetNameList(curNode);
+            // The siblings' names; the entry's own name is left out, so it may be kept.
+            List<string> existNames = GetNameList(curNode.Parent);
+            existNames.Remove(scr.Name.ToString());
+            inPut.ExistDesc = existNames;
             inPut.Top = Cursor.Position.Y - inPut.Height;
             inPut.Left = Cursor.Position.X - inPut.Width > 0 ? Cursor.Position.X - inPut.Width : Cursor.Position.X;
             if (inPut.ShowDialog() == DialogResult.Cancel)
