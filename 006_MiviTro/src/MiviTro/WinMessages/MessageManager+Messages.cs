@@ -294,7 +294,7 @@ namespace MiviTro.WinMessages
 			WM_MOUSELAST = 522,
 
 			/// WM_MOUSELEAVE -> 0x2A3
-			WM_MOUSELEAVE = 680,
+			WM_MOUSELEAVE = 675,
 
 			/// WM_NCMOUSEMOVE -> 0xA0
 			WM_NCMOUSEMOVE = 160,
