@@ -438,9 +438,9 @@ namespace GCL
                 this.v_CurrentProject = value;
                 if (value != null && this.projectInfoLoaded != null)
                 {
-                    // The XML is read only when a listener is attached. It comes from ProjectName
+                    // The XML is read only when a listener is attached. It comes from ProjectNameWithPath
                     // plus "\ProjectData.xml", and listeners get the filled data set.
-                    CurrentProject.ReadXml(ProjectManage.ProjectName + "\\ProjectData.xml");
+                    CurrentProject.ReadXml(ProjectManage.ProjectNameWithPath + "\\ProjectData.xml");
                     projectInfoLoaded(value);
                 }
             }
@@ -747,7 +747,9 @@ namespace GCL
             {
                 // A right click selects the node under the cursor so the context menu acts on it.
                 // GetNodeAt returns null over empty space.
-                dirTree.SelectedNode = dirTree.GetNodeAt(e.X, e.Y);
+                TreeNode clickedNode = dirTree.GetNodeAt(e.X, e.Y);
+                if (clickedNode != null)
+                    dirTree.SelectedNode = clickedNode;
             }
 
         }
