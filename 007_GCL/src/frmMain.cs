@@ -700,7 +700,7 @@ namespace GCL
             this.mbtn_撤消.ImageIndex = 13;
             this.mbtn_撤消.ImagePaddingHorizontal = 8;
             this.mbtn_撤消.Name = "mbtn_撤消";
-            this.mbtn_撤消.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlY);
+            this.mbtn_撤消.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlZ);
             this.mbtn_撤消.Text = "撤消";
             this.mbtn_撤消.Tooltip = "撤消";
             this.mbtn_撤消.Click += new System.EventHandler(this.btn_撤消_Click);
@@ -710,7 +710,7 @@ namespace GCL
             this.mbtn_恢复.ImageIndex = 14;
             this.mbtn_恢复.ImagePaddingHorizontal = 8;
             this.mbtn_恢复.Name = "mbtn_恢复";
-            this.mbtn_恢复.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlZ);
+            this.mbtn_恢复.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlY);
             this.mbtn_恢复.Text = "恢复";
             this.mbtn_恢复.Tooltip = "恢复";
             this.mbtn_恢复.Click += new System.EventHandler(this.btn_恢复_Click);
