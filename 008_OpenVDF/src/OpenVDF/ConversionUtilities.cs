@@ -164,9 +164,10 @@ namespace OpenVDF
                 imageWriter.Write(bmfi.bfOffBits); 
                 imageWriter.Write(buffer); 
  
-                // The stream is not rewound after writing, so the read starts at the current
-                // position.
-                Image img = Image.FromStream(imageStream);
+                // The stream is rewound after writing, so the read starts at the beginning.
+                imageStream.Position = 0;
+                Image img;
+                using (Image tmp = Image.FromStream(imageStream)) img = new Bitmap(tmp);
 
                 imageWriter.Close();
 
@@ -582,7 +583,9 @@ namespace OpenVDF
                 MemoryStream memstream=new MemoryStream();
                 BinaryWriter mwriter=new BinaryWriter(memstream);
                 mwriter.Write(preview);			
-				Image retimg=Image.FromStream(memstream);
+                memstream.Position = 0;
+				Image retimg;
+				using (Image tmp = Image.FromStream(memstream)) retimg = new Bitmap(tmp);
                 mwriter.Close();
                 return retimg;
             }
