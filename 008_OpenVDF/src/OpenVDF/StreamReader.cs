@@ -1296,7 +1296,7 @@ namespace OpenVDF
               ret.AddItem(colornew);
             }
             if (ret.Background.Equals((object)ret[6].AsSystemColor()))
-                if (ret.Background.ToArgb()==0)
+                if ((ret.Background.ToArgb() & 0x00FFFFFF)==0)
                     ret[6].FromRGB((byte)byte.MaxValue, (byte)byte.MaxValue, (byte)byte.MaxValue);
                 else
                     ret[6].FromRGB((byte)0, (byte)0, (byte)0);
