@@ -865,10 +865,12 @@ namespace OpenVDF
                 }
 
                 // The point count is written as a short, so a loop with more than 32767 points is
-                // cut short by the cast while all its points are still written.
-                stream.Write((short)points.Count);
+                // cut to its first 32767 points, matching the count written.
+                int pointsLeft = Math.Min(points.Count, short.MaxValue);
+                stream.Write((short)pointsLeft);
                 foreach (gPoint point in points)
                 {
+                    if (pointsLeft-- == 0) break;
                     stream.Write((point));
                     // Each point is followed by a zero double, which fills the per-vertex bulge
                     // slot and makes every edge straight.
