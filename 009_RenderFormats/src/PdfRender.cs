@@ -173,6 +173,8 @@ namespace RenderFormats
                     float flatness = (float)(render.PixelSize / render.CurrentMatrix.Properties.Scales.y) * 0.06f;
                     flatness = Math.Max(0.25f, flatness);
                     bs.Flatten(new System.Drawing.Drawing2D.Matrix(), flatness);
+                    types = bs.PathTypes;
+                    pts = bs.PathPoints;
                 }
                 this.descPts = new vdArray<gPoints>();
                 gPoints cdesc = new gPoints();
@@ -714,12 +716,6 @@ namespace RenderFormats
             bool f = true;
             // q/Q wraps the fill so the alpha graphics state does not carry over to later drawing.
             mStream.WriteLine("q");
-            foreach (gPoint p in points)
-            {
-                mStream.WriteLine(Serializer.DoubleToString(p.x, DoublePrecisionFormat) + " " + Serializer.DoubleToString(p.y, DoublePrecisionFormat) + (f ? " m" : " l"));
-                f = false;
-            }
-            mStream.WriteLine("h");
             if (PenStyle.AlphaBlending < 255)
             {
                 // Alpha is rounded down to a multiple of 16 to pick one of the 16 predefined
@@ -728,6 +724,12 @@ namespace RenderFormats
                 string alphstr = "/GSA" + ((int)(PenStyle.AlphaBlending / 16.0) * 16).ToString() + " gs";
                 mStream.WriteLine(alphstr);
             }
+            foreach (gPoint p in points)
+            {
+                mStream.WriteLine(Serializer.DoubleToString(p.x, DoublePrecisionFormat) + " " + Serializer.DoubleToString(p.y, DoublePrecisionFormat) + (f ? " m" : " l"));
+                f = false;
+            }
+            mStream.WriteLine("h");
 
             mStream.WriteLine("f");
             mStream.WriteLine("Q");
@@ -896,7 +898,7 @@ namespace RenderFormats
                 mStream.WriteLine("0 0 Td");
                 // Parentheses delimit PDF literal strings, so they are escaped before non-ASCII
                 // bytes are turned into octal escapes.
-                string lstring = str.Replace(")", "\\)").Replace("(", "\\(");
+                string lstring = str.Replace("\\", "\\\\").Replace(")", "\\)").Replace("(", "\\(");
                 mStream.WriteLine("(" + StringOctal(lstring, style) + ") Tj");
                 mStream.WriteLine("ET");
                 mStream.WriteLine("Q");
@@ -1348,11 +1350,11 @@ namespace RenderFormats
             mStream.WriteLine ("/Font <<  ");
             // Standard fonts map to the base-14 PDF fonts, so no font program is embedded.
             mStream.WriteLine("/Arial <</Name /Arial    /BaseFont /Helvetica /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
-            mStream.WriteLine("/Courier <</Name /Courier  /BaseFont /Courier   /Type /Font /Subtype /Type1 /Encoding /MacRomanEncoding >> ");
-            mStream.WriteLine("/Times <</Name /Times    /BaseFont /Times-Roman     /Type /Font /Subtype /Type1 /Encoding /MacRomanEncoding >> ");
-            mStream.WriteLine("/Arial_Bold <</Name /Arial_Bold    /BaseFont /Helvetica-Bold /Type /Font /Subtype /Type1 /Encoding /MacRomanEncoding >> ");
-            mStream.WriteLine("/Courier_Bold <</Name /Courier_Bold  /BaseFont /Courier-Bold   /Type /Font /Subtype /Type1 /Encoding /MacRomanEncoding >> ");
-            mStream.WriteLine("/Times_Bold <</Name /Times_Bold    /BaseFont /Times-Bold     /Type /Font /Subtype /Type1 /Encoding /MacRomanEncoding >> ");
+            mStream.WriteLine("/Courier <</Name /Courier  /BaseFont /Courier   /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
+            mStream.WriteLine("/Times <</Name /Times    /BaseFont /Times-Roman     /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
+            mStream.WriteLine("/Arial_Bold <</Name /Arial_Bold    /BaseFont /Helvetica-Bold /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
+            mStream.WriteLine("/Courier_Bold <</Name /Courier_Bold  /BaseFont /Courier-Bold   /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
+            mStream.WriteLine("/Times_Bold <</Name /Times_Bold    /BaseFont /Times-Bold     /Type /Font /Subtype /Type1 /Encoding /WinAnsiEncoding >> ");
             i = 0;
             foreach (KeyValuePair<grTextStyle, CharDesriptor[]> var in mShapes)
             {
