@@ -417,13 +417,18 @@ namespace talveRia
 										MainDoc.Version = "DXF10";
 										break;
 
+									default:
+										// A version string not matched above leaves the document
+										// version as "DXFMinimum"; releases newer than 2007 are
+										// read with the 2007 numeric version.
+										if (rcur.ValueStr.StartsWith("AC1", StringComparison.Ordinal) && string.CompareOrdinal(rcur.ValueStr, "AC1021") > 0)
+										{
+											version = 21;
+										}
+										MainDoc.Version = "DXFMinimum";
+										break;
+
 								}
-
-
-								// Whatever version string was matched above, the document version
-								// always ends up as "DXFMinimum"; only the numeric version field
-								// keeps the distinction.
-								MainDoc.Version = "DXFMinimum";
 								break;
 
 							case "$TITLE":
