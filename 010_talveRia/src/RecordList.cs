@@ -87,6 +87,7 @@ namespace talveRia {
                 tmp == (39) ||
                 tmp == (41) ||
                 tmp == (43) ||
+                tmp == (47) ||
                 tmp == (100)) {
                 if (code == (1004))
                     typ = 7; //Binary Data
@@ -97,7 +98,6 @@ namespace talveRia {
                          (tmp >= 11 && tmp < 15) ||
                          (tmp >= 21 && tmp < 24) ||
                          (tmp == 46) ||
-                         (tmp == 47) ||
                          (tmp >= 101 && tmp < 106)) {
                 typ = 3; //read as double;
             }
@@ -109,7 +109,6 @@ namespace talveRia {
                      tmp == 37 ||                    
                      tmp == 38 ||
                      tmp == 40 ||
-                     tmp == 45 ||
                      tmp == 106 ||
                      code == 1070
                       )
@@ -119,6 +118,7 @@ namespace talveRia {
             else if (tmp == 9 ||
                      tmp == 42 ||                     
                      tmp == 44 ||
+                     tmp == 45 ||
                      code == 1071
                      ) {
                 typ = 5; // read as int32
@@ -343,7 +343,7 @@ namespace talveRia {
                 count = count + 1;
             } while (!(c == 0));
             reader.BaseStream.Seek(position, SeekOrigin.Begin);
-            Result = new string(reader.ReadChars(count - 1));
+            Result = System.Text.Encoding.UTF8.GetString(reader.ReadBytes(count - 1));
             reader.ReadByte();
             return Result;
         } // End of method     
