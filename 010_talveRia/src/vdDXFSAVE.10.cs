@@ -139,10 +139,10 @@ namespace talveRia
                             startangle = startangle * 180 / System.Math.PI;
                             endangle = endangle * 180 / System.Math.PI;
 
-                            // The next edge's join test uses this point, found at 360 minus the
-                            // written end angle. For a counter-clockwise arc from 30° to 90° it is
-                            // the point at 270°.
-                            endpoint = gPoint.Polar(arc.Center, (360 - endangle) * (System.Math.PI) / 180, arc.Radius);
+                            // The next edge's join test uses this point, found at the written end
+                            // angle, or at 360 minus it for a clockwise arc. For a counter-clockwise
+                            // arc from 30° to 90° it is the point at 90°.
+                            endpoint = gPoint.Polar(arc.Center, (ccw == 1 ? endangle : 360 - endangle) * (System.Math.PI) / 180, arc.Radius);
                             // The end angle is kept above the start by adding 360. For example,
                             // 300°..30° is written as 300°..390°.
                             if (endangle < startangle)
@@ -222,7 +222,7 @@ namespace talveRia
                             {
                                 vdPolyline polyline = curve as vdPolyline;
                                 Vertexes vertices = polyline.VertexList;
-                                bool hasbulges = polyline.HasBulges();
+                                bool hasbulges = polyline.HasBulges() && polyline.SPlineFlag == VdConstSplineFlag.VdSplineNull;
                                 if (!hasbulges)
                                 {
                                     AddRecord(72, "0");
