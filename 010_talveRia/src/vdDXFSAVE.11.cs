@@ -158,9 +158,8 @@ namespace talveRia
             AddRecord(73, ControlPoints.Count.ToString());
             int numfitpoints = m_Entity.VertexList.Count;
             // When the polyline is flagged closed but its vertex list does not repeat the first
-            // point, the fit-point count is raised by one. The loop below still writes only
-            // VertexList.Count points, so the count and the points written differ by one in that
-            // case.
+            // point, the fit-point count is raised by one, and the first point is written again
+            // after the loop below to close the fit points.
             if (m_Entity.Flag == VdConstPlineFlag.PlFlagCLOSE && !m_Entity.VertexList.IsClosed())
             {
                 numfitpoints++;
@@ -205,6 +204,12 @@ namespace talveRia
                 AddRecord(11, vertex.x);
                 AddRecord(21, vertex.y);
                 AddRecord(31, vertex.z);
+            }
+            if (numfitpoints > m_Entity.VertexList.Count)
+            {
+                AddRecord(11, m_Entity.VertexList[0].x);
+                AddRecord(21, m_Entity.VertexList[0].y);
+                AddRecord(31, m_Entity.VertexList[0].z);
             }
             if (entity.XProperties.Count != 0)
             {
@@ -313,9 +318,10 @@ namespace talveRia
                 AddRecord(100, "AcDbVertex");
                 AddRecord(100, "AcDb2dVertex");
 
-                // The sampled points are written as returned, without the inverse ECS transform
-                // applied to the control vertices above.
+                // The sampled points get the same inverse ECS transform applied to the control
+                // vertices above.
                 tmpVert = new Vertex(Points[i]);
+                tmpVert = InvertionMat.Transform(tmpVert);
                 AddRecord(10, tmpVert.x);
                 AddRecord(20, tmpVert.y);
                 AddRecord(30, tmpVert.z);
