@@ -120,6 +120,8 @@ namespace talveRia
                             {
                                 foreach (vdLayout lo in MainDoc.LayOuts)
                                 {
+                                    if (lo.Deleted == true)
+                                        continue;
                                     AddRecord(3, lo.Name);
                                     AddRecord(350, lo.Handle.ToStringValue());
                                     // Version 14 lists only the first layout. This must match the
@@ -397,17 +399,17 @@ namespace talveRia
             AddRecord(70, "1");
             AddRecord(71, "0");
             Box gp2 = MainDoc.Model.Limits;
-            AddRecord(10, gp2.Right);
+            AddRecord(10, gp2.Left);
             AddRecord(20, gp2.Bottom);
-            AddRecord(11, gp2.Left);
+            AddRecord(11, gp2.Right);
             AddRecord(21, gp2.Top);
             AddRecord(12, 0.0);
             AddRecord(22, 0.0);
             AddRecord(32, 0.0);
             Box bx2 = MainDoc.Model.Entities.GetBoundingBox(true, false);
-            AddRecord(14, bx2.Right);
+            AddRecord(14, bx2.Left);
             AddRecord(24, bx2.Bottom);
-            AddRecord(34, bx2.Left);
+            AddRecord(34, bx2.Right);
             AddRecord(15, bx2.Top);
             AddRecord(25, bx2.LowerRight.z);
             AddRecord(35, bx2.UpperLeft.z);
