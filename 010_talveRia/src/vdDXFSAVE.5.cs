@@ -794,7 +794,6 @@ namespace talveRia
                 // SEQEND.
                 AddRecord(66, "1");
                 //polyline
-                AddRecord(0, "POLYLINE");
                 AddRecord(70, "1");
                 AddRecord(10, 0.0);
                 AddRecord(20, 0.0);

@@ -111,5 +111,29 @@ namespace GCL.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void EllipseSavedAsDxf12ComesBackAsItsOutline()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "ellipse.dxf");
+                File.WriteAllText(file, ("0|SECTION|2|HEADER|9|$ACADVER|1|AC1015|0|ENDSEC|0|SECTION|2|ENTITIES" +
+                    "|0|ELLIPSE|8|0|10|10|20|20|30|0|11|8|21|0|31|0|40|0.5|41|0|42|6.283185307179586|0|ENDSEC|0|EOF").Replace("|", "\r\n") + "\r\n");
+                vdDocument doc = Read(file);
+                doc.FileProperties.ExternalFileVersion = "DXF12";
+                string saved = Path.Combine(dir, "saved.dxf");
+                Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                vdPolyline pl = One<vdPolyline>(Read(saved), "0");
+                Assert.True(pl.VertexList.Count > 4);
+                Assert.All(pl.VertexList, v => Assert.Equal(1, Math.Pow((v.x - 10) / 8, 2) + Math.Pow((v.y - 20) / 4, 2), 6));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
