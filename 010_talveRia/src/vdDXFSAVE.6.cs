@@ -590,15 +590,15 @@ namespace talveRia
                     // Group 92 = 2 marks a polyline boundary. Group 72 says whether bulge values
                     // (group 42) follow each vertex, so it has to agree with hasBulges.
                     AddRecord(92, "2");
-                    hasBulges = pline.HasBulges();
+                    hasBulges = pline.HasBulges() && pline.SPlineFlag == VdConstSplineFlag.NoSpline;
                     if (hasBulges)
                         AddRecord(72, "1");
                     else AddRecord(72, "0");
 
                     AddRecord(73, "1");
                     // A splined polyline is replaced by 64 sample points moved into world space by
-                    // its ECS. The loop then carries no bulges, but 72 was already written from
-                    // the original hasBulges, before this override.
+                    // its ECS. The loop then carries no bulges, which the 72 written above
+                    // already reflects.
                     if (pline.SPlineFlag != VdConstSplineFlag.NoSpline)
                     {
                         vertexes = new Vertexes ();
