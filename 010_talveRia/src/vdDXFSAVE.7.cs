@@ -704,12 +704,15 @@ namespace talveRia
 				}
 			}
 
-			AddRecord(0,"SEQEND");
-			AddRecord(5,new MiviTro.Professional.vdObjects.vdHandle(this.MainDoc.CreateNewHandle()).ToStringValue());
-			AddRecord(330,ent.Handle.ToStringValue());
+			if(notDeletedItemsCounter!=0)
+			{
+				AddRecord(0,"SEQEND");
+				AddRecord(5,new MiviTro.Professional.vdObjects.vdHandle(this.MainDoc.CreateNewHandle()).ToStringValue());
+				AddRecord(330,ent.Handle.ToStringValue());
 
-			AddRecord(100,"AcDbEntity");
-			AddRecord(8,this.StringToDXF(ent.Layer.Name));
+				AddRecord(100,"AcDbEntity");
+				AddRecord(8,this.StringToDXF(ent.Layer.Name));
+			}
 			
 		}
 		
@@ -723,7 +726,7 @@ namespace talveRia
 			AddRecord(0,"INSERT");
 			this.addcommonproperties12(ent,owner,add67);
 			
-			int notDeletedItemsCounter = ent.Attributes.Count;
+			int notDeletedItemsCounter = ent.Attributes.GetNotDeletedItems().Length;
 			if(notDeletedItemsCounter!=0)
 			{
 				AddRecord(66,"1"); 
@@ -771,7 +774,7 @@ namespace talveRia
 			{
 				foreach(MiviTro.Professional.vdFigures.vdAttrib atr in ent.Attributes)
 				{
-					this.AddAtribute12(atr,ent.Handle.ToStringValue(),add67);
+					if(atr.Deleted==false)this.AddAtribute12(atr,ent.Handle.ToStringValue(),add67);
 				}
 				AddRecord(0,"SEQEND");
 				AddRecord(5,new MiviTro.Professional.vdObjects.vdHandle(this.MainDoc.CreateNewHandle()).ToStringValue());

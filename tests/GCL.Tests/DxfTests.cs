@@ -63,6 +63,14 @@ namespace GCL.Tests
                     doc.FileProperties.ExternalFileVersion = version;
                     string saved = Path.Combine(dir, "saved.dxf");
                     Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                    string[] l = File.ReadAllLines(saved).Select(s => s.Trim()).ToArray();
+                    int follows = 0, seqends = 0;   // every entity flagged 66 = 1 ends with one SEQEND, and no other does
+                    for (int i = 0; i + 1 < l.Length; i += 2)
+                    {
+                        if (l[i] == "66" && l[i + 1] == "1") follows++;
+                        if (l[i] == "0" && l[i + 1] == "SEQEND") seqends++;
+                    }
+                    Assert.Equal(follows, seqends);
                     doc = Read(saved);
                 }
 
