@@ -447,27 +447,26 @@ namespace talveRia
                 // other characters are converted by StringToDXF.
                 String storedata = StringToDXF(mymtext.TextString).Replace("\n", "\\P").Replace("\\N", "\\P");
                 // Text under 256 characters goes in a single group 1; longer text is split into
-                // 255-character chunks, the first in group 1 and the rest in group 3.
+                // 255-character chunks in group 3, with the remainder last in group 1.
                 if (storedata.Length < 256)
                 {
                     AddRecord(1, storedata);//string value
                 }
                 else
                 {
-                    // Example: 600 characters give one group 1 of 255, then group 3 chunks of 255
-                    // and 90.
+                    // Example: 600 characters give group 3 chunks of 255 and 255, then one
+                    // group 1 of 90.
                     int totallength = storedata.Length;
                     int passedlength = 0;
-                    string sData = storedata.Substring(0, 255);
-                    AddRecord(1, sData); //string value
-                    passedlength += sData.Length;
-                    while (passedlength < totallength)
+                    string sData;
+                    while (totallength - passedlength > 255)
                     {
-                        int sublength = Math.Min(255, totallength - passedlength);
-                        sData = storedata.Substring(passedlength, sublength);
+                        sData = storedata.Substring(passedlength, 255);
                         AddRecord(3, sData);//string value
                         passedlength += sData.Length;
                     }
+                    sData = storedata.Substring(passedlength);
+                    AddRecord(1, sData); //string value
                 }
 
                 AddRecord(7, StringToDXF(mymtext.Style.Name));//textstyle name
