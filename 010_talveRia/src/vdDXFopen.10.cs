@@ -796,6 +796,7 @@ namespace talveRia
         public bool LoadDXF(MiviTro.Professional.vdObjects.vdDocument input_MainDoc, string cFilename)
         {
             bool flag = false;
+            bool loading = false;
             try
             {
                 this.file = new StreamReader(File.Open(cFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
@@ -818,11 +819,17 @@ namespace talveRia
                 }
                 else
                 {
+                    loading = true;
                     flag = this.LoadDXF(input_MainDoc);
                 }
             }
             catch
             {
+                if (loading && input_MainDoc.FreezeActions)
+                {
+                    input_MainDoc.FreezeActions = false;
+                    input_MainDoc.UndoHistory.PopEnable();
+                }
                 input_MainDoc.MeterProgress.stop();
                 flag = false;
             }
