@@ -337,7 +337,7 @@ namespace talveRia
                     // 0, 1.2, 3.14, 4.34 and end_ang 2.0, the sector 1.2 to 3.14 is chosen.
                     for (int i = 0; i < 3; i++)
                     {
-                        if ((end_ang - angles[i]) < (angles[i + 1] - angles[i]))
+                        if (end_ang >= angles[i] && (end_ang - angles[i]) < (angles[i + 1] - angles[i]))
                         {
                             AddedEnt.DefPoint3 = gPoint.Polar(intpoint, angles[i], radius);
                             AddedEnt.DefPoint4 = gPoint.Polar(intpoint, angles[i + 1], radius);
@@ -451,10 +451,10 @@ namespace talveRia
                         // The width of the text box sets how far the leader end is pushed along,
                         // so the text fits beside the leader.
                         double dist = points[0].Distance2D(points[1]);
-                        // Type codes above 64 carry the 64 flag, which draws the ordinate along
-                        // the X axis, so the text stands vertical and the leader runs along Y;
-                        // otherwise it runs along X.
-                        if (dimtype > 64)
+                        // Type codes with the 64 flag draw the ordinate along the X axis, so the
+                        // text stands vertical and the leader runs along Y; otherwise it runs
+                        // along X.
+                        if ((dimtype & 64) != 0)
                         {
                             /*****************************/
                             /*Text is vertical*************/
