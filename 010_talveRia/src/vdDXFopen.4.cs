@@ -76,7 +76,7 @@ namespace talveRia
                         dimStyle.DimTp = Double.Parse(coderecord.ValueStr, Activator.GetNumberFormat());
                         break;
                     case 48:
-                        dimStyle.DimTp = Double.Parse(coderecord.ValueStr, Activator.GetNumberFormat());
+                        dimStyle.DimTm = Double.Parse(coderecord.ValueStr, Activator.GetNumberFormat());
                         break;
                     case 71://Dimension tolerances generated if nonzero
                         // Some files write this flag as a real number such as "1.0". int.Parse
