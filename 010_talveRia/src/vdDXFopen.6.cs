@@ -264,9 +264,13 @@ namespace talveRia
                             spln = int.Parse(DXFKey.ValueStr);
                             // The dimension style is looked up when group 72 is reached, so it
                             // uses the style name from group 3 only if group 3 came first. If no
-                            // style has that name, Style is null and reading TextDist throws.
-                            addleader.Style = MainDoc.DimStyles.FindName(stylname);
-                            addleader.TextOffset = addleader.Style.TextDist;
+                            // style has that name, the leader keeps its default style and text offset.
+                            var foundstyle = MainDoc.DimStyles.FindName(stylname);
+                            if (foundstyle != null)
+                            {
+                                addleader.Style = foundstyle;
+                                addleader.TextOffset = addleader.Style.TextDist;
+                            }
                             break;
                         case 76:
                             vertexno = int.Parse(DXFKey.ValueStr);
