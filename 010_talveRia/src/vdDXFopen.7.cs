@@ -400,6 +400,10 @@ namespace talveRia
 				{
 					Vertices.Add(insPoint);
 					m_Line.VertexList = Vertices;
+					if (weights.Count == i+1)
+					{
+						m_Line.Weights = weights;
+					}
 					m_Line.SPlineFlag = VdConstSplineFlag.SFlagCONTROLPOINTS;	
 				}
 			}
