@@ -246,11 +246,11 @@ namespace talveRia
 			pt3=mat.Transform(pt3);
 			pt4=mat.Transform(pt4);
 
-			// The corners are added in file order 10, 11, 12, 13.
+			// The corners are added in the order 10, 11, 13, 12, since corners 3 and 4 are stored swapped.
 			vertices.Add(pt1);
 			vertices.Add(pt2);
-			vertices.Add(pt3);
 			vertices.Add(pt4);
+			vertices.Add(pt3);
 			poly.VertexList=vertices;
 			
 			poly.Flag=VdConstPlineFlag.PlineClose;
@@ -481,7 +481,7 @@ namespace talveRia
 						//******************************************************************/
 					case 331:	// frozen layer
 						MiviTro.Professional.vdPrimaries.vdLayer frozenLayer = this.MainDoc.FindFromHandle(new MiviTro.Professional.vdObjects.vdHandle(CurrRecord1.ValueStr), typeof(MiviTro.Professional.vdPrimaries.vdLayer)) as MiviTro.Professional.vdPrimaries.vdLayer;
-						if (frozenLayer != null)
+						if (frozenLayer != null && vpo != null)
 							vpo.FrozenLayerList.AddItem(frozenLayer.Name);
 						break;
 					case 340:	// Hard pointer ID/handle to entity that viewport clips 
