@@ -169,7 +169,7 @@ namespace MiviTro.Professional.Control
             if (dropMenu != null)
                 tsMenu.DropDown = dropMenu;
 
-            if (Aligment == ToolStripItemAlignment.Left)
+            if (Aligment == ToolStripItemAlignment.Right)
             {
                 int cnt = mMenusStrip.Items.Count;
                 ToolStripItem[] items = new ToolStripItem[mMenusStrip.Items.Count];
@@ -306,7 +306,10 @@ namespace MiviTro.Professional.Control
                     icon.Dispose();
                 }
                 else
-                    image = System.Drawing.Image.FromStream(st);
+                {
+                    using (Image tmp = System.Drawing.Image.FromStream(st))
+                        image = new Bitmap(tmp);
+                }
                 st.Dispose();
             }
             catch
