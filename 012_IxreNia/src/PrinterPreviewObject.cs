@@ -62,7 +62,10 @@ namespace IxreNia
                 var bitmap = obj.printer.DrawToBitmap(g.DpiY, rect.Rect, false);
                 g.PageUnit = GraphicsUnit.Pixel;
                 if (bitmap != null)
+                {
                     g.DrawImage(bitmap, new Point(0, 0));
+                    bitmap.Dispose();
+                }
                  
                 g.Flush();
                 User32Lib.IntEndPaint(obj.windowhandle, ref ps);
