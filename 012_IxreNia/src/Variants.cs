@@ -140,13 +140,13 @@ namespace IxreNia
 			{
 				if(count > 1)
 				{
-					// The elements are read at indexes 0, 1 and 2 whatever the lower bound is.
-					pPoint.x = ParseValueAsDouble (vars.GetValue(0) );
-					pPoint.y = ParseValueAsDouble (vars.GetValue( 1 ));
+					// The elements are read from the lower bound on.
+					pPoint.x = ParseValueAsDouble (vars.GetValue(vars.GetLowerBound(0)) );
+					pPoint.y = ParseValueAsDouble (vars.GetValue( vars.GetLowerBound(0) + 1 ));
 				}
 				if(count == 3)
 				{
-					pPoint.z = ParseValueAsDouble( vars.GetValue(2));
+					pPoint.z = ParseValueAsDouble( vars.GetValue(vars.GetLowerBound(0) + 2));
 				}
 			}catch
 			{
@@ -188,7 +188,7 @@ namespace IxreNia
 						{
 							// The direct cast needs boxed doubles; an int or string element fails
 							// and is reported as wrong input.
-							pret.Add( new gPoint((double)vars.GetValue(i, 0),(double)vars.GetValue(i, 1)));
+							pret.Add( new gPoint((double)vars.GetValue(i, vars.GetLowerBound(1)),(double)vars.GetValue(i, vars.GetLowerBound(1) + 1)));
 
 						}
 						return(pret);
@@ -196,7 +196,7 @@ namespace IxreNia
 				
 					for(int i = vars.GetLowerBound(0); i <= vars.GetUpperBound(0); i++)
 					{
-						pret.Add( new gPoint((double)vars.GetValue(i, 0),(double)vars.GetValue(i, 1), (double)vars.GetValue(i, 2)));
+						pret.Add( new gPoint((double)vars.GetValue(i, vars.GetLowerBound(1)),(double)vars.GetValue(i, vars.GetLowerBound(1) + 1), (double)vars.GetValue(i, vars.GetLowerBound(1) + 2)));
 					}
 					return(pret);
 				}
@@ -505,7 +505,7 @@ namespace IxreNia
 					{
 						for(int i = vars.GetLowerBound(0); i <= vars.GetUpperBound(0); i++)
 						{
-							pret.Add( new Vertex((double)vars.GetValue(i, 0),(double)vars.GetValue(i, 1),0.0));
+							pret.Add( new Vertex((double)vars.GetValue(i, vars.GetLowerBound(1)),(double)vars.GetValue(i, vars.GetLowerBound(1) + 1),0.0));
 
 						}
 						return(pret);
@@ -513,7 +513,7 @@ namespace IxreNia
 				
 					for(int i = vars.GetLowerBound(0); i <= vars.GetUpperBound(0); i++)
 					{
-						pret.Add( new Vertex((double)vars.GetValue(i, 0),(double)vars.GetValue(i, 1), (double)vars.GetValue(i, 2)));
+						pret.Add( new Vertex((double)vars.GetValue(i, vars.GetLowerBound(1)),(double)vars.GetValue(i, vars.GetLowerBound(1) + 1), (double)vars.GetValue(i, vars.GetLowerBound(1) + 2)));
 					}
 					return(pret);
 				}
@@ -576,11 +576,11 @@ namespace IxreNia
 				}
 				try
 				{
-					(pret as gPoint).x = ParseValueAsDouble (vars.GetValue(0) );
-					(pret as gPoint).y = ParseValueAsDouble (vars.GetValue( 1 ));
+					(pret as gPoint).x = ParseValueAsDouble (vars.GetValue(vars.GetLowerBound(0)) );
+					(pret as gPoint).y = ParseValueAsDouble (vars.GetValue( vars.GetLowerBound(0) + 1 ));
 					if(count == 3)
 					{
-						(pret as gPoint).z = ParseValueAsDouble( vars.GetValue(2));
+						(pret as gPoint).z = ParseValueAsDouble( vars.GetValue(vars.GetLowerBound(0) + 2));
 					}
 				}catch
 				{

@@ -39,6 +39,15 @@ namespace GCL.Tests
             Assert.Equal("IxreNia", ((vdText)engine.Model.Entities[2]).TextString);
             Assert.Throws<MiviTro.Professional.Exceptions.vdGeneralException>(() => line.LayerName = "NoSuchLayer");
             Assert.Throws<Exception>(() => layer.LayerName = "0");
+
+            // A one-based script array is read from its lower bound.
+            Array start = Array.CreateInstance(typeof(double), new[] { 3 }, new[] { 1 });
+            start.SetValue(7.0, 1);
+            start.SetValue(8.0, 2);
+            start.SetValue(0.0, 3);
+            entities.AddLine(start, new double[] { 10, 10, 0 });
+            Assert.Equal(7, ((vdLine)engine.Model.Entities[3]).StartPoint.x);
+            Assert.Equal(8, ((vdLine)engine.Model.Entities[3]).StartPoint.y);
         }
 
         private delegate void Percent(int value);
