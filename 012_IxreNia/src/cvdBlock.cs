@@ -432,10 +432,11 @@ namespace IxreNia
         {
             get
             {
-                if (this.Wrapper.IsXref == false)
+                if (this.Wrapper.IsXref == false || this.Wrapper.ExternalReference == null)
                     return null;
-                // The flag is checked before wrapping, so a block that is not an external
-                // reference gives null instead of a wrapper around nothing.
+                // The flag and the linked document are checked before wrapping, so a block that is
+                // not an external reference, or whose document is not loaded, gives null instead
+                // of a wrapper around nothing.
                 return new cvdDocument(this.Wrapper.ExternalReference);
             }
         }
@@ -462,7 +463,7 @@ namespace IxreNia
         {
             get
             {
-                if (this.Wrapper.IsXref == false)
+                if (this.Wrapper.IsXref == false || this.Wrapper.ExternalReference == null)
                     return null;
                 return new cvdLayers(this.Wrapper.ExternalReference.Layers);
             }
