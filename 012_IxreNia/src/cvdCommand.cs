@@ -229,9 +229,10 @@ namespace IxreNia
         {
             if (!IsObjectUser(parameter))
             {
-                // Strings are returned before the array and number checks, so a numeric string
-                // passed without a type hint stays a string.
-                if (parameter is string)
+                // Strings are returned before the array and number checks unless a double or
+                // integer is expected and the text reads as a number, so a numeric string passed
+                // without a type hint, or a keyword, stays a string.
+                if (parameter is string && (ptype != ParameterType.DoubleValue && ptype != ParameterType.IntegerValue || !System.Double.TryParse((string)parameter, System.Globalization.NumberStyles.Float, MiviTro.Serialize.Activator.GetNumberFormat(), out double number)))
                     return parameter;
                 // COM wrappers are replaced by the engine object they wrap.
                 if (parameter is cvdObject)
@@ -243,8 +244,8 @@ namespace IxreNia
                     // gPoint.
                     if (isFigPointArray(parameter))
                     {
-                        object[] ipOPoint = (object[]) parameter;
-                        return new object[]{((cvdObject)ipOPoint[0]).Wrapper,Variants.Variant2GPoint(ipOPoint[1])};
+                        System.Array ipOPoint = (System.Array) parameter;
+                        return new object[]{((cvdObject)ipOPoint.GetValue(ipOPoint.GetLowerBound(0))).Wrapper,Variants.Variant2GPoint(ipOPoint.GetValue(ipOPoint.GetLowerBound(0) + 1))};
                     }
                     System.Array varray = (System.Array)parameter;
                     // DoubleValue is handled here too, so an array passed where a number is
@@ -259,7 +260,7 @@ namespace IxreNia
                             // A one-dimensional array of arrays is a point list, for example
                             // {{0,0},{1,1}}; an array of numbers is a single point, for example
                             // {1,2,3}.
-                            if (varray.GetValue(0) is System.Array)
+                            if (varray.GetValue(varray.GetLowerBound(0)) is System.Array)
                                 return Variants.Variant2GPoints(parameter);
                             else
                                 return Variants.Variant2GPoint(parameter);
@@ -353,9 +354,9 @@ namespace IxreNia
             {
                 System.Array arrayTag = (System.Array)parameter;
                 if (arrayTag.Length != 2) return false;
-                if ((arrayTag.GetValue(0) is VDrawI5.vdObject) && (arrayTag.GetValue(1) is Array))
+                if ((arrayTag.GetValue(arrayTag.GetLowerBound(0)) is VDrawI5.vdObject) && (arrayTag.GetValue(arrayTag.GetLowerBound(0) + 1) is Array))
                 {
-                System.Array arrayPoint = (System.Array)arrayTag.GetValue(1);
+                System.Array arrayPoint = (System.Array)arrayTag.GetValue(arrayTag.GetLowerBound(0) + 1);
                 if (arrayPoint.Rank == 1 && (arrayPoint.Length == 2 || arrayPoint.Length == 3))
                     return true;
                 }

@@ -48,6 +48,9 @@ namespace GCL.Tests
             entities.AddLine(start, new double[] { 10, 10, 0 });
             Assert.Equal(7, ((vdLine)engine.Model.Entities[3]).StartPoint.x);
             Assert.Equal(8, ((vdLine)engine.Model.Entities[3]).StartPoint.y);
+            // A radius given as text is read as a number.
+            Assert.True(new cvdCommand(engine.CommandAction).CmdCircle(new double[] { 0, 0, 0 }, "2.5"));
+            Assert.Equal(2.5, ((vdCircle)engine.Model.Entities[4]).Radius);
         }
 
         private delegate void Percent(int value);
