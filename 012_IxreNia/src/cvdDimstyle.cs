@@ -45,6 +45,7 @@ namespace IxreNia
             {
                 // The name is handed back as a new string built from the characters, so the COM
                 // client gets its own string instead of the engine's instance.
+                if (Wrapper.ArrowBlock == null) return "";
                 string i = new string(Wrapper.ArrowBlock.Name.ToCharArray());
                 return i;
             }
@@ -462,7 +463,8 @@ namespace IxreNia
             {
 
                 // The text style is looked up in the same document as this dimension style.
-                Wrapper.TextStyle = Wrapper.Document.TextStyles.FindName(value);
+                MiviTro.Professional.vdPrimaries.vdTextstyle style = Wrapper.Document.TextStyles.FindName(value);
+                if (style != null) Wrapper.TextStyle = style;
 
             }
         }

@@ -51,6 +51,10 @@ namespace GCL.Tests
             // A radius given as text is read as a number.
             Assert.True(new cvdCommand(engine.CommandAction).CmdCircle(new double[] { 0, 0, 0 }, "2.5"));
             Assert.Equal(2.5, ((vdCircle)engine.Model.Entities[4]).Radius);
+            // An arrow block name the document lacks reads back empty.
+            VDrawI5.vdDimstyle style = doc.DimStyles.Add("Pipes");
+            style.ArrowName = "NoSuchBlock";
+            Assert.Equal("", style.ArrowName);
         }
 
         private delegate void Percent(int value);
