@@ -1674,13 +1674,13 @@ namespace IxreNia
                 // Flags 64 and 1024 are swapped between the interface numbering and the engine
                 // numbering. For example 64 becomes 1024 and 1024 becomes 64, while 1088, which
                 // holds both, stays 1088. The getter does not swap them back.
-                if ((mode & 64) == 64)
+                if ((mode & 1088) == 64)
                 {
                     mode ^= 64;
                     if ((mode & 1024) != 1024)
                         mode |= 1024;
                 }
-                else if ((mode & 1024) == 1024)
+                else if ((mode & 1088) == 1024)
                 {
                     mode ^= 1024;
                     if ((mode & 64) != 64)
