@@ -64,9 +64,9 @@ namespace IxreNia
             line.Offset.x = offsetx;
             line.Offset.y = offsety;
 
-            // The COM caller must pass an array of doubles; an empty array adds a line with no
-            // dashes.
-            double[] _dashes = (double[])dashes;
+            // The COM caller passes an array of doubles; an empty array, or null as
+            // GetLineDefinitionAt gives for a line with no dashes, adds a line with no dashes.
+            double[] _dashes = dashes == null ? new double[0] : (double[])dashes;
             for (int i = 0; i < _dashes.Length; i++)
                 line.Dashes.Add(_dashes[i]);
 
