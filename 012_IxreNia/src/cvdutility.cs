@@ -322,7 +322,7 @@ public class cvdUtility : VDrawI5.vdUtility
 			MiviTro.Geometry.gPoint ret=new MiviTro.Geometry.gPoint();
 			// The intersection is always computed on the infinite lines; the options below then
 			// only filter by whether the point lies within the segment parts. Ray direction is
-			// never tested, so options 2, 3 and any unknown value return the infinite-line result.
+			// never tested, so options 3 and any unknown value return the infinite-line result.
 			if(MiviTro.Geometry.Globals.IntersectionLL3D(fp, sp, fp1, sp1, ret)!=0)
 			{
 				object intpnt=Variants.GPoint2Variant(ret);
@@ -340,8 +340,12 @@ public class cvdUtility : VDrawI5.vdUtility
 							}
 						}
 						break;
-					case 2://infinite - segment
-						return intpnt;
+					case 2://segment - infinite
+						if(MiviTro.Geometry.Globals.PointOnLine3d(fp,sp,ret)==true)
+						{
+							return intpnt;
+						}
+						break;
 					case 3: //ray -ray
 						return intpnt;
 					case 4: //segment - ray
