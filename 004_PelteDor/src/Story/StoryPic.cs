@@ -121,6 +121,12 @@ namespace PelteDor.Story
             //导入新的外部图形
             if (impfrm.ShowDialog() == DialogResult.OK)
             {//如果存在基础图形，需询问是否重置基础图。
+                double scale;
+                if (!double.TryParse(impfrm.textBoxItem1.TextBox.Text, out scale))
+                {
+                    impfrm.Dispose();
+                    return;
+                }
                 layer = vDraw.ActiveDocument.Layers.FindName("底图");
                 if (layer != null)
                 {
@@ -160,8 +166,7 @@ namespace PelteDor.Story
                 //以比例打开
                 vDraw.ActiveDocument.CommandAction.CmdInsert(vb.Name,
                     impfrm.LeftDownPoint,
-                                  double.Parse(impfrm.textBoxItem1.TextBox.Text),
-                                  double.Parse(impfrm.textBoxItem1.TextBox.Text), 0.0);
+                                  scale, scale, 0.0);
                 // The inserted block is taken to be the last entity in the layout, the one
                 // CmdInsert just added.
                 vdFigure fig = vDraw.ActiveDocument.ActiveLayOut.
