@@ -306,7 +306,7 @@ namespace GCLControls
                     {
                         GCLDataSet.UCompGroupPropertyRow p = compProperty[0];
                         //获取组分量
-                        if (p != null) point.Nums = p.AMount;
+                        if (p != null) point.Nums = p.IsAMountNull() ? "1" : p.AMount;
                     }
                 }
             }
@@ -347,7 +347,7 @@ namespace GCLControls
                     {
                         GCLDataSet.UCompGroupPropertyRow p = compProperty[0];
                         //获取组分量
-                        if (p != null) line.Nums = p.AMount;
+                        if (p != null) line.Nums = p.IsAMountNull() ? "1" : p.AMount;
 
                     }
                 }
