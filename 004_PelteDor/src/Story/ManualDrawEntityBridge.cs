@@ -184,7 +184,7 @@ namespace PelteDor.Story
                        
                            curLine = manualDraw.InsertBaseLine(gps, curNewRow);
                            // Every line gets the same gps. Rows that are skipped draw nothing.
-                           curLine.Nums = grow.AMount;
+                           curLine.Nums = grow.IsAMountNull() ? "1" : grow.AMount;
                            curLine.YLLength = ylLength.ToString();
                     }
 
