@@ -251,12 +251,10 @@ namespace CFigureBase
             // same text. Both literals must stay identical, or saved drawings will no longer
             // restore their attached items.
             vdArray<XDItem> array = AttachedGJS;
-            string[] ss = new string[array.Count];
             string s="";
             for (int i = 0; i < array.Count; i++)
             {
                 XDItem item = array[i];
-                string ri = item.ToString();
                 if(s=="")
                 {
                   s = item.ToString();
@@ -350,7 +348,6 @@ namespace CFigureBase
         /// <returns></returns>
         public override bool DeSerialize(MiviTro.Serialize.DeSerializer deserializer, string fieldname, object value)
         {
-            String value2;
             // The base class handles its own fields first. Only names it rejects fall through to
             // the checks below.
             if (base.DeSerialize(deserializer, fieldname, value))//反序列化，下面，把变量对应的值赋上
@@ -406,8 +403,7 @@ namespace CFigureBase
                     else
                                                                 if (fieldname == "AttachedGJS")
                                                                 {
-                                                                   value2 =(string)value;
-                                                                   AttachedGJSFromString(value2);
+                                                                   AttachedGJSFromString((string)value);
                                                                 }
                                             else
                                                                 return false;
@@ -905,7 +901,6 @@ namespace CFigureBase
                 return;
             // The scale is measured on the new transform only, so the current ECS scale is not
             // applied again.
-            Matrix mat2 = this.ECSMatrix * mat;
             MatrixProperties mp = mat.Properties;
             // Radius and text height follow the XY scale. A scale of 2 turns Radius 75 into 150,
             // unless a block name blocks the Radius setter.
