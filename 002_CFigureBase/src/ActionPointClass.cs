@@ -67,7 +67,6 @@ namespace CFigureBase
         /// </summary>
         public static PointClass CmdPointClass(string blockName, string text, vdDocument doc, double textHeight, double size)
         {
-            MiviTro.Geometry.gPoint myPoint = new MiviTro.Geometry.gPoint();
             doc.Prompt("请选择插入点:");
             ActionPointClass rw = new ActionPointClass(blockName, text, doc.ActiveLayOut, doc.CCS_CursorPos(), textHeight, size);
             doc.ActionAdd(rw);

@@ -247,10 +247,6 @@ namespace CFigureBase
             CLine.Distance=dis;
             CLine.mLineAmount = 2;
             CLine.VertexList.Add(document.User2WorldMatrix.Transform(new gPoint(p)));
-            var mat = document.User2WorldMatrix.Clone() as Matrix;
-            // Zeroing A33 in this copy flattens the z component; the copy is not used further in
-            // this method.
-            mat.A33 = 0;
             while (sts1 == StatusCode.On)
             {
                 var line = new MiviTro.Professional.CommandActions.ActionLine(points.Peek(), document.ActiveLayOut);

@@ -723,7 +723,6 @@ namespace CFigureBase
 
         protected virtual void Draw3DArc(vdRender render)
         {
-            gPoint ptStart = null, ptEnd = null;
             if (mVertexes.Count < 2)
                 return;
 
