@@ -48,7 +48,7 @@ namespace CFigureBase
 
         protected override void OnMyPositionChanged(MiviTro.Geometry.gPoint newPosition)
         {
-            (line.VertexList[line.VertexList.Count - 1] as MiviTro.Geometry.gPoint).CopyFrom(newPosition);
+            line.VertexList[line.VertexList.Count - 1].CopyFrom(newPosition);
         }       
         public override bool needUpdate
         {

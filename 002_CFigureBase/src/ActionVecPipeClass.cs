@@ -38,8 +38,8 @@ namespace CFigureBase
             figure.VertexList.Add(refpoint.Clone() as MiviTro.Geometry.gPoint);
             // The z values set next give the riser its start and end elevations.
             figure.VertexList.Add(refpoint.Clone() as MiviTro.Geometry.gPoint);
-            (figure.VertexList[0] as MiviTro.Geometry.gPoint).z = StartZ;
-            (figure.VertexList[1] as MiviTro.Geometry.gPoint).z = EndZ;
+            figure.VertexList[0].z = StartZ;
+            figure.VertexList[1].z = EndZ;
             
             figure.TextHeight = textHeight;
             figure.ShowLen = WelmeDex.GGlobal.IsShowLen;

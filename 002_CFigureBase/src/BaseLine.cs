@@ -107,8 +107,8 @@ namespace CFigureBase
                     return false;
                 // Only x and y are compared, with exact equality, so a vertex even slightly off in
                 // plan makes the pipe a plain line.
-                double x = ((gPoint)VertexList[0]).x;
-                double y = ((gPoint)VertexList[0]).y;
+                double x = VertexList[0].x;
+                double y = VertexList[0].y;
                 for (int i = 1; i < VertexList.Count; i++)
                 {
                     Vertex v = VertexList[i];
@@ -494,8 +494,8 @@ namespace CFigureBase
             // they are.
             if (poly.VertexList.Count > 1)
             {
-                poly.VertexList[0] = new Vertex(((gPoint)poly.VertexList[0]).Polar(((gPoint)poly.VertexList[0]).GetAngle((gPoint)poly.VertexList[1]), -Distance));
-                poly.VertexList[poly.VertexList.Count - 1] = new Vertex(((gPoint)poly.VertexList[poly.VertexList.Count - 1]).Polar(((gPoint)poly.VertexList[poly.VertexList.Count - 1]).GetAngle((gPoint)poly.VertexList[poly.VertexList.Count - 2]), -Distance));
+                poly.VertexList[0] = new Vertex(poly.VertexList[0].Polar(poly.VertexList[0].GetAngle(poly.VertexList[1]), -Distance));
+                poly.VertexList[poly.VertexList.Count - 1] = new Vertex(poly.VertexList[poly.VertexList.Count - 1].Polar(poly.VertexList[poly.VertexList.Count - 1].GetAngle(poly.VertexList[poly.VertexList.Count - 2]), -Distance));
             }
             return poly.IntersectWith(pEntity, intersectOption, intPoints);
         }
@@ -2045,8 +2045,8 @@ namespace CFigureBase
                             if (from.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
                                 double len = from.Length;
-                                gPoint pt = ((gPoint)b.VertexList[0]).Polar(((gPoint)b.VertexList[0]).GetAngle((gPoint)b.VertexList[1]), len);
-                                ((gPoint)b.VertexList[1]).CopyFrom(pt);
+                                gPoint pt = b.VertexList[0].Polar(b.VertexList[0].GetAngle(b.VertexList[1]), len);
+                                b.VertexList[1].CopyFrom(pt);
                                 b.mBoundBox = null;
                                 b.Update();
                                 b.Invalidate();

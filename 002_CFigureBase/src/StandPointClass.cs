@@ -78,7 +78,7 @@ namespace CFigureBase
         {
             vdText lText = new vdText();
             entities.AddItem(lText);
-            lText.MatchProperties((vdPrimary)this, Document);
+            lText.MatchProperties(this, Document);
 
             Matrix lMatrix = new Matrix();
             // Offsets the label by one radius at 45 degrees from Origin; only the offset vector is
@@ -124,13 +124,13 @@ namespace CFigureBase
                 // argument passed below.
                 lMatrix.TranslateMatrix(this.Origin);
                 vdCircle pCircle = new vdCircle();
-                pCircle.MatchProperties((vdPrimary)this, Document);
+                pCircle.MatchProperties(this, Document);
 
                 // The tube uses Radius, while the plan symbol uses twice Radius.
                 pCircle.Radius = this.Radius;
 
                 vdLine line = new vdLine();
-                line.MatchProperties((vdPrimary)this, Document);
+                line.MatchProperties(this, Document);
                 line.StartPoint = new gPoint(0, 0, 0);
                 // The path is relative to the sweep origin, so only the height difference enters,
                 // never the absolute StartHeight.
@@ -140,7 +140,7 @@ namespace CFigureBase
                 // The returned polyface gets the riser's properties again because the sweep
                 // creates a new entity.
                 vdPolyface pFit = Generate3dPathSection(line, pCircle, this.Origin, 0, 1.0);
-                pFit.MatchProperties((vdPrimary)this, Document);
+                pFit.MatchProperties(this, Document);
                 entities.AddItem(pFit);
 
             }
@@ -152,7 +152,7 @@ namespace CFigureBase
         {
             vdCircle pCircle = new vdCircle();
             entities.AddItem(pCircle);
-            pCircle.MatchProperties((vdPrimary)this, Document);
+            pCircle.MatchProperties(this, Document);
             // Plan symbol diameter is four times Radius; with the default Radius 75 the drawn
             // circle has radius 150.
             pCircle.Radius = this.Radius * 2;
@@ -164,7 +164,7 @@ namespace CFigureBase
             vdText lText = new vdText();
             entities.AddItem(lText);
 
-            lText.MatchProperties((vdPrimary)this, Document);
+            lText.MatchProperties(this, Document);
             Matrix lMatrix = new Matrix();
             // Counter-rotates the text so the label stays upright whatever Rotation the riser has.
             lMatrix.RotateZMatrix(-Rotation);
@@ -259,10 +259,10 @@ namespace CFigureBase
             ent = p as MiviTro.Geometry.gPoint;
 
             StandPointClass figure = new StandPointClass();
-            ((vdBaseObject)figure).SetUnRegisterDocument(doc);
+            figure.SetUnRegisterDocument(doc);
             // Added to the layout before defaults are applied so it is attached to the document
             // when initialised.
-            doc.ActiveLayOut.Entities.AddItem((vdFigure)figure);
+            doc.ActiveLayOut.Entities.AddItem(figure);
             figure.InitializeProperties();
             figure.setDocumentDefaults();
 
