@@ -512,8 +512,8 @@ namespace WelmeDex
             int level = node.Level;
             for (int i = range.TopRow; i <= range.BottomRow; i++)
             {
-                CellRange range5 = base.GetCellRange(i, 0, i, base.Cols.Count - 1);
-                MemRow item = new MemRow(base.Rows[i].Node.Level - level, range5.Clip, (base.Rows[i].Style == null) ? "" : base.Rows[i].Style.Name);
+                CellRange rowRange = base.GetCellRange(i, 0, i, base.Cols.Count - 1);
+                MemRow item = new MemRow(base.Rows[i].Node.Level - level, rowRange.Clip, (base.Rows[i].Style == null) ? "" : base.Rows[i].Style.Name);
                 item.UserData = base.Rows[i].UserData;
                 item.Collapsed = base.Rows[i].Node.Collapsed;
                 this.m_CopyRows.Add(item);
@@ -633,19 +633,19 @@ namespace WelmeDex
             for (int j = 0; j < rowArray.Length; j++)
             {
                 Column column;
-                string text2;
+                string title;
                 DataRow row = rowArray[j];
                 if (dt.Columns.Contains("FYType") && (row["FYType"].ToString() == "2"))
                 {
                     column = base.Cols[index];
-                    text2 = row["TitleName"].ToString();
-                    if (text2.EndsWith("合价"))
+                    title = row["TitleName"].ToString();
+                    if (title.EndsWith("合价"))
                     {
-                        column.Caption = text2.Substring(0, text2.Length - 2) + "单价";
+                        column.Caption = title.Substring(0, title.Length - 2) + "单价";
                     }
                     else
                     {
-                        column.Caption = text2 + "单价";
+                        column.Caption = title + "单价";
                     }
                     column.TextAlignFixed = TextAlignEnum.LeftCenter;
                     column.Width = 80;
@@ -669,8 +669,8 @@ namespace WelmeDex
                 if (int.Parse(row["DataType"].ToString()) == 0)
                 {
                     column.DataType = typeof(double);
-                    int num6 = int.Parse(row["Decimal"].ToString());
-                    column.Format = "N" + num6.ToString();
+                    int decimals = int.Parse(row["Decimal"].ToString());
+                    column.Format = "N" + decimals.ToString();
                 }
                 else if (int.Parse(row["DataType"].ToString()) == 1)
                 {
@@ -982,23 +982,23 @@ namespace WelmeDex
                 int bottomRow = cr.BottomRow;
                 if (((topRow > 1) && (bottomRow > 1)) && (base.Rows[topRow].IsNode && base.Rows[bottomRow].IsNode))
                 {
-                    int num3 = 0x2710;
-                    int num4 = 0;
+                    int minLevel = 0x2710;
+                    int minLevelRow = 0;
                     for (int i = bottomRow; i >= topRow; i--)
                     {
                         int level = base.Rows[i].Node.Level;
-                        if (level < num3)
+                        if (level < minLevel)
                         {
-                            num3 = level;
-                            num4 = i;
+                            minLevel = level;
+                            minLevelRow = i;
                         }
                     }
-                    bottomRow = this.GetSonEndRow(num4);
+                    bottomRow = this.GetSonEndRow(minLevelRow);
                     if (bottomRow == -1)
                     {
-                        bottomRow = num4;
+                        bottomRow = minLevelRow;
                     }
-                    int levelDiff = base.Rows[topRow].Node.Level - base.Rows[num4].Node.Level;
+                    int levelDiff = base.Rows[topRow].Node.Level - base.Rows[minLevelRow].Node.Level;
                     for (int j = 0; j < levelDiff; j++)
                     {
                         topRow = base.Rows[topRow].Node.GetNode(NodeTypeEnum.Parent).Row.Index;
