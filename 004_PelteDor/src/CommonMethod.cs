@@ -35,7 +35,7 @@ namespace PelteDor
         {
             if (compID == "") return null;
             CGCLDataService.GCLDataSet.UBaseDataRow[] dtRows =
-                (CGCLDataService.GCLDataSet.UBaseDataRow[])((DataTable)userDataSet.UBaseData).Select("ID=" + compID);
+                (CGCLDataService.GCLDataSet.UBaseDataRow[])userDataSet.UBaseData.Select("ID=" + compID);
             if (dtRows.Length == 0) return null;
             return dtRows[0];
         }
@@ -57,7 +57,7 @@ namespace PelteDor
             {
                 // The cast to BaseLine means Bridge is handled as a BaseLine; its TypeID is read
                 // the same way.
-                compID = ((BaseLine)(Bridge)vdf).TypeID.ToString();
+                compID = ((Bridge)vdf).TypeID.ToString();
             }
             else if (vdf is PointClass)
             {
@@ -79,7 +79,7 @@ namespace PelteDor
             // An empty group ID is treated as no group and never queried.
             if (gid == "") return false;
             CGCLDataService.GCLDataSet.UCompGroupRow[] dtRows =
-                (CGCLDataService.GCLDataSet.UCompGroupRow[])((DataTable)userDataSet.UCompGroup).Select("ID=" + gid);
+                (CGCLDataService.GCLDataSet.UCompGroupRow[])userDataSet.UCompGroup.Select("ID=" + gid);
             if (dtRows.Length == 0) return false;
             CGCLDataService.GCLDataSet.UCompGroupRow dr = dtRows[0];
             if (dr == null) return false;
@@ -102,8 +102,8 @@ namespace PelteDor
             }
             else if (vdf is Bridge)
             {
-                gid = ((BaseLine)(Bridge)vdf).GroupID.ToString();
-                IsG = ((BaseLine)(Bridge)vdf).IsGroup;
+                gid = ((Bridge)vdf).GroupID.ToString();
+                IsG = ((Bridge)vdf).IsGroup;
             }
             else if (vdf is PointClass)
             {
@@ -137,8 +137,8 @@ namespace PelteDor
                 {
                     ((BaseLine)vdf).ShowLen = GGlobal.IsShowLen;
                     ((BaseLine)vdf).ShowText = GGlobal.IsShowText;
-                    ((BaseLine)(Bridge)vdf).Distance = GGlobal.WireDuctWidth;
-                    ((BaseLine)(Bridge)vdf).TextHeight = GGlobal.TextHeight;
+                    ((Bridge)vdf).Distance = GGlobal.WireDuctWidth;
+                    ((Bridge)vdf).TextHeight = GGlobal.TextHeight;
                 }
                 else if (vdf is BaseLine)
                 {
