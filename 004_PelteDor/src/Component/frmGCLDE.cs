@@ -44,7 +44,7 @@ namespace PelteDor.Component
                 m_baseRow = value;
                 // The data set is taken from the assigned row's table, so CompRow must be set
                 // before InitData or any add or delete, all of which use userData.
-                userData = ((DataRow)m_baseRow).Table.DataSet as GCLDataSet;
+                userData = m_baseRow.Table.DataSet as GCLDataSet;
                  
                 GetExpressVar();
             }
@@ -97,12 +97,12 @@ namespace PelteDor.Component
             InitFrom();  
 
             //显示当前工程表达式列表
-            ((RowColCollection)cGridBase_Item.Rows).Count = 1;
+            cGridBase_Item.Rows.Count = 1;
 
             if (IsDEModel)
             {
                 //定额模式
-                GCLDataSet.RelateNormRow[] rows1 = (GCLDataSet.RelateNormRow[])((DataTable)userData.RelateNorm).Select("CompID =" + m_baseRow.ID.ToString() + " and Type=2 and PID=0");
+                GCLDataSet.RelateNormRow[] rows1 = (GCLDataSet.RelateNormRow[])userData.RelateNorm.Select("CompID =" + m_baseRow.ID.ToString() + " and Type=2 and PID=0");
                 foreach (GCLDataSet.RelateNormRow rr in rows1)
                 {
                     Row row1 = cGridBase_Item.Rows.Add();
@@ -118,7 +118,7 @@ namespace PelteDor.Component
             else
             {
                 //清单定额都显示
-                GCLDataSet.RelateNormRow[] rows1 = (GCLDataSet.RelateNormRow[])((DataTable)userData.RelateNorm).Select("CompID =" + m_baseRow.ID.ToString() + " and Type=1");
+                GCLDataSet.RelateNormRow[] rows1 = (GCLDataSet.RelateNormRow[])userData.RelateNorm.Select("CompID =" + m_baseRow.ID.ToString() + " and Type=1");
                 foreach (GCLDataSet.RelateNormRow r in rows1)
                 {
                     Row row1 = cGridBase_Item.Rows.Add();
@@ -131,7 +131,7 @@ namespace PelteDor.Component
                     cGridBase_Item.SetData(row1.Index, "DERow", r);
 
                     //判断定额序号
-                    GCLDataSet.RelateNormRow[] rows2 = (GCLDataSet.RelateNormRow[])((DataTable)userData.RelateNorm).Select("PID=" + r.ID.ToString());
+                    GCLDataSet.RelateNormRow[] rows2 = (GCLDataSet.RelateNormRow[])userData.RelateNorm.Select("PID=" + r.ID.ToString());
                     foreach (GCLDataSet.RelateNormRow rr in rows2)
                     {
                         Row row = row1.Node.AddNode(NodeTypeEnum.LastChild, "").Row;
@@ -155,7 +155,7 @@ namespace PelteDor.Component
         /// </summary>
         private void InitGrid()
         {
-            ((RowColCollection)cGridBase_Item.Rows).Count = 1;
+            cGridBase_Item.Rows.Count = 1;
             cGridBase_Item.Cols[1].Width = 120;
             cGridBase_Item.Cols[2].Width = 400;
             cGridBase_Item.Cols[3].Width = 60;
@@ -429,7 +429,7 @@ namespace PelteDor.Component
                         // Runs from the bottom up so that each Rows.Remove leaves the indices of
                         // rows not yet checked unchanged; row 0 is the header row and is never
                         // visited.
-                        for (int i = ((RowColCollection)cGridBase_Item.Rows).Count-1; i > 0; i--)
+                        for (int i = cGridBase_Item.Rows.Count-1; i > 0; i--)
                         {
                             if (cGridBase_Item.GetDataString(i, "QDRow") == "Del")
                             {
@@ -551,7 +551,7 @@ namespace PelteDor.Component
             frmCreatQD frm = new frmCreatQD(userData);
             // Existing numbers starting with the bill code are looked for; single quotes are
             // doubled so the code is a valid literal in the DataTable.Select filter.
-            GCLDataSet.RelateNormRow[] rr = (GCLDataSet.RelateNormRow[])((DataTable)userData.RelateNorm).Select("ModalNo like '" + billNo.Replace("'", "''") + "%'");
+            GCLDataSet.RelateNormRow[] rr = (GCLDataSet.RelateNormRow[])userData.RelateNorm.Select("ModalNo like '" + billNo.Replace("'", "''") + "%'");
             // With no existing number the first one is the code plus "001", e.g. code "010101"
             // gives "010101001"; otherwise the user picks one in frmCreatQD, and cancelling
             // returns "" which stops the add.
