@@ -567,7 +567,7 @@ namespace PelteDor.Floor
             }
             if (floorNode == null) return;
             GCLDataSet.FloorRow floorRow = floorNode.Tag as GCLDataSet.FloorRow;
-            if (floorRow == (GCLDataSet.FloorRow)null) return;
+            if (floorRow == null) return;
             DispFloorInfo(floorRow);
             // Menu and toolbar availability follow the image index of the selected node: 0 for
             // floors, 1 or 2 for drawings.
@@ -602,8 +602,8 @@ namespace PelteDor.Floor
             cGridBase1.SetData(dgr.Index, "Value", floorRow.Numb.ToString());
             // The selected floor's story height and floor elevation are published through GGlobal
             // for use elsewhere.
-            GGlobal.StoryHeight = (double)floorRow.FloorHeight;
-            GGlobal.VerticalHeight = (double)floorRow.Height;
+            GGlobal.StoryHeight = floorRow.FloorHeight;
+            GGlobal.VerticalHeight = floorRow.Height;
         }
 
         /// <summary>
