@@ -391,8 +391,8 @@ namespace PelteDor.Component
                     tNode.Tag = tRow;
                     // The template Type is used directly as the image index, and so as the depth
                     // code that FuncControl and the handlers check.
-                    tNode.ImageIndex = (int)tRow.Type;
-                    tNode.SelectedImageIndex = (int)tRow.Type;
+                    tNode.ImageIndex = tRow.Type;
+                    tNode.SelectedImageIndex = tRow.Type;
                 }
 
                 foreach (TreeNode nNode in sl.Values)
