@@ -227,7 +227,7 @@ namespace PelteDor.Calculate
             for (int i = 0; i < m_Vdbc.ActiveDocument.ActionLayout.Entities.Count; i++)
             {
                 vdFigureObj = m_Vdbc.ActiveDocument.ActionLayout.Entities[i];
-                if (((vdPrimary)vdFigureObj).Deleted)
+                if (vdFigureObj.Deleted)
                 {
                     continue;
                 }
