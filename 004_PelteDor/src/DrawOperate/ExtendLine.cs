@@ -150,14 +150,14 @@ namespace PelteDor.DrawOperate
                     for (int i = 0; i < bl.VertexList.Count; i++)
                     {
                         gPoint rectified = new gPoint();
-                        gPoint curPoint = (gPoint)((gPoint)bl.VertexList[i]).Clone();
+                        gPoint curPoint = (gPoint)bl.VertexList[i].Clone();
                         gPoint aidancePoint;
                         // Every vertex is snapped, not only the two ends. Interior vertices of a
                         // polyline are steered by their following vertex.
                         if (i == bl.VertexList.Count - 1)
-                            aidancePoint = (gPoint)((gPoint)bl.VertexList[i - 1]).Clone();
+                            aidancePoint = (gPoint)bl.VertexList[i - 1].Clone();
                         else
-                            aidancePoint = (gPoint)((gPoint)bl.VertexList[i + 1]).Clone();
+                            aidancePoint = (gPoint)bl.VertexList[i + 1].Clone();
                         rectified = GetRectifiedPoint(curPoint, aidancePoint, curDoc);
                         gps.Add(rectified);
                         rectified = null;
@@ -333,7 +333,7 @@ namespace PelteDor.DrawOperate
             gPoint curPoint = null;
             int curIndex = 0;
             if (vs.Count == 1)
-                minPoint = ((vdShape)((CFigureBase.PointClass)vs[0])).Origin;
+                minPoint = ((CFigureBase.PointClass)vs[0]).Origin;
             else
             {
                 foreach (vdFigure vdf in vs)
@@ -375,7 +375,7 @@ namespace PelteDor.DrawOperate
             minVdf = vs[0];
             if (vs.Count == 1)
             {
-                minPoint = ((vdShape)((CFigureBase.PointClass)vs[0])).Origin;
+                minPoint = ((CFigureBase.PointClass)vs[0]).Origin;
                 minVdf = vs[0];
             }
             else
@@ -613,7 +613,7 @@ namespace PelteDor.DrawOperate
                     for (int i = 0; i < bl.VertexList.Count; i++)
                     {
                         gPoint pt = new gPoint();
-                        gPoint curPoint = (gPoint)((gPoint)bl.VertexList[i]).Clone();
+                        gPoint curPoint = (gPoint)bl.VertexList[i].Clone();
                         pt = JustPoint(curPoint);
                         gps.Add(pt);
                         pt = null;
@@ -626,7 +626,7 @@ namespace PelteDor.DrawOperate
                 else if (vdf is CFigureBase.PointClass)
                 {
                     CFigureBase.PointClass pc = (CFigureBase.PointClass)vdf;
-                    gPoint pt = (gPoint)((gPoint)pc.Origin.Clone());
+                    gPoint pt = (gPoint)pc.Origin.Clone();
                     gPoint npt = new gPoint();
                     npt = JustPoint(pt);
                     pc.Origin = npt;
