@@ -129,10 +129,10 @@ namespace PelteDor.DrawOperate
                             // the perpendicular. For vertices (0,0) and (100,0) the corners are
                             // (0,10), (0,-10), (100,-10), (100,10). Only the first two vertices
                             // are used, so a line with fewer than two vertices is skipped above.
-                            points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, 10));
-                            points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, -10));
-                            points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, -10));
-                            points.Add(((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]).Polar(((MiviTro.Geometry.gPoint)tmpLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)tmpLine.VertexList[1]) + Math.PI / 2, 10));
+                            points.Add(tmpLine.VertexList[0].Polar(tmpLine.VertexList[0].GetAngle(tmpLine.VertexList[1]) + Math.PI / 2, 10));
+                            points.Add(tmpLine.VertexList[0].Polar(tmpLine.VertexList[0].GetAngle(tmpLine.VertexList[1]) + Math.PI / 2, -10));
+                            points.Add(tmpLine.VertexList[1].Polar(tmpLine.VertexList[0].GetAngle(tmpLine.VertexList[1]) + Math.PI / 2, -10));
+                            points.Add(tmpLine.VertexList[1].Polar(tmpLine.VertexList[0].GetAngle(tmpLine.VertexList[1]) + Math.PI / 2, 10));
                             ss.RemoveAll();
                             ss.Select(RenderSelect.SelectingMode.Poligonal, points);
                             points = null;
@@ -163,8 +163,8 @@ namespace PelteDor.DrawOperate
                                     // The z values are compared as a separate test, in the same
                                     // two orders. RemoveItem can run twice for the same figure
                                     // here.
-                                    if (!((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).z.Equals(((MiviTro.Geometry.gPoint)LL.VertexList[0]).z) || !((MiviTro.Geometry.gPoint)hdLine.VertexList[1]).z.Equals(((MiviTro.Geometry.gPoint)LL.VertexList[1]).z))
-                                        if (!((MiviTro.Geometry.gPoint)LL.VertexList[1]).z.Equals(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).z) || !((MiviTro.Geometry.gPoint)LL.VertexList[0]).z.Equals(((MiviTro.Geometry.gPoint)hdLine.VertexList[1]).z))
+                                    if (!hdLine.VertexList[0].z.Equals(LL.VertexList[0].z) || !hdLine.VertexList[1].z.Equals(LL.VertexList[1].z))
+                                        if (!LL.VertexList[1].z.Equals(hdLine.VertexList[0].z) || !LL.VertexList[0].z.Equals(hdLine.VertexList[1].z))
                                         {
                                             ss.RemoveItem(tmpF);
                                         }
@@ -300,10 +300,10 @@ namespace PelteDor.DrawOperate
                     else if (f is BaseLine)
                     {
                         BaseLine hdLine = (BaseLine)f;
-                        points.Add(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)hdLine.VertexList[1]) + Math.PI / 2, 10));
-                        points.Add(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).Polar(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)hdLine.VertexList[1]) + Math.PI / 2, -10));
-                        points.Add(((MiviTro.Geometry.gPoint)hdLine.VertexList[1]).Polar(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)hdLine.VertexList[1]) + Math.PI / 2, -10));
-                        points.Add(((MiviTro.Geometry.gPoint)hdLine.VertexList[1]).Polar(((MiviTro.Geometry.gPoint)hdLine.VertexList[0]).GetAngle((MiviTro.Geometry.gPoint)hdLine.VertexList[1]) + Math.PI / 2, 10));
+                        points.Add(hdLine.VertexList[0].Polar(hdLine.VertexList[0].GetAngle(hdLine.VertexList[1]) + Math.PI / 2, 10));
+                        points.Add(hdLine.VertexList[0].Polar(hdLine.VertexList[0].GetAngle(hdLine.VertexList[1]) + Math.PI / 2, -10));
+                        points.Add(hdLine.VertexList[1].Polar(hdLine.VertexList[0].GetAngle(hdLine.VertexList[1]) + Math.PI / 2, -10));
+                        points.Add(hdLine.VertexList[1].Polar(hdLine.VertexList[0].GetAngle(hdLine.VertexList[1]) + Math.PI / 2, 10));
                     }
                     ss.RemoveAll();
                     ss.Select(RenderSelect.SelectingMode.Poligonal, points);
@@ -393,7 +393,7 @@ namespace PelteDor.DrawOperate
                 BaseLine bLine = (BaseLine)curFigure;
                 // For a line, the view is centred on the midpoint of its first two vertices rather
                 // than on its bounding box.
-                vPoint = gPoint.MidPoint((MiviTro.Geometry.gPoint)bLine.VertexList[0], (MiviTro.Geometry.gPoint)bLine.VertexList[1]);
+                vPoint = gPoint.MidPoint(bLine.VertexList[0], bLine.VertexList[1]);
             }
             else
                 vPoint = b.MidPoint;
