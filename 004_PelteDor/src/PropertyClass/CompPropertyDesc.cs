@@ -23,7 +23,7 @@ namespace PelteDor.PropertyClass
         /// throws before the descriptor exists.
         /// </summary>
         public CompPropertyDesc(object cprop, Attribute[] attrs)
-            : base((cprop as GCLDataSet.UCompPropertyRow).Name, (Property)null, attrs)
+            : base((cprop as GCLDataSet.UCompPropertyRow).Name, null, attrs)
         {
             prop = cprop as GCLDataSet.UCompPropertyRow;
             mRow = prop.CompPropertyRow;
