@@ -124,7 +124,7 @@ namespace PelteDor.PicManage
             {
                 if (num != 0.0)
                 {
-                    double num3 = Math.Round((double) (num2 / num), 5);
+                    double num3 = Math.Round(num2 / num, 5);
                     this.textBox3.Text = num3.ToString();
                 }
             }
