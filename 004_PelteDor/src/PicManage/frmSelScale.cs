@@ -118,13 +118,13 @@ namespace PelteDor.PicManage
         /// </summary>
         private void GetScale()
         {
-            double num, num2;
+            double drawnLength, realLength;
             if (((this.textBox1.Text.Trim() != "") && (this.textBox2.Text.Trim() != "")) && (GGlobal.IsNumeric(this.textBox1.Text) && GGlobal.IsNumeric(this.textBox2.Text))
-                && double.TryParse(this.textBox1.Text, out num) && double.TryParse(this.textBox2.Text, out num2))
+                && double.TryParse(this.textBox1.Text, out drawnLength) && double.TryParse(this.textBox2.Text, out realLength))
             {
-                if (num != 0.0)
+                if (drawnLength != 0.0)
                 {
-                    double num3 = Math.Round(num2 / num, 5);
+                    double num3 = Math.Round(realLength / drawnLength, 5);
                     this.textBox3.Text = num3.ToString();
                 }
             }
