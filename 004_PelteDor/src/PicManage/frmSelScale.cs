@@ -124,8 +124,7 @@ namespace PelteDor.PicManage
             {
                 if (drawnLength != 0.0)
                 {
-                    double num3 = Math.Round(realLength / drawnLength, 5);
-                    this.textBox3.Text = num3.ToString();
+                    this.textBox3.Text = Math.Round(realLength / drawnLength, 5).ToString();
                 }
             }
         }
