@@ -12,7 +12,7 @@ namespace PelteDor.Calculate
             String sClassName = "Calc";
             String sCodeMethodName = "Run";
                         
-            Microsoft.CSharp.CSharpCodeProvider foo = new Microsoft.CSharp.CSharpCodeProvider();
+            Microsoft.CSharp.CSharpCodeProvider provider = new Microsoft.CSharp.CSharpCodeProvider();
 
             CompilerParameters pars = new CompilerParameters();
             pars.ReferencedAssemblies.Add("System.dll");
@@ -42,7 +42,7 @@ namespace PelteDor.Calculate
             sbAllCode.Append("        }\n");
             sbAllCode.Append("}");
             
-            CompilerResults cr = foo.CompileAssemblyFromSource(pars, new String[] { sbAllCode.ToString() });
+            CompilerResults cr = provider.CompileAssemblyFromSource(pars, new String[] { sbAllCode.ToString() });
 
             if (cr.Errors.HasErrors)
             {
