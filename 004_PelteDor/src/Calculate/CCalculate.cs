@@ -908,13 +908,13 @@ namespace PelteDor.Calculate
                     // ring with thickness 1.033 times the heat value, and H3 is the circumference
                     // over twice 1.05 times the heat value plus fixed allowances. Each is rounded
                     // to 4 decimals. Example: D = 100 mm gives H1 = 0.3142.
-                    string h1 = SControl.Eval("3.1415926*" + sDtemp).ToString();
+                    string h1 = SControl.Eval(m_PI + "*" + sDtemp).ToString();
                     double dTemp = Math.Round(double.Parse(h1), 4);
                     h1 = dTemp.ToString();
-                    string h2 = SControl.Eval("3.1415926*(" + sDtemp + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
+                    string h2 = SControl.Eval(m_PI + "*(" + sDtemp + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
                     dTemp = Math.Round(double.Parse(h2), 4);
                     h2 = dTemp.ToString();
-                    string h3 = SControl.Eval("3.1415926*(" + sDtemp + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
+                    string h3 = SControl.Eval(m_PI + "*(" + sDtemp + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
                     dTemp = Math.Round(double.Parse(h3), 4);
                     h3 = dTemp.ToString();
                     string sRT = "H1=" + h1 + "\n";
@@ -934,13 +934,13 @@ namespace PelteDor.Calculate
                     // while the other branches take the digits of the spec. A DN that is not in
                     // the table gives 0.
                     string sD = Diameter(sSpec) + m_UnitChanged;
-                    string j1 = SControl.Eval("3.1415926*" + sD).ToString();
+                    string j1 = SControl.Eval(m_PI + "*" + sD).ToString();
                     double dJ1 = Math.Round(double.Parse(j1), 4);
                     j1 = dJ1.ToString();
-                    string j2 = SControl.Eval("3.1415926*(" + sD + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
+                    string j2 = SControl.Eval(m_PI + "*(" + sD + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
                     dTemp = Math.Round(double.Parse(j2), 4);
                     j2 = dTemp.ToString();
-                    string j3 = SControl.Eval("3.1415926*(" + sD + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
+                    string j3 = SControl.Eval(m_PI + "*(" + sD + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
                     dTemp = Math.Round(double.Parse(j3), 4);
                     j3 = dTemp.ToString();
                     string sRT1 = "H1=" + j1 + "\n";
@@ -954,13 +954,13 @@ namespace PelteDor.Calculate
                 case "A01004011":
                 case "A01004012":
                     string sDtemp1 = SplitFromSpecToVar(sSpec) + m_UnitChanged;
-                    string y1 = SControl.Eval("3.1415926*" + sDtemp1).ToString();
+                    string y1 = SControl.Eval(m_PI + "*" + sDtemp1).ToString();
                     double dTemp1 = Math.Round(double.Parse(y1), 4);
                     y1 = dTemp1.ToString();
-                    string y2 = SControl.Eval("3.1415926*(" + sDtemp1 + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
+                    string y2 = SControl.Eval(m_PI + "*(" + sDtemp1 + "+" + sHeat + "+" + sHeat + "*0.033)*(" + sHeat + "+" + sHeat + "*0.033)").ToString();
                     dTemp1 = Math.Round(double.Parse(y2), 4);
                     y2 = dTemp1.ToString();
-                    string y3 = SControl.Eval("3.1415926*(" + sDtemp1 + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
+                    string y3 = SControl.Eval(m_PI + "*(" + sDtemp1 + "+2*" + sHeat + "+2*" + sHeat + "*0.05+0.0032+0.005)").ToString();
                     dTemp1 = Math.Round(double.Parse(y3), 4);
                     y3 = dTemp1.ToString();
                     string sRT3 = "H1=" + y1 + "\n";
@@ -1191,7 +1191,7 @@ namespace PelteDor.Calculate
                 case "A02004006":
                     string strs = GetExtransChangeStr(sSpec);
                     string wSpec = Diameter(strs) + m_UnitChanged;
-                    string wH1 = SControl.Eval("3.1415926*" + wSpec).ToString();
+                    string wH1 = SControl.Eval(m_PI + "*" + wSpec).ToString();
                     double wdH1 = Math.Round(double.Parse(wH1), 4);
                     wH1 = wdH1.ToString();
                     string s8 = "H1=" + wH1;
@@ -1199,7 +1199,7 @@ namespace PelteDor.Calculate
                     break;
                 case "A02004005"://直角三角架
                     string wSpec4 = SplitFromSpecToVar(sSpec) + m_UnitChanged;
-                    string wH4 = SControl.Eval("3.1415926*" + wSpec4).ToString();
+                    string wH4 = SControl.Eval(m_PI + "*" + wSpec4).ToString();
                     double wdH4 = Math.Round(double.Parse(wH4), 4);
                     wH4 = wdH4.ToString();
                     string s9 = "H1=" + wH4;
