@@ -295,7 +295,7 @@ namespace GCLControls
                 point.TypeID = CurBaseRow.ID.ToString();
                 point.Nums = this.CompNumber;                                  //给定图元数量
                 point.SysNo = this.CurSysNoId.ToString();    //设置管路编号
-                (point as vdShape).Origin.z = this.StartHeight;
+                point.Origin.z = this.StartHeight;
                 //当操作为工艺管段时,修正工程量
                 if (this.CurOperateIsGroup)
                 {
@@ -335,8 +335,8 @@ namespace GCLControls
                 //立管时设置高度
                 if (line.IsVecPipe)
                 {
-                    (line.VertexList[0] as gPoint).z = this.StartHeight;
-                    (line.VertexList.Last() as gPoint).z = this.EndHeight;
+                    line.VertexList[0].z = this.StartHeight;
+                    line.VertexList.Last().z = this.EndHeight;
                     line.Update();
                 }
                 //当操作为工艺管段时,修正工程量
@@ -511,7 +511,7 @@ namespace GCLControls
             CFigureBase.BaseLine l = null;
             // A riser is offered only for a two-vertex line whose ends differ in z; a polyline
             // with more vertices, or a flat line, is returned unchanged and null is returned.
-            if (line.VertexList.Count == 2 && (line.VertexList[0] as gPoint).z != (line.VertexList[1] as gPoint).z)
+            if (line.VertexList.Count == 2 && line.VertexList[0].z != line.VertexList[1].z)
             {
                 AutoStand autoClass = new AutoStand();
                 if (autoClass.ShowDialog() == DialogResult.OK)
@@ -527,24 +527,24 @@ namespace GCLControls
                             l = manualDraw.InsertLg();
                             // gPoint copies are added so that later z edits on the riser do not
                             // move the drawn line's vertices.
-                            pts.Add(new gPoint(line.VertexList[0] as gPoint));
-                            pts.Add(new gPoint(line.VertexList[0] as gPoint));
+                            pts.Add(new gPoint(line.VertexList[0]));
+                            pts.Add(new gPoint(line.VertexList[0]));
                             l.VertexList.AddRange(pts);
-                            (l.VertexList.Last() as gPoint).z = (line.VertexList[1] as gPoint).z;
+                            l.VertexList.Last().z = line.VertexList[1].z;
                             l.Update();
-                            (line.VertexList[0] as gPoint).z = (line.VertexList[1] as gPoint).z;
+                            line.VertexList[0].z = line.VertexList[1].z;
                             break;
                         // Riser at the end point, mirroring case 1: the riser spans vertex 0's z
                         // to vertex 1's z at the end point, and the line is flattened to vertex
                         // 0's z.
                         case 2:   //起点自动创建
                             l = manualDraw.InsertLg();
-                            pts.Add(new gPoint(line.VertexList[1] as gPoint));
-                            pts.Add(new gPoint(line.VertexList[1] as gPoint));
+                            pts.Add(new gPoint(line.VertexList[1]));
+                            pts.Add(new gPoint(line.VertexList[1]));
                             l.VertexList.AddRange(pts);
-                            (l.VertexList[0] as gPoint).z = (line.VertexList[0] as gPoint).z;
+                            l.VertexList[0].z = line.VertexList[0].z;
                             l.Update();
-                            (line.VertexList[1] as gPoint).z = (line.VertexList[0] as gPoint).z;
+                            line.VertexList[1].z = line.VertexList[0].z;
                             break;
                         // Case 3 creates nothing, so l stays null and the line keeps its sloped
                         // ends.
@@ -553,10 +553,10 @@ namespace GCLControls
                         // Cases 4 and 5 only flatten the line to one end's height; no riser is
                         // created and null is returned.
                         case 4:   //调整终点垂直连接
-                            (line.VertexList[1] as gPoint).z = (line.VertexList[0] as gPoint).z;
+                            line.VertexList[1].z = line.VertexList[0].z;
                             break;
                         case 5:   //调整起点垂直
-                            (line.VertexList[0] as gPoint).z = (line.VertexList[1] as gPoint).z;
+                            line.VertexList[0].z = line.VertexList[1].z;
                             break;
                     }
                 }

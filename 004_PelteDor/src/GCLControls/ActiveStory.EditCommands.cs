@@ -114,11 +114,11 @@ namespace GCLControls
             else
             {
                 if (selfigure is CFigureBase.PointClass)
-                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.PointClass)(object)selfigure);
+                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.PointClass)selfigure);
                 else if (selfigure is CFigureBase.CLine)
-                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.BaseLine)(object)selfigure);
+                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.BaseLine)selfigure);
                 else if (selfigure is CFigureBase.BaseLine)
-                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.BaseLine)(object)selfigure);
+                    selfigure.ToolTip = activeCommon.ShowGJInfo((CFigureBase.BaseLine)selfigure);
             }
             selfigure.Update();
         }

@@ -694,11 +694,11 @@ namespace GCLControls
         }
         private WelmeDex.enumMajor CurMajor
         {
-            get { return (WelmeDex.enumMajor)cComponent1.Major; }
+            get { return cComponent1.Major; }
         }
         private WelmeDex.enumMajor CurGroupMajor//工程专业分类
         {
-            get { return (WelmeDex.enumMajor)cCompGroup1.Major; }
+            get { return cCompGroup1.Major; }
         }
         /// <summary>
         ///  获取编号数量
