@@ -82,7 +82,7 @@ namespace PelteDor.Story
                 }
                 else if (vdf is CFigureBase.CLine)
                 {
-                    ((BaseLine)((CLine)vdf)).SysNo = curId;
+                    ((CLine)vdf).SysNo = curId;
                 }
                 else if (vdf is CFigureBase.BaseLine)
                 {
@@ -107,7 +107,7 @@ namespace PelteDor.Story
                 }
                 else if (vdf is CFigureBase.CLine)
                 {
-                    ((BaseLine)((CLine)vdf)).SysNo = "";
+                    ((CLine)vdf).SysNo = "";
                 }
                 else if (vdf is CFigureBase.BaseLine)
                 {
@@ -168,7 +168,7 @@ namespace PelteDor.Story
                     curSysNo = "";
                     //管线
                     if (vdf is CFigureBase.CLine)
-                        curSysNo = ((CFigureBase.BaseLine)((CLine)vdf)).SysNo;
+                        curSysNo = ((CLine)vdf).SysNo;
                     else if (vdf is CFigureBase.BaseLine)
                         curSysNo = ((CFigureBase.BaseLine)vdf).SysNo;
                     else if (vdf is CFigureBase.PointClass)
@@ -398,7 +398,7 @@ namespace PelteDor.Story
             {
                 string vHeight = "";
                 // Start and end heights are the z values of the first and last vertices.
-                vHeight = "起点标高：" + ((gPoint)vdf.VertexList[0]).z.ToString() + "\n终点标高：" + ((gPoint)vdf.VertexList.Last()).z.ToString();
+                vHeight = "起点标高：" + vdf.VertexList[0].z.ToString() + "\n终点标高：" + vdf.VertexList.Last().z.ToString();
                 strProp = strProp + '\n' + vHeight;
             }
             return strProp;
@@ -809,11 +809,11 @@ namespace PelteDor.Story
 
                     if (vdf is CFigureBase.StandPointClass)
                     {
-                        ((CFigureBase.PointClass)((CFigureBase.StandPointClass)vdf)).Radius = d /2;
+                        ((CFigureBase.StandPointClass)vdf).Radius = d /2;
                     }
                     else if (vdf is CFigureBase.BaseLine)
                     {
-                        ((vdFigure)(CFigureBase.BaseLine)vdf).PenWidth = d;
+                        ((CFigureBase.BaseLine)vdf).PenWidth = d;
                     }
 
                 }
@@ -869,14 +869,14 @@ namespace PelteDor.Story
                 // StandPointClass is tested before PointClass and Bridge and CLine before
                 // BaseLine, so the most specific type handles the entity.
                 if (vdf is CFigureBase.StandPointClass)
-                    ((CFigureBase.PointClass)((CFigureBase.StandPointClass)vdf)).TextString = ppName;
+                    ((CFigureBase.StandPointClass)vdf).TextString = ppName;
                 else if (vdf is CFigureBase.PointClass)
                     ((CFigureBase.PointClass)vdf).TextString = ppName;
                 else if (vdf is Bridge)
-                    ((BaseLine)(Bridge)vdf).Text = ppName;
+                    ((Bridge)vdf).Text = ppName;
                 else if (vdf is CLine)
                 {
-                    ((BaseLine)(CLine)vdf).Text = ppName;
+                    ((CLine)vdf).Text = ppName;
                 }
                 else if (vdf is CFigureBase.BaseLine)
                 {
@@ -1494,14 +1494,14 @@ namespace PelteDor.Story
             // plain BaseLine edits separate start and end heights.
             if (vdf is CFigureBase.PointClass)
             {
-              temp = ((vdShape)((PointClass)vdf)).Origin.z.ToString();
+              temp = ((PointClass)vdf).Origin.z.ToString();
               pFrmHeight.StartHeight = temp;
               pFrmHeight.FormStyle = frmHeight.ShowType.enCommon;
               pFrmHeight.OperStyle = frmHeight.OperType.enPoint;
             }
             else if (vdf is CFigureBase.Bridge)
             {
-                temp = ((gPoint)((BaseLine)(Bridge)vdf).VertexList.Last()).z.ToString();
+                temp = ((Bridge)vdf).VertexList.Last().z.ToString();
                 
                 pFrmHeight.StartHeight = temp;
                 pFrmHeight.FormStyle = frmHeight.ShowType.enCommon;
@@ -1509,7 +1509,7 @@ namespace PelteDor.Story
             }
             else if (vdf is CFigureBase.CLine)//勇于封堵圈
             {
-                temp = ((gPoint)((BaseLine)(CLine)vdf).VertexList.Last()).z.ToString();
+                temp = ((CLine)vdf).VertexList.Last().z.ToString();
 
                 pFrmHeight.StartHeight = temp;
                 pFrmHeight.FormStyle = frmHeight.ShowType.enCommon;
@@ -1519,8 +1519,8 @@ namespace PelteDor.Story
             else if (vdf is CFigureBase.BaseLine)
             {
 
-                pFrmHeight.StartHeight = ((gPoint)((BaseLine)vdf).VertexList[0]).z.ToString();
-                pFrmHeight.EndHeight = ((gPoint)((BaseLine)vdf).VertexList.Last()).z.ToString();
+                pFrmHeight.StartHeight = ((BaseLine)vdf).VertexList[0].z.ToString();
+                pFrmHeight.EndHeight = ((BaseLine)vdf).VertexList.Last().z.ToString();
                 pFrmHeight.FormStyle = frmHeight.ShowType.enVertical;
                 pFrmHeight.OperStyle = frmHeight.OperType.enLine;
             }
@@ -1534,28 +1534,28 @@ namespace PelteDor.Story
                 // is not disposed.
                 if (vdf is CFigureBase.PointClass)
                 {
-                    ((vdShape)((PointClass)vdf)).Origin.z = double.Parse(pFrmHeight.StartHeight);
+                    ((PointClass)vdf).Origin.z = double.Parse(pFrmHeight.StartHeight);
                 }
                 else if (vdf is CFigureBase.Bridge)
                 {
-                    foreach (Vertex ve in ((BaseLine)(Bridge)vdf).VertexList)
+                    foreach (Vertex ve in ((Bridge)vdf).VertexList)
                     {
-                        ((gPoint)ve).z = double.Parse(pFrmHeight.StartHeight);
+                        ve.z = double.Parse(pFrmHeight.StartHeight);
                     }
                     vdf.Update();
                 }
                 else if (vdf is CFigureBase.CLine)//围堰封堵圈
                 {
-                    foreach (Vertex ve in ((BaseLine)(CLine)vdf).VertexList)
+                    foreach (Vertex ve in ((CLine)vdf).VertexList)
                     {
-                        ((gPoint)ve).z = double.Parse(pFrmHeight.StartHeight);
+                        ve.z = double.Parse(pFrmHeight.StartHeight);
                     }
                     vdf.Update();
                 }
                 else if (vdf is CFigureBase.BaseLine)
                 {
-                    ((gPoint)((BaseLine)vdf).VertexList[0]).z = double.Parse(pFrmHeight.StartHeight);
-                    ((gPoint)((BaseLine)vdf).VertexList.Last()).z = double.Parse(pFrmHeight.EndHeight);
+                    ((BaseLine)vdf).VertexList[0].z = double.Parse(pFrmHeight.StartHeight);
+                    ((BaseLine)vdf).VertexList.Last().z = double.Parse(pFrmHeight.EndHeight);
                 }
             }
             pFrmHeight.Dispose();

@@ -66,7 +66,7 @@ namespace PelteDor.Story
                     {
                         vB = ((vdInsert)vf).Block;
                         myDoc = vB.ExternalReference;
-                        BKMatrix = ((vdFigure)((vdInsert)vf)).ECSMatrix;
+                        BKMatrix = ((vdInsert)vf).ECSMatrix;
                         if (myDoc != null)
                             break;
                     }
@@ -351,7 +351,7 @@ namespace PelteDor.Story
 
                                 alVdf.Add(vf);
                                 vf.HighLight = true;
-                                ((vdPrimary)vf).Update();
+                                vf.Update();
                                 vd.Redraw(true);
                             }
                             else
@@ -369,7 +369,7 @@ namespace PelteDor.Story
                 {
                     vf2 = (vdFigure)obj;
                     vf2.HighLight = false;
-                    ((vdPrimary)vf2).Update();
+                    vf2.Update();
                 }
                 vd.Redraw(true);
             }
@@ -424,7 +424,7 @@ namespace PelteDor.Story
                             {
                                 alVdf.Add(vdfBlock);
                                 vdfBlock.HighLight = true;
-                                ((vdPrimary)vdfBlock).Update();
+                                vdfBlock.Update();
                                 vDraw.ActiveDocument.Redraw(true);
                             }
                         }
@@ -439,7 +439,7 @@ namespace PelteDor.Story
                 {
                     ua = obj as vdFigure;
                     ua.HighLight = false;
-                    ((vdPrimary)ua).Update();
+                    ua.Update();
                 }
                 vDraw.ActiveDocument.Redraw(true);
             }

@@ -181,7 +181,7 @@ namespace PelteDor.Story
                 // A CLine takes its width from the component table row for the source TypeID, not
                 // from the source figure itself.
                 if (vSoure is CFigureBase.CLine)
-                    ((CFigureBase.CLine)retvdf).Width = compProperty.GetFGWidth(this.GetUBaseRow(((CFigureBase.BaseLine)(CFigureBase.CLine)vSoure).TypeID));
+                    ((CFigureBase.CLine)retvdf).Width = compProperty.GetFGWidth(this.GetUBaseRow(((CFigureBase.CLine)vSoure).TypeID));
                 else if (vSoure is CFigureBase.Bridge)
                 {
                     ((CFigureBase.Bridge)retvdf).Distance = WelmeDex.GGlobal.WireDuctWidth;
@@ -655,8 +655,8 @@ namespace PelteDor.Story
                 {
                     newLine = manualDraw.InsertLg();
                     newLine.VertexList.AddRange(gArray);
-                    ((gPoint)newLine.VertexList[0]).z = double.Parse(StartPT);
-                    ((gPoint)newLine.VertexList.Last()).z = double.Parse(EndPT);
+                    newLine.VertexList[0].z = double.Parse(StartPT);
+                    newLine.VertexList.Last().z = double.Parse(EndPT);
                 }
                 #endregion
                 else //盘管

@@ -75,12 +75,12 @@ namespace PelteDor.Story
             }
             else if (obj is CFigureBase.BaseLine)
             {
-                start = new MiviTro.Geometry.gPoint((MiviTro.Geometry.gPoint)(((CFigureBase.BaseLine)obj).VertexList[0]));
-                end = new MiviTro.Geometry.gPoint((MiviTro.Geometry.gPoint)(((CFigureBase.BaseLine)obj).VertexList.Last()));
+                start = new MiviTro.Geometry.gPoint(((CFigureBase.BaseLine)obj).VertexList[0]);
+                end = new MiviTro.Geometry.gPoint(((CFigureBase.BaseLine)obj).VertexList.Last());
                 sysnoid = ((CFigureBase.BaseLine)obj).SysNo;
                 xmlnum = ((CFigureBase.BaseLine)obj).Nums;
                 // For a line, the "自动计算" height comes from the z of the last vertex.
-                mainheight = ((MiviTro.Geometry.gPoint)(((CFigureBase.BaseLine)obj).VertexList.Last())).z.ToString();
+                mainheight = ((CFigureBase.BaseLine)obj).VertexList.Last().z.ToString();
             }
             //处理具体的子件信息
             for (int i = 1; i < CompGroupPropertyRow.Length; i++)

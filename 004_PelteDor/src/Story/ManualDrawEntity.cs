@@ -252,8 +252,8 @@ namespace PelteDor.Story
             {
                 // The first and last vertex heights are kept as text. For a vec pipe (items 3),
                 // attached line items copy these instead of their configured heights.
-                z_s = ((gPoint)((BaseLine)obj).VertexList[0]).z.ToString();
-                z_e = ((gPoint)((BaseLine)obj).VertexList.Last()).z.ToString();
+                z_s = ((BaseLine)obj).VertexList[0].z.ToString();
+                z_e = ((BaseLine)obj).VertexList.Last().z.ToString();
                 xdItems = ((BaseLine)obj).AttachedGJS;
                 if (((BaseLine)obj).IsVecPipe)
                     items = 3;
@@ -287,11 +287,11 @@ namespace PelteDor.Story
             }
             else if (obj is BaseLine)
             {
-                startPoint = new gPoint((gPoint)((BaseLine)obj).VertexList[0]);
-                endPoint = new gPoint((gPoint)((BaseLine)obj).VertexList.Last());
+                startPoint = new gPoint(((BaseLine)obj).VertexList[0]);
+                endPoint = new gPoint(((BaseLine)obj).VertexList.Last());
                 startHeight = ((BaseLine)obj).SysNo;
                 mainNum = ((BaseLine)obj).Nums;
-                mainHeight = ((gPoint)((BaseLine)obj).VertexList.Last()).z.ToString();
+                mainHeight = ((BaseLine)obj).VertexList.Last().z.ToString();
             }
 
             // Starts at 1 because gpRow[0] is the main component itself. Unselected rows are
