@@ -361,7 +361,7 @@ namespace PelteDor.Recognise
         {
             gPoints tmppts = new gPoints();
 
-            if (!mainVdf.IntersectWith((vdFigure)chkVdf, VdConstInters.VdIntOnBothOperands, tmppts))
+            if (!mainVdf.IntersectWith(chkVdf, VdConstInters.VdIntOnBothOperands, tmppts))
                 return false;
             return true;
         }
@@ -402,7 +402,7 @@ namespace PelteDor.Recognise
         private gPoint GetIntersectWithPoint(vdLine mainVdf, vdLine chkVdf)
         {
             gPoints tmppts = new gPoints();
-            if (!mainVdf.IntersectWith((vdFigure)chkVdf, VdConstInters.VdIntExtendBothOperands, tmppts))
+            if (!mainVdf.IntersectWith(chkVdf, VdConstInters.VdIntExtendBothOperands, tmppts))
                 return null;
             return tmppts[0];
         }
@@ -436,8 +436,8 @@ namespace PelteDor.Recognise
             else if (mainVdf is vdPolyline)
             {
                 // For polylines only the first segment's angle is used.
-                ang1 = ((gPoint)((vdPolyline)mainVdf).VertexList[0]).GetAngle(((vdPolyline)mainVdf).VertexList[1]);
-                ang2 = ((gPoint)((vdPolyline)chkVdf).VertexList[0]).GetAngle(((vdPolyline)chkVdf).VertexList[1]);
+                ang1 = ((vdPolyline)mainVdf).VertexList[0].GetAngle(((vdPolyline)mainVdf).VertexList[1]);
+                ang2 = ((vdPolyline)chkVdf).VertexList[0].GetAngle(((vdPolyline)chkVdf).VertexList[1]);
             }
             return ((Math.Abs(ang1 - ang2) < 0.01) || (Math.Abs(Math.Abs(ang1 - ang2) - Math.PI) < 0.01));
         }
@@ -649,7 +649,7 @@ namespace PelteDor.Recognise
             {
                 if (i != cptIndex)
                 {
-                    tmpgp = (gPoint)curPline.VertexList[i];
+                    tmpgp = curPline.VertexList[i];
                     forwardCurGps.Add(tmpgp);
                 }
             }
@@ -657,7 +657,7 @@ namespace PelteDor.Recognise
             {
                 if (i != cptIndex)
                 {
-                    tmpgp = (gPoint)curPline.VertexList[i];
+                    tmpgp = curPline.VertexList[i];
                     reverseCurGps.Add(tmpgp);
                 }
             }
@@ -665,7 +665,7 @@ namespace PelteDor.Recognise
             {
                 if (i != tptIndex)
                 {
-                    tmpgp = (gPoint)tmpPline.VertexList[i];
+                    tmpgp = tmpPline.VertexList[i];
                     forwardTmpGps.Add(tmpgp);
                 }
             }
@@ -673,7 +673,7 @@ namespace PelteDor.Recognise
             {
                 if (i != tptIndex)
                 {
-                    tmpgp = (gPoint)tmpPline.VertexList[i];
+                    tmpgp = tmpPline.VertexList[i];
                     reverseTmpGps.Add(tmpgp);
                 }
             }
@@ -858,8 +858,8 @@ namespace PelteDor.Recognise
                 double tmpZvalue = 0;
                 if (double.TryParse(Zvalue, out tmpZvalue))
                 {
-                    ((gPoint)line.VertexList[0]).z = tmpZvalue;
-                    ((gPoint)line.VertexList.Last()).z = tmpZvalue;
+                    line.VertexList[0].z = tmpZvalue;
+                    line.VertexList.Last().z = tmpZvalue;
                 }
             }
 
@@ -906,7 +906,7 @@ namespace PelteDor.Recognise
 
                     foreach (Vertex tmpvex in ((vdPolyline)tmpvf).VertexList)
                     {
-                        gPoint p = (gPoint)((gPoint)tmpvex).Clone();
+                        gPoint p = (gPoint)tmpvex.Clone();
                         tmgp.Add(p);
                     }
                     InsertLine(tmgp, 1, bulge);
@@ -924,8 +924,8 @@ namespace PelteDor.Recognise
                     // radius and angles.
                     bulge = Globals.Arc2Bulge(tmpcenter, radius, SAngle, EAngle);
 
-                    gPoint tmsp = ((vdCurve)tmpArc).getStartPoint();
-                    gPoint tmep = ((vdCurve)tmpArc).getEndPoint();
+                    gPoint tmsp = tmpArc.getStartPoint();
+                    gPoint tmep = tmpArc.getEndPoint();
 
                     gPoints tmgs = new gPoints();
                     tmgs.Add(tmsp);
@@ -969,8 +969,8 @@ namespace PelteDor.Recognise
                 for (int i = 0; i < polyline.VertexList.Count; i++)
                 {
                     if (i == polyline.VertexList.Count - 1) continue;
-                    gPoint tmsp = (gPoint)((gPoint)polyline.VertexList[i]).Clone();
-                    gPoint tmep = (gPoint)((gPoint)polyline.VertexList[i + 1]).Clone();
+                    gPoint tmsp = (gPoint)polyline.VertexList[i].Clone();
+                    gPoint tmep = (gPoint)polyline.VertexList[i + 1].Clone();
 
                     //bulge
                     bulge = 0;
@@ -1001,8 +1001,8 @@ namespace PelteDor.Recognise
                 EAngle = tmpArc.EndAngle;
                 bulge = Globals.Arc2Bulge(tmpcenter, radius, SAngle, EAngle);
 
-                gPoint tmsp = ((vdCurve)tmpArc).getStartPoint();
-                gPoint tmep = ((vdCurve)tmpArc).getEndPoint();
+                gPoint tmsp = tmpArc.getStartPoint();
+                gPoint tmep = tmpArc.getEndPoint();
 
                 gPoints tmgs = new gPoints();
                 tmgs.Add(tmsp);
@@ -1104,7 +1104,7 @@ namespace PelteDor.Recognise
                     var polyline = (vdPolyline)curvdf;
                     for (int j = 0; j < polyline.VertexList.Count; j++)
                     {
-                        gPoint tmpgp = (gPoint)polyline.VertexList[j];
+                        gPoint tmpgp = polyline.VertexList[j];
                         if (zoneBox.PointInBox(tmpgp))
                         {
                             tmpArrayL.Add(curvdf);
@@ -1115,9 +1115,9 @@ namespace PelteDor.Recognise
                 else if (curvdf is vdArc)
                 {
                     vdArc tmpArc = (vdArc)curvdf;
-                    gPoint tmcenter = ((vdArc)tmpArc).Center;
-                    gPoint tmsp = (gPoint)((vdCurve)tmpArc).getStartPoint().Clone();
-                    gPoint tmep = (gPoint)((vdCurve)tmpArc).getEndPoint().Clone();
+                    gPoint tmcenter = tmpArc.Center;
+                    gPoint tmsp = (gPoint)tmpArc.getStartPoint().Clone();
+                    gPoint tmep = (gPoint)tmpArc.getEndPoint().Clone();
                     // An arc also counts when only its centre is inside, even if the arc itself
                     // stays outside.
                     if (zoneBox.PointInBox(tmsp) || zoneBox.PointInBox(tmep) || zoneBox.PointInBox(tmcenter))

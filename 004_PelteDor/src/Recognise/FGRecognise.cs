@@ -308,7 +308,7 @@ namespace PelteDor.Recognise
                     // stays 0 and the segment is straight.
                     if (Globals.Bulge2Arc(pline.VertexList[iloop], pline.VertexList[iloop + 1], out tCen, out r, out r1, out r2))
                     {
-                        dbBulge = (double)pline.VertexList[iloop].Bulge;
+                        dbBulge = pline.VertexList[iloop].Bulge;
                     }
 
                     // Short polyline segments are dropped, as are short single lines.
@@ -333,8 +333,8 @@ namespace PelteDor.Recognise
                 dbBulge = Globals.Arc2Bulge(stC, dbRadius, stR, etR);
                 gPoint pt1;
                 pt1 = new gPoint(stC.Polar(stR, dbRadius));
-                gPoint stP = ((vdCurve)valine).getStartPoint();
-                gPoint etP = ((vdCurve)valine).getEndPoint();
+                gPoint stP = valine.getStartPoint();
+                gPoint etP = valine.getEndPoint();
 
                 // If the curve's start point is not at the start angle, the arc runs the other way
                 // round, so the bulge sign is flipped to match the point order.
@@ -423,11 +423,11 @@ namespace PelteDor.Recognise
             newaidC.VertexList.AddRange(pts);
             newaidC.PenColor = new vdColor(Color.Blue);
             newaidC.PenWidth = svdf.PenWidth;
-            ((BaseLine)newaidC).VertexList[0].Bulge = bulge;
+            newaidC.VertexList[0].Bulge = bulge;
 
             newaidC.Update();
             // Every aid line is recorded here so that ClearEntity can remove it after recognition.
-            m_recAidfigures.AddItem((vdFigure)newaidC, true);
+            m_recAidfigures.AddItem(newaidC, true);
             return true;
         }
         private bool InsertTestLine(gPoints pts)
@@ -445,7 +445,7 @@ namespace PelteDor.Recognise
             newaidC.VertexList[0].Bulge = 0;
 
             newaidC.Update();
-            m_recAidfigures.AddItem((vdFigure)newaidC, true);
+            m_recAidfigures.AddItem(newaidC, true);
             return true;
         }
         private void drawCLine(gPoints pts, double width)
@@ -703,8 +703,8 @@ namespace PelteDor.Recognise
         private bool IsParal(BaseLine sl, BaseLine el)
         {
             
-            double slangle = ((gPoint)sl.VertexList[0]).GetAngle((gPoint)sl.VertexList[1]);
-            double elangle = ((gPoint)el.VertexList[0]).GetAngle((gPoint)el.VertexList[1]);
+            double slangle = sl.VertexList[0].GetAngle(sl.VertexList[1]);
+            double elangle = el.VertexList[0].GetAngle(el.VertexList[1]);
             
             return (Math.Abs(slangle - elangle) < 0.1) 
                 || (Math.Abs(Math.Abs((slangle - elangle)) - Math.PI) < 0.1);
@@ -713,7 +713,7 @@ namespace PelteDor.Recognise
         //垂直
         private bool IsVertical(BaseLine sl, gPoint sp, gPoint ep)
         {
-            double s1angle = ((gPoint)sl.VertexList[0]).GetAngle((gPoint)sl.VertexList[1]);
+            double s1angle = sl.VertexList[0].GetAngle(sl.VertexList[1]);
             double s2angle = sp.GetAngle(ep);
             return (Math.Abs(s1angle - s2angle - Math.PI - Math.PI / 2) < 0.1)
                 || (Math.Abs(Math.Abs((s1angle - s2angle)) - Math.PI / 2) < 0.1);

@@ -171,7 +171,7 @@ namespace PelteDor.Recognise
                 // in BKMatrix for every later transform.
                 Doc = (vdf as vdInsert).Block.ExternalReference;
                 //生成外部参照的矩阵(外部参照图坐标->主图坐标)
-                BKMatrix = (vdf as vdFigure).ECSMatrix;
+                BKMatrix = vdf.ECSMatrix;
                 if (Doc == null) return;
                 double Xscale = (vdf as vdInsert).Xscale;
                 if (Xscale == 0) Xscale = 1;
@@ -264,7 +264,7 @@ namespace PelteDor.Recognise
                 // figure is the first in the collection.
                 for (int i = 1; i < figures.Count; i++)
                 {
-                    vdFigure tmpvdf = figures[i] as vdFigure;
+                    vdFigure tmpvdf = figures[i];
                     if (tmpvdf == curSelFigure)
                     {
                         curIndex = i;
@@ -688,7 +688,7 @@ namespace PelteDor.Recognise
             gPoint MaxT = bBox.Max;
             gPoint MinT = bBox.Min;
             gPoints pts = new gPoints();
-            vdLine template = tmpvdl as vdLine;
+            vdLine template = tmpvdl;
             pts.Add(template.StartPoint.Polar(template.StartPoint.GetAngle(template.EndPoint) + Math.PI / 2, dist));
             pts.Add(template.StartPoint.Polar(template.StartPoint.GetAngle(template.EndPoint) + Math.PI / 2, -dist));
             pts.Add(template.EndPoint.Polar(template.StartPoint.GetAngle(template.EndPoint) + Math.PI / 2, -dist));
@@ -968,8 +968,8 @@ namespace PelteDor.Recognise
                     // before the pipe is created. Clones keep the working line's points unchanged.
                     BKMatrix.Transform(pts);
                     BaseLine newline = manualDrawEntity.InsertBaseLine(pts, row);
-                    ((gPoint)newline.VertexList[0]).z = PointHeight;
-                    ((gPoint)newline.VertexList.Last()).z = PointHeight;
+                    newline.VertexList[0].z = PointHeight;
+                    newline.VertexList.Last().z = PointHeight;
                     newline.Update();
                     sp = tmpgp;
                 }
@@ -1064,8 +1064,8 @@ namespace PelteDor.Recognise
             row = GetBaseRow(compID);
             if (row==null) return false;
             BaseLine newline = manualDrawEntity.InsertBaseLine(pts, row);
-            ((gPoint)newline.VertexList[0]).z = this.PointHeight;
-            ((gPoint)newline.VertexList.Last()).z = this.PointHeight;
+            newline.VertexList[0].z = this.PointHeight;
+            newline.VertexList.Last().z = this.PointHeight;
             newline.Update();
             return true;
         }

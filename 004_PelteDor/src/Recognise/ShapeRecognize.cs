@@ -333,7 +333,7 @@ namespace PelteDor.Recognise
                                 isfound = false;
                                 foreach (object item in list)
                                 {
-                                    obj = item as object;
+                                    obj = item;
                                     fs1 = obj as FigureStackItem;
                                     // A figure and matrix pair identifies one placement, so one
                                     // block entity used by two inserts gives two separate template
@@ -420,7 +420,7 @@ namespace PelteDor.Recognise
                                     isfound = false;
                                     foreach (object item in list)
                                     {
-                                        obj = item as object;
+                                        obj = item;
                                         fs1 = obj as FigureStackItem;
                                         if (fs1.mFigure.Equals(fig) && fs1.mMatrix.Equals(mats[0]))
                                         {
@@ -449,10 +449,10 @@ namespace PelteDor.Recognise
             {
                 foreach (object item in list)
                 {
-                    obj = item as object;
+                    obj = item;
                     fig = (obj as FigureStackItem).mFigure as vdFigure;
                     fig.HighLight = false;
-                    (fig as vdFigure).Update();
+                    fig.Update();
                 }
                 baseDoc.Redraw(true);
             }
@@ -660,7 +660,7 @@ namespace PelteDor.Recognise
             render.Width = (int)Math.Ceiling((Math.Abs(sp.x - ep.x) / Document.ActiveActionRender.PixelSize)) + Extent;
             render.Height = (int)Math.Ceiling(Math.Abs(sp.y - ep.y) / Document.ActiveActionRender.PixelSize) + Extent;
             render.ViewCenter = center;
-            render.ViewSize = (int)(render.Height) * Document.ActiveActionRender.PixelSize;
+            render.ViewSize = render.Height * Document.ActiveActionRender.PixelSize;
             render.SelectedObjectType = typeof(vdFigure);
             int Count = entities.Count;
 
@@ -668,7 +668,7 @@ namespace PelteDor.Recognise
 
             for (int i = Count - 1; i >= 0; i--)
             {
-                vdFigure fig = entities[i] as vdFigure;
+                vdFigure fig = entities[i];
                 // On locked layers figures are drawn only when the document's lock method includes
                 // LockCommands.
                 if (fig.IsVisible() && ((Document.LockLayerMethod & lockMethod) != 0 || fig.Layer == null || !fig.Layer.Lock) && render.IsBoundaryClip(fig.BoundingBox))
@@ -694,10 +694,10 @@ namespace PelteDor.Recognise
                     // Render matrices are in view space. Multiplying by the inverted world-to-view
                     // matrix returns them to world coordinates.
                     MiviTro.Render.FigureStackItem fsi = new FigureStackItem(tmpfig, RenterobjA.mat * mat2);
-                    int Count2 = (RenterobjA.mFigStackItem as Array).Length;
+                    int Count2 = RenterobjA.mFigStackItem.Length;
                     for (int k = Count2 - 1; k >= 0; k--)
                     {
-                        MiviTro.Render.FigureStackItem fs2 = (RenterobjA.mFigStackItem as Array).GetValue(k) as MiviTro.Render.FigureStackItem;
+                        MiviTro.Render.FigureStackItem fs2 = RenterobjA.mFigStackItem.GetValue(k) as MiviTro.Render.FigureStackItem;
                         if (fs2 != null)
                         {
                             vdFigure fig2 = fs2.mFigure as vdFigure;
@@ -730,7 +730,7 @@ namespace PelteDor.Recognise
             int Count = entities.Count;
             for (int i = Count - 1; i >= 0; i--)
             {
-                vdFigure fig = entities[i] as vdFigure;
+                vdFigure fig = entities[i];
                 Box box = new Box(fig.BoundingBox);
                 // Boxes are moved to view space because the select render clips in view
                 // coordinates.
@@ -840,7 +840,7 @@ namespace PelteDor.Recognise
                     {
                         vdFigure fig = Figs[0];
                         MiviTro.Geometry.Matrix mat = Matrixs[0];
-                        vdFigure fg = (fig as vdFigure).Clone(Document) as vdFigure;
+                        vdFigure fg = fig.Clone(Document) as vdFigure;
                         fg.Transformby(mat);
                         if (!(fg.BoundingBox.BoxInBox(windowBox)))
                         {
@@ -2079,16 +2079,16 @@ namespace PelteDor.Recognise
                 vdPolyline pl2 = fig as vdPolyline;
                 // The polyline frame is taken from its first two vertices, so a polyline with
                 // fewer than two vertices cannot yield a frame here.
-                double angle = (pl1.VertexList[0] as gPoint).GetAngle(pl1.VertexList[1] as gPoint);
+                double angle = pl1.VertexList[0].GetAngle(pl1.VertexList[1]);
                 while (angle > Math.PI * 2) angle -= Math.PI * 2;
                 while (angle < 0) angle += Math.PI * 2;
                 baseMat.RotateZMatrix(angle);
-                baseMat.TranslateMatrix(pl1.VertexList[0] as gPoint);
-                angle = (pl2.VertexList[0] as gPoint).GetAngle(pl2.VertexList[1] as gPoint);
+                baseMat.TranslateMatrix(pl1.VertexList[0]);
+                angle = pl2.VertexList[0].GetAngle(pl2.VertexList[1]);
                 while (angle > Math.PI * 2) angle -= Math.PI * 2;
                 while (angle < 0) angle += Math.PI * 2;
                 curMat.RotateZMatrix(angle);
-                curMat.TranslateMatrix(pl2.VertexList[0] as gPoint);
+                curMat.TranslateMatrix(pl2.VertexList[0]);
             }
             if (fig is vdRect)
             {

@@ -185,8 +185,8 @@ namespace PelteDor.Recognise
                 {
                     if (i == cline.VertexList.Count - 1)
                         break;
-                    sp = (gPoint)((gPoint)cline.VertexList[i].Clone());
-                    ep = (gPoint)((gPoint)cline.VertexList[i + 1].Clone());
+                    sp = (gPoint)cline.VertexList[i].Clone();
+                    ep = (gPoint)cline.VertexList[i + 1].Clone();
                     bulge = 0.0;
                     double radB = 0.0, _radius = 0.0, _sangle = 0.0, _eangle = 0.0;
                     gPoint cnt;
@@ -212,8 +212,8 @@ namespace PelteDor.Recognise
                 double eangle = tmp.EndAngle;
                 bulge = Globals.Arc2Bulge(center, eradus, sangle, eangle);
                 gPoint retpt = new gPoint(center.Polar(sangle, eradus));
-                sp = ((vdCurve)tmp).getStartPoint();
-                ep = ((vdCurve)tmp).getEndPoint();
+                sp = tmp.getStartPoint();
+                ep = tmp.getEndPoint();
                 // The bulge sign assumes the arc runs from StartAngle. If getStartPoint is the
                 // other end, the sign is flipped so that the curve bends the same way.
                 if (!sp.AreEqual(center.Polar(sangle, eradus), 0.00000001)) { bulge *= -1.0; }

@@ -196,8 +196,8 @@ namespace PelteDor.Recognise
                 {
                     if (i != vdpl.VertexList.Count - 1)
                     {
-                        csPt = (gPoint)(vdpl.VertexList[i] as gPoint).Clone();
-                        ceNPt = (gPoint)(vdpl.VertexList[i + 1] as gPoint).Clone();
+                        csPt = (gPoint)vdpl.VertexList[i].Clone();
+                        ceNPt = (gPoint)vdpl.VertexList[i + 1].Clone();
                         ptgb = 0;
                         double Radius = 0, startangle = 0, endangle = 0;
                         // The bulge is copied only for arc segments; straight segments keep 0.

@@ -331,7 +331,7 @@ namespace PelteDor.Recognise
                 MiviTro.Geometry.Box cur=(MiviTro.Geometry.Box)MarkList[i];
                 curRect.InsertionPoint = cur.Min; 
                 if (curvdf is MiviTro.Professional.vdFigures.vdLine) curRect.InsertionPoint.z = (curvdf as MiviTro.Professional.vdFigures.vdLine).StartPoint.z;
-                else if (curvdf is MiviTro.Professional.vdFigures.vdPolyline) curRect.InsertionPoint.z = (((curvdf as MiviTro.Professional.vdFigures.vdPolyline).VertexList)[0] as MiviTro.Geometry.gPoint).z;
+                else if (curvdf is MiviTro.Professional.vdFigures.vdPolyline) curRect.InsertionPoint.z = ((curvdf as MiviTro.Professional.vdFigures.vdPolyline).VertexList)[0].z;
                 else if (curvdf is MiviTro.Professional.vdFigures.vdArc) curRect.InsertionPoint.z = (curvdf as MiviTro.Professional.vdFigures.vdArc).Center.z;
                 else curRect.InsertionPoint.z = 0;
                 curRect.Width = cur.Width;
@@ -400,7 +400,7 @@ namespace PelteDor.Recognise
 					{
 						// A rectangle is drawn for each mark box found. Every row's Tag must be a
 						// FindResult here.
-						vDraw.ActiveDocument.CommandAction.CmdRect((object)(rect as MiviTro.Geometry.Box).Min, (object)(rect as MiviTro.Geometry.Box).Max);
+						vDraw.ActiveDocument.CommandAction.CmdRect((rect as MiviTro.Geometry.Box).Min, (rect as MiviTro.Geometry.Box).Max);
 					}
 				}
 			}
