@@ -2538,8 +2538,7 @@ namespace GCLControls
             if (rInfoRows.Length == 0)
                 return null;
 
-            GCLDataSet.RelateInfoRow rInfoRow = rInfoRows[0];
-            return rInfoRow;
+            return rInfoRows[0];
         }
         /// <summary>
         /// Returns the first RelateInfo row with this ItemID, or null if there is none.
@@ -2550,8 +2549,7 @@ namespace GCLControls
             if (rInfoRows.Length == 0)
                 return null;
 
-            GCLDataSet.RelateInfoRow rInfoRow = rInfoRows[0];
-            return rInfoRow;
+            return rInfoRows[0];
         }
         /// <summary>
         /// Same structure as the bill detail report. Each bill item row is followed by its type 2

@@ -816,8 +816,7 @@ namespace PelteDor.Recognise
 
         public CFigureBase.PointClass DrawPoint(gPoint refPoint)
         {
-            CFigureBase.PointClass newref = manualDrawEntity.DrawPointClass(refPoint);
-            return newref;
+            return manualDrawEntity.DrawPointClass(refPoint);
         }
 
         public void MovePoint(MiviTro.Geometry.Box box)

@@ -1100,8 +1100,7 @@ namespace PelteDor.Recognise
                         (item.mFigure as vdFigure).Deleted = true;
                     }
                 }
-                FindResult fr = new FindResult(showmen, mat, isMirror);
-                return fr;
+                return new FindResult(showmen, mat, isMirror);
             }
             else
             {
@@ -1569,8 +1568,7 @@ namespace PelteDor.Recognise
                     findcurfig = true;
                 else
                     findcurfig = false;
-                FigureStackItem fs = BrowserFigNew(bkEntities, new Matrix(), "");
-                return fs;
+                return BrowserFigNew(bkEntities, new Matrix(), "");
             }
 
             private FigureStackItem BrowserFig(vdEntities entities, Matrix mat, string path)

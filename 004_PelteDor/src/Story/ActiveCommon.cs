@@ -501,8 +501,7 @@ namespace PelteDor.Story
         /// <param name="vdf"></param>
         private string GetGJGroupItemInfo(vdFigure vdf)
         {
-            string strProp = "";
-            return strProp;
+            return "";
         }
 
         /// <summary>

@@ -40,8 +40,7 @@ namespace PelteDor.Story
         {
             get
             {
-                UBaseDataRow baseRow = commonControl.CurBaseRow;
-                return baseRow;
+                return commonControl.CurBaseRow;
             }
         }
 
@@ -49,8 +48,7 @@ namespace PelteDor.Story
         {
             get
             {
-                UCompGroupRow curGroupRow = commonControl.CurGroupRow;
-                return curGroupRow;
+                return commonControl.CurGroupRow;
             }
         }
 
