@@ -46,13 +46,13 @@ namespace GCLControls
             switch (m.Msg)
             {
                 // Cancel ends any running command and clears the prompt text left by it.
-                case 2025:
+                case WM_DrawCancel:
                     SetDrawButtonChecked("Cancel");
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     vDraw.ActiveDocument.Prompt("");
                     break;
-                case 2026:
-                case 2027:
+                case WM_DrawCircleLine:
+                case WM_DrawSquareLine:
                     // Line-type commands act only when a component row is selected and its type is
                     // 2; otherwise the message is consumed with no action.
                     if (CurBaseRow != null && CurCompType == 2)
@@ -62,7 +62,7 @@ namespace GCLControls
                         BaseLine.CmdBreakLine(vDraw.ActiveDocument);
                     }
                     break;
-                case 2028:
+                case WM_DrawContinuePoint:
                     // Point placement refreshes the current row first and exits when that fails,
                     // skipping the pick-size reset at the end.
                     if (!ReGetCurBaseRow())
@@ -79,7 +79,7 @@ namespace GCLControls
                         ActionPointClass.CmdContinuePointClass(m_blockPath + CurCompTemplateRow.BlockName + ".vdf", CurBaseRow.Name, vDraw.ActiveDocument, TextHeight, size);
                     }
                     break;
-                case 2029:
+                case WM_DrawContinueCircleLine:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("PLine");
@@ -87,7 +87,7 @@ namespace GCLControls
                         BaseLine.CmdContinueLine(vDraw.ActiveDocument);
                     }
                     break;
-                case 2030:
+                case WM_DrawContinueSquareLine:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("PLine");
@@ -95,7 +95,7 @@ namespace GCLControls
                         Bridge.CmdContinueBridge(vDraw.ActiveDocument, CurBaseRow.Name.ToString(), TextHeight, GGlobal.WireDuctWidth);
                     }
                     break;
-                case 2031:
+                case WM_DrawContinueLg:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("VerticalLine");
@@ -104,8 +104,8 @@ namespace GCLControls
                         BaseLine.CmdVecPipe("", CurBaseRow.Name, vDraw1.ActiveDocument, 300d, 30d);
                     }
                     break;
-                case 2032:
-                case 2033:
+                case WM_DrawContinueArc:
+                case WM_DrawContinueSquareArc:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("Arc");
@@ -113,8 +113,8 @@ namespace GCLControls
                         BaseLine.CmdContinueArc(vDraw.ActiveDocument);
                     }
                     break;
-                case 11034:
-                case 11035:
+                case WM_DrawPointCircleLine:
+                case WM_DrawPointSquareLine:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("PointLine");
@@ -122,8 +122,8 @@ namespace GCLControls
                         BaseLine.CmdPointLine(vDraw.ActiveDocument);
                     }
                     break;
-                case 11036:
-                case 11037:
+                case WM_DrawP2CircleLine:
+                case WM_DrawP2SquareLine:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("P2Line");
@@ -131,7 +131,7 @@ namespace GCLControls
                         BaseLine.CmdP2Line(vDraw.ActiveDocument);
                     }
                     break;
-                case 11050:
+                case WM_DrawContinueBridge:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("Bridge");
@@ -144,7 +144,7 @@ namespace GCLControls
                         IsBridgeLayer = false;
                     }
                     break;
-                case 11051:
+                case WM_DrawContinueFG:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("PLine");
@@ -154,7 +154,7 @@ namespace GCLControls
                         CLine.CmdContinueSquaPipe(vDraw.ActiveDocument, CurBaseRow.Name.ToString(), TextHeight, compProperty.GetFGWidth(CurBaseRow));
                     }
                     break;
-                case 11052:
+                case WM_DrawSingleFG:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("Line");
@@ -162,7 +162,7 @@ namespace GCLControls
                         CLine.CmdBreakSquaPipe(vDraw.ActiveDocument, CurBaseRow.Name.ToString(), TextHeight, compProperty.GetFGWidth(CurBaseRow));
                     }
                     break;
-                case 11053:
+                case WM_DrawContinueArcFG:
                     if (CurBaseRow != null && CurCompType == 2)
                     {
                         SetDrawButtonChecked("Arc");
@@ -171,62 +171,62 @@ namespace GCLControls
                     }
                     break;
                 // These codes only stop the running command and do nothing else.
-                case 11038:
-                case 11039:
-                case 11040:
-                case 11041:
-                case 11042:
-                case 11043:
-                case 11044:
-                case 11045:
-                case 11046:
-                case 11047:
+                case WM_DrawCircleLineGroup:
+                case WM_DrawSquareLineGroup:
+                case WM_DrawContinuePointGroup:
+                case WM_DrawContinueCircleLineGroup:
+                case WM_DrawContinueSquareLineGroup:
+                case WM_DrawContinueLgGroup:
+                case WM_DrawContinueArcGroup:
+                case WM_DrawContinueSquareArcGroup:
+                case WM_DrawPointCircleLineGroup:
+                case WM_DrawPointSquareLineGroup:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     break;
-                case 11054:
+                case WM_DrawFormate:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     // Formatting and the layer show and hide commands redraw fully afterwards so
                     // the change is visible at once.
                     cadOperate.FormatEntity();
                     vDraw.ActiveDocument.Redraw(true);
                     break;
-                case 11055:
+                case WM_ShowSelLayer:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     activeCommon.SetLayerVisible();
                     vDraw.ActiveDocument.Redraw(true);
                     break;
-                case 11056:
+                case WM_HidLayer:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     activeCommon.SetLayerInVisible();
                     vDraw.ActiveDocument.Redraw(true);
                     break;
-                case 11057:
+                case WM_MoveEntity:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     // Move, copy, delete, mirror, array and rotate start on a cancelled command,
                     // so they never mix with a drawing action in progress.
                     MoveComp();
                     break;
-                case 11058:
+                case WM_CopyEntity:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     CopyComp();
                     break;
-                case 11059:
+                case WM_DeleteEntity:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     DelComp();
                     break;
-                case 11060:
+                case WM_Mirror:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     MirrorComp();
                     break;
-                case 11061:
+                case WM_Array:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     ArrayComp();
                     break;
-                case 11062:
+                case WM_Rotate:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     RotateComp();
                     break;
-                case 11063:
+                case WM_MovePic:
                     vDraw.ActiveDocument.CommandAction.Cancel();
                     cadOperate.Pan();
                     break;
