@@ -232,20 +232,20 @@ namespace PelteDor.Recognise
                 // Without that there is no ID to look up.
                 if (comb_compID.Items.Count == 0) return;
                 comb_compID.Text = "";
-                ComboBox vabType = new ComboBox();
+                ComboBox compNames = new ComboBox();
                 string compName = cGridBase_List.GetDataString(e.Row, e.Col);
 
                 // The list starts with "| ", which gives a blank choice. Blank items are skipped
-                // here, so each position in vabType matches the same position in comb_compID.
+                // here, so each position in compNames matches the same position in comb_compID.
                 string[] comboItem = cGridBase_List.Rows[e.Row].ComboList.ToString().Split('|');
                 foreach (string sPipeMat in comboItem)
                 {
                     if (sPipeMat.Trim() != "")
-                        vabType.Items.Add(sPipeMat);
+                        compNames.Items.Add(sPipeMat);
                 }
                 // A name not found gives -1. This clears the selection, so an empty CompID is
                 // written.
-                int index = vabType.Items.IndexOf(compName);
+                int index = compNames.Items.IndexOf(compName);
                 comb_compID.SelectedIndex = index;
                 cGridBase_List.SetData(e.Row, "CompID", comb_compID.Text.Trim());              
             }
