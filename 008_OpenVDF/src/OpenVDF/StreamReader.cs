@@ -112,8 +112,8 @@ namespace OpenVDF
             string str = "";
             try
             {
-              num1 = (int) stream.ReadInt32();
-              num2 = (int) stream.ReadInt32();
+              num1 = stream.ReadInt32();
+              num2 = stream.ReadInt32();
               str = stream.ReadVDFString();
               if (ismemorystream)
                  return num1 == 5 && num2 == 1;
@@ -147,9 +147,9 @@ namespace OpenVDF
             MiviTro.Professional.vdFigures.vdArc arc = new MiviTro.Professional.vdFigures.vdArc();
             ReadCurve(arc, stream, out layername);
             arc.Center = stream.ReadPoint();
-            arc.Radius = (double)stream.ReadDouble();
-            arc.StartAngle = (double)stream.ReadDouble();
-            arc.EndAngle = (double)stream.ReadDouble();
+            arc.Radius = stream.ReadDouble();
+            arc.StartAngle = stream.ReadDouble();
+            arc.EndAngle = stream.ReadDouble();
             MiviTro.Professional.vdPrimaries.vdFigure props = ReadCurveHatchProperties(arc, stream);
             stream.Document.Layers.AddResolveProperty((object)props, "Layer", layername);
             return props;
@@ -239,7 +239,7 @@ namespace OpenVDF
             MiviTro.Professional.vdFigures.vdCircle circle = new MiviTro.Professional.vdFigures.vdCircle();
             StreamReader.ReadCurve(circle, stream, out layername);
             circle.Center = stream.ReadPoint();
-            circle.Radius = (double)stream.ReadDouble();
+            circle.Radius = stream.ReadDouble();
             MiviTro.Professional.vdPrimaries.vdFigure props = StreamReader.ReadCurveHatchProperties(circle, stream);
             stream.Document.Layers.AddResolveProperty(props, "Layer", layername);
             return props;
@@ -265,7 +265,7 @@ namespace OpenVDF
         public static void ReadCurve(MiviTro.Professional.vdFigures.vdCurve curve, MiviTro.Professional.Serialize.vdfReader stream, out string layername)
         {
             curve.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            curve.LineTypeScale = (double)stream.ReadDouble();
+            curve.LineTypeScale = stream.ReadDouble();
             curve.ExtrusionVector = stream.ReadVector();
             short num = stream.ReadInt16();
             curve.visibility = num == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -273,10 +273,10 @@ namespace OpenVDF
             curve.ToolTip = stream.ReadVDFString();
             curve.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)curve, curve.Handle, stream);
-            curve.PenWidth = (double)stream.ReadDouble();
+            curve.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(curve.PenColor, stream);
             curve.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
-            curve.Thickness = (double)stream.ReadDouble();
+            curve.Thickness = stream.ReadDouble();
             layername = stream.ReadVDFString();
             StreamReader.ReadXproperties(curve.XProperties, stream);
 
@@ -301,7 +301,7 @@ namespace OpenVDF
         {
             MiviTro.Professional.vdFigures.vdDimension dimen = new MiviTro.Professional.vdFigures.vdDimension();
             dimen.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            dimen.LineTypeScale = (double)stream.ReadDouble();
+            dimen.LineTypeScale = stream.ReadDouble();
             dimen.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             dimen.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -309,7 +309,7 @@ namespace OpenVDF
             dimen.ToolTip = stream.ReadVDFString();
             dimen.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)dimen, dimen.Handle, stream);
-            dimen.PenWidth = (double)stream.ReadDouble();
+            dimen.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(dimen.PenColor, stream);
             dimen.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
             int num2 = (int)stream.ReadDouble();
@@ -323,7 +323,7 @@ namespace OpenVDF
                 num3 -= 128;
             }
             dimen.dimType = (MiviTro.Professional.Constants.VdConstDimType)num3;
-            dimen.Rotation = (double)stream.ReadDouble();
+            dimen.Rotation = stream.ReadDouble();
             dimen.DefPoint1 = stream.ReadPoint();
             dimen.DefPoint2 = stream.ReadPoint();
             dimen.DefPoint3 = stream.ReadPoint();
@@ -334,16 +334,16 @@ namespace OpenVDF
             stream.Document.DimStyles.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)dimen, "Style", stream.ReadVDFString());
             int TestValue = stream.ReadInt32();
             stream.ReadBytes(4);
-            double num5 = (double)stream.ReadDouble();
+            double num5 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.ScaleFactor))
                 dimen.ScaleFactor = num5;
-            double num6 = (double)stream.ReadDouble();
+            double num6 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.ArrowSize))
                 dimen.ArrowSize = num6;
-            double num7 = (double)stream.ReadDouble();
+            double num7 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.TextHeight))
                 dimen.TextHeight = num7;
-            double num8 = (double)stream.ReadDouble();
+            double num8 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.TextDist))
                 dimen.TextDist = num8;
             int num9 = (int)stream.ReadInt16();
@@ -360,10 +360,10 @@ namespace OpenVDF
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.ExtLineColor))
                 dimen.ExtLineColor.OldColorIndex = num11;
             stream.ReadBytes(6);
-            double num13 = (double)stream.ReadDouble();
+            double num13 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.ExtLineDist1))
                 dimen.ExtLineDist1 = num13;
-            double num14 = (double)stream.ReadDouble();
+            double num14 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.ExtLineDist2))
                 dimen.ExtLineDist2 = num14;
             bool flag1 = stream.ReadInt16() == (short)0 ? false : true;
@@ -373,7 +373,7 @@ namespace OpenVDF
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.DecimalPrecision))
                 dimen.DecimalPrecision = num15;
             stream.ReadBytes(4);
-            double num17 = (double)stream.ReadDouble();
+            double num17 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.LinearScaleFactor))
                 dimen.LinearScaleFactor = num17;
             bool flag2 = stream.ReadInt16() == (short)0 ? false : true;
@@ -392,7 +392,7 @@ namespace OpenVDF
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.DimTol))
                 dimen.DimTol = flag3;
             stream.ReadBytes(7);
-            double num20 = (double)stream.ReadDouble();
+            double num20 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.DimTp))
                 dimen.DimTp = num20;
             string name1 = stream.ReadASCIIChars(512);
@@ -404,7 +404,7 @@ namespace OpenVDF
             MiviTro.Geometry.AUnits.AZeroSuppression azeroSuppression = (MiviTro.Geometry.AUnits.AZeroSuppression)stream.ReadInt32();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.DimaZin))
                 dimen.DimaZin = azeroSuppression;
-            double num21 = (double)stream.ReadDouble();
+            double num21 = stream.ReadDouble();
             if (StreamReader.HasDimOverrideValue(TestValue, MiviTro.Professional.vdFigures.vdDimension.DimOverWrite.DimTm))
                 dimen.DimTm = num21;
             short num22 = stream.ReadInt16();
@@ -430,14 +430,14 @@ namespace OpenVDF
             if (((int)stream.Document.Openflags & 2) == 2 && !MiviTro.Professional.Exceptions.InvalidTableNameException.IsTableNameValid(name1))
                 name1 = stream.Document.DimStyles.getUniqueTableName("Recover");
             style.Name = name1;
-            style.ScaleFactor = (double)stream.ReadDouble();
+            style.ScaleFactor = stream.ReadDouble();
             string name2 = stream.ReadVDFString();
             stream.Document.Blocks.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)style, "ArrowBlock", name2);
-            style.ArrowSize = (double)stream.ReadDouble();
+            style.ArrowSize = stream.ReadDouble();
             string name3 = stream.ReadVDFString();
             stream.Document.TextStyles.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)style, "TextStyle", name3);
-            style.TextHeight = (double)stream.ReadDouble();
-            style.TextDist = (double)stream.ReadDouble();
+            style.TextHeight = stream.ReadDouble();
+            style.TextDist = stream.ReadDouble();
             int num = (int)stream.ReadInt16();
             style.TextVerJust = (MiviTro.Professional.Constants.VdConstDimTextVerJust)(int)stream.ReadInt16();
             style.TextHorRotation = (MiviTro.Professional.Constants.VdConstDimTextHorRot)(int)stream.ReadInt16();
@@ -447,18 +447,18 @@ namespace OpenVDF
             StreamReader.ReadColor(style.ExtLineColor, stream);
             if (!style.ExtLineColor.IsColorIndexOrTrueColor)
                 style.ExtLineColor.ByBlock = true;
-            style.ExtLineDist1 = (double)stream.ReadDouble();
-            style.ExtLineDist2 = (double)stream.ReadDouble();
+            style.ExtLineDist1 = stream.ReadDouble();
+            style.ExtLineDist2 = stream.ReadDouble();
             style.ExtLineVisible = stream.ReadInt16() == (short)0 ? false : true;
             style.DecimalPrecision = stream.ReadInt16();
-            style.LinearScaleFactor = (double)stream.ReadDouble();
+            style.LinearScaleFactor = stream.ReadDouble();
             style.LineIsInvisible = stream.ReadInt16() == (short)0 ? false : true;
             style.DimLunit = (MiviTro.Geometry.LUnits.LUnitType)(int)stream.ReadInt16();
             style.DimAunit = (MiviTro.Geometry.AUnits.AUnitType)(int)stream.ReadInt16();
             style.DimAdec = stream.ReadInt16();
             style.DimTol = stream.ReadByte() == (byte)0 ? false : true;
-            style.DimTp = (double)stream.ReadDouble();
-            style.DimTm = (double)stream.ReadDouble();
+            style.DimTp = stream.ReadDouble();
+            style.DimTm = stream.ReadDouble();
             style.DimZin = (MiviTro.Geometry.LUnits.LZeroSuppression)stream.ReadInt32();
             style.DimaZin = (MiviTro.Geometry.AUnits.AZeroSuppression)stream.ReadInt32();
             StreamReader.ReadColor(style.DimLineColor, stream);
@@ -557,9 +557,9 @@ namespace OpenVDF
             byte[] numArray = new byte[num7];
             for (int index = 0; (long)index < num7; ++index)
             {
-              doubleArray.Add((double)stream.ReadDouble());
+              doubleArray.Add(stream.ReadDouble());
               stringArray2.AddItem(stream.ReadVDFString());
-              numArray[index] = (byte)((double)stream.ReadDouble() * 255.0);
+              numArray[index] = (byte)(stream.ReadDouble() * 255.0);
             }
             StreamReader.ReadPalette(Document.Palette, stream);
             StreamReader.ReadImages(Document.Images, stream);
@@ -579,52 +579,52 @@ namespace OpenVDF
             }
             Document.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
             Document.LineWeightDisplay = stream.ReadInt16() == (short)0 ? false : true;
-            Document.AngBase =(double) stream.ReadDouble();
+            Document.AngBase =stream.ReadDouble();
             Document.Angdir = (MiviTro.Professional.Constants.VdConstAngDir)(int)stream.ReadInt16();
             Document.aunits.UType = (MiviTro.Geometry.AUnits.AUnitType)(int)stream.ReadInt16();
             Document.aunits.Precision = stream.ReadInt16();
             Document.lunits.UType = (MiviTro.Geometry.LUnits.LUnitType)(int)stream.ReadInt16();
             Document.lunits.Precision = stream.ReadInt16();
             Document.SetCurrentHandle(MiviTro.Professional.vdObjects.vdHandle.ValueFrom8Bytes((byte[])stream.ReadBytes(8)));
-            Document.PointStyleMode = (int)stream.ReadInt32();
-            Document.PointStyleSize = (double)stream.ReadDouble();
+            Document.PointStyleMode = stream.ReadInt32();
+            Document.PointStyleSize = stream.ReadDouble();
             if (Document.PointStyleSize == 0.0)
                 Document.PointStyleSize = 1.0;
-            Document.BasePoint = new MiviTro.Geometry.gPoint((double)stream.ReadDouble(), (double)stream.ReadDouble(), (double)stream.ReadDouble());
-            double num9 = (double)stream.ReadDouble();
-            double num10 = (double)stream.ReadDouble();
-            double num11 = (double)stream.ReadDouble();
-            double num12 = (double)stream.ReadDouble();
+            Document.BasePoint = new MiviTro.Geometry.gPoint(stream.ReadDouble(), stream.ReadDouble(), stream.ReadDouble());
+            double num9 = stream.ReadDouble();
+            double num10 = stream.ReadDouble();
+            double num11 = stream.ReadDouble();
+            double num12 = stream.ReadDouble();
             MiviTro.Geometry.gPoint gPoint1 = stream.ReadPoint();
             int num13 = stream.ReadInt32();
-            double num14 = (double)stream.ReadDouble();
-            double num15 = (double)stream.ReadDouble();
-            double num16 = (double)stream.ReadDouble();
+            double num14 = stream.ReadDouble();
+            double num15 = stream.ReadDouble();
+            double num16 = stream.ReadDouble();
             int num17 = stream.ReadInt32();
             double[] numArray1 = new double[6] { stream.ReadDouble(), stream.ReadDouble(), stream.ReadDouble(), stream.ReadDouble(), stream.ReadDouble(), stream.ReadDouble() };
 
             bool boolean1 = stream.ReadInt32() == 0 ? false : true;
-            double num18 = (double)stream.ReadDouble();
-            double num19 = (double)stream.ReadDouble();
+            double num18 = stream.ReadDouble();
+            double num19 = stream.ReadDouble();
             bool boolean2 = stream.ReadInt32() == 0 ? false : true;
-            double num20 = (double)stream.ReadDouble();
-            double num21 = (double)stream.ReadDouble();
-            double num22 = (double)stream.ReadDouble();
+            double num20 = stream.ReadDouble();
+            double num21 = stream.ReadDouble();
+            double num22 = stream.ReadDouble();
             MiviTro.Render.vdRender.VdConstSnapStyle vdConstSnapStyle = (MiviTro.Render.vdRender.VdConstSnapStyle)stream.ReadInt16();
             MiviTro.Render.vdRender.VdConstSnapIso vdConstSnapIso = (MiviTro.Render.vdRender.VdConstSnapIso)stream.ReadInt16();
-            double num23 = (double)stream.ReadDouble();
-            double num24 = (double)stream.ReadDouble();
+            double num23 = stream.ReadDouble();
+            double num24 = stream.ReadDouble();
             MiviTro.Geometry.gPoint gPoint2 = new MiviTro.Geometry.gPoint();
             MiviTro.Geometry.gPoint gPoint3 = new MiviTro.Geometry.gPoint();
-            gPoint2.x = (double)stream.ReadDouble();
-            gPoint2.y = (double)stream.ReadDouble();
-            gPoint3.x = (double)stream.ReadDouble();
-            gPoint3.y = (double)stream.ReadDouble();
+            gPoint2.x = stream.ReadDouble();
+            gPoint2.y = stream.ReadDouble();
+            gPoint3.x = stream.ReadDouble();
+            gPoint3.y = stream.ReadDouble();
             Document.Limits.Empty();
             Document.Limits.AddPoint(gPoint2);
             Document.Limits.AddPoint(gPoint3);
             Document.OrthoMode = stream.ReadInt32() == 0 ? false : true;
-            Document.LineTypeScale = (double)stream.ReadDouble();
+            Document.LineTypeScale = stream.ReadDouble();
             StreamReader.ReadColor(Document.ActivePenColor, stream);
             short num25 = stream.ReadInt16();
             string str1 = stream.ReadVDFString();
@@ -632,12 +632,12 @@ namespace OpenVDF
             string str3 = stream.ReadVDFString();
             long num26 = (long)stream.ReadInt32();
             Document.MeterProgress.start("Importing Drawing", num26);
-            double num27 = (double)stream.ReadDouble();
-            double num28 = (double)stream.ReadDouble();
-            double num29 = (double)stream.ReadDouble();
-            double num30 = (double)stream.ReadDouble();
-            double num31 = (double)stream.ReadDouble();
-            double num32 = (double)stream.ReadDouble();
+            double num27 = stream.ReadDouble();
+            double num28 = stream.ReadDouble();
+            double num29 = stream.ReadDouble();
+            double num30 = stream.ReadDouble();
+            double num31 = stream.ReadDouble();
+            double num32 = stream.ReadDouble();
             StreamReader.ReadHatchPatterns(Document.HatchPatterns, stream);
             StreamReader.ReadLinetypes(Document.LineTypes, stream);
             long num33 = (long)stream.ReadInt32();
@@ -695,11 +695,11 @@ namespace OpenVDF
             MiviTro.Professional.vdFigures.vdEllipse ellipse = new MiviTro.Professional.vdFigures.vdEllipse();
             ReadCurve(ellipse, stream, out layername);
             ellipse.Center = stream.ReadPoint();
-            ellipse.MajorAngle = (double)stream.ReadDouble();
-            ellipse.MajorLength = (double)stream.ReadDouble();
-            ellipse.MinorLength = (double)stream.ReadDouble();
-            ellipse.StartAngle = (double)stream.ReadDouble();
-            ellipse.EndAngle = (double)stream.ReadDouble();
+            ellipse.MajorAngle = stream.ReadDouble();
+            ellipse.MajorLength = stream.ReadDouble();
+            ellipse.MinorLength = stream.ReadDouble();
+            ellipse.StartAngle = stream.ReadDouble();
+            ellipse.EndAngle = stream.ReadDouble();
             MiviTro.Professional.vdPrimaries.vdFigure props = ReadCurveHatchProperties(ellipse, stream);
             stream.Document.Layers.AddResolveProperty(props, "Layer", layername);
             return props;
@@ -804,27 +804,27 @@ namespace OpenVDF
               num3 += num4;
               if (num3 > num2)
                     break;
-              double d1 = (double)stream.ReadDouble();
+              double d1 = stream.ReadDouble();
               num4 = 8;
               num3 += num4;
               if (num3 > num2)
                     break;
-              double d2 = (double)stream.ReadDouble();
+              double d2 = stream.ReadDouble();
               num4 = 8;
               num3 += num4;
               if (num3 > num2)
                     break;
-              double d3 = (double)stream.ReadDouble();
+              double d3 = stream.ReadDouble();
               num4 = 8;
               num3 += num4;
               if (num3 > num2)
                     break;
-              double d4 = (double)stream.ReadDouble();
+              double d4 = stream.ReadDouble();
               num4 = 8;
               num3 += num4;
               if (num3 > num2)
                     break;
-              double d5 = (double)stream.ReadDouble();
+              double d5 = stream.ReadDouble();
               num4 = 2;
               num3 += num4;
               if (num3 > num2)
@@ -840,7 +840,7 @@ namespace OpenVDF
                 num3 += num4;
                 if (num3 > num2)
                     break;
-                    numArray[index] = (double)stream.ReadDouble();
+                    numArray[index] = stream.ReadDouble();
                 }
               }
               pattern.PatternLines.AddItem(new MiviTro.DrawElements.grPatternLine(d1, d2, d3, d4, d5, numArray, false));
@@ -893,8 +893,8 @@ namespace OpenVDF
             StreamReader.ReadColor(props.FillColor, stream);
             StreamReader.ReadColor(props.FillBkColor, stream);
             string name1 = stream.ReadVDFString();
-            props.HatchScale = (double)stream.ReadDouble();
-            props.HatchAngle = (double)stream.ReadDouble();
+            props.HatchScale = stream.ReadDouble();
+            props.HatchAngle = stream.ReadDouble();
             props.HatchPattern.CopyFrom(StreamReader.ReadHatchPattern((MiviTro.Professional.vdPrimaries.vdHatchPattern)null, stream));
             props.FillMode = (MiviTro.Professional.Constants.VdConstFill)num1;
             if (props.FillMode == MiviTro.Professional.Constants.VdConstFill.vdFillModeHatchUserDefined && name1 != "")
@@ -915,7 +915,7 @@ namespace OpenVDF
         {
             MiviTro.Professional.vdFigures.vdImage image = new MiviTro.Professional.vdFigures.vdImage();
             image.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            image.LineTypeScale = (double)stream.ReadDouble();
+            image.LineTypeScale = stream.ReadDouble();
             image.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             image.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -923,7 +923,7 @@ namespace OpenVDF
             image.ToolTip = stream.ReadVDFString();
             image.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)image, image.Handle, stream);
-            image.PenWidth = (double)stream.ReadDouble();
+            image.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(image.PenColor, stream);
             image.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
             int num2 = (int)stream.ReadDouble();
@@ -931,18 +931,18 @@ namespace OpenVDF
             stream.Document.Layers.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)image, "Layer", name);
             StreamReader.ReadXproperties(image.XProperties, stream);
             image.InsertionPoint = stream.ReadPoint();
-            image.Rotation = (double)stream.ReadDouble();
-            image.Width = (double)stream.ReadDouble();
-            image.Height = (double)stream.ReadDouble();
+            image.Rotation = stream.ReadDouble();
+            image.Width = stream.ReadDouble();
+            image.Height = stream.ReadDouble();
             MiviTro.Professional.vdObjects.vdHatchProperties hp = StreamReader.ReadHatchProperties(stream);
             MiviTro.Professional.vdObjects.vdXProperty xp = image.XProperties.FindName("VD_SOLID_FILL_TRANSP");
             if (xp != null && xp.PropValue is int)
                 hp.Solid2dTransparency = (byte)(int)xp.PropValue;
             string iname = stream.ReadVDFString();
             image.Display = (MiviTro.Professional.Constants.VdConstImg)(int)stream.ReadInt16();
-            image.ImageScale = (double)stream.ReadDouble();
-            double num3 = (double)stream.ReadDouble();
-            double num4 = (double)stream.ReadDouble();
+            image.ImageScale = stream.ReadDouble();
+            double num3 = stream.ReadDouble();
+            double num4 = stream.ReadDouble();
             image.ClipBoundary = stream.ReadPointsInt32();
             image.ImageDefinition = stream.Document.Images.Add(iname);
             return image;
@@ -959,7 +959,7 @@ namespace OpenVDF
                 fileName = stream.Document.Images.getUniqueTableName("Recover");
             img.Name = fileName;
             stream.ReadInt32();
-            int num = (int)stream.ReadInt32();
+            int num = stream.ReadInt32();
             if (num >= 0)
                 img.Transparency = Color.FromArgb((int)(byte)num, (int)(byte)(num >> 8), (int)(byte)(num >> 16));
             img.InternalSetBytes(stream.ReadByteArray());
@@ -1002,7 +1002,7 @@ namespace OpenVDF
         {
             MiviTro.Professional.vdFigures.vdInsert insert = new MiviTro.Professional.vdFigures.vdInsert();
             insert.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            insert.LineTypeScale = (double)stream.ReadDouble();
+            insert.LineTypeScale = stream.ReadDouble();
             insert.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             insert.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -1010,7 +1010,7 @@ namespace OpenVDF
             insert.ToolTip = stream.ReadVDFString();
             insert.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)insert, insert.Handle, stream);
-            insert.PenWidth = (double)stream.ReadDouble();
+            insert.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(insert.PenColor, stream);
             insert.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
             int num2 = (int)stream.ReadDouble();
@@ -1019,14 +1019,14 @@ namespace OpenVDF
             StreamReader.ReadXproperties(insert.XProperties, stream);
             insert.Block = stream.Document.Blocks.Add(stream.ReadVDFString());
             insert.InsertionPoint = stream.ReadPoint();
-            insert.Rotation = (double)stream.ReadDouble();
-            insert.Xscale = (double)stream.ReadDouble();
-            insert.Yscale = (double)stream.ReadDouble();
-            insert.Zscale = (double)stream.ReadDouble();
+            insert.Rotation = stream.ReadDouble();
+            insert.Xscale = stream.ReadDouble();
+            insert.Yscale = stream.ReadDouble();
+            insert.Zscale = stream.ReadDouble();
             insert.Rows = (int)stream.ReadInt16();
             insert.Columns = (int)stream.ReadInt16();
-            insert.RowDist = (double)stream.ReadDouble();
-            insert.ColumnDist = (double)stream.ReadDouble();
+            insert.RowDist = stream.ReadDouble();
+            insert.ColumnDist = stream.ReadDouble();
             StreamReader.ReadAttribs(insert.Attributes, stream);
             return insert;
         }
@@ -1084,11 +1084,11 @@ namespace OpenVDF
                 name = stream.Document.LayOuts.getUniqueTableName("Recover");
             layout.Name = name;
             layout.ViewCenter = stream.ReadPoint();
-            layout.ViewSize = (double)stream.ReadDouble();
+            layout.ViewSize = stream.ReadDouble();
             MiviTro.Geometry.gPoint Target = stream.ReadPoint();
-            double Attitude = (double)stream.ReadDouble();
-            double Bank = (double)stream.ReadDouble();
-            double Heading = (double)stream.ReadDouble();
+            double Attitude = stream.ReadDouble();
+            double Bank = stream.ReadDouble();
+            double Heading = stream.ReadDouble();
             double degrees1 = MiviTro.Geometry.Globals.DegreesToRadians(Bank);
             double degrees2 = MiviTro.Geometry.Globals.DegreesToRadians(Heading);
             double degrees3 = MiviTro.Geometry.Globals.DegreesToRadians(Attitude);
@@ -1122,16 +1122,16 @@ namespace OpenVDF
                     layout.RenderMode = MiviTro.Render.vdRender.Mode.Render;
                     break;
             }
-            layout.ShowHidenEdges = (int)stream.ReadInt32() == 1;
+            layout.ShowHidenEdges = stream.ReadInt32() == 1;
             layout.PerspectiveMod = (MiviTro.Render.vdRender.VdConstPerspectiveMod)stream.ReadInt32();
-            layout.FocalLength = (double)stream.ReadDouble();
-            layout.LensAngle = (double)stream.ReadDouble();
+            layout.FocalLength = stream.ReadDouble();
+            layout.LensAngle = stream.ReadDouble();
             MiviTro.Geometry.gPoint gPoint1 = new MiviTro.Geometry.gPoint();
             MiviTro.Geometry.gPoint gPoint2 = new MiviTro.Geometry.gPoint();
-            gPoint1.x = (double)stream.ReadDouble();
-            gPoint1.y = (double)stream.ReadDouble();
-            gPoint2.x = (double)stream.ReadDouble();
-            gPoint2.y = (double)stream.ReadDouble();
+            gPoint1.x = stream.ReadDouble();
+            gPoint1.y = stream.ReadDouble();
+            gPoint2.x = stream.ReadDouble();
+            gPoint2.y = stream.ReadDouble();
             layout.Limits.Empty();
             layout.Limits.AddPoint(gPoint1);
             layout.Limits.AddPoint(gPoint2);
@@ -1182,7 +1182,7 @@ namespace OpenVDF
             stream.ReadDoubleArray(4);
             MiviTro.Geometry.Vector vector = stream.ReadVector();
             stream.ReadDouble();
-            double d = (double)stream.ReadDouble();
+            double d = stream.ReadDouble();
             stream.ReadDouble();
             stream.ReadDouble();
             stream.ReadDouble();
@@ -1265,10 +1265,10 @@ namespace OpenVDF
                   lineTypeSegment.Flag = (MiviTro.Render.LineTypeSegment.LineTypeElementType)(int)stream.ReadInt16();
                   lineTypeSegment.Shapenumber = stream.ReadUInt16();
                     stream.ReadBytes(structAddMemSize);
-                  lineTypeSegment.ShapeScale = (double)stream.ReadDouble();
-                  lineTypeSegment.ShapeRotation = (double)stream.ReadDouble();
-                  lineTypeSegment.ShapeOffsetX = (double)stream.ReadDouble();
-                  lineTypeSegment.ShapeOffsetY = (double)stream.ReadDouble();
+                  lineTypeSegment.ShapeScale = stream.ReadDouble();
+                  lineTypeSegment.ShapeRotation = stream.ReadDouble();
+                  lineTypeSegment.ShapeOffsetX = stream.ReadDouble();
+                  lineTypeSegment.ShapeOffsetY = stream.ReadDouble();
                   lineTypeSegment.shapefontfilename = stream.ReadASCIIChars(64);
                   lineTypeSegment.ShapeText = stream.ReadASCIIChars(64);
                     if (index2 < num2)
@@ -1287,10 +1287,10 @@ namespace OpenVDF
         public static MiviTro.Professional.vdObjects.vdPalette ReadPalette(MiviTro.Professional.vdObjects.vdPalette ret, MiviTro.Professional.Serialize.vdfReader stream)
         {
             ret.RemoveAll();
-            int num1 = (int)stream.ReadInt32();
+            int num1 = stream.ReadInt32();
             ret.Background = Color.FromArgb((int)(byte)num1, (int)(byte)(num1 >> 8), (int)(byte)(num1 >> 16));
             for (int index = 0; index < (int)byte.MaxValue; ++index) {
-            int num2 = (int)stream.ReadInt32();
+            int num2 = stream.ReadInt32();
             MiviTro.Professional.vdObjects.vdColor colornew = new MiviTro.Professional.vdObjects.vdColor();
             colornew.FromRGB((byte)num2, (byte)(num2 >> 8), (byte)(num2 >> 16));
               ret.AddItem(colornew);
@@ -1309,7 +1309,7 @@ namespace OpenVDF
         {
             MiviTro.Professional.vdFigures.vdPoint point = new MiviTro.Professional.vdFigures.vdPoint();
             point.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            point.LineTypeScale = (double)stream.ReadDouble();
+            point.LineTypeScale = stream.ReadDouble();
             point.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             point.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -1317,7 +1317,7 @@ namespace OpenVDF
             point.ToolTip = stream.ReadVDFString();
             point.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)point, point.Handle, stream);
-            point.PenWidth = (double)stream.ReadDouble();
+            point.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(point.PenColor, stream);
             point.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
             int num2 = (int)stream.ReadDouble();
@@ -1381,7 +1381,7 @@ namespace OpenVDF
         {
             MiviTro.Professional.vdFigures.vdPolyhatch polyhatch = new MiviTro.Professional.vdFigures.vdPolyhatch();
             polyhatch.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            polyhatch.LineTypeScale = (double)stream.ReadDouble();
+            polyhatch.LineTypeScale = stream.ReadDouble();
             polyhatch.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             polyhatch.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -1389,14 +1389,14 @@ namespace OpenVDF
             polyhatch.ToolTip = stream.ReadVDFString();
             polyhatch.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)polyhatch, polyhatch.Handle, stream);
-            polyhatch.PenWidth = (double)stream.ReadDouble();
+            polyhatch.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(polyhatch.PenColor, stream);
             polyhatch.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
-            polyhatch.Thickness = (double)stream.ReadDouble();
+            polyhatch.Thickness = stream.ReadDouble();
             string name = stream.ReadVDFString();
             stream.Document.Layers.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)polyhatch, "Layer", name);
             StreamReader.ReadXproperties(polyhatch.XProperties, stream);
-            int num2 = (int)stream.ReadInt32();
+            int num2 = stream.ReadInt32();
             for (int index1 = 0; index1 < num2; ++index1) {
                 MiviTro.Professional.vdFigures.vdPolyline vdPolyline = new MiviTro.Professional.vdFigures.vdPolyline();
                 short num3 = stream.ReadInt16();
@@ -1409,7 +1409,7 @@ namespace OpenVDF
                 MiviTro.Professional.vdCollections.vdCurves vdCurves = new MiviTro.Professional.vdCollections.vdCurves();
                 polyhatch.PolyCurves.AddItem(vdCurves);
                 vdCurves.AddItem(vdPolyline);
-                int num4 = (int)stream.ReadInt32();
+                int num4 = stream.ReadInt32();
                 vdCurves.Operation = MiviTro.Geometry.GpcWrapper.ClippingOperation.vdCoIncludeIfSet;
             }
             MiviTro.Professional.vdObjects.vdHatchProperties hp = StreamReader.ReadHatchProperties(stream);
@@ -1443,9 +1443,9 @@ namespace OpenVDF
             StreamReader.ReadColor(hp.FillBkColor, stream);
             string name = stream.ReadVDFString();
             hp.HatchBlock = stream.Document.Blocks.FindName(name);
-            hp.HatchScale = (double)stream.ReadDouble();
+            hp.HatchScale = stream.ReadDouble();
             pline.VertexList = stream.ReadVertexesSHORT();
-            hp.HatchAngle = (double)stream.ReadDouble();
+            hp.HatchAngle = stream.ReadDouble();
             hp.HatchPattern.CopyFrom(StreamReader.ReadHatchPattern((MiviTro.Professional.vdPrimaries.vdHatchPattern)null, stream));
             hp.FillMode = (MiviTro.Professional.Constants.VdConstFill)num1;
             if (hp.FillMode == MiviTro.Professional.Constants.VdConstFill.vdFillModeHatchUserDefined && name != "")
@@ -1472,13 +1472,13 @@ namespace OpenVDF
             }
             printer.PrintAsAPIWhenPossible = stream.ReadInt16() == (short)0 ? false : true;
             printer.DocumentName = stream.ReadVDFString();
-            double num2 = Math.Abs(Math.Min(2147483647.0, (double)stream.ReadDouble()));
+            double num2 = Math.Abs(Math.Min(2147483647.0, stream.ReadDouble()));
             printer.margins.Left = (int)(num2 * 3.937007874015748);
-            double num3 = Math.Abs(Math.Min(2147483647.0, (double)stream.ReadDouble()));
+            double num3 = Math.Abs(Math.Min(2147483647.0, stream.ReadDouble()));
             printer.margins.Top = (int)(num3 * 3.937007874015748);
-            double num4 = Math.Abs(Math.Min(2147483647.0, (double)stream.ReadDouble()));
+            double num4 = Math.Abs(Math.Min(2147483647.0, stream.ReadDouble()));
             printer.margins.Right = (int)(num4 * 3.937007874015748);
-            double num5 = Math.Abs(Math.Min(2147483647.0, (double)stream.ReadDouble()));
+            double num5 = Math.Abs(Math.Min(2147483647.0, stream.ReadDouble()));
             printer.margins.Bottom = (int)(num5 * 3.937007874015748);
             printer.OutInBlackWhite = stream.ReadInt32() == 0 ? false : true;
             MiviTro.Geometry.DoubleArray doubleArray = stream.ReadDoubleArray(256);
@@ -1488,12 +1488,12 @@ namespace OpenVDF
             printer.Penwidth = Value;
             MiviTro.Geometry.gPoint pmin = new MiviTro.Geometry.gPoint();
             MiviTro.Geometry.gPoint pmax = new MiviTro.Geometry.gPoint();
-            pmin.x = (double)stream.ReadDouble();
-            pmin.y = (double)stream.ReadDouble();
-            pmax.x = (double)stream.ReadDouble();
-            pmax.y = (double)stream.ReadDouble();
+            pmin.x = stream.ReadDouble();
+            pmin.y = stream.ReadDouble();
+            pmax.x = stream.ReadDouble();
+            pmax.y = stream.ReadDouble();
             printer.PrintWindow = new MiviTro.Geometry.Box(pmin, pmax);
-            printer.PrintScale = new MiviTro.Professional.vdObjects.PrinterScale((double)stream.ReadDouble(), (double)stream.ReadDouble());
+            printer.PrintScale = new MiviTro.Professional.vdObjects.PrinterScale(stream.ReadDouble(), stream.ReadDouble());
             if (printer.Layout == null)
                 return;
             Rectangle paperSize = new Rectangle(printer.paperSize.Location, printer.paperSize.Size);
@@ -1542,9 +1542,9 @@ namespace OpenVDF
             MiviTro.Professional.vdFigures.vdRect rect = new MiviTro.Professional.vdFigures.vdRect();
             ReadCurve(rect, stream, out layername);
             rect.InsertionPoint = stream.ReadPoint();
-            rect.Rotation = (double)stream.ReadDouble();
-            rect.Width = (double)stream.ReadDouble();
-            rect.Height = (double)stream.ReadDouble();
+            rect.Rotation = stream.ReadDouble();
+            rect.Width = stream.ReadDouble();
+            rect.Height = stream.ReadDouble();
             MiviTro.Professional.vdPrimaries.vdFigure props = ReadCurveHatchProperties(rect, stream);
             stream.Document.Layers.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)props, "Layer", layername);
             return props;
@@ -1584,7 +1584,7 @@ namespace OpenVDF
         public static void ReadText(MiviTro.Professional.vdFigures.vdText text, MiviTro.Professional.Serialize.vdfReader stream)
         {
             text.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-         text.LineTypeScale= (double)stream.ReadDouble();
+         text.LineTypeScale= stream.ReadDouble();
             text.ExtrusionVector = stream.ReadVector();
             short num1 = stream.ReadInt16();
         text.visibility=num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -1592,23 +1592,23 @@ namespace OpenVDF
             text.ToolTip = stream.ReadVDFString();
             text.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)text, text.Handle, stream);
-            text.PenWidth = (double)stream.ReadDouble();
+            text.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(text.PenColor, stream);
             text.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
-            text.Thickness = (double)stream.ReadDouble();
+            text.Thickness = stream.ReadDouble();
             string name = stream.ReadVDFString();
             stream.Document.Layers.AddResolveProperty((MiviTro.Professional.vdObjects.vdObject)text, "Layer", name);
             StreamReader.ReadXproperties(text.XProperties, stream);
             text.InsertionPoint = stream.ReadPoint();
-            text.Height = (double)stream.ReadDouble();
-            text.Rotation = (double)stream.ReadDouble();
+            text.Height = stream.ReadDouble();
+            text.Rotation = stream.ReadDouble();
             text.TextString = stream.ReadVDFString();
             string name1 = stream.ReadVDFString();
             text.Style = stream.Document.TextStyles.Add(name1);
             text.HorJustify = (MiviTro.Professional.Constants.VdConstHorJust)(int)stream.ReadInt16();
             text.VerJustify = (MiviTro.Professional.Constants.VdConstVerJust)(int)stream.ReadInt16();
             text.Flag = (MiviTro.Professional.Constants.VdConstTextstyleFlag)(int)stream.ReadInt16();
-            double num2 = (double)stream.ReadDouble();
+            double num2 = stream.ReadDouble();
             text.AlignmentPoint = stream.ReadPoint();
             text.WidthFactor = num2;
         }
@@ -1626,8 +1626,8 @@ namespace OpenVDF
                 name = stream.Document.TextStyles.getUniqueTableName("Recover");
             style.Name = name;
             style.FontFile = stream.ReadVDFString();
-            style.Height = (double)stream.ReadDouble();
-            double num1 = (double)stream.ReadDouble();
+            style.Height = stream.ReadDouble();
+            double num1 = stream.ReadDouble();
             short num2 = (short)stream.ReadInt32();
             if (((int)num2 & 2) == 2)
                 style.Extra.Bold = true;
@@ -1667,7 +1667,7 @@ namespace OpenVDF
         public static string ReadVdFigure(MiviTro.Professional.vdPrimaries.vdFigure fig, MiviTro.Professional.Serialize.vdfReader stream)
         {
             fig.LineWeight = (MiviTro.Professional.Constants.VdConstLineWeight)(int)stream.ReadInt16();
-            fig.LineTypeScale = (double)stream.ReadDouble();
+            fig.LineTypeScale = stream.ReadDouble();
             MiviTro.Geometry.Vector vector = stream.ReadVector();
             short num1 = stream.ReadInt16();
             fig.visibility = num1 == (short)1 ? MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Visible : MiviTro.Professional.vdPrimaries.vdFigure.VisibilityEnum.Invisible;
@@ -1675,7 +1675,7 @@ namespace OpenVDF
             fig.ToolTip = stream.ReadVDFString();
             fig.Label = stream.ReadVDFString();
             StreamReader.ReadHandle((MiviTro.Professional.vdObjects.vdObject)fig, fig.Handle, stream);
-            fig.PenWidth = (double)stream.ReadDouble();
+            fig.PenWidth = stream.ReadDouble();
             StreamReader.ReadColor(fig.PenColor, stream);
             fig.LineType = StreamReader.ConvertFromVDF((int)stream.ReadInt16(), stream.Document.LineTypes);
             int num2 = (int)stream.ReadDouble();
@@ -1692,8 +1692,8 @@ namespace OpenVDF
             MiviTro.Professional.vdFigures.vdViewport viewport = new MiviTro.Professional.vdFigures.vdViewport();
             StreamReader.ReadVdFigure((MiviTro.Professional.vdPrimaries.vdFigure)viewport, stream);
             viewport.Center = stream.ReadPoint();
-            viewport.Width = (double)stream.ReadDouble();
-            viewport.Height = (double)stream.ReadDouble();
+            viewport.Width = stream.ReadDouble();
+            viewport.Height = stream.ReadDouble();
             int num1 = stream.ReadInt32();
             viewport.RenderMode = MiviTro.Render.vdRender.Mode.Wire2d;
             switch (num1)
@@ -1718,13 +1718,13 @@ namespace OpenVDF
                     viewport.RenderMode = MiviTro.Render.vdRender.Mode.Render;
                     break;
             }
-            viewport.ShowHidenEdges = (int)stream.ReadInt32() != 0;
+            viewport.ShowHidenEdges = stream.ReadInt32() != 0;
             viewport.ViewCenter = stream.ReadPoint();
-            viewport.ViewSize = (double)stream.ReadDouble();
+            viewport.ViewSize = stream.ReadDouble();
             MiviTro.Geometry.gPoint Target = stream.ReadPoint();
-            double Attitude = (double)stream.ReadDouble();
-            double Bank = (double)stream.ReadDouble();
-            double Heading = (double)stream.ReadDouble();
+            double Attitude = stream.ReadDouble();
+            double Bank = stream.ReadDouble();
+            double Heading = stream.ReadDouble();
             MiviTro.Geometry.Matrix Matrix = new MiviTro.Geometry.Matrix();
             Matrix.TranslateMatrix(-Target.x, -Target.y, -Target.z);
             Matrix.RotateZMatrix(-MiviTro.Geometry.Globals.DegreesToRadians(Heading));
@@ -1781,9 +1781,9 @@ namespace OpenVDF
             else if (num1 == (short)24 && ((int)index1 == 1010 || (int)index1 == 1013 || ((int)index1 == 1012 || (int)index1 == 1011)))
             {
               MiviTro.Geometry.gPoint gPoint = new MiviTro.Geometry.gPoint();
-                gPoint.x = (double)stream.ReadDouble();
-                gPoint.y = (double)stream.ReadDouble();
-                gPoint.z = (double)stream.ReadDouble();
+                gPoint.x = stream.ReadDouble();
+                gPoint.y = stream.ReadDouble();
+                gPoint.z = stream.ReadDouble();
                 xprop.PropValue = (object)gPoint;
             }
             else
