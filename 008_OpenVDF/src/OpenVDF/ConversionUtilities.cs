@@ -58,10 +58,10 @@ namespace OpenVDF
             }
 
             byte[] buffer=null;
-            int position=0;
-            int nlines=0;
-            int width=0;
-            int height=0;
+            int headerStart=0;
+            int headerLength=0;
+            int bitmapStart=0;
+            int bitmapLength=0;
             FileStream dwgStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                
             if(dwgStream==null) 
@@ -102,12 +102,12 @@ namespace OpenVDF
                     switch (dwgReader.ReadByte()) 
                     { 
                         case 1: 
-                            position = dwgReader.ReadInt32(); 
-                            nlines   = dwgReader.ReadInt32(); 
+                            headerStart  = dwgReader.ReadInt32(); 
+                            headerLength = dwgReader.ReadInt32(); 
                             break; 
                         case 2: 
-                            width  = dwgReader.ReadInt32(); 
-                            height = dwgReader.ReadInt32(); 
+                            bitmapStart  = dwgReader.ReadInt32(); 
+                            bitmapLength = dwgReader.ReadInt32(); 
                             break; 
                         default: 
                             dwgReader.ReadInt32(); 
@@ -118,16 +118,14 @@ namespace OpenVDF
                 // The header and bitmap ranges must both lie inside the file before seeking. The
                 // sums are widened to long so two large int32 values cannot overflow past the
                 // check.
-                if (height > 0 && 
-                    position >= 0 && nlines >= 0 && (long)position + nlines <= fileLength && 
-                    width >= 0 && (long)width + height <= fileLength) 
+                if (bitmapLength > 0 && 
+                    headerStart >= 0 && headerLength >= 0 && (long)headerStart + headerLength <= fileLength && 
+                    bitmapStart >= 0 && (long)bitmapStart + bitmapLength <= fileLength) 
                 { 
-                    dwgReader.BaseStream.Seek(position, SeekOrigin.Begin); 
-                    dwgReader.ReadBytes(nlines); 
-					// The width and height variables hold the bitmap's start offset and byte
-					// length, not pixel sizes.
-					dwgReader.BaseStream.Seek(width, SeekOrigin.Begin); 
-                    buffer = dwgReader.ReadBytes(height); 
+                    dwgReader.BaseStream.Seek(headerStart, SeekOrigin.Begin); 
+                    dwgReader.ReadBytes(headerLength); 
+					dwgReader.BaseStream.Seek(bitmapStart, SeekOrigin.Begin); 
+                    buffer = dwgReader.ReadBytes(bitmapLength); 
                     dwgReader.ReadBytes(16); 
                 } 
             } 
