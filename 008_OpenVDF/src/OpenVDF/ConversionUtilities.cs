@@ -609,12 +609,12 @@ namespace OpenVDF
 
             // The delegate passed in as Percent must stay referenced by the caller until the
             // native call returns, or the function pointer may become invalid.
-            IntPtr strPtr = Marshal.GetFunctionPointerForDelegate(Percent);
+            IntPtr percent = Marshal.GetFunctionPointerForDelegate(Percent);
 			IntPtr intptr = IntPtr.Zero;
             try
             {
                 IntPtr file = Marshal.StringToCoTaskMemUni(FileName);
-                intptr = procDelegate(file, strPtr);
+                intptr = procDelegate(file, percent);
                 if (intptr == IntPtr.Zero)
                 {
                     document.RaiseGenericError("vdDocument.Open", "Generic IO Error");
