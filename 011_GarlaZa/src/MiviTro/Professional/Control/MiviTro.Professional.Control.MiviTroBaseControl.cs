@@ -1149,27 +1149,25 @@ namespace MiviTro.Professional.Control
 					// Only visible entities of the active layout are exported, so the bounding box
 					// is not widened by hidden ones.
 					selection.AddRange(entities, vdSelection.AddItemCheck.RemoveInVisibleEntities);
-					int num = this.mDocument.ImageSaveSize;
+					int height = this.mDocument.ImageSaveSize;
 					MiviTro.Geometry.Box bound = selection.GetBoundingBox();
 					bound.TransformBy(document.ActiveRender.CurrentMatrix);
-					int height = this.mDocument.ImageSaveSize;
+					int width = this.mDocument.ImageSaveSize;
 					if (bound.Height > 0)
 					{
 						// Keeps the drawing's aspect ratio: with ImageSaveSize 1000 and bounds 400
 						// wide by 200 high, the width becomes 2000 and the height stays 1000. A
 						// zero-height box keeps a square image.
-						height = (int) (num * (bound.Width / bound.Height));
+						width = (int) (height * (bound.Width / bound.Height));
 					}
-					// The variable named height holds the computed width; the rectangle is width
-					// by ImageSaveSize.
-					Rectangle rect = new Rectangle(0, 0, height, num);
+					Rectangle rect = new Rectangle(0, 0, width, height);
 					MetafileFrameUnit unit = MetafileFrameUnit.Pixel;
 					// The metafile needs a reference device context; it is created here and must
 					// be deleted after the metafile is disposed.
 					System.IntPtr dC = GDI.IntCreateDC("DISPLAY", "", "", System.IntPtr.Zero);
 					Metafile image = new Metafile(fileName, dC, rect, unit, System.Drawing.Imaging.EmfType.EmfPlusDual, "FromMiviTro6");
 					Color background = document.ActiveRender.BkColor;
-					Size objsize = new Size(height, num);
+					Size objsize = new Size(width, height);
 					// Drawing goes into the file through this Graphics; it must be disposed before
 					// the metafile so that the records are flushed to disk.
 					Graphics graphics = Graphics.FromImage(image);
