@@ -1850,7 +1850,7 @@ namespace GCL
             }
             else
             {
-                sysVarsRow = (GCLDataSet.USysVarsRow)sysVarsRows[0];
+                sysVarsRow = sysVarsRows[0];
                 if (sysVarsRow != null)
                 {
 
@@ -1874,7 +1874,7 @@ namespace GCL
             projectRow = (GCLDataSet.ProjectInfoRow[])ds.ProjectInfo.Select();
             if (projectRow.Length == 0)
                 return;
-            proRow = (GCLDataSet.ProjectInfoRow)projectRow[0];
+            proRow = projectRow[0];
             if (proRow != null)
             {
                 WelmeDex.GGlobal.DEDbName = proRow.PricingPath.ToString();
@@ -2089,7 +2089,7 @@ namespace GCL
             GCLDataSet.USysVarsRow SysVars = null;
             if (SysVarsRows.Length == 0)
                 return;
-            SysVars = (GCLDataSet.USysVarsRow)SysVarsRows[0];
+            SysVars = SysVarsRows[0];
             if (SysVars != null)
             {
                 SysVars.BeginEdit();
