@@ -46,8 +46,7 @@ namespace RenderFormats {
 		string DoubleToString(double value)
 		{
 			int i = (int)(value + 0.49999);
-			string s = i.ToString();
-			return s;
+			return i.ToString();
 		}
 		/// <summary>
 		/// Only the image frame is plotted, as a closed rectangle of the image size.
@@ -332,8 +331,7 @@ namespace RenderFormats {
 		{
 			gPoint pt1;
 			pt1=hpglMatrix.Transform(pt);
-			string returnStr= DoubleToString(pt1.x) + "," + DoubleToString(pt1.y);
-			return returnStr;
+			return DoubleToString(pt1.x) + "," + DoubleToString(pt1.y);
 		}
 
 		public override void StartDraw(bool updateproperties)
@@ -354,8 +352,7 @@ namespace RenderFormats {
 
 		public override bool StreamToFile(System.IO.MemoryStream stream, string filename)
 		{
-			bool flag = base.StreamToFile(stream, filename); 
-			return flag;
+			return base.StreamToFile(stream, filename);
 		}
 		//Properties
 		public override float DpiY

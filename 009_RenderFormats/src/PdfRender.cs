@@ -412,8 +412,7 @@ namespace RenderFormats
                     strBin += cHexa[(int)result.GetValue(i) % base10];
                 else
                     strBin += result.GetValue(i);
-            string r = strBin.TrimStart((char)0x30);
-            return r;
+            return strBin.TrimStart((char)0x30);
         }
         /// <summary>
         /// Reads digits right to left, multiplying the place value by the base. Example: "1F" in
@@ -1063,8 +1062,7 @@ namespace RenderFormats
             else
                 if (fontfile != null && fontfile != "")
                     fontfile = Path.GetFileNameWithoutExtension(fontfile);
-            string fontnamewith = fontfile.Replace(' ', '_');
-            return fontnamewith;
+            return fontfile.Replace(' ', '_');
         }
         /// <summary>
         /// Standard fonts map to the fixed resource names written in writedefsAndFonts. Matching is
@@ -1579,8 +1577,7 @@ namespace RenderFormats
         }
         public override bool StreamToFile(System.IO.MemoryStream stream, string filename)
         {
-            bool istofile = base.StreamToFile(stream, filename);
-            return istofile;
+            return base.StreamToFile(stream, filename);
         }
         /// <summary>
         /// Bytes above 127 become backslash octal escapes. Example: 233 → \351. ASCII bytes pass
@@ -1605,8 +1602,7 @@ namespace RenderFormats
         /// </summary>
         private string SystemColorToString(Color color, bool isfill)
         {
-            string res = Serializer.DoubleToString(color.R / 255.0, DoublePrecisionFormat2) + " " + Serializer.DoubleToString(color.G / 255.0, DoublePrecisionFormat2) + " " + Serializer.DoubleToString(color.B / 255.0, DoublePrecisionFormat2) + (isfill ? " rg" : " RG");
-            return res;
+            return Serializer.DoubleToString(color.R / 255.0, DoublePrecisionFormat2) + " " + Serializer.DoubleToString(color.G / 255.0, DoublePrecisionFormat2) + " " + Serializer.DoubleToString(color.B / 255.0, DoublePrecisionFormat2) + (isfill ? " rg" : " RG");
         }
         /// <summary>
         /// Writes one glyph procedure. The d1 operator declares the advance and the ink box, which

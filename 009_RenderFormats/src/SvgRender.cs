@@ -425,8 +425,7 @@ namespace RenderFormats
 		{
 			get
 			{
-				System.Drawing.Imaging.ImageFormat imf = ImageFormat.Png;
-				return imf;
+				return ImageFormat.Png;
 			}
 		}
 
@@ -569,8 +568,7 @@ namespace RenderFormats
 		#region utilities
 		private string SystemColorToString(Color color)
 		{
-			string str="rgb("+color.R.ToString()+","+color.G.ToString()+","+color.B.ToString()+")";
-			return str;
+			return "rgb("+color.R.ToString()+","+color.G.ToString()+","+color.B.ToString()+")";
 		}
 		private string Matrix2dString(Matrix mat, double multiplay, string format)
 		{
