@@ -1966,20 +1966,17 @@ namespace MiviTro.Professional.Control
 		/// </summary>
 		private void Selections_OnAddItem(object sender, object item, ref bool cancel)
 		{
-			vdSelections sender2 = sender as vdSelections;
-			cancel = this.RaiseSelectionsAddItem(sender2, item as vdSelection);
+			cancel = this.RaiseSelectionsAddItem(sender as vdSelections, item as vdSelection);
 		}
 
 		private void Selections_OnRemoveAllItems(object sender)
 		{
-			vdSelections sender2 = sender as vdSelections;
-			this.RaiseSelectionsRemoveAllItems(sender2);
+			this.RaiseSelectionsRemoveAllItems(sender as vdSelections);
 		}
 
 		private void Selections_OnRemoveItem(object sender, object item)
 		{
-			vdSelections sender2 = sender as vdSelections;
-			this.RaiseSelectionsRemoveItem(sender2, item as vdSelection);
+			this.RaiseSelectionsRemoveItem(sender as vdSelections, item as vdSelection);
 		}
 
 		/// <summary>
