@@ -1087,7 +1087,7 @@ namespace MiviTro.Professional.Control
 		{
 			// Converter progress arrives as whole percent, for example 45 becomes 0.45 for the
 			// meter.
-			this.ActiveDocument.MeterProgress.SetProgressBarPercent(((double) val) / 100.0);
+			this.ActiveDocument.MeterProgress.SetProgressBarPercent(val / 100.0);
 		}
 
 		private void OnProgress(object sender, long percent, string jobDescription)
