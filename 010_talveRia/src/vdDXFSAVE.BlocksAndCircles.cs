@@ -520,7 +520,7 @@ namespace talveRia
             {
                 // Line weight is written as the enum's hash code, which for an enum is its
                 // underlying integer value.
-                AddRecord(370, ((object)entity.LineWeight).GetHashCode().ToString());
+                AddRecord(370, entity.LineWeight.GetHashCode().ToString());
             }
             if (entity.LineTypeScale != 1.0)
             {

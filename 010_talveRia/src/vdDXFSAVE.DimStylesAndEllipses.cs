@@ -677,7 +677,7 @@ namespace talveRia
 
         private MiviTro.Geometry.Vertexes AddDumpPoint(MiviTro.Geometry.Vertexes vertexlist)
         {
-            gPoint np = new gPoint(((gPoint)vertexlist[0]).x + 1E-07, ((gPoint)vertexlist[0]).y, ((gPoint)vertexlist[0]).z);
+            gPoint np = new gPoint(vertexlist[0].x + 1E-07, vertexlist[0].y, vertexlist[0].z);
             Vertexes returnpoints = new Vertexes();
             returnpoints.Add(vertexlist[0]);
             returnpoints.Add(np);

@@ -103,7 +103,7 @@ namespace talveRia
                 }
             }
             //saveviewport
-            vdLayout actLayOut = (vdLayout)MainDoc.ActiveLayOut;
+            vdLayout actLayOut = MainDoc.ActiveLayOut;
             // When model space is active, the first layout is used for the paper-space output.
             if (actLayOut.Name.ToLower () =="model")actLayOut = MainDoc.LayOuts[0];
 

@@ -514,7 +514,7 @@ namespace talveRia
 				addcommonproperties(ent,owner,"AcDbRasterImage",add67);
 
 				AddRecord(90,"0");
-				MiviTro.Geometry.gPoint PT = ((MiviTro.Professional.vdFigures.vdRect)ent).InsertionPoint ; 
+				MiviTro.Geometry.gPoint PT = ent.InsertionPoint ; 
 				AddRecord(10,PT.x);
 				AddRecord(20,PT.y);
 				AddRecord(30,PT.z);
@@ -531,10 +531,10 @@ namespace talveRia
 				{
 					Width = vdImageDef.Width;
 				}
-				VectU[0] = ((MiviTro.Professional.vdFigures.vdRect)ent).Width*Math.Cos(((MiviTro.Professional.vdFigures.vdRect)ent).Rotation)/Width;
-				VectU[1] = ((MiviTro.Professional.vdFigures.vdRect)ent).Width*Math.Sin(((MiviTro.Professional.vdFigures.vdRect)ent).Rotation)/Width;
-				VectV[0] = (((MiviTro.Professional.vdFigures.vdRect)ent).Height*Math.Cos(((MiviTro.Professional.vdFigures.vdRect)ent).Rotation+Math.PI/2))/Height;
-				VectV[1] = (((MiviTro.Professional.vdFigures.vdRect)ent).Height*Math.Sin(((MiviTro.Professional.vdFigures.vdRect)ent).Rotation+Math.PI/2))/Height;
+				VectU[0] = ent.Width*Math.Cos(ent.Rotation)/Width;
+				VectU[1] = ent.Width*Math.Sin(ent.Rotation)/Width;
+				VectV[0] = (ent.Height*Math.Cos(ent.Rotation+Math.PI/2))/Height;
+				VectV[1] = (ent.Height*Math.Sin(ent.Rotation+Math.PI/2))/Height;
 			
 				AddRecord(11,VectU[0]);
 				AddRecord(21,VectU[1]);

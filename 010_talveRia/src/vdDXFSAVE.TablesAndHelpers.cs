@@ -335,7 +335,7 @@ namespace talveRia
         /// </summary>
         MiviTro.Geometry.Vertexes fixpoints(MiviTro.Geometry.Vertexes vertexlist, MiviTro.Geometry.Vector ev)
         {
-            MiviTro.Geometry.Vertex firstp = new MiviTro.Geometry.Vertex(((MiviTro.Geometry.gPoint)vertexlist[0]).x, ((MiviTro.Geometry.gPoint)vertexlist[0]).y, ((MiviTro.Geometry.gPoint)vertexlist[0]).z, vertexlist[0].Bulge);
+            MiviTro.Geometry.Vertex firstp = new MiviTro.Geometry.Vertex(vertexlist[0].x, vertexlist[0].y, vertexlist[0].z, vertexlist[0].Bulge);
             // The seed point is far from typical coordinates, so the first comparison against it
             // should not drop a vertex.
             MiviTro.Geometry.Vertex lastp = new MiviTro.Geometry.Vertex(500000, 500000, 500000);

@@ -296,7 +296,7 @@ namespace talveRia
                 // The attribute's style is bound by name through a deferred resolve, while a
                 // definition below looks its style up immediately. A definition whose style is not
                 // yet loaded gets whatever FindName returns.
-                MainDoc.TextStyles.AddResolveProperty((object)vdAttrib, "Style", style);
+                MainDoc.TextStyles.AddResolveProperty(vdAttrib, "Style", style);
 				vdAttrib.ValueString = textString;
 				vdAttrib.TagString = tagString;
 				vdAttrib.InVisibleMode = inVisibleMode;

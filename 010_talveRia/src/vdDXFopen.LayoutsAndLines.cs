@@ -125,39 +125,39 @@ namespace talveRia
             // OLay is a scratch layout used only to gather extended data and print settings; they
             // are copied later to the real layout or to the model.
             MiviTro.Professional.vdObjects.vdXProperty curproperty;
-            curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.FindName("VD_EX_PRINTER_DWG_STYLE_SHEET");
+            curproperty = OLay.XProperties.FindName("VD_EX_PRINTER_DWG_STYLE_SHEET");
 
             if (curproperty == null)
-                curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.Add("VD_EX_PRINTER_DWG_STYLE_SHEET");
+                curproperty = OLay.XProperties.Add("VD_EX_PRINTER_DWG_STYLE_SHEET");
 
             curproperty.PropValue = stylesheet;
 
-            curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.FindName("VD_EX_PRINTER_SIZEX");
+            curproperty = OLay.XProperties.FindName("VD_EX_PRINTER_SIZEX");
 
             if (curproperty == null)
-                curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.Add("VD_EX_PRINTER_SIZEX");
+                curproperty = OLay.XProperties.Add("VD_EX_PRINTER_SIZEX");
 
             curproperty.PropValue = PageWidth;
 
-            curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.FindName("VD_EX_PRINTER_AVSIZEX");
+            curproperty = OLay.XProperties.FindName("VD_EX_PRINTER_AVSIZEX");
 
             if (curproperty == null)
-                curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.Add("VD_EX_PRINTER_AVSIZEX");
+                curproperty = OLay.XProperties.Add("VD_EX_PRINTER_AVSIZEX");
 
             curproperty.PropValue = PageWidth;
 
-            curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.FindName("VD_EX_PRINTER_SIZEY");
+            curproperty = OLay.XProperties.FindName("VD_EX_PRINTER_SIZEY");
 
             if (curproperty == null)
-                curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.Add("VD_EX_PRINTER_SIZEY");
+                curproperty = OLay.XProperties.Add("VD_EX_PRINTER_SIZEY");
 
             curproperty.PropValue = PageHeight;
 
 
-            curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.FindName("VD_EX_PRINTER_AVSIZEY");
+            curproperty = OLay.XProperties.FindName("VD_EX_PRINTER_AVSIZEY");
 
             if (curproperty == null)
-                curproperty = ((MiviTro.Professional.vdObjects.vdPrimary)(OLay)).XProperties.Add("VD_EX_PRINTER_AVSIZEY");
+                curproperty = OLay.XProperties.Add("VD_EX_PRINTER_AVSIZEY");
 
             curproperty.PropValue = PageHeight;
 
@@ -415,7 +415,7 @@ namespace talveRia
             this.Leader = addleader;
 
             // An empty or unknown layname falls through to addto.
-            MiviTro.Professional.vdPrimaries.vdLayout layout = (MiviTro.Professional.vdPrimaries.vdLayout)MainDoc.LayOuts.FindName(layname);
+            MiviTro.Professional.vdPrimaries.vdLayout layout = MainDoc.LayOuts.FindName(layname);
 
             if (layout != null)
             {
@@ -507,7 +507,7 @@ namespace talveRia
                 }
             } while (!(DXFKey.CodeStr == 0));
 
-            MiviTro.Professional.vdPrimaries.vdLayout layout = (MiviTro.Professional.vdPrimaries.vdLayout)MainDoc.LayOuts.FindName(layname);
+            MiviTro.Professional.vdPrimaries.vdLayout layout = MainDoc.LayOuts.FindName(layname);
             if (layout != null)
             {
                 layout.Entities.AddItem(ALine);

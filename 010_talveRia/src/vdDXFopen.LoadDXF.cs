@@ -42,7 +42,7 @@ namespace talveRia
                     while ((rec.CodeStr != 0L) && (rec.CodeStr != 0x3e9L));
                     // -1001 in exportvalue[0] tells the caller that this group was skipped and
                     // that the current record already starts the next group or entity.
-                    exportvalue[0] = (double)-1001;
+                    exportvalue[0] = -1001;
                     return true;
             }
             if (str == "ACAD")
@@ -690,7 +690,7 @@ namespace talveRia
             this.MainDoc.UndoHistory.PushEnable(false);
             this.MainDoc.ClearAll();
             this.tilemode = "1";
-            double length = (double)this.file.BaseStream.Length;
+            double length = this.file.BaseStream.Length;
             this.ttffonts = this.MainDoc.GetTTFFonts();
             this.ttfFonts = MiviTro.Professional.vdObjects.vdDocument.GetTTFFileNames();
             for (Section section = Record.FindNextSection(this.file); section != Section.EndOfFile; section = Record.FindNextSection(this.file))

@@ -51,7 +51,7 @@ namespace talveRia{
 						case 41:
 							if (HasBulge)
 							{
-								this.addextrapol(oldbulge, oldwidth, (MiviTro.Geometry.Vertex)vexes[cpt-1], vex, poline, layname, addto);
+								this.addextrapol(oldbulge, oldwidth, vexes[cpt-1], vex, poline, layname, addto);
 								vexes.RemoveAt(cpt - 1);
 								cpt--;
 								HasBulge = false;

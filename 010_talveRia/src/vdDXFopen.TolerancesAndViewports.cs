@@ -526,7 +526,7 @@ namespace talveRia
 			if (!islayout)			// We are adding a viewport entity
 			{										            
 	
-				((MiviTro.Professional.vdObjects.vdBaseObject)vpo).SetUnRegisterDocument(this.MainDoc);
+				vpo.SetUnRegisterDocument(this.MainDoc);
 				vpo.setDocumentDefaults();
 				InitFigureValues(vpo);
 

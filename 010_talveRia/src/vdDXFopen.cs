@@ -328,7 +328,7 @@ namespace talveRia
                                     vdLayer layerref = MainDoc.Layers.FindName(vert.m_layer);
 									if (layerref != null)
 									{
-										indexes.AddItem((int)layerref.PenColor.ColorIndex);
+										indexes.AddItem(layerref.PenColor.ColorIndex);
 									}
 									else
 									{
