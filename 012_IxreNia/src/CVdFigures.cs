@@ -925,7 +925,7 @@ namespace IxreNia
                     // item is deleted.
                     while (item != null && item.Deleted == true)
                     {
-                        item = (this.Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdDimstyle);
+                        item = this.Wrapper.ListPosition.Previous();
                     }
                     res = item;
                 }
@@ -951,7 +951,7 @@ namespace IxreNia
                     // is left on the returned item.
                     while (item != null && item.Deleted == true)
                     {
-                        item = (this.Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdDimstyle);
+                        item = this.Wrapper.ListPosition.Next();
                     }
                     res = item;
                 }
@@ -976,7 +976,7 @@ namespace IxreNia
                     // Keeps stepping back past deleted items, ending at a live item or null.
                     while (item != null && item.Deleted == true)
                     {
-                        item = (this.Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdDimstyle);
+                        item = this.Wrapper.ListPosition.Previous();
                     }
                     res = item;
                 }
@@ -1001,7 +1001,7 @@ namespace IxreNia
                     // From the first position, steps forward so Start returns the first live item.
                     while (item != null && item.Deleted == true)
                     {
-                        item = (this.Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdDimstyle);
+                        item = this.Wrapper.ListPosition.Next();
                     }
                     res = item;
                 }
@@ -1136,7 +1136,7 @@ namespace IxreNia
         {
             get
             {
-                return Wrapper as object;
+                return Wrapper;
             }
         }
 

@@ -214,7 +214,7 @@ namespace IxreNia
 					{
 						// If any element is not a point array, the whole read falls back to the
 						// flat form, and points added so far stay in the list.
-						pret.Add( Variant2GPoint (vars.GetValue( i )) as gPoint);
+						pret.Add( Variant2GPoint (vars.GetValue( i )));
 					}
 					return(pret);
 				}
@@ -529,7 +529,7 @@ namespace IxreNia
 				{
 					for(int i = vars.GetLowerBound(0); i <= vars.GetUpperBound(0); i++)
 					{
-						pret.Add( Variant2Vertex (vars.GetValue( i )) as Vertex);
+						pret.Add( Variant2Vertex (vars.GetValue( i )));
 					}
 					return(pret);
 				}
@@ -576,11 +576,11 @@ namespace IxreNia
 				}
 				try
 				{
-					(pret as gPoint).x = ParseValueAsDouble (vars.GetValue(vars.GetLowerBound(0)) );
-					(pret as gPoint).y = ParseValueAsDouble (vars.GetValue( vars.GetLowerBound(0) + 1 ));
+					pret.x = ParseValueAsDouble (vars.GetValue(vars.GetLowerBound(0)) );
+					pret.y = ParseValueAsDouble (vars.GetValue( vars.GetLowerBound(0) + 1 ));
 					if(count == 3)
 					{
-						(pret as gPoint).z = ParseValueAsDouble( vars.GetValue(vars.GetLowerBound(0) + 2));
+						pret.z = ParseValueAsDouble( vars.GetValue(vars.GetLowerBound(0) + 2));
 					}
 				}catch
 				{

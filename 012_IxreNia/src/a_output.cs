@@ -695,9 +695,9 @@ namespace IxreNia
                 int perer = 0;
                 // Reverses the getter mapping: 999 goes back to -1 and 998 to -2; all other values
                 // pass through unchanged.
-                if ((int)value == (int)999)
+                if ((int)value == 999)
                     perer = -1;
-                else if ((int)value == (int)998)
+                else if ((int)value == 998)
                     perer = -2;
                 else
                     perer = (int)value;
@@ -925,25 +925,25 @@ namespace IxreNia
                 {
                     if (Wrapper.Extra.Bold == true)
                     {
-                        flag |= (short)2;
+                        flag |= 2;
                     }
                 }
                 {
                     if (Wrapper.Extra.IsItalic == true)
                     {
-                        flag |= (short)4;
+                        flag |= 4;
                     }
                 }
                 {
                     if (Wrapper.Extra.IsUnderLine == true)
                     {
-                        flag |= (short)8;
+                        flag |= 8;
                     }
                 }
                 {
                     if (Wrapper.Extra.IsStrikeOut == true)
                     {
-                        flag |= (short)16;
+                        flag |= 16;
                     }
                 }
                 {

@@ -180,7 +180,7 @@ namespace IxreNia
             // loaded. For any other block it does nothing.
             if (this.XrefFlag == VDrawI5.VdConstXrefFlag.veXrefNone || this.Wrapper.ExternalReference == null)
                 return;
-            (new MiviTro.Professional.Dialogs.VdrawDialogs(this.Wrapper.ExternalReference as MiviTro.Professional.vdObjects.vdDocument, this.Wrapper.Document.ActionControl)).LayerControl();
+            (new MiviTro.Professional.Dialogs.VdrawDialogs(this.Wrapper.ExternalReference, this.Wrapper.Document.ActionControl)).LayerControl();
         }
 
 
@@ -243,7 +243,7 @@ namespace IxreNia
             {
                 // When the filter is off, Index counts raw positions, deleted figures included.
                 if (this.IgnoreDeleted == false)
-                    return cvdFigure.Create((MiviTro.Professional.vdPrimaries.vdFigure)this.Wrapper.Entities[Index]);
+                    return cvdFigure.Create(this.Wrapper.Entities[Index]);
                 int j = 0;
                 System.Collections.IEnumerator iEnumerator;
                 // When the filter is on, Index counts only live figures. An index past the live
@@ -259,7 +259,7 @@ namespace IxreNia
                         return cvdFigure.Create(fig);
                     j++;
                 }
-                return cvdFigure.Create((MiviTro.Professional.vdPrimaries.vdFigure)this.Wrapper.Entities[Index]);
+                return cvdFigure.Create(this.Wrapper.Entities[Index]);
             }
         }
 
@@ -302,7 +302,7 @@ namespace IxreNia
                 // figure. If all figures are deleted, the result is null.
                 while (fig != null && fig.Deleted == true)
                 {
-                    fig = this.Wrapper.Entities.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdFigure;
+                    fig = this.Wrapper.Entities.ListPosition.Previous();
                 }
                 obj = fig;
                 if (obj == null)
@@ -347,7 +347,7 @@ namespace IxreNia
                 // Skips forward over deleted figures. The cursor is left on the returned one.
                 while (fig != null && fig.Deleted == true)
                 {
-                    fig = this.Wrapper.Entities.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdFigure;
+                    fig = this.Wrapper.Entities.ListPosition.Next();
                 }
                 obj = fig;
                 if (obj == null)
@@ -386,7 +386,7 @@ namespace IxreNia
                 // Skips backward over deleted figures, in the same way as Last.
                 while (fig != null && fig.Deleted == true)
                 {
-                    fig = this.Wrapper.Entities.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdFigure;
+                    fig = this.Wrapper.Entities.ListPosition.Previous();
                 }
                 obj = fig;
                 if (obj == null)
@@ -409,7 +409,7 @@ namespace IxreNia
                 // Start moves forward from the first entity to reach the first live figure.
                 while (fig != null && fig.Deleted == true)
                 {
-                    fig = this.Wrapper.Entities.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdFigure;
+                    fig = this.Wrapper.Entities.ListPosition.Next();
                 }
                 obj = fig;
                 if (obj == null)

@@ -130,7 +130,7 @@ namespace IxreNia
                 // With the filter off, Index is a raw position, and deleted blocks count toward
                 // it.
                 if (this.IgnoreDeleted == false)
-                    return new cvdBlock((MiviTro.Professional.vdPrimaries.vdBlock)this.Wrapper[Index]);
+                    return new cvdBlock(this.Wrapper[Index]);
                 // With the filter on, Index counts only live blocks. For example, with blocks [A,
                 // B(deleted), C], index 1 gives C.
                 int j = 0;
@@ -149,7 +149,7 @@ namespace IxreNia
                 // An index beyond the live count falls back to raw indexing. The caller then gets
                 // the block at that raw position, which may be deleted, or an out-of-range error
                 // from the engine.
-                return new cvdBlock((MiviTro.Professional.vdPrimaries.vdBlock)this.Wrapper[Index]);
+                return new cvdBlock(this.Wrapper[Index]);
             }
         }
 
@@ -193,7 +193,7 @@ namespace IxreNia
                 // returned. If every block is deleted, the result is null.
                 while (blk != null && blk.Deleted == true)
                 {
-                    blk = this.Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdBlock;
+                    blk = this.Wrapper.ListPosition.Previous();
                 }
                 obj = blk;
                 if (obj == null)
@@ -216,7 +216,7 @@ namespace IxreNia
                 // past the end if none remain.
                 while (blk != null && blk.Deleted == true)
                 {
-                    blk = this.Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdBlock;
+                    blk = this.Wrapper.ListPosition.Next();
                 }
                 obj = blk;
                 if (obj == null)
@@ -238,7 +238,7 @@ namespace IxreNia
                 // Skips backward over deleted blocks, in the same way as Last.
                 while (blk != null && blk.Deleted == true)
                 {
-                    blk = this.Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdBlock;
+                    blk = this.Wrapper.ListPosition.Previous();
                 }
                 obj = blk;
                 if (obj == null)
@@ -261,7 +261,7 @@ namespace IxreNia
                 // block.
                 while (blk != null && blk.Deleted == true)
                 {
-                    blk = this.Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdBlock;
+                    blk = this.Wrapper.ListPosition.Next();
                 }
                 obj = blk;
                 if (obj == null)

@@ -234,12 +234,12 @@ namespace IxreNia
                 case VdConstDimOverWrite.TextColor:
                     // The color is cloned, changed and then assigned back, so the setter runs and
                     // the shared color instance held by the dimension is never edited in place.
-                    MiviTro.Professional.vdObjects.vdColor textcolor = Wrapper.TextColor.Clone() as MiviTro.Professional.vdObjects.vdColor;
+                    MiviTro.Professional.vdObjects.vdColor textcolor = Wrapper.TextColor.Clone();
                     textcolor.OldColorIndex = short.Parse(nvalue.ToString());
                     Wrapper.TextColor = textcolor;
                     break;
                 case VdConstDimOverWrite.ExtLineColor:
-                    MiviTro.Professional.vdObjects.vdColor extlinecolor = Wrapper.ExtLineColor.Clone() as MiviTro.Professional.vdObjects.vdColor;
+                    MiviTro.Professional.vdObjects.vdColor extlinecolor = Wrapper.ExtLineColor.Clone();
                     extlinecolor.OldColorIndex = short.Parse(nvalue.ToString());
                     Wrapper.ExtLineColor = extlinecolor;
                     break;
@@ -293,7 +293,7 @@ namespace IxreNia
                     // leaves the current arrow block unchanged and raises no error.
                     if (nvalue is string && nvalue.ToString() != "")
                     {
-                        MiviTro.Professional.vdPrimaries.vdBlock b = (MiviTro.Professional.vdPrimaries.vdBlock)Wrapper.Document.Blocks.FindName(nvalue as string);
+                        MiviTro.Professional.vdPrimaries.vdBlock b = Wrapper.Document.Blocks.FindName(nvalue as string);
                         if (b != null)
                             Wrapper.ArrowBlock = b;
                     }
@@ -308,7 +308,7 @@ namespace IxreNia
                     Wrapper.DimTm = double.Parse(nvalue.ToString());
                     break;
                 case VdConstDimOverWrite.DimLineColor:
-                    MiviTro.Professional.vdObjects.vdColor dlinecolor = Wrapper.DimLineColor.Clone() as MiviTro.Professional.vdObjects.vdColor;
+                    MiviTro.Professional.vdObjects.vdColor dlinecolor = Wrapper.DimLineColor.Clone();
                     dlinecolor.OldColorIndex = short.Parse(nvalue.ToString());
                     Wrapper.DimLineColor = dlinecolor;
                     break;

@@ -133,7 +133,7 @@ namespace IxreNia
             {
                 return false;
             }
-            MemoryStream m1 = new MemoryStream(Convert.FromBase64String((string)MemoryString));
+            MemoryStream m1 = new MemoryStream(Convert.FromBase64String(MemoryString));
             m1.Position = 0;
 
             // The stream is loaded as compressed, which matches SaveToMemoryString writing with
@@ -212,7 +212,7 @@ namespace IxreNia
                         // registration so that they can use its tables while staying outside its
                         // collections.
                         cvdColor icolor= new cvdColor(new vdColor());
-                        ((vdBaseObject)icolor.Wrapper).SetUnRegisterDocument(this.Wrapper);
+                        icolor.Wrapper.SetUnRegisterDocument(this.Wrapper);
                         return icolor;
                     }
                 case VDrawI5.VdConstObjectType.VD_HATCHPATTERN:
@@ -220,13 +220,13 @@ namespace IxreNia
                 case VDrawI5.VdConstObjectType.VD_PRINT:
                     {
                         vdPrint print = new vdPrint();
-                        ((vdBaseObject)print).SetUnRegisterDocument(this.Wrapper);
+                        print.SetUnRegisterDocument(this.Wrapper);
                         return new cvdPrint(print);
                     }
                 case VDrawI5.VdConstObjectType.VD_LINETYPE:
                     {
                         cvdLineType lineType = new cvdLineType(new vdLineType());
-                        ((vdBaseObject)lineType.Wrapper).SetUnRegisterDocument(this.Wrapper);
+                        lineType.Wrapper.SetUnRegisterDocument(this.Wrapper);
                         return lineType;
                     }
             }
@@ -301,7 +301,7 @@ namespace IxreNia
                 {
                     return null;
                 }
-                retVal = cvdFigure.Create(fig) as VDrawI5.vdPrimary;
+                retVal = cvdFigure.Create(fig);
             }
             // New objects are tied to this document without being registered in it, and primaries
             // also take the document's current defaults such as layer and pen.
@@ -817,7 +817,7 @@ namespace IxreNia
                     return GetWrapperObject(((Array)vdfObj).GetValue(0));
 
                 vdSelection sset = new vdSelection();
-                ((vdBaseObject)sset).SetUnRegisterDocument(this.Wrapper);
+                sset.SetUnRegisterDocument(this.Wrapper);
                 // The temporary set is named from its Id so that each one has a different name.
                 sset.Name = "TempSet_" + sset.Id.ToString();
                 foreach (object obj in (Array)vdfObj)
@@ -830,7 +830,7 @@ namespace IxreNia
             }
 
             if (vdfObj is vdPrimary)
-                return cvdPrimary.Create(vdfObj as vdPrimary) as VDrawI5.vdObject;
+                return cvdPrimary.Create(vdfObj as vdPrimary);
             if (vdfObj is vdDocument)
                 return new cvdDocument(vdfObj as vdDocument);
             if (vdfObj is vdImages)
@@ -1075,7 +1075,7 @@ namespace IxreNia
             ext.AddPoint(Variants.Variant2GPoint(UperRightPoint));
 
             vdSelection sSet = new vdSelection();
-            ((vdBaseObject)sSet).SetUnRegisterDocument(this.Wrapper);
+            sSet.SetUnRegisterDocument(this.Wrapper);
             // All entities of the action layout are added without owner checks, so that ToImage
             // can render them within the requested world box.
             sSet.AddRange(this.Wrapper.ActionLayout.Entities, vdSelection.AddItemCheck.dxfHasNoOwnerCheck);

@@ -24,7 +24,7 @@ namespace IxreNia
         {
             cvdFigure f = cvdFigure.Create(Name);
             this.AddItem(f);
-            return (vdFigure)f;
+            return f;
         }
 
         public vd3DFace Add3DFace(object VertexList)
@@ -45,7 +45,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(f);
 
-            return (vd3DFace)(new cvd3DFace(f));
+            return new cvd3DFace(f);
         }
 
         public vdArc AddArc(object CenterPoint, double Radius, double StartAngle, double EndAngle)
@@ -61,7 +61,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(arc);
 
-            return (vdArc)(new cvdArc(arc));
+            return new cvdArc(arc);
         }
 
         public vdAttrib AddAttrib(bool InVisibleMode, string TagString, string PromptString, string ValueString, object InsPoint, double Height)
@@ -79,7 +79,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(attribDef);
 
-            return (vdAttrib)(new cvdAttrib(attribDef));
+            return new cvdAttrib(attribDef);
         }
 
         public vdCircle AddCircle(object CenterPoint, double Radius)
@@ -93,7 +93,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(circ);
 
-            return (vdCircle)(new cvdCircle(circ));
+            return new cvdCircle(circ);
         }
 
         public vdDimension AddDimAligned(object ExtLine1Point, object ExtLine2Point, object LinePosition)
@@ -109,7 +109,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(dim);
 
-            return (vdDimension)(new cvdDimension(dim));
+            return new cvdDimension(dim);
         }
 
         public vdDimension AddDimAngular(object AngleVertex, object FirstEndPoint, object SecondEndPoint, object LinePosition)
@@ -126,7 +126,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(dim);
 
-            return (vdDimension)(new cvdDimension(dim));
+            return new cvdDimension(dim);
         }
 
         public vdDimension AddDimDiameter(object DefPoint1, object DefPoint2)
@@ -143,7 +143,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(dim);
 
-            return (vdDimension)(new cvdDimension(dim));
+            return new cvdDimension(dim);
         }
 
         public vdDimension AddDimRadial(object CenterPoint, object DefPoint2)
@@ -160,7 +160,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(dim);
 
-            return (vdDimension)(new cvdDimension(dim));
+            return new cvdDimension(dim);
         }
 
         public vdDimension AddDimRotated(object ExtLine1Point, object ExtLine2Point, object LinePosition, double RotationAngle)
@@ -177,7 +177,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(dim);
 
-            return (vdDimension)(new cvdDimension(dim));
+            return new cvdDimension(dim);
         }
 
         public vdEllipse AddEllipse(object CenterPoint, double MajorLength, double MinorLength)
@@ -194,7 +194,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(ell);
 
-            return (vdEllipse)(new cvdEllipse(ell));
+            return new cvdEllipse(ell);
         }
 
         public vdImage AddImage(string FileName, object InsertionPoint, double Scale)
@@ -215,7 +215,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(img);
 
-            return (vdImage)(new cvdImage(img));
+            return new cvdImage(img);
         }
 
         public bool AddItem(vdFigure Object)
@@ -241,7 +241,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(line);
 
-            return (vdLine)(new cvdLine(line));
+            return new cvdLine(line);
         }
 
         public vdPoint AddPoint(object point)
@@ -254,7 +254,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(pt);
 
-            return (vdPoint)(new cvdPoint(pt));
+            return new cvdPoint(pt);
         }
 
         public vdPolyface AddPolyFace(object VertexList, object FaceList)
@@ -270,7 +270,7 @@ namespace IxreNia
             cvdpolyface.FaceList = FaceList;
             this.Wrapper.AddItem(polyFace);
 
-            return (vdPolyface)(cvdpolyface);
+            return cvdpolyface;
         }
 
         public vdPolyhatch AddPolyHatch()
@@ -280,7 +280,7 @@ namespace IxreNia
             v.setDocumentDefaults();
 
             this.Wrapper.AddItem(v);
-            return (vdPolyhatch)(new cvdPolyhatch(v));
+            return new cvdPolyhatch(v);
         }
 
         public vdPolyline AddPolyLine(object VertexArray)
@@ -293,7 +293,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(vect);
 
-            return (vdPolyline)(new cvdPolyline(vect));
+            return new cvdPolyline(vect);
         }
 
         public vdRect AddRect(object InsertionPoint, double Width, double Height)
@@ -308,7 +308,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(rect);
 
-            return (vdRect)(new cvdRect(rect));
+            return new cvdRect(rect);
         }
 
         public vdText AddText(string TextString, object InsertionPoint, double Height)
@@ -323,7 +323,7 @@ namespace IxreNia
 
             Wrapper.AddItem(entText);
 
-            return (vdText)(new cvdText(entText));
+            return new cvdText(entText);
         }
 
         public vdViewport AddViewPort(object CenterPoint, double Width, double Height)
@@ -338,7 +338,7 @@ namespace IxreNia
 
             this.Wrapper.AddItem(vp);
 
-            return (vdViewport)(new cvdViewport(vp));
+            return new cvdViewport(vp);
         }
 
         public void ChangeOrder(vdFigure Object, short ToBack)
@@ -395,7 +395,7 @@ namespace IxreNia
             insert.CreateDefaultAttributes();
             // This only creates the insert; the caller decides whether to add it to the
             // collection.
-            return (vdInsert)(new cvdInsert(insert));
+            return new cvdInsert(insert);
         }
 
         public void EraseAll()
@@ -455,7 +455,7 @@ namespace IxreNia
         /// </summary>
         int GetItemIndex(vdFigure item)
         {
-            vdFigure f = (vdFigure)item;
+            vdFigure f = item;
             int index = 0;
 
             foreach (MiviTro.Professional.vdPrimaries.vdFigure entity in Wrapper)
@@ -478,7 +478,7 @@ namespace IxreNia
             // passed back to the caller.
             cvdInsert insert = (cvdInsert)CreateInsertObject(InsertionPoint, Name, Xscale, Yscale, Rotation);
             AddItem(insert);
-            return (vdInsert)insert;
+            return insert;
         }
 
         public bool MoveAfter(vdFigure sourceObj, vdFigure destObj)
@@ -486,7 +486,7 @@ namespace IxreNia
             // The source is removed first and the destination index is looked up afterwards, so
             // destPosition already reflects the shifted list. Looking it up before the removal
             // would land one slot off whenever the source sits before the destination.
-            vdFigure obj = (vdFigure)sourceObj;
+            vdFigure obj = sourceObj;
             int sourcePosition = this.GetItemIndex(sourceObj);
             Wrapper.RemoveAt(sourcePosition);
             int destPosition = this.GetItemIndex(destObj);
@@ -500,7 +500,7 @@ namespace IxreNia
 
         public bool MoveBefore(vdFigure sourceObj, vdFigure destObj)
         {
-            vdFigure obj = (vdFigure)sourceObj;
+            vdFigure obj = sourceObj;
             int sourcePosition = this.GetItemIndex(sourceObj);
             Wrapper.RemoveAt(sourcePosition);
             int destPosition = this.GetItemIndex(destObj);

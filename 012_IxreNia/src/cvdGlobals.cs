@@ -310,16 +310,16 @@ namespace IxreNia
                 var ptr = Wrapper.ListPosition.Last();
                 if (IgnoreDeleted)
                 {
-                    var o = ptr as vdXProperty;
+                    var o = ptr;
                     // Walks backward from the end until it reaches a live item. This returns null
                     // when every item is deleted.
                     while (o != null && o.Deleted)
-                        o = Wrapper.ListPosition.Previous() as vdXProperty;
+                        o = Wrapper.ListPosition.Previous();
                     ptr = o;
                 }
                 if (ptr == null)
                     return null;
-                return new cvdXproperty(ptr as vdXProperty);
+                return new cvdXproperty(ptr);
             }
         }
         public VDrawI5.vdXProperty Next
@@ -329,16 +329,16 @@ namespace IxreNia
                 var ptr = Wrapper.ListPosition.Next();
                 if (IgnoreDeleted)
                 {
-                    var o = ptr as vdXProperty;
+                    var o = ptr;
                     // Keeps moving forward past deleted items. This leaves the cursor on the item
                     // it returns, or past the end.
                     while (o != null && o.Deleted)
-                        o = Wrapper.ListPosition.Next() as vdXProperty;
+                        o = Wrapper.ListPosition.Next();
                     ptr = o;
                 }
                 if (ptr == null)
                     return null;
-                return new cvdXproperty(ptr as vdXProperty);
+                return new cvdXproperty(ptr);
             }
         }
         public VDrawI5.vdXProperty Previous
@@ -348,16 +348,16 @@ namespace IxreNia
                 var ptr = Wrapper.ListPosition.Previous();
                 if (IgnoreDeleted)
                 {
-                    var o = ptr as vdXProperty;
+                    var o = ptr;
                     // Keeps moving backward past deleted items. This returns null once the start
                     // is passed.
                     while (o != null && o.Deleted)
-                        o = Wrapper.ListPosition.Previous() as vdXProperty;
+                        o = Wrapper.ListPosition.Previous();
                     ptr = o;
                 }
                 if (ptr == null)
                     return null;
-                return new cvdXproperty(ptr as vdXProperty);
+                return new cvdXproperty(ptr);
             }
         }
         public VDrawI5.vdXProperty Start
@@ -367,16 +367,16 @@ namespace IxreNia
                 var ptr = Wrapper.ListPosition.Start();
                 if (IgnoreDeleted)
                 {
-                    var o = ptr as vdXProperty;
+                    var o = ptr;
                     // Start may land on a deleted item, so the walk goes forward from it to the
                     // first live one.
                     while (o != null && o.Deleted)
-                        o = Wrapper.ListPosition.Next() as vdXProperty;
+                        o = Wrapper.ListPosition.Next();
                     ptr = o;
                 }
                 if (ptr == null)
                     return null;
-                return new cvdXproperty(ptr as vdXProperty);
+                return new cvdXproperty(ptr);
             }
         }
         #endregion
@@ -437,7 +437,7 @@ namespace IxreNia
                 // Figures are tested first because they are wrapped by cvdFigure.Create rather
                 // than by the name switch below.
                 if (wrapObj is MiviTro.Professional.vdPrimaries.vdFigure)
-                    return cvdFigure.Create(wrapObj as MiviTro.Professional.vdPrimaries.vdFigure) as VDrawI5.vdPrimary;
+                    return cvdFigure.Create(wrapObj as MiviTro.Professional.vdPrimaries.vdFigure);
                 // Only the exact runtime type name is matched. A subclass of one of these types
                 // falls to default and returns null.
                 switch (wrapObj.GetType().Name)

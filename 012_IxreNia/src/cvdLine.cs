@@ -43,7 +43,7 @@ namespace IxreNia
             // Sample points come back in the line's own coordinate system, so they are moved into
             // world coordinates through the ECS matrix before being handed out.
             gPoints pts;
-            pts = ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).GetSamplePoints(CurveResolution, PixelSize);
+            pts = Wrapper.GetSamplePoints(CurveResolution, PixelSize);
             Wrapper.ECSMatrix.Transform(pts);
             object var;
             var = Variants.GPoints2Variant(pts);
@@ -86,11 +86,11 @@ namespace IxreNia
         {
             get { 
                 object value;
-                value = Variants.GPoint2Variant(((MiviTro.Professional.vdFigures.vdCurve)Wrapper).ExtrusionVector);
+                value = Variants.GPoint2Variant(Wrapper.ExtrusionVector);
                 return value;
             }
             set { 
-                ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).ExtrusionVector = new Vector(Variants.Variant2GPoint(value)); 
+                Wrapper.ExtrusionVector = new Vector(Variants.Variant2GPoint(value)); 
             }
         }
 
@@ -102,7 +102,7 @@ namespace IxreNia
         {
             get { 
                 double value;
-                value = ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).Length();
+                value = Wrapper.Length();
                 return value;
             }
         }
@@ -124,11 +124,11 @@ namespace IxreNia
         {
             get { 
                 double value;
-                value = ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).Thickness;
+                value = Wrapper.Thickness;
                 return value; 
             }
             set { 
-                ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).Thickness = value; 
+                Wrapper.Thickness = value; 
             }
         }
 

@@ -82,7 +82,7 @@ namespace IxreNia
 
             // The cast assumes the argument is a cvdLineType from this layer; any other
             // implementation of the interface throws InvalidCastException.
-            Wrapper.MatchProperties((MiviTro.Professional.vdObjects.vdPrimary)((cvdLineType)from).Wrapper, Wrapper.Document);
+            Wrapper.MatchProperties(((cvdLineType)from).Wrapper, Wrapper.Document);
             return true;
         }
         /// <summary>

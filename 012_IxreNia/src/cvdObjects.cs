@@ -213,7 +213,7 @@ namespace IxreNia
                     // case the getter returns null even if the list still has items.
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous() as vdPrimaries.vdLayout;
+                        layout = this.Wrapper.ListPosition.Previous();
                     }
                     obj = layout;
                 }
@@ -237,7 +237,7 @@ namespace IxreNia
                     vdPrimaries.vdLayout layout = obj as vdPrimaries.vdLayout;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next() as vdPrimaries.vdLayout;
+                        layout = this.Wrapper.ListPosition.Next();
                     }
                     obj = layout;
                 }
@@ -259,7 +259,7 @@ namespace IxreNia
                     vdPrimaries.vdLayout layout = obj as vdPrimaries.vdLayout;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous() as vdPrimaries.vdLayout;
+                        layout = this.Wrapper.ListPosition.Previous();
                     }
                     obj = layout;
                 }
@@ -283,7 +283,7 @@ namespace IxreNia
                     vdPrimaries.vdLayout layout = obj as vdPrimaries.vdLayout;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next() as vdPrimaries.vdLayout;
+                        layout = this.Wrapper.ListPosition.Next();
                     }
                     obj = layout;
                 }
@@ -332,7 +332,7 @@ namespace IxreNia
             // The array is sized by the filtered Count and must match the filter in the loop
             // below.
             Array arr = Array.CreateInstance(typeof(object), this.Count);
-            foreach (vdPrimaries.vdLayer fig in (MiviTro.Professional.vdCollections.vdLayers)this.Wrapper)
+            foreach (vdPrimaries.vdLayer fig in this.Wrapper)
             {
                 if (!IgnoreDeleted || !fig.Deleted)
                 {
@@ -475,7 +475,7 @@ namespace IxreNia
                     vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous() as vdPrimaries.vdLayer;
+                        layout = this.Wrapper.ListPosition.Previous();
                     }
                     obj = layout;
                 }
@@ -498,7 +498,7 @@ namespace IxreNia
                     vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next() as vdPrimaries.vdLayer;
+                        layout = this.Wrapper.ListPosition.Next();
                     }
                     obj = layout;
                 }
@@ -521,7 +521,7 @@ namespace IxreNia
                     vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous() as vdPrimaries.vdLayer;
+                        layout = this.Wrapper.ListPosition.Previous();
                     }
                     obj = layout;
                 }
@@ -544,7 +544,7 @@ namespace IxreNia
                     vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
                     while ((layout != null) && layout.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next() as vdPrimaries.vdLayer;
+                        layout = this.Wrapper.ListPosition.Next();
                     }
                     obj = layout;
                 }

@@ -158,7 +158,7 @@ namespace IxreNia
             int result;
             if (Index == 0)
             {
-                result = (int)MiviTro.Professional.vdObjects.vdColor.RGBFromSystem(Wrapper.Background);
+                result = MiviTro.Professional.vdObjects.vdColor.RGBFromSystem(Wrapper.Background);
             }
             else if (Index - 1 >= Wrapper.Count)
             {
@@ -166,7 +166,7 @@ namespace IxreNia
             }
             else
             {
-                result = (int)Wrapper[Index - 1].TrueColor;
+                result = Wrapper[Index - 1].TrueColor;
             }
             return result;
         }

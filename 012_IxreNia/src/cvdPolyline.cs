@@ -174,8 +174,8 @@ namespace IxreNia
         {
             // ExtrusionVector and Thickness are reached through a vdCurve cast so that the base
             // curve members are used.
-            get { return Variants.GPoint2Variant(((MiviTro.Professional.vdFigures.vdCurve)Wrapper).ExtrusionVector); }
-            set { ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).ExtrusionVector = new MiviTro.Geometry.Vector(Variants.Variant2GPoint(value)); }
+            get { return Variants.GPoint2Variant(Wrapper.ExtrusionVector); }
+            set { Wrapper.ExtrusionVector = new MiviTro.Geometry.Vector(Variants.Variant2GPoint(value)); }
         }
         public VDrawI5.VdConstPlineFlag flag
         {
@@ -205,8 +205,8 @@ namespace IxreNia
         }
         public override double Thickness
         {
-            get { return ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).Thickness; }
-            set { ((MiviTro.Professional.vdFigures.vdCurve)Wrapper).Thickness = value; }
+            get { return Wrapper.Thickness; }
+            set { Wrapper.Thickness = value; }
         }
         public object VertexList
         {

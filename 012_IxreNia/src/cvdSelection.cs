@@ -403,7 +403,7 @@ namespace IxreNia
                     // returned here.
                     while (vdf != null && vdf.Deleted)
                     {
-                        vdf = Wrapper.ListPosition.Previous() as vdFigure;
+                        vdf = Wrapper.ListPosition.Previous();
                     }
                     mmobject = vdf;
                 }
@@ -445,7 +445,7 @@ namespace IxreNia
                     // result means the end of the list was reached.
                     while (vdf != null && vdf.Deleted)
                     {
-                        vdf = Wrapper.ListPosition.Next() as vdFigure;
+                        vdf = Wrapper.ListPosition.Next();
                     }
                     mmobject = vdf;
                 }
@@ -463,7 +463,7 @@ namespace IxreNia
                     var vdf = mmobject as vdFigure;
                     while (vdf != null && vdf.Deleted)
                     {
-                        vdf = Wrapper.ListPosition.Previous() as vdFigure;
+                        vdf = Wrapper.ListPosition.Previous();
                     }
                     mmobject = vdf;
                 }
@@ -483,7 +483,7 @@ namespace IxreNia
                     // figures has to go forward with Next, unlike Last, which goes back.
                     while (vdf != null && vdf.Deleted)
                     {
-                        vdf = Wrapper.ListPosition.Next() as vdFigure;
+                        vdf = Wrapper.ListPosition.Next();
                     }
                     mmobject = vdf;
                 }

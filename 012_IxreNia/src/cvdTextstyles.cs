@@ -137,13 +137,13 @@ namespace IxreNia
         {
             get
             {
-                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Last() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Last();
                 if (IgnoreDeleted)
                 {
                     // Deleted entries are skipped backwards, so Last returns the last live style,
                     // or null if there is none.
                     while (st != null && st.Deleted)
-                        st = Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                        st = Wrapper.ListPosition.Previous();
                 }
                 if (st == null)
                     return null;
@@ -155,11 +155,11 @@ namespace IxreNia
         {
             get
             {
-                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Next();
                 if (IgnoreDeleted)
                 {
                     while (st != null && st.Deleted)
-                        st = Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                        st = Wrapper.ListPosition.Next();
                 }
                 if (st == null)
                     return null;
@@ -171,11 +171,11 @@ namespace IxreNia
         {
             get
             {
-                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Previous();
                 if (IgnoreDeleted)
                 {
                     while (st != null && st.Deleted)
-                        st = Wrapper.ListPosition.Previous() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                        st = Wrapper.ListPosition.Previous();
                 }
                 if (st == null)
                     return null;
@@ -187,12 +187,12 @@ namespace IxreNia
         {
             get
             {
-                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Start() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                MiviTro.Professional.vdPrimaries.vdTextstyle st = Wrapper.ListPosition.Start();
                 if (IgnoreDeleted)
                 {
                     // Deleted entries are skipped forwards from the start.
                     while (st != null && st.Deleted)
-                        st = Wrapper.ListPosition.Next() as MiviTro.Professional.vdPrimaries.vdTextstyle;
+                        st = Wrapper.ListPosition.Next();
                 }
                 if (st == null)
                     return null;

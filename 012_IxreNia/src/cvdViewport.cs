@@ -267,7 +267,7 @@ namespace IxreNia
             set
             {
                 
-                VdConstDrawMode val = (VdConstDrawMode)value;
+                VdConstDrawMode val = value;
                 // Values of 16 and below are handled here; larger values go to the second switch.
                 // Both vdDMHiddenEdges and vdDMWireFrame map to mode 0, so reading back after
                 // setting hidden edges gives vdDMWireFrame. Values that are not listed leave the

@@ -143,12 +143,12 @@ namespace IxreNia
             get
             {
                 // TrueColor is reinterpreted between uint and int with no range check.
-                int val = (int)Wrapper.TrueColor;
+                int val = Wrapper.TrueColor;
                 return val;
             }
             set
             {
-                Wrapper.TrueColor = (int)value;
+                Wrapper.TrueColor = value;
                 if (OnColorValueChanged != null) OnColorValueChanged(this);
             }
         }

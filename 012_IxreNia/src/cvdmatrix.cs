@@ -180,7 +180,7 @@ namespace IxreNia
         internal Matrix Wrapper
         {
             get { 
-                Matrix wrapObj = (Matrix)mObj;
+                Matrix wrapObj = mObj;
                 return wrapObj; 
             }
         }
@@ -188,7 +188,7 @@ namespace IxreNia
         public object WrapperObject
         {
             get { 
-                object value = (object)this.Wrapper;
+                object value = this.Wrapper;
                 return value; 
             }
         }

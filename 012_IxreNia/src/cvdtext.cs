@@ -62,7 +62,7 @@ namespace IxreNia
             i++;
             dim[i] = pnts[3].z;
             i++;
-            object outobj = (object)dim;
+            object outobj = dim;
             return outobj;
         }
 

@@ -145,8 +145,8 @@ public class cvdUtility : VDrawI5.vdUtility
 			}
 
 			MiviTro.Professional.vdFigures.IvdFillet filletC= (MiviTro.Professional.vdFigures.IvdFillet)entC;
-			((MiviTro.Professional.vdPrimaries.vdFigure)entC).Invalidate();
-			((MiviTro.Professional.vdPrimaries.vdFigure)entC2).Invalidate();
+			entC.Invalidate();
+			entC2.Invalidate();
 			// Undo grouping opens before the fillet edits both curves and closes after the arc is
 			// added, so one undo reverts the whole fillet. The group is closed on both success and
 			// failure.
@@ -159,15 +159,15 @@ public class cvdUtility : VDrawI5.vdUtility
 			{
 				if(Arc!=null)
 				{
-					((MiviTro.Professional.vdPrimaries.vdFigure)Arc).Invalidate();
+					Arc.Invalidate();
 					// The arc is only added when the fillet made one; a zero radius that just
 					// trims the corners returns true with newArcObject left unchanged.
-					Document.ActionLayout.Entities.AddItem((MiviTro.Professional.vdPrimaries.vdFigure)Arc);
+					Document.ActionLayout.Entities.AddItem(Arc);
 					newArcObject = new IxreNia.cvdArc(Arc);
 				}
 
-				((MiviTro.Professional.vdPrimaries.vdFigure)entC).Invalidate();
-				((MiviTro.Professional.vdPrimaries.vdFigure)entC2).Invalidate();
+				entC.Invalidate();
+				entC2.Invalidate();
 			}
 			this.Document.UndoHistory.StoreUndoGroup(false);
 			return Stat;
@@ -529,7 +529,7 @@ public class cvdUtility : VDrawI5.vdUtility
 			{
 				MiviTro.Professional.Dialogs.VdrawDialogs dlg=new MiviTro.Professional.Dialogs.VdrawDialogs(this.Document,Document.ActionControl);
 				cvdColor WrapColor=(cvdColor)incolor;
-				return new cvdColor(dlg.GetColorDlg(((IxreNia.cvdColor)WrapColor).Wrapper));
+				return new cvdColor(dlg.GetColorDlg(WrapColor.Wrapper));
 			}
 			return null;
 		}
@@ -554,7 +554,7 @@ public class cvdUtility : VDrawI5.vdUtility
 				MiviTro.Geometry.Vector pt=Ok as MiviTro.Geometry.Vector;
 				// A result that is not a Vector, such as typed text from the prompt, is passed
 				// back to the caller unchanged.
-				if(null==(MiviTro.Geometry.gPoint)pt)
+				if(null==pt)
 				{
 					return Ok;
 				}
@@ -589,7 +589,7 @@ public class cvdUtility : VDrawI5.vdUtility
 				Document.ActiveLayOut.ActionAdd(dist);
 				if ((dist.WaitToFinish()==MiviTro.Actions.StatusCode.Finished)&&(dist.Value is MiviTro.Geometry.gPoint))
 				{
-					return Variants.GPoint2Variant(((MiviTro.Render.vdRender)dist.Render).CurrentMatrix.Transform((dist.Value as MiviTro.Geometry.gPoint)));
+					return Variants.GPoint2Variant(dist.Render.CurrentMatrix.Transform((dist.Value as MiviTro.Geometry.gPoint)));
 				}
 			}
 			return null;
