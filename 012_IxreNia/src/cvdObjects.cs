@@ -472,12 +472,12 @@ namespace IxreNia
                 {
                     // Deleted layers are skipped backward from the last one. The result is null if
                     // every layer is deleted.
-                    vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
-                    while ((layout != null) && layout.Deleted)
+                    vdPrimaries.vdLayer layer = obj as vdPrimaries.vdLayer;
+                    while ((layer != null) && layer.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous();
+                        layer = this.Wrapper.ListPosition.Previous();
                     }
-                    obj = layout;
+                    obj = layer;
                 }
 
                 if (obj == null)
@@ -495,12 +495,12 @@ namespace IxreNia
                 object obj = this.Wrapper.ListPosition.Next();
                 if (IgnoreDeleted)
                 {
-                    vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
-                    while ((layout != null) && layout.Deleted)
+                    vdPrimaries.vdLayer layer = obj as vdPrimaries.vdLayer;
+                    while ((layer != null) && layer.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next();
+                        layer = this.Wrapper.ListPosition.Next();
                     }
-                    obj = layout;
+                    obj = layer;
                 }
 
                 if (obj == null)
@@ -518,12 +518,12 @@ namespace IxreNia
                 object obj = this.Wrapper.ListPosition.Previous();
                 if (IgnoreDeleted)
                 {
-                    vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
-                    while ((layout != null) && layout.Deleted)
+                    vdPrimaries.vdLayer layer = obj as vdPrimaries.vdLayer;
+                    while ((layer != null) && layer.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Previous();
+                        layer = this.Wrapper.ListPosition.Previous();
                     }
-                    obj = layout;
+                    obj = layer;
                 }
 
                 if (obj == null)
@@ -541,12 +541,12 @@ namespace IxreNia
                 object obj = this.Wrapper.ListPosition.Start();
                 if (IgnoreDeleted)
                 {
-                    vdPrimaries.vdLayer layout = obj as vdPrimaries.vdLayer;
-                    while ((layout != null) && layout.Deleted)
+                    vdPrimaries.vdLayer layer = obj as vdPrimaries.vdLayer;
+                    while ((layer != null) && layer.Deleted)
                     {
-                        layout = this.Wrapper.ListPosition.Next();
+                        layer = this.Wrapper.ListPosition.Next();
                     }
-                    obj = layout;
+                    obj = layer;
                 }
 
                 if (obj == null)
@@ -612,10 +612,10 @@ namespace IxreNia
         public vdHatchPattern FindName(string PatternName)
         {
 
-            MiviTro.Professional.vdPrimaries.vdHatchPattern layer = Wrapper.FindName(PatternName);
-            if (layer == null)
+            MiviTro.Professional.vdPrimaries.vdHatchPattern pattern = Wrapper.FindName(PatternName);
+            if (pattern == null)
                 return null;
-            return new cvdHatchPattern(layer);
+            return new cvdHatchPattern(pattern);
         }
 
 
