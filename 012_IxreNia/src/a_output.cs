@@ -684,24 +684,24 @@ namespace IxreNia
             {
                 // Negative line type codes from the conversion are reported offset by 1000, so -1
                 // becomes 999 and -2 becomes 998 to fit the enum.
-                int perer = OpenVDF.StreamReader.ConvertToVDF(Wrapper.LineType, Wrapper.Document.LineTypes);
-                if (perer < 0)
-                    perer = 1000 + perer;
-                return (VDrawI5.VdConstPen)perer;
+                int lineTypeCode = OpenVDF.StreamReader.ConvertToVDF(Wrapper.LineType, Wrapper.Document.LineTypes);
+                if (lineTypeCode < 0)
+                    lineTypeCode = 1000 + lineTypeCode;
+                return (VDrawI5.VdConstPen)lineTypeCode;
             }
             set
             {
                 //this is made to adopt the old VDPro5 line Types  files(*.lin)
-                int perer = 0;
+                int lineTypeCode = 0;
                 // Reverses the getter mapping: 999 goes back to -1 and 998 to -2; all other values
                 // pass through unchanged.
                 if ((int)value == 999)
-                    perer = -1;
+                    lineTypeCode = -1;
                 else if ((int)value == 998)
-                    perer = -2;
+                    lineTypeCode = -2;
                 else
-                    perer = (int)value;
-                Wrapper.LineType = OpenVDF.StreamReader.ConvertFromVDF(perer, Wrapper.Document.LineTypes);
+                    lineTypeCode = (int)value;
+                Wrapper.LineType = OpenVDF.StreamReader.ConvertFromVDF(lineTypeCode, Wrapper.Document.LineTypes);
             }
         }
 
