@@ -21,7 +21,7 @@ namespace talveRia
 
             string laynam = "";
             string layhandle = "";
-            string tabreler = "";
+            string ownerReference = "";
             string stylesheet = "";
             MiviTro.Geometry.gPoint Limmin = new MiviTro.Geometry.gPoint();
             MiviTro.Geometry.gPoint Limmax = new MiviTro.Geometry.gPoint();
@@ -108,7 +108,7 @@ namespace talveRia
                     case 73:
                         PlotOrigin = int.Parse(DXFKey.ValueStr); break;
                     case 330:
-                        tabreler = DXFKey.ValueStr; break;
+                        ownerReference = DXFKey.ValueStr; break;
                     case 1001:
                         // HasXprops advances the reader itself; the loop repeats while it stops on
                         // another 1001 application name, so several extended-data groups in a row
@@ -168,7 +168,7 @@ namespace talveRia
             {
                 // The paper layout is found through its 330 owner reference, not by its name; if
                 // nothing matches, the limits, margins and printer values read here are dropped.
-                MiviTro.Professional.vdPrimaries.vdLayout addlay = MainDoc.LayOuts.FindName(tabreler);
+                MiviTro.Professional.vdPrimaries.vdLayout addlay = MainDoc.LayOuts.FindName(ownerReference);
 
                 if (addlay != null)
                 {

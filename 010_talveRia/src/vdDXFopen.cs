@@ -46,7 +46,7 @@ namespace talveRia
 			string layoutname = "";
 			int flags = 0;
 			int polysurfacemesh = 0;
-			int spay_status = 0;
+			int splineFlag = 0;
 			int SurfaceMVertexCount = 0;
 			int SurfaceNVertexCount = 1;
 			bool closedPolyline = false;
@@ -130,7 +130,7 @@ namespace talveRia
 			if ((flags & 32) == 32) { IsPolySurfaceMesh = true; }
 			if ((flags & 64) == 64) { IsPolyfaceMesh = true; }
 			if ((flags & 16) == 16) { IsPolyLineMesh = true; }
-			if ((flags & 4) == 4) { spay_status = UniformBSplineFlag; }
+			if ((flags & 4) == 4) { splineFlag = UniformBSplineFlag; }
             // The mesh kinds become a vdPolyface; everything else becomes a vdPolyline, which
             // later casts rely on.
             if (IsPolyfaceMesh || IsPolyLineMesh)
@@ -152,11 +152,11 @@ namespace talveRia
 			{
 				if ((polysurfacemesh & 5) == 5)
 				{
-					spay_status = QuadraticBSplineFlag;
+					splineFlag = QuadraticBSplineFlag;
 				}
 				if ((polysurfacemesh & 6) == 6)
 				{
-					spay_status = UniformBSplineFlag;
+					splineFlag = UniformBSplineFlag;
 				}
 			}		
 			int count = 0;
@@ -177,7 +177,7 @@ namespace talveRia
 			{
                 // A null result adds nothing. Vertex counts and indices then only cover the
                 // vertices that were accepted.
-                vdDXFvertex dxfvertex=AddVertex(spay_status, mat);
+                vdDXFvertex dxfvertex=AddVertex(splineFlag, mat);
                 if (dxfvertex != null)
                 {
                     dxfverteces.AddItem(dxfvertex);
@@ -251,7 +251,7 @@ namespace talveRia
 				{
 					pline.Flag = VdConstPlineFlag.PlFlagCLOSE;
 				}
-				pline.SPlineFlag = (VdConstSplineFlag)spay_status;
+				pline.SPlineFlag = (VdConstSplineFlag)splineFlag;
 				pline.VertexList = vlist;
 				pline.Thickness = thickness;
                 // A zero or unset width leaves the default pen width untouched.
