@@ -49,9 +49,9 @@ namespace talveRia
             AddRecord(67, "1");
             AddRecord(8, MainDoc.ActiveLayer.Name);
             AddRecord(100, "AcDbBlockEnd");
-            // layoutvealari numbers the extra paper space blocks (*Paper_Space0, *Paper_Space1,
+            // paperSpaceNumber numbers the extra paper space blocks (*Paper_Space0, *Paper_Space1,
             // ...), while layoutvpcounter counts every layout written so far, including the first.
-            int layoutvealari = 0;
+            int paperSpaceNumber = 0;
             int layoutvpcounter = 0;
             string blockname = "";
             foreach (vdLayout layout in MainDoc.LayOuts)
@@ -78,7 +78,7 @@ namespace talveRia
                     }
                     else
                     {
-                        blockname = "*Paper_Space" + layoutvealari.ToString();
+                        blockname = "*Paper_Space" + paperSpaceNumber.ToString();
                         add = true;
                     }
                 }
@@ -98,7 +98,7 @@ namespace talveRia
                         }
                         else
                         {
-                            blockname = "*Paper_Space" + layoutvealari.ToString();
+                            blockname = "*Paper_Space" + paperSpaceNumber.ToString();
                             add = true;
                         }
                     }
@@ -125,13 +125,13 @@ namespace talveRia
                 // written empty.
                 if (add)
                 {
-                    // The viewport is given layoutvealari + 1, so it is numbered from 1 while the
+                    // The viewport is given paperSpaceNumber + 1, so it is numbered from 1 while the
                     // block suffix starts at 0.
-                    AddViewport(layout, blockname, layoutvealari + 1, bhandle);
+                    AddViewport(layout, blockname, paperSpaceNumber + 1, bhandle);
                     addblkentities(layout.Entities, bhandle, true);
                     // Increment only after the block name has been used, so names and viewport
                     // numbers stay in step.
-                    layoutvealari++;
+                    paperSpaceNumber++;
                 }
                 AddRecord(0, "ENDBLK");
                 AddRecord(5, new vdHandle(MainDoc.CreateNewHandle()).ToStringValue());

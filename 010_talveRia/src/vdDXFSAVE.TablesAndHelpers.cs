@@ -342,8 +342,8 @@ namespace talveRia
             MiviTro.Geometry.Vertex p = new MiviTro.Geometry.Vertex(0, 0, 0);
             int ii = 0;
 
-            MiviTro.Geometry.Vertexes lsttray = new MiviTro.Geometry.Vertexes(vertexlist.Count);
-            lsttray.Add(firstp);
+            MiviTro.Geometry.Vertexes cleaned = new MiviTro.Geometry.Vertexes(vertexlist.Count);
+            cleaned.Add(firstp);
             foreach (MiviTro.Geometry.Vertex vl in vertexlist)
             {
                 // Vertices equal to the first one are skipped, so a closing point that repeats the
@@ -351,7 +351,7 @@ namespace talveRia
                 if (!vl.AreEqual(lastp, equality) && !vl.AreEqual(firstp, equality))
                 {
                     p = new MiviTro.Geometry.Vertex(vl);
-                    lsttray.Add(p);
+                    cleaned.Add(p);
                     ii++;
                 }
 
@@ -360,10 +360,10 @@ namespace talveRia
 
             // When every vertex collapses onto the first one, AddDumpPoint pads the list so the
             // result has more than a single vertex.
-            if (lsttray.Count == 1)
-                lsttray = AddDumpPoint(lsttray);
+            if (cleaned.Count == 1)
+                cleaned = AddDumpPoint(cleaned);
 
-            return lsttray;
+            return cleaned;
         }
 
         MiviTro.Generics.vdArray<MiviTro.Professional.vdFigures.vdDimension> GetDimensions()
