@@ -14,14 +14,14 @@ namespace GCL.Tests
         public readonly string Exe = Path.Combine(Path.GetTempPath(), "gcl" + Guid.NewGuid().ToString("N"));
         public string Work { get { return Exe + "\\工程目录"; } }
 
-        /// <summary>The program's folder in the source tree (007_GCL: DataSet.xml, template, report, Block).</summary>
+        /// <summary>The program's folder in the source tree (GCL: DataSet.xml, template, report, Block).</summary>
         public static readonly string GclDir = FindGclDir();
 
         private static string FindGclDir()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "007_GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return Path.Combine(dir, "007_GCL");
+            while (!File.Exists(Path.Combine(dir, "GCL", "DataSet.xml"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return Path.Combine(dir, "GCL");
         }
 
         public ProgramFixture()

@@ -28,7 +28,7 @@ namespace GCL.Tests
         [Fact]
         public void SummaryReportShowsTheSavedAmounts()
         {
-            ProjectManage.ExePath = ProgramFixture.GclDir;   // the templates ship in 007_GCL\report, next to GCL.exe
+            ProjectManage.ExePath = ProgramFixture.GclDir;   // the templates ship in GCL\report, next to GCL.exe
             ProjectManage.ProjectName = root + "\\样板工程.gcl";
             ProjectManage.ProjectNameWithPath = Folder;
 
