@@ -823,19 +823,8 @@ namespace PelteDor.Floor
                 (GCLDataSet.PicInfoRow[])mUserData.PicInfo.Select("FloorId=" + floorId.ToString());
             // Takes the lowest suffix from 1 upward that no drawing on the floor already uses, so
             // with "图形-1" and "图形-2" present the next name is "图形-3".
-            for (bool taken = true; taken; )
-            {
-                taken = false;
-                foreach (GCLDataSet.PicInfoRow row in picRows)
-                {
-                    if (row.Name == name + "-" + i.ToString())
-                    {
-                        taken = true;
-                        i++;
-                        break;
-                    }
-                }
-            }
+            while (Array.Exists(picRows, row => row.Name == name + "-" + i.ToString()))
+                i++;
             return name + "-" + i.ToString();
         }
         /// <summary>
