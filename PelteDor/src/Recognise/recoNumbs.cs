@@ -668,7 +668,6 @@ namespace PelteDor.Recognise
                 }
                 else
                 {
-                    Matrix mati = GetConvertMatrix(ep as FigureStackItem, curFigure);
                     Box box = new Box( ((ep as FigureStackItem).mFigure as vdFigure).BoundingBox);
                     box.TransformBy((ep as FigureStackItem).mMatrix);
                     findeds.Add(box);
