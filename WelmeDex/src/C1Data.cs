@@ -393,6 +393,7 @@ namespace WelmeDex
         private object DeserializeObject(MemoryStream stream)
         {
             IFormatter binaryFormatter = new BinaryFormatter();
+            binaryFormatter.Binder = new C1DataBinder();
             stream.Position = 0;
             return binaryFormatter.Deserialize(stream);
         }
@@ -448,6 +449,25 @@ namespace WelmeDex
         public string  StyleFixedString;
         public object UserData;
     }
+    /// <summary>
+    /// Lets only the snapshot's own classes and plain cell values out of a stored grid; any other
+    /// type in the bytes is refused before it is made.
+    /// </summary>
+    internal class C1DataBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type != null && (type.Assembly == typeof(C1Data).Assembly || type.IsEnum || type.IsPrimitive
+                || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(DBNull)
+                || type.FullName == "System.UnitySerializationHolder"))
+            {
+                return type;
+            }
+            throw new SerializationException("Type not allowed in grid data: " + typeName);
+        }
+    }
+
     [Serializable()]
     public class ColFormatItem
     {

@@ -58,6 +58,7 @@ namespace WelmeDex
         private object DeserializeObject(MemoryStream stream)
         {
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new C1DataBinder();
             stream.Position = 0L;
             return formatter.Deserialize(stream);
         }
