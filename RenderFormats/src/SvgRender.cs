@@ -314,7 +314,7 @@ namespace RenderFormats
 				}
 				else
 				{
-					WriteAttributeString("font-family",style.FontFamily.Name);
+					WriteAttributeString("font-family",getFontFileName(style));
 				}
 				WriteAttributeString("font-size","1.0");
 				m_XmlWriter.WriteString(str);
