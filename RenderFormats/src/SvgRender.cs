@@ -589,14 +589,20 @@ namespace RenderFormats
 			if(IsScanMode || !Started)return;
 			if(ispop)
 			{
-				// Popping a clip closes the group opened when that clip was pushed.
+				// Popping a clip closes the pen group inside it and the group opened when that clip
+				// was pushed, then opens the current pen again outside it.
+				WriteEndPen();
 				WriteEndElement();//g
+				WriteStartCurrentPen();
 			}
 			else
 			{
 				vdArray<gPoints> allareas =ClippingRegion.GetPolygons();
 				if(allareas!=null)
 				{
+					// The pen group is closed before the clip group opens and opened again inside
+					// it, so that a pen change closes only the pen group.
+					WriteEndPen();
 					WriteStartElement("clipPath");
 					string clip="clipId"+pathid.ToString();
 					pathid++;
@@ -612,6 +618,7 @@ namespace RenderFormats
 					WriteStartElement("g");
 					WriteAttributeString("clip-path","url(#"+clip+")");
 					WriteAttributeString("fill", "none");
+					WriteStartCurrentPen();
 				}
 			}
 		}

@@ -100,7 +100,7 @@ namespace GCL.Tests
         }
 
         /// <summary>Renders the model in two passes (scan, then write) on a 200 x 100 pixel page showing (0,0)-(200,100) one unit a pixel.</summary>
-        private static string Render(RenderFormat render, vdDocument doc)
+        private static string Render(RenderFormat render, vdDocument doc, Action<RenderFormat> draw = null)
         {
             render.Width = 200;
             render.Height = 100;
@@ -115,6 +115,7 @@ namespace GCL.Tests
                 render.StartDraw(true);
                 render.StartPage();
                 foreach (vdFigure f in doc.Model.Entities) f.Draw(render);
+                draw?.Invoke(render);
                 render.EndPage();
                 render.EndDraw();
             }
@@ -152,6 +153,30 @@ namespace GCL.Tests
             Assert.StartsWith("IN;", hpgl);
             Assert.Contains("PU,0,0;PD;PA,4000,0;PU;", hpgl);
             Assert.Contains("PU,0,400;PD;PA,1600,400;", hpgl);
+        }
+
+        [Fact]
+        public void SvgClipGroupHoldsWhatIsDrawnWhileTheClipIsOn()
+        {
+            // A red pen is pushed inside a clip, and stays on after the clip is popped.
+            string svg = Render(new SvgRender(), new vdDocument(), r =>
+            {
+                r.PushClipPerigram(r.CurrentMatrix, new gPoints { new gPoint(10, 10), new gPoint(50, 10), new gPoint(50, 50), new gPoint(10, 50) });
+                r.PushPenstyle(new vdGdiPenStyle { color = Color.Red });
+                r.DrawLine(r, new gPoint(0, 20), new gPoint(60, 20));
+                r.PopClipPerigram();
+                r.DrawLine(r, new gPoint(0, 70), new gPoint(60, 70));
+                r.PopPenstyle();
+                r.DrawLine(r, new gPoint(0, 90), new gPoint(60, 90));
+            });
+            System.Xml.Linq.XDocument xml = System.Xml.Linq.XDocument.Parse(svg.Substring(svg.IndexOf('<')));
+            Func<double, string> lineAt = y => string.Join(" ", xml.Descendants().Where(e => e.Name.LocalName == "polyline"
+                    && e.Attribute("points").Value.StartsWith("0.000000," + (100 - y).ToString("0.000000", CultureInfo.InvariantCulture)))
+                .Select(e => (e.Ancestors().Any(a => a.Attribute("clip-path") != null) ? "clipped " : "")
+                    + e.Ancestors().First(a => a.Attribute("stroke") != null).Attribute("stroke").Value));
+            Assert.Equal("clipped rgb(255,0,0)", lineAt(20));
+            Assert.Equal("rgb(255,0,0)", lineAt(70));
+            Assert.Equal("rgb(0,0,0)", lineAt(90));
         }
 
         [Fact]
