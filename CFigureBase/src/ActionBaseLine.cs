@@ -26,6 +26,7 @@ namespace CFigureBase
             // The trailing vertex is the rubber point that follows the cursor until the next
             // click.
             line.VertexList.Add(reference);
+            SetAcceptedStringValues(new string[] { "Arc;A;a", "Close;C;c", "Undo;U;u" });
 
         }
 
@@ -84,10 +85,31 @@ namespace CFigureBase
 
             while (returnCode == MiviTro.Actions.StatusCode.ActionSuccedded)
             {
+                string option = action.Value as string;
+                // Enter or a right click ends the line; Close ends it back at its start point.
+                if (option == "" || option == "Close")
+                {
+                    if (option == "Close") line.VertexList.makeClosed();
+                    break;
+                }
+                // Undo drops the last picked point, never the start point.
+                if (option == "Undo" && line.VertexList.Count > 1) line.VertexList.RemoveAt(line.VertexList.Count - 1);
+                // Arc asks a point on the arc and then its end; the bulge goes to the arc's start vertex.
+                gPoint middle;
+                if (option == "Arc" && document.ActionUtility.getUserRefPoint(line.VertexList.Last(), out middle) == MiviTro.Actions.StatusCode.Success)
+                {
+                    var arc = new MiviTro.Professional.CommandActions.ActionPolyLineSecondArcPt(line.VertexList.Last(), middle, line.VertexList, document.ActiveLayOut);
+                    document.ActionAdd(arc);
+                    if (arc.WaitToFinish() == MiviTro.Actions.StatusCode.Success && arc.Value is Vertex)
+                    {
+                        line.VertexList.Last().Bulge = ((Vertex)arc.Value).Bulge;
+                        line.VertexList.Add(new gPoint((Vertex)arc.Value));
+                    }
+                }
                 // The rubber vertex already holds the clicked position; this append starts the
                 // next rubber segment.
-                line.VertexList.Add((gPoint)action.Value);
-                action = new ActionBaseLine((gPoint)action.Value, document.ActiveLayOut, line.VertexList); //here the action point is assigned to the last point of the generated polyline.
+                if (option == null) line.VertexList.Add((gPoint)action.Value);
+                action = new ActionBaseLine(new gPoint(line.VertexList.Last()), document.ActiveLayOut, line.VertexList); //here the action point is assigned to the last point of the generated polyline.
                 document.ActionAdd(action);
                 returnCode = action.WaitToFinish();
 

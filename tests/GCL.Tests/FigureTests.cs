@@ -159,6 +159,17 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void CmdBaseLineTakesTypedOptions()
+        {
+            vdDocument doc = new vdDocument();
+            // two points, u(ndo) the last, a(rc) through a point to its end, a point, c(lose); then a line a right click ends
+            Feed(doc, new gPoint(0, 0), new gPoint(1000, 0), new gPoint(3000, 0), "u", "a", new gPoint(1500, 500), new gPoint(2000, 0), new gPoint(2000, 1000), "c",
+                new gPoint(0, 2000), new gPoint(500, 2000), "");
+            Assert.Equal("0,0,0,0 1000,0,0,-1 2000,0,0,0 2000,1000,0,0 0,0,0,0", V(ActionBaseLine.CmdBaseLine(doc).VertexList));
+            Assert.Equal("0,2000,0,0 500,2000,0,0", V(ActionBaseLine.CmdBaseLine(doc).VertexList));
+        }
+
+        [Fact]
         public void CmdContinueBridgeEndsOnRightClick()
         {
             vdDocument doc = new vdDocument();
