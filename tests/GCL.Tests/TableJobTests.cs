@@ -46,6 +46,23 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void CalculatingAStainlessSteelPlateUsesItsDensity()
+        {
+            using (StoryFixture f = new StoryFixture())
+            {
+                // the duct template as a plate component (code A01001001, spec 长*宽*厚) of 不锈钢板, its amount GC*L
+                ((GCLDataSet.CompTemplateRow)f.Data.CompTemplate.Select("ID=18")[0]).Code = "A01001001";
+                int plate = StoryFixture.Component(f.Data, 18, "100*50*3").ID;
+                f.Data.UCompProperty.Select("CompID=" + plate + " AND Name='ppMat'")[0]["Value"] = "不锈钢板";
+                f.Data.UCompExpression.Select("CompID=" + plate)[0]["Expression"] = "GC*L";
+                f.Pipe(plate, 0, 2000);
+                f.Story.SavePic();
+                new CCalculateDraw(f.Data, (CCalculate)ProgramFixture.Field(f.Story, "Calculate")).CalAllDraw();
+                Assert.Equal(new[] { "7.93*(2) = 15.86" }, f.Data.UCompAmount.Select("PicID=" + f.Pic.ID).Cast<GCLDataSet.UCompAmountRow>().Select(r => r.ResultExp + " = " + r.Result));
+            }
+        }
+
+        [Fact]
         public void QuantityListShowsTheDrawingsAmounts()
         {
             using (StoryFixture f = new StoryFixture())

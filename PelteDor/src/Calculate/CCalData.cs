@@ -60,7 +60,7 @@ namespace PelteDor.Calculate
             string ppXs = "";
             string ppMaterial = "";
 
-            // Only the first three names are captured. Later duplicates of the same name overwrite
+            // Only these four names are captured. Later duplicates of the same name overwrite
             // earlier ones, and a null value becomes "".
             foreach (UCompPropertyRow curProp in curPropArray)
             {
@@ -74,6 +74,9 @@ namespace PelteDor.Calculate
                         break;
                     case "ppXs":
                         ppXs = (curProp.IsValueNull()) ? "" : curProp.Value;
+                        break;
+                    case "ppMat":
+                        ppMaterial = (curProp.IsValueNull()) ? "" : curProp.Value;
                         break;
                     default:
                         break;

@@ -891,6 +891,8 @@ namespace PelteDor.Calculate
                     sHeat = propertyRow.IsValueNull() ? "" : propertyRow.Value;
                 if (sName == "ppXs")
                     sXs = propertyRow.IsValueNull() ? "" : propertyRow.Value;
+                if (sName == "ppMat")
+                    sMaterial = propertyRow.IsValueNull() ? "" : propertyRow.Value;
             }
             // The ppHeat value is treated as millimetres, and an empty value as 0. The unit suffix
             // turns it into an expression in metres, and that expression is substituted as text
@@ -1149,7 +1151,7 @@ namespace PelteDor.Calculate
                     }
                     sRtValue = sRtValue + "\nGS=" + sHeat;
                     sRtValue += "\nGT=0";
-                    // sMaterial is never assigned anywhere, so GC is always 0 in this branch.
+                    // GC is the density of the plate material; any other material gives 0.
                     if (sMaterial == "钢板")
                         sRtValue += "\nGC=7.85";
                     else if (sMaterial == "不锈钢板")
