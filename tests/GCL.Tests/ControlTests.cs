@@ -51,6 +51,10 @@ namespace GCL.Tests
                         Assert.Equal(expected, Shapes(other.ActiveDocument));
                     }
                 }
+                Assert.True(doc.CommandAction.Undo(""));   // the circle goes: saved over the larger file, the file is what a new one would be
+                Assert.True(doc.SaveAs(Path.Combine(dir, "d.vdf")));
+                Assert.True(doc.SaveAs(Path.Combine(dir, "new.vdf")));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "new.vdf")), File.ReadAllBytes(Path.Combine(dir, "d.vdf")));
                 string bad = Path.Combine(dir, "bad.vdf");
                 File.WriteAllText(bad, "not a drawing");
                 Assert.False(doc.Open(bad));

@@ -1135,10 +1135,11 @@ namespace MiviTro.Professional.Control
 				// converter branch further down, which also handles .vdf.
 				if (fileName.EndsWith(".vdf", System.StringComparison.CurrentCultureIgnoreCase) && ((((document.Version != "VDF301") && (document.Version != "VDF302")) && ((document.Version != "VDF303") && (document.Version != "VDF304"))) && ((((document.Version != "VDF305") && (document.Version != "VDF306")) && ((document.Version != "VDF307") && (document.Version != "VDF308"))) && (((document.Version != "VDF400") && (document.Version != "VDF401")) && (document.Version != "VDF402") && (document.Version != "VDF403")))) && (((((document.Version != "VDF404") && (document.Version != "VDF405")) && (document.Version != "VDF406")) && (document.Version != "VDF500"))))
 				{
-					FileStream stream = File.OpenWrite(fileName);
-					vdfWriter writer = new vdfWriter(stream);
-					OpenVDF.StreamWriter.Write(writer, document, false);
-					stream.Close();
+					using (FileStream stream = File.Create(fileName))
+					{
+						vdfWriter writer = new vdfWriter(stream);
+						OpenVDF.StreamWriter.Write(writer, document, false);
+					}
 					success = true;
 				}
 				else if ((fileName.EndsWith(".emf", System.StringComparison.CurrentCultureIgnoreCase) || fileName.EndsWith(".wmf", System.StringComparison.CurrentCultureIgnoreCase)) && (fileName.EndsWith(".wmf", System.StringComparison.CurrentCultureIgnoreCase) || fileName.EndsWith(".emf", System.StringComparison.CurrentCultureIgnoreCase)))
