@@ -64,6 +64,17 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void DragEnteringBeforeADocumentIsSetIsNotTaken()
+        {
+            using (MiviTroBaseControl c = new MiviTroBaseControl())
+            {
+                DragEventArgs e = new DragEventArgs(new DataObject("text"), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.None);
+                ProgramFixture.Call(c, "OnDragEnter", e);
+                Assert.Equal(DragDropEffects.None, e.Effect);
+            }
+        }
+
+        [Fact]
         public void LineCommandTakesTwoClicksThenEscAndUndoes()
         {
             using (MiviTroBaseControl c = NewControl())

@@ -396,9 +396,11 @@ namespace MiviTro.Professional.Control
 
 		protected override void OnDragEnter(DragEventArgs drgevent)
 		{
-			// Uses mDocument.ActiveLayOut before the null check below, so a drag entering while no
-			// document is set throws here.
-			drgevent.Effect = DropTarget.GetDefualtEffect(drgevent, this.mDocument.ActiveLayOut);
+			// With no document set, the effect is left as it came in.
+			if (this.mDocument != null)
+			{
+				drgevent.Effect = DropTarget.GetDefualtEffect(drgevent, this.mDocument.ActiveLayOut);
+			}
 			base.OnDragEnter(drgevent);
 			if (!(((this.mDocument != null) && this.RaiseDragEnter(drgevent)) || (this.mDocument == null)))
 			{
