@@ -19,8 +19,8 @@ namespace IxreNia
         }
 
         /// <summary>
-        /// CombineMode 0 adds the loop as a union and any other value subtracts it. The new loop
-        /// goes last, so its index is the old Count.
+        /// CombineMode 1 adds the loop as a union and any other value subtracts it, as in
+        /// CombineList. The new loop goes last, so its index is the old Count.
         /// </summary>
         public VDrawI5.vdPolyline AddPolyPath(int CombineMode, object VertexArray)
         {
@@ -31,9 +31,8 @@ namespace IxreNia
             polyline.VertexList.AddRange(Variants.Variant2GPoints(VertexArray));
             hatchCurves.AddItem(polyline);
 
-            // The input mode here is 0 for add, while CombineList reports 1 for add. Callers have
-            // to map between the two conventions.
-            hatchCurves.Operation = CombineMode == 0 ? MiviTro.Geometry.GpcWrapper.ClippingOperation.Union : MiviTro.Geometry.GpcWrapper.ClippingOperation.Difference;
+            // The mode follows CombineList: 1 adds, any other value (such as 16) subtracts.
+            hatchCurves.Operation = CombineMode == 1 ? MiviTro.Geometry.GpcWrapper.ClippingOperation.Union : MiviTro.Geometry.GpcWrapper.ClippingOperation.Difference;
 
             VDrawI5.vdPolyline returnValue = new cvdPolyline(polyline);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using IxreNia;
 using MiviTro.Professional.vdFigures;
 using Xunit;
@@ -55,6 +56,16 @@ namespace GCL.Tests
             VDrawI5.vdDimstyle style = doc.DimStyles.Add("Pipes");
             style.ArrowName = "NoSuchBlock";
             Assert.Equal("", style.ArrowName);
+        }
+
+        [Fact]
+        public void PolyhatchLoopModesMatchCombineList()
+        {
+            EngineDocument engine = new EngineDocument();
+            VDrawI5.vdPolyhatch hatch = (VDrawI5.vdPolyhatch)new cvdDocument(engine).CreateInstance(VDrawI5.VdConstObjectType.VD_POLYHATCH);
+            hatch.AddPolyPath(1, new double[] { 0, 0, 0, 10, 0, 0, 10, 10, 0 });
+            hatch.AddPolyPath(16, new double[] { 2, 2, 0, 4, 2, 0, 4, 4, 0 });
+            Assert.Equal(new[] { 1, 16 }, ((Array)hatch.CombineList).Cast<int>().ToArray());
         }
 
         private delegate void Percent(int value);
