@@ -24,7 +24,8 @@ namespace IxreNia
         }
         /// <summary>
         /// Position of this line type in the document's LineTypes collection, found by a
-        /// case-insensitive name match; -1 when no entry matches.
+        /// case-insensitive name match; -1 when no entry matches. While deleted entries are
+        /// ignored they are not counted, as in the collection's indexer.
         /// </summary>
         public int Index
         {
@@ -33,6 +34,8 @@ namespace IxreNia
                 int i = 0;
                 foreach (MiviTro.Professional.vdPrimaries.vdLineType lType in Wrapper.Document.LineTypes)
                 {
+                    if (cvdDocument.mIgnoreDeleted && lType.Deleted)
+                        continue;
                     // Matching by name rather than by reference means the first entry whose name
                     // differs only in case wins.
                     if (string.Compare(lType.Name, Name, true) == 0)

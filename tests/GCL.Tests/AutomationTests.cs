@@ -68,6 +68,24 @@ namespace GCL.Tests
             Assert.Equal(new[] { 1, 16 }, ((Array)hatch.CombineList).Cast<int>().ToArray());
         }
 
+        [Fact]
+        public void LineTypeIndexSkipsDeletedEntriesWhenTheyAreIgnored()
+        {
+            EngineDocument engine = new EngineDocument();
+            VDrawI5.vdDocument doc = new cvdDocument(engine);
+            engine.LineTypes[0].Deleted = true;
+            doc.IgnoreDeleted = true;
+            try
+            {
+                VDrawI5.vdLineType dash = doc.LineTypes.FindName("DPIDash");
+                Assert.Equal("DPIDash", doc.LineTypes[dash.Index].Name);
+            }
+            finally
+            {
+                doc.IgnoreDeleted = false;
+            }
+        }
+
         private delegate void Percent(int value);
 
         [Fact]
