@@ -97,13 +97,13 @@ namespace IxreNia
             {
                 try
                 {
-                    // A read failure is shown in a message box and not rethrown, so the caller
-                    // gets no error signal and the document may be partly loaded.
+                    // A read failure is passed on to the caller, since this method has no return
+                    // value to report it; the document may then be partly loaded.
                     OpenVDF.StreamReader.ReadDocument(reader, this.Wrapper, true);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    MessageBox.Show(ex.Message);
+                    throw;
                 }
             }
             else

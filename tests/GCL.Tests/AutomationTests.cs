@@ -86,6 +86,14 @@ namespace GCL.Tests
             }
         }
 
+        [Fact]
+        public void CreateFromMemoryPassesOnAVdfReadFailure()
+        {
+            VDrawI5.vdDocument doc = new cvdDocument(new EngineDocument());
+            // The VDF header (5, 1) with nothing after it.
+            Assert.Throws<EndOfStreamException>(() => doc.CreateFromMemory(new byte[] { 5, 0, 0, 0, 1, 0, 0, 0 }, 8));
+        }
+
         private delegate void Percent(int value);
 
         [Fact]
