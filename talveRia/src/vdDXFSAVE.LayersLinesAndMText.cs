@@ -397,13 +397,14 @@ namespace talveRia
                         switch (mymtext.VerJustify)
                         {
                             case VdConstVerJust.Base:
-                                iHJ = 1;//top left
+                            case VdConstVerJust.Bottom:
+                                iHJ = 7;//bottom left
                                 break;
                             case VdConstVerJust.Center:
-                                iHJ = 7;//center left
+                                iHJ = 4;//middle left
                                 break;
                             case VdConstVerJust.Top:
-                                iHJ = 4;//bottom left
+                                iHJ = 1;//top left
                                 break;
                         }
                         break;
@@ -411,13 +412,14 @@ namespace talveRia
                         switch (mymtext.VerJustify)
                         {
                             case VdConstVerJust.Base:
-                                iHJ = 3;//top right
+                            case VdConstVerJust.Bottom:
+                                iHJ = 9;//bottom right
                                 break;
                             case VdConstVerJust.Center:
-                                iHJ = 9;//center right
+                                iHJ = 6;//middle right
                                 break;
                             case VdConstVerJust.Top:
-                                iHJ = 6;//bottom right
+                                iHJ = 3;//top right
                                 break;
                         }
                         break;
@@ -425,13 +427,14 @@ namespace talveRia
                         switch (mymtext.VerJustify)
                         {
                             case VdConstVerJust.Base:
-                                iHJ = 2;//top center
+                            case VdConstVerJust.Bottom:
+                                iHJ = 8;//bottom center
                                 break;
                             case VdConstVerJust.Center:
-                                iHJ = 8;//center center
+                                iHJ = 5;//middle center
                                 break;
                             case VdConstVerJust.Top:
-                                iHJ = 5;//bottom center
+                                iHJ = 2;//top center
                                 break;
                         }
                         break;

@@ -301,39 +301,39 @@ namespace talveRia{
 			switch (alignment) {
 				case 1:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Left;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
 					break;
 				case 2:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Center;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
 					break;
 				case 3:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Right;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
 					break;
 				case 4:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Left;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
 					break;
 				case 5:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Center;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
 					break;
 				case 6:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Right;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Top;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
 					break;
 				case 7:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Left;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
 					break;
 				case 8:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Center;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
 					break;
 				case 9:
 					Mtext.HorJustify = MiviTro.Professional.Constants.VdConstHorJust.Right;
-					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Middle;
+					Mtext.VerJustify = MiviTro.Professional.Constants.VdConstVerJust.Bottom;
 					break;
 			}
 			Mtext.Style = this.MainDoc.TextStyles.FindName(stylename);

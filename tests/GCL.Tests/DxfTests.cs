@@ -143,5 +143,44 @@ namespace GCL.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void MTextAttachmentSetsJustificationAndRoundTrips()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "mtext.dxf");
+                File.WriteAllText(file, ("0|SECTION|2|HEADER|9|$ACADVER|1|AC1015|0|ENDSEC|0|SECTION|2|TABLES|0|TABLE|2|STYLE|70|1" +
+                    "|0|STYLE|2|STANDARD|70|0|40|0|41|1|50|0|71|0|42|2.5|3|txt|0|ENDTAB|0|ENDSEC|0|SECTION|2|ENTITIES" +
+                    "|0|MTEXT|8|0|10|0|20|0|30|0|40|2.5|41|50|71|1|1|TL|0|MTEXT|8|0|10|0|20|0|30|0|40|2.5|41|50|71|5|1|MC" +
+                    "|0|MTEXT|8|0|10|0|20|0|30|0|40|2.5|41|50|71|9|1|BR|0|ENDSEC|0|EOF").Replace("|", "\r\n") + "\r\n");
+                vdDocument doc = Read(file);
+                for (int pass = 0; pass < 2; pass++)
+                {
+                    if (pass == 1)
+                    {
+                        doc.FileProperties.ExternalFileVersion = "DXF2000";
+                        string saved = Path.Combine(dir, "saved.dxf");
+                        Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                        doc = Read(saved);
+                    }
+                    vdMText[] m = doc.Model.Entities.OfType<vdMText>().ToArray();
+                    Assert.Equal(3, m.Length);
+                    vdMText tl = m.Single(t => t.TextString == "TL"), mc = m.Single(t => t.TextString == "MC"), br = m.Single(t => t.TextString == "BR");
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstHorJust.Left, tl.HorJustify);
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstVerJust.Top, tl.VerJustify);
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstHorJust.Center, mc.HorJustify);
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstVerJust.Middle, mc.VerJustify);
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstHorJust.Right, br.HorJustify);
+                    Assert.Equal(MiviTro.Professional.Constants.VdConstVerJust.Bottom, br.VerJustify);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
