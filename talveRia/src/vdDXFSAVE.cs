@@ -191,7 +191,8 @@ namespace talveRia
             this.AddRecord(70, num.ToString());
             // A built-in name is skipped here when an xproperty already uses it (compared
             // case-insensitively), because the loop below writes that name. This stops the same
-            // application from being registered twice.
+            // application from being registered twice. The loop leaves out the exact name "ACAD",
+            // so that one is still written here.
             if (!allXpropertiesNames.Contains("VDEXTRAPARAM", true))
             {
                 this.AddRecord(0, "APPID");
@@ -212,7 +213,7 @@ namespace talveRia
                 this.AddRecord(2, "VD_TEMPHATCH");
                 this.AddRecord(70, "0");
             }
-            if (!allXpropertiesNames.Contains("ACAD", true))
+            if (!allXpropertiesNames.Contains("ACAD", true) || allXpropertiesNames.Contains("ACAD", false))
             {
                 this.AddRecord(0, "APPID");
                 this.AddRecord(5, new vdHandle(this.MainDoc.CreateNewHandle()).ToStringValue());

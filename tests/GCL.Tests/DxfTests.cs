@@ -182,5 +182,36 @@ namespace GCL.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AcadXPropertyLeavesAcadRegistered()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "plan.dxf");
+                File.WriteAllText(file, Plan.Replace("|", "\r\n") + "\r\n");
+                vdDocument doc = Read(file);
+                One<vdLine>(doc, "WALL").XProperties.Add("ACAD").PropValue = "x";
+                doc.FileProperties.ExternalFileVersion = "DXF2000";
+                string saved = Path.Combine(dir, "saved.dxf");
+                Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                string[] l = File.ReadAllLines(saved).Select(s => s.Trim()).ToArray();
+                int acad = 0;
+                for (int i = 0; i + 1 < l.Length; i += 2)
+                {
+                    if (l[i] != "0" || l[i + 1] != "APPID") continue;
+                    int j = i + 2;
+                    while (l[j] != "2") j += 2;
+                    if (l[j + 1] == "ACAD") acad++;
+                }
+                Assert.Equal(1, acad);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
