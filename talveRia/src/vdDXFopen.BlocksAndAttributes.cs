@@ -805,15 +805,16 @@ namespace talveRia
 						        {
 							        return false;
 						        }
-						        // Degree, rational and periodic values are parsed only to validate
-						        // them and are then discarded.
+						        // Degree and periodic values are parsed only to validate them and
+						        // are then discarded. The rational flag tells whether a weight
+						        // follows each control point.
 						        int.Parse(currentRecord.ValueStr);
 						        this.ReadCurrentRecord();
 						        if (currentRecord.CodeStr != 73)
 						        {
 							        return false;
 						        }
-						        int.Parse(currentRecord.ValueStr);
+						        var rational = int.Parse(currentRecord.ValueStr);
 						        this.ReadCurrentRecord();
 						        if (currentRecord.CodeStr != 74)
 						        {
@@ -845,9 +846,9 @@ namespace talveRia
 						        {
 							        vertex = new Vertex();
 							        this.ReadCurrentRecord();
-							        // Each control point always uses three reads. A record that is
-							        // not x, y or weight is consumed and leaves that field at its
-							        // default.
+							        // Each control point uses two reads, and a third for its weight
+							        // when the spline is rational. A record that is not x, y or
+							        // weight is consumed and leaves that field at its default.
 							        if (currentRecord.CodeStr == 10)
 							        {
 								        vertex.x = double.Parse(currentRecord.ValueStr, MiviTro.Serialize.Activator.GetNumberFormat());
@@ -857,10 +858,13 @@ namespace talveRia
 							        {
 								        vertex.y = double.Parse(currentRecord.ValueStr, MiviTro.Serialize.Activator.GetNumberFormat());
 							        }
-							        this.ReadCurrentRecord();
-							        if (currentRecord.CodeStr == 42)
+							        if (rational != 0)
 							        {
-								        vertex.Bulge = double.Parse(currentRecord.ValueStr, MiviTro.Serialize.Activator.GetNumberFormat());
+								        this.ReadCurrentRecord();
+								        if (currentRecord.CodeStr == 42)
+								        {
+									        vertex.Bulge = double.Parse(currentRecord.ValueStr, MiviTro.Serialize.Activator.GetNumberFormat());
+								        }
 							        }
 							        vertex.z = 0;
 							        vertexes.Add(vertex);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using MiviTro.Geometry;
+using MiviTro.Professional.vdCollections;
 using MiviTro.Professional.vdFigures;
 using MiviTro.Professional.vdObjects;
 using MiviTro.Professional.vdPrimaries;
@@ -207,6 +208,37 @@ namespace GCL.Tests
                     if (l[j + 1] == "ACAD") acad++;
                 }
                 Assert.Equal(1, acad);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void HatchSplineEdgeWithoutWeightsKeepsItsPoints()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "hatch.dxf");
+                File.WriteAllText(file, ("0|SECTION|2|HEADER|9|$ACADVER|1|AC1015|0|ENDSEC|0|SECTION|2|ENTITIES" +
+                    "|0|HATCH|8|0|10|0|20|0|30|0|210|0|220|0|230|1|2|SOLID|70|1|71|0|91|1|92|1|93|2" +
+                    "|72|4|94|3|73|0|74|0|95|8|96|4|40|0|40|0|40|0|40|0|40|1|40|1|40|1|40|1|10|0|20|0|10|10|20|20|10|30|20|20|10|40|20|0" +
+                    "|72|1|10|40|20|0|11|0|21|0|97|0|75|0|76|1|98|0|0|ENDSEC|0|EOF").Replace("|", "\r\n") + "\r\n");
+                vdPolyhatch hatch = One<vdPolyhatch>(Read(file), "0");
+                vdCurves loop = Assert.Single(hatch.PolyCurves);
+                Assert.Equal(2, loop.Count);
+                vdPolyline spline = Assert.IsType<vdPolyline>(loop[0]);
+                Assert.Equal(4, spline.VertexList.Count);
+                At(0, 0, spline.VertexList[0]);
+                At(10, 20, spline.VertexList[1]);
+                At(30, 20, spline.VertexList[2]);
+                At(40, 0, spline.VertexList[3]);
+                vdLine line = Assert.IsType<vdLine>(loop[1]);
+                At(40, 0, line.StartPoint);
+                At(0, 0, line.EndPoint);
             }
             finally
             {
