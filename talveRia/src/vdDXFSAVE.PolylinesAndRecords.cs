@@ -303,9 +303,8 @@ namespace talveRia
 
                             newpoints.AddRange(points);
 
-                            // The rect emits its own 92 = 2 boundary-type record inside the loop.
-                            // Its four sample points follow.
-                            AddRecord(92, "2");
+                            // A rect alone in its loop is a polyline boundary whose 92 = 2 is
+                            // already written above. Its four sample points follow.
                             AddRecord(72, "0");
                             AddRecord(73, "1");
                             newpoints = fixpoints(newpoints, xvect);

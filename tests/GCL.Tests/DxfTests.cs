@@ -245,5 +245,37 @@ namespace GCL.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void HatchOfARectangleRoundTrips()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dxf" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                vdDocument doc = new vdDocument();
+                vdPolyhatch hatch = new vdPolyhatch();
+                hatch.SetUnRegisterDocument(doc);
+                hatch.setDocumentDefaults();
+                hatch.HatchProperties = new vdHatchProperties();
+                hatch.HatchProperties.FillMode = MiviTro.Professional.Constants.VdConstFill.VdFillModeSolid;
+                vdCurves loop = new vdCurves();
+                loop.AddItem(new vdRect { InsertionPoint = new gPoint(10, 20, 0), Width = 30, Height = 15 });
+                hatch.PolyCurves.AddItem(loop);
+                doc.Model.Entities.AddItem(hatch);
+                doc.FileProperties.ExternalFileVersion = "DXF2000";
+                string saved = Path.Combine(dir, "saved.dxf");
+                Assert.True(new vdDXFSAVE().SaveDXF(doc, saved));
+                vdPolyline pl = Assert.IsType<vdPolyline>(Assert.Single(Assert.Single(One<vdPolyhatch>(Read(saved), "0").PolyCurves)));
+                At(10, 20, pl.VertexList[0]);
+                At(40, 20, pl.VertexList[1]);
+                At(40, 35, pl.VertexList[2]);
+                At(10, 35, pl.VertexList[3]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
