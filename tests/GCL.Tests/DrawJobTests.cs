@@ -229,6 +229,40 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void CableAlongEitherOfTwoTraysAtThePoint()
+        {
+            using (StoryFixture f = new StoryFixture())
+            try
+            {
+                ManualDrawEntity.DrawBridge.IsShowLayBridgeStyle = false;
+                // two trays in a line, apart, both at the point 0,0: one leads to a lamp, the other to two
+                ActiveStory story = Story(f, 14, new gPoint(3000, 0), new gPoint(-1500, 0), new gPoint(-3000, 0), null);
+                story.PointComp();
+                Choose(story, 12);
+                foreach (object a in new object[] { new gPoint(50, 0), new gPoint(3000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
+                story.PLineComp();
+                Figures(story);
+                foreach (object a in new object[] { new gPoint(-50, 0), new gPoint(-3000, 0), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
+                story.PLineComp();
+                Choose(story, 9);
+                // every lamp reached is offered in the list; the first is taken
+                int offered = 0;
+                ProgramFixture.Answer<frmSelPdx>(d =>
+                {
+                    ListView list = (ListView)ProgramFixture.Field(d, "list_Pdx");
+                    offered = list.Items.Count;
+                    list.Items[0].Selected = true;
+                    ProgramFixture.Call(d, "btn_Sel_Click", null, EventArgs.Empty);
+                });
+                foreach (object a in new object[] { new gPoint(0, 0), new gPoint(0, 2000), null }) ((Queue<object>)f.Form.Tag).Enqueue(a);
+                ProgramFixture.Call(story, "btn_画线穿桥架_MouseDown", null, null);
+                Figures(story);
+                Assert.Equal(3, offered);
+            }
+            finally { ManualDrawEntity.DrawBridge.IsShowLayBridgeStyle = true; }
+        }
+
+        [Fact]
         public void Elevation()
         {
             using (StoryFixture f = new StoryFixture())

@@ -84,11 +84,11 @@ namespace PelteDor.Story
         {
             vdSelection vailFigures = new vdSelection();
             Bridge[] brides = GetBridgesByPoint(point);
+            // The hit counter runs on across the start trays, so the index-th hit is counted over
+            // all of them and a later tray's equipment follows the earlier trays'.
+            HaveFindIndex = 0;
             foreach (Bridge b in brides)
             {
-                // The hit counter restarts for every starting tray. The index-th hit is therefore
-                // counted within a single start tray's search, not across all of them.
-                HaveFindIndex = 0;
                 vailFigures.AddItem(b);
                 if (GetVaildFigures(vailFigures, index))
                 {
@@ -124,7 +124,7 @@ namespace PelteDor.Story
             }
             // Also accepts any tray whose centreline segment passes within half its Distance of
             // the point. This covers clicks inside the tray's width that the window scan misses. A
-            // tray found both ways may be added twice.
+            // tray found both ways is added once.
             foreach (vdFigure fig in vDraw.ActiveDocument.ActionLayout.Entities)
             {
                 if (fig.Deleted)
@@ -135,7 +135,7 @@ namespace PelteDor.Story
                     {
                         if (point.DistanceFromLine(((Bridge)fig).VertexList[j].AsgPoint(), ((Bridge)fig).VertexList[j - 1].AsgPoint()) <= ((Bridge)fig).Distance / 2)
                         {
-                            tmpSel.AddItem(fig);
+                            tmpSel.AddItem(fig, true);
                             break;
                         }
                     }
