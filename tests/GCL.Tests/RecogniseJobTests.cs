@@ -138,6 +138,33 @@ namespace GCL.Tests
         }
 
         [Fact]
+        public void ElectricLinePiecesJoinedOnlyAcrossAGapWithALineInIt()
+        {
+            using (StoryFixture f = Plan(10, new gPoint(2000, 2000)))
+            {
+                // two more pieces of the electric line in line with it, each 300 on: nothing lies in the first gap, a wall line crosses the second
+                MiviTro.Professional.vdObjects.vdDocument plan = f.VDraw.ActiveDocument.Blocks.FindName("myblock").ExternalReference;
+                MiviTro.Professional.vdFigures.vdLine elec = plan.Model.Entities.OfType<MiviTro.Professional.vdFigures.vdLine>().Single(l => l.Layer.Name == "ELEC");
+                foreach (double[] xy in new[] { new double[] { 4300, 2000, 6000, 2000 }, new double[] { 6300, 2000, 8000, 2000 }, new double[] { 6150, 1900, 6150, 2100 } })
+                {
+                    MiviTro.Professional.vdFigures.vdLine piece = (MiviTro.Professional.vdFigures.vdLine)elec.Clone(plan);
+                    piece.StartPoint = new gPoint(xy[0], xy[1]);
+                    piece.EndPoint = new gPoint(xy[2], xy[3]);
+                    if (xy[0] == xy[2]) piece.Layer = plan.Layers.FindName("WALL");
+                    plan.Model.Entities.AddItem(piece);
+                }
+                ProgramFixture.Click(f.Story, "btn_管线识别_Click");
+                PelteDor.Recognise.frmElectricRecognise form = Shown<PelteDor.Recognise.frmElectricRecognise>();
+                Press(form, "btn_Sel_MouseDown");
+                ProgramFixture.Answer(d => d.Close());
+                ProgramFixture.Click(form, "btn_Find_Click");
+                ProgramFixture.Click(form, "btn_All_Click");
+                form.Close();
+                Assert.Equal(new[] { "0,2000 4000,2000", "8000,2000 4300,2000" }, Lines(f));
+            }
+        }
+
+        [Fact]
         public void PipeRunBecomesTheComponentOfItsSizeLabel()
         {
             using (StoryFixture f = Plan(3, new gPoint(1000, 0)))             // 给水管 DN25; the pick on the bend's labelled run

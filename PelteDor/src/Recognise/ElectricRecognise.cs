@@ -38,6 +38,9 @@ namespace PelteDor.Recognise
         /// 存放符合用户要求的线图元
         /// </summary>
         private ArrayList figures = new ArrayList();
+        // For each line in figures, the entities of pDoc it was cloned or joined from; the gap
+        // check knows the two pieces by them, since its selection returns pDoc's entities.
+        private Hashtable sources = new Hashtable();
         //高亮图元
         private vdRect curRect = null;
 
@@ -149,6 +152,7 @@ namespace PelteDor.Recognise
         public ArrayList GetFigures(vdFigure curvdf)
         {
             figures.Clear();
+            sources.Clear();
 
             ProgressBar.Maximum = pDoc.ActionLayout.Entities.Count;
             ProgressBar.Value = 0;
@@ -167,6 +171,7 @@ namespace PelteDor.Recognise
                     // the external document.
                     vdFigure tmpfig1 = tmpvdf.Clone(vDraw.ActiveDocument) as vdFigure;
                     figures.Add(tmpfig1);
+                    sources[tmpfig1] = new ArrayList { tmpvdf };
                 }
                 ProgressBar.Value += 1;
                 ProgressBar.Update();
@@ -258,6 +263,8 @@ namespace PelteDor.Recognise
                     // disappear.
                     vdLine tmpLine = new vdLine(tmppts[0], tmppts[3]);
                     figures.Add(tmpLine);
+                    sources[tmpLine] = new ArrayList((ArrayList)sources[curvdf]);
+                    ((ArrayList)sources[tmpLine]).AddRange((ArrayList)sources[tmpvdf]);
                     figures.Remove(tmpvdf);
                     figures.Remove(curvdf);
                     flag = true;
@@ -344,6 +351,8 @@ namespace PelteDor.Recognise
                     tmpvdPline.VertexList.AddRange(tmpPts);
 
                     figures.Add(tmpvdPline);
+                    sources[tmpvdPline] = new ArrayList((ArrayList)sources[curvdf]);
+                    ((ArrayList)sources[tmpvdPline]).AddRange((ArrayList)sources[tmpvdf]);
                     figures.Remove(tmpvdf);
                     figures.Remove(curvdf);
                     flag = true;
@@ -548,7 +557,7 @@ namespace PelteDor.Recognise
             selSet.Select(MiviTro.Render.RenderSelect.SelectingMode.CrossingWindowPolygon, tmpgPs);
             foreach (vdFigure tmpvdf in selSet)
             {
-                if (tmpvdf == curLine || tmpvdf == tmpLine)
+                if (((ArrayList)sources[curLine]).Contains(tmpvdf) || ((ArrayList)sources[tmpLine]).Contains(tmpvdf))
                     continue;
                 // Any block insert inside the gap cancels the join at once.
                 if (tmpvdf is vdInsert)
@@ -587,9 +596,9 @@ namespace PelteDor.Recognise
             selSet.Select(MiviTro.Render.RenderSelect.SelectingMode.CrossingWindowPolygon, tmpgPs);
             foreach (vdFigure tmpvdf in selSet)
             {
-                // Selected entities belong to pDoc, while the figures passed in are clones or
-                // newly built lines, so these reference checks may never match.
-                if (tmpvdf == cLine || tmpvdf == tLine || tmpvdf == curPLine || tmpvdf == curPLine)
+                // Selected entities belong to pDoc, so the two polylines are known by the entities
+                // they came from; the end segments are newly built lines and never match.
+                if (tmpvdf == cLine || tmpvdf == tLine || ((ArrayList)sources[curPLine]).Contains(tmpvdf) || ((ArrayList)sources[tmpPline]).Contains(tmpvdf))
                     continue;
                 if (tmpvdf is vdInsert)
                 {
